@@ -1,0 +1,10 @@
+namespace AircraftConfiguration.BannerHandling
+{
+    internal static class BannerLocator
+    {
+        /// <summary>
+        /// Shared static slot that stays null until something assigns it.
+        /// </summary>
+        internal static IBannerMessenger BannerMessenger;
+    }
+}

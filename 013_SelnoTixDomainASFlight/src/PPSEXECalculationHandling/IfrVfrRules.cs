@@ -1,0 +1,11 @@
+namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
+{
+    /// <summary>
+    /// Flight rules used inside the calculation handling only.
+    /// </summary>
+    internal enum IfrVfrRules
+    {
+        IFR,
+        VFR
+    }
+}

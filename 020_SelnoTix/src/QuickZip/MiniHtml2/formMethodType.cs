@@ -1,0 +1,6 @@
+namespace QuickZip.MiniHtml2 {
+    /// <summary>
+    /// Form method tag's method attr.
+    /// </summary>
+    public enum formMethodType { Default, Get, Post }
+}

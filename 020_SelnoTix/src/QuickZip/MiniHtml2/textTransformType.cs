@@ -1,0 +1,6 @@
+namespace QuickZip.MiniHtml2 {
+    /// <summary>
+    /// Describes css text transform.
+    /// </summary>
+    public enum textTransformType { None, Uppercase, Lowercase, Capitalize }
+}

@@ -1,0 +1,14 @@
+namespace SelnoTix.UIUtilities.ASMessageBox
+{
+    /// <summary>
+    /// Warning, not None, is the zero value of an unset field.
+    /// </summary>
+    public enum MessageBoxImage
+    {
+        Warning,
+        Question,
+        Information,
+        Error,
+        None
+    }
+}

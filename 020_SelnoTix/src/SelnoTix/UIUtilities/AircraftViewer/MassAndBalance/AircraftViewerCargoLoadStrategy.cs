@@ -1,0 +1,11 @@
+namespace SelnoTix.UIUtilities.AircraftViewer.MassAndBalance
+{
+    /// <summary>
+    /// Sequential is the zero value, so an unset strategy reads as Sequential.
+    /// </summary>
+    public enum AircraftViewerCargoLoadStrategy
+    {
+        Sequential,
+        BestCG
+    }
+}

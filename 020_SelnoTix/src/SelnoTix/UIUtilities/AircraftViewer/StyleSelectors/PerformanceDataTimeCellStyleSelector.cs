@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using SelnoTix.UIUtilities.AircraftViewer.ClimbProfiles;
+
+namespace SelnoTix.UIUtilities.AircraftViewer.StyleSelectors
+{
+    /// <summary>
+    /// Picks the time cell style from the climb row's IsTimeEditable flag, choosing between the two
+    /// assigned styles.
+    /// </summary>
+    public class PerformanceDataTimeCellStyleSelector : StyleSelector
+    {
+        public Style EditableCellStyle { get; set; }
+        public Style ReadOnlyCellStyle { get; set; }
+
+        public override Style SelectStyle(object item, DependencyObject container)
+        {
+            if (item is AircraftViewerClimbPerformanceData performanceData)
+            {
+                return performanceData.IsTimeEditable
+                    ? EditableCellStyle
+                    : ReadOnlyCellStyle;
+            }
+
+            // Rows that are not climb performance data get no style from this selector, so the
+            // grid's default applies.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelnoTix.Foundation.BeldeZa.Interfaces
+{
+    /// <summary>
+    /// Creates the PDF service.
+    /// </summary>
+    public interface IFlightInfoPDFServiceFactory
+    {
+        IFlightInfoPDFService GetFlightInfoPDFService();
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+using SelnoTix.Utility.ASUnits.Currency;
+
+namespace SelnoTix.FlightPlanning.Converters
+{
+   /// <summary>
+   /// Shows money in its own unit. An integer parameter sets the number of decimals; anything else
+   /// uses the default format. A non-string parameter makes the cast throw.
+   /// </summary>
+   public class GroupMoneyConverter : IValueConverter
+   {
+      #region IValueConverter Members
+
+      public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+      {
+         ASMoney mass = value as ASMoney;
+
+         if (mass == null)
+            return Binding.DoNothing;
+
+         int numberOfDecimals;
+         if (Int32.TryParse((string)parameter, out numberOfDecimals))
+         {
+            return mass.ToString(mass.Unit, numberOfDecimals);
+         }
+
+         return mass.ToString(mass.Unit);
+      }
+
+      public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+      {
+         throw new NotImplementedException();
+      }
+
+      #endregion
+   }
+}

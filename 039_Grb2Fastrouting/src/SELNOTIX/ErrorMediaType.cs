@@ -1,0 +1,7 @@
+namespace Grb2Fastrouting.SELNOTIX
+{
+    /// <summary>
+    /// Ways an error can be reported.
+    /// </summary>
+    public enum ErrorMediaType { ScreenOnly, Log, Mail, SMS, LogAndMail, LogAndSMS, LogMailSMS }
+}

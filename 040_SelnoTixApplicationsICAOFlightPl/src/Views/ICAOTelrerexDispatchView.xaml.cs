@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace SelnoTix.Applications.ICAOFlightPlanningLite.Views
+{
+    public partial class ICAOTelrerexDispatchView : UserControl
+	{
+		public ICAOTelrerexDispatchView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace PPSData.FastroutingData
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class ETOPSData
+    {
+    }
+}

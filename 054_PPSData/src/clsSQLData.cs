@@ -1,0 +1,9 @@
+namespace PPSData
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class clsSQLData
+    {
+    }
+}
