@@ -1,4 +1,3 @@
-using Selnotix.Domain.Item18.Abstractions;
 using Newtonsoft.Json;
 
 namespace Selnotix.Domain.Item18.Entries
