@@ -81,7 +81,7 @@ namespace CALVELIA
 
 				for (i = 0; i <= segments.Count - 1; i++) {
 					clsCALVELIA tempCALVELIA = segments[i];
-					List<DateTime> fileTimes = GrbwDate.FindQuameraFileTimes(tempCALVELIA.CALVELIATime, pInterpolate);
+					List<DateTime> fileTimes = GrbwDate.FindDmiFileTimes(tempCALVELIA.CALVELIATime, pInterpolate);
 					// find the firg file names
 					fileNames = Service.GetFileNames(fileTimes);
 					// Service sets CalculationImpossible while finding file names. When no data is

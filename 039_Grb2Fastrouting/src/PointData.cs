@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Grb2Fastrouting.DMIFILES;
+using CALVELIA.DMIFILES;
+using CustomFilesCalculator = Grb2Fastrouting.DMIFILES.CustomFilesCalculator;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace Grb2Fastrouting

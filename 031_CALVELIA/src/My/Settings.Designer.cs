@@ -19,6 +19,21 @@ namespace CALVELIA.My
                 return defaultInstance;
             }
         }
+
+        // The SQL server of the SELNOTIX databases and the mail server; both default to this machine.
+        [ApplicationScopedSetting()]
+        [DefaultSettingValue("127.0.0.1")]
+        public string SqlServer
+        {
+            get { return (string)this["SqlServer"]; }
+        }
+
+        [ApplicationScopedSetting()]
+        [DefaultSettingValue("127.0.0.1")]
+        public string SmtpServer
+        {
+            get { return (string)this["SmtpServer"]; }
+        }
     }
 
 

@@ -339,28 +339,28 @@ namespace CALVELIA.SELNOTIX
             switch (DataBase)
             {
                 case DataBases.selnotix:
-                    retval.ConnectionString = "server=203.0.113.10;database=SELNOTIX;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=SELNOTIX;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.brarafen:
-                    retval.ConnectionString = "server=203.0.113.10;database=BRARAFEN;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=BRARAFEN;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.files:
-                    retval.ConnectionString = "server=203.0.113.10;database=FILES;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=FILES;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.hotline:
-                    retval.ConnectionString = "server=203.0.113.10;database=HOTLINE;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=HOTLINE;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.sms:
-                    retval.ConnectionString = "server=203.0.113.10;database=SMS;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=SMS;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.wx:
-                    retval.ConnectionString = "server=203.0.113.10;database=WX;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=WX;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.ftplog:
-                    retval.ConnectionString = "server=203.0.113.10;database=FTPLOG;uid=SQLUSER;pwd=YOUR_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=FTPLOG;uid=SQLUSER;pwd=YOUR_PASSWORD";
                     break;
                 case DataBases.fax:
-                    retval.ConnectionString = "server=203.0.113.10;database=FAX;uid=FAXUSER;pwd=YOUR_FAX_PASSWORD";
+                    retval.ConnectionString = "server=" + My.MySettings.Default.SqlServer + ";database=FAX;uid=FAXUSER;pwd=YOUR_FAX_PASSWORD";
                     break;
 
             }
@@ -378,37 +378,37 @@ namespace CALVELIA.SELNOTIX
             switch (DataBase)
             {
                 case DataBases.selnotix:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "SELNOTIX";
                     break;
 
                 case DataBases.brarafen:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "BRARAFEN";
                     break;
 
                 case DataBases.files:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "FILES";
                     break;
 
                 case DataBases.hotline:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "HOTLINE";
                     break;
 
                 case DataBases.sms:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "SMS";
                     break;
 
                 case DataBases.wx:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "WX";
                     break;
 
                 case DataBases.ftplog:
-                    retval.Properties["Data Source"].Value = "203.0.113.10";
+                    retval.Properties["Data Source"].Value = My.MySettings.Default.SqlServer;
                     retval.Properties["Initial Catalog"].Value = "FTPLOG";
                     break;
 
@@ -537,7 +537,7 @@ namespace CALVELIA.SELNOTIX
                 MyMail.Subject = Subject;
                 MyMail.Body = Body;
 
-                SmtpMail.SmtpServer = "smtp.mail.dk";
+                SmtpMail.SmtpServer = My.MySettings.Default.SmtpServer;
                 SmtpMail.Send(MyMail);
             }
             catch (Exception ex)

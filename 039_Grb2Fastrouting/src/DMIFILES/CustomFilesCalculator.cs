@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using CALVELIA.DMIFILES;
 
 namespace Grb2Fastrouting.DMIFILES
 {

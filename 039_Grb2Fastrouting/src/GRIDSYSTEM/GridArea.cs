@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.VisualBasic.CompilerServices;
+using CALVELIA.GRIDSYSTEM;
 
 namespace Grb2Fastrouting.GRIDSYSTEM
 {

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.VisualBasic.CompilerServices;
+using CALVELIA.GRIDSYSTEM;
 
 namespace Grb2Fastrouting.GRIDSYSTEM
 {

@@ -1,4 +1,5 @@
 using System;
+using CALVELIA.GRIDSYSTEM;
 
 namespace Grb2Fastrouting.GRIDSYSTEM
 {

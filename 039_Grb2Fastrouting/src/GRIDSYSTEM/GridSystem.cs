@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.VisualBasic.CompilerServices;
+using CALVELIA.GRIDSYSTEM;
 
 namespace Grb2Fastrouting.GRIDSYSTEM
 {

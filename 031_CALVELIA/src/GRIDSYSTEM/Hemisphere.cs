@@ -1,4 +1,4 @@
-namespace Grb2Fastrouting.GRIDSYSTEM
+namespace CALVELIA.GRIDSYSTEM
 {
     /// <summary>
     /// Selects which 90-degree latitude band a row or area lies in.

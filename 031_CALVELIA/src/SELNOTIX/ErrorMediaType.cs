@@ -1,4 +1,4 @@
-namespace Grb2Fastrouting.SELNOTIX
+namespace CALVELIA.SELNOTIX
 {
     /// <summary>
     /// Ways an error can be reported.

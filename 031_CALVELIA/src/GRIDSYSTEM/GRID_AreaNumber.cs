@@ -1,4 +1,4 @@
-namespace Grb2Fastrouting.GRIDSYSTEM
+namespace CALVELIA.GRIDSYSTEM
 {
     /// <summary>
     /// GridAreaOld uses this one; its order matches GRID_Area.

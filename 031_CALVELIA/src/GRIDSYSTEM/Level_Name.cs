@@ -1,4 +1,4 @@
-namespace Grb2Fastrouting.GRIDSYSTEM
+namespace CALVELIA.GRIDSYSTEM
 {
     /// <summary>
     /// Pressure levels in millibars, followed by Tropopause and MaxWind.

@@ -1,4 +1,4 @@
-namespace Grb2Fastrouting.DMIFILES
+namespace CALVELIA.DMIFILES
 {
     /// <summary>
     /// Coverage choices for the forecast files.
