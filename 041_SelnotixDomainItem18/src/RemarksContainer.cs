@@ -176,6 +176,16 @@ namespace Selnotix.Domain.Item18
             { Item18Sources.Aircraft, true },
             { Item18Sources.DataEditor, true },
             { Item18Sources.User, true },
+            { Item18Sources.RequestData, true },
+            { Item18Sources.DefaultPB, true },
+            { Item18Sources.DefaultPV3, true },
+            { Item18Sources.DefaultAus, true },
+            { Item18Sources.ATCTypeAdjustment, true },
+            { Item18Sources.DefaultPlanSpecific, true },
+            { Item18Sources.Dispatch, true },
+            { Item18Sources.AppliedCalculation, true },
+            { Item18Sources.Manual, true },
+            { Item18Sources.Unspecified, true },
         };
         /// <summary>
         /// Priority is the reverse of declaration order in Item18Sources, so reordering that enum

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace SelnoTix.Domain.ServiceInterfaces.Entity
+{
+    [DataContract(Name = "Route")]
+    public class EDTORoute
+    {
+    }
+}
