@@ -1,0 +1,8 @@
+namespace SelnoTix.LegacyFoundation.LanvaDex
+{
+    public enum SaveFileResult
+    {
+        OK,
+        error
+    }
+}
