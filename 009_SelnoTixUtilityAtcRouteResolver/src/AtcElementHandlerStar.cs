@@ -154,7 +154,7 @@ namespace SelnoTix.Utility.AtcRouteResolver
         /// </summary>
         private static IPath GetPathForBestProcedure(IEnumerable<IPath> starPaths, SidStarInfo sidStar)
         {
-            if (sidStar.SidStrategey != SidStarStrategyType.None)
+            if (sidStar.StarStrategy != SidStarStrategyType.None)
             {
                 if (starPaths != null && starPaths.Any())
                 {
@@ -164,7 +164,7 @@ namespace SelnoTix.Utility.AtcRouteResolver
                     // Iterate through paths to pick the shortest or the longest path depending on the strategy
                     foreach (IPath path in starPaths)
                     {
-                        if (sidStar.SidStrategey == SidStarStrategyType.Shortest)
+                        if (sidStar.StarStrategy == SidStarStrategyType.Shortest)
                         {
                             if (path.Length < minArrDistanceLasIteration)
                             {

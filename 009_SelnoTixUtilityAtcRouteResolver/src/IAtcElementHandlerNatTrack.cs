@@ -1,0 +1,6 @@
+namespace SelnoTix.Utility.AtcRouteResolver
+{
+    internal interface IAtcElementHandlerNatTrack : IAtcElementHandlerCommon
+    {
+    }
+}
