@@ -1,0 +1,28 @@
+namespace SelnoTix.Utility.ASUnits.Currency
+{
+    public interface ICurrencyUnit : IUnit
+    {
+        /// <summary>Dollars per one of this currency.</summary>
+        double BaseRatio { get; }
+    }
+
+    /// <summary>Currencies, base currency US dollar.</summary>
+    public abstract class CurrencyUnit : Unit, ICurrencyUnit
+    {
+        protected CurrencyUnit(string name, string abrevation, double dollars) : base(name, abrevation, dollars) { }
+        public double BaseRatio => Factor;
+        public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(ICurrencyUnit), typeof(Dollar));
+        public override IMeasurement CreateMeasurement(double value) => ASMoney.Create(this, value);
+    }
+
+    public class Dollar : CurrencyUnit { public Dollar() : base("Dollar", "USD", 1) { } }
+    public class Euro : CurrencyUnit { public Euro() : base("Euro", "EUR", 1.1) { } }
+
+    public class ASMoney : ASMeasurement<ASMoney, ICurrencyUnit>
+    {
+        protected ASMoney(double value, ICurrencyUnit unit) : base(value, unit) { }
+
+        public static ASMoney Create(ICurrencyUnit unit, double value) => new ASMoney(value, unit);
+        public static ASMoney Create<TU>(double value) where TU : ICurrencyUnit, new() => new ASMoney(value, new TU());
+    }
+}

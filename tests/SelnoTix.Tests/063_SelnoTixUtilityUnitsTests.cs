@@ -1,0 +1,26 @@
+using SelnoTix.Utility.ASUnits;
+using SelnoTix.Utility.ASUnits.ASMass;
+using SelnoTix.Utility.ASUnits.Length;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class UtilityUnitsGeometryTests
+    {
+        [Fact]
+        public void MassConvertsBothWaysAndAdds()
+        {
+            Assert.Equal(45.359237, ASMass.Create<Pound>(100).In<Kilogram>(), 9);
+            Assert.Equal(220.46, ASMass.Create(100, new Kilogram()).In(new Pound(), 2));
+            Assert.Equal(200, (ASMass.Create<Pound>(100) + ASMass.Create(45.359237, new Kilogram())).In<Pound>(), 9);
+        }
+
+        [Fact]
+        public void LengthConvertsAndParses()
+        {
+            Assert.Equal(6076.12, ASLength.Create(new NauticalMile(), 1).In(new Feet(), 2));
+            Assert.True(Measurement<ILengthUnit>.TryParse("3.704 km", out var parsed));
+            Assert.Equal(2, parsed.In(new NauticalMile(), 6));
+        }
+    }
+}
