@@ -1,0 +1,7 @@
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public interface IBorderIntersectionDataSets
+    {
+        IBorderIntersectionDataSet DataSet { get; set; }
+    }
+}

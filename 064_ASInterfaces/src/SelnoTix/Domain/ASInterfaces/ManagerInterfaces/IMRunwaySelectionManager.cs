@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
+{
+    public interface IMRunwaySelectionManager
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using SelnoTix.Utility.ASUnits.Currency;
+
+namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
+{
+    public interface IECurrencySettings
+    {
+        ASMoney EuroRate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
+{
+    public interface IEDocumentLayoutSettings
+    {
+        string LoadsheetLayoutVersion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
+{
+    public interface IEFuelPriceSettings
+    {
+        bool ShouldUseGlobalFuelPriceForRouteCompare { get; set; }
+    }
+}

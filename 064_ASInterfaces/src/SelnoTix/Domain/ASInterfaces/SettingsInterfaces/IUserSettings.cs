@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
+{
+    public interface IUserSettings
+    {
+    }
+}

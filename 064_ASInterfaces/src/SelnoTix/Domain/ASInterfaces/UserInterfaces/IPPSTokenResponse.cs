@@ -1,0 +1,7 @@
+namespace SelnoTix.Domain.ASInterfaces.UserInterfaces
+{
+    public interface IPPSTokenResponse
+    {
+        string AccessToken { get; }
+    }
+}
