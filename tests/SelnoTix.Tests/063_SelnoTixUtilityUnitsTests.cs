@@ -1,6 +1,8 @@
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Geography.Calculations;
+using SelnoTix.Utility.ASGeometry.Coordinates;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -21,6 +23,23 @@ namespace SelnoTix.Tests
             Assert.Equal(6076.12, ASLength.Create(new NauticalMile(), 1).In(new Feet(), 2));
             Assert.True(Measurement<ILengthUnit>.TryParse("3.704 km", out var parsed));
             Assert.Equal(2, parsed.In(new NauticalMile(), 6));
+        }
+
+        [Fact]
+        public void GreatCircleDistanceEkchToEgll()
+        {
+            var ekch = new ASSphereCoord2D(55.618, 12.656);
+            Assert.Equal(529, ekch.CalcDistanceTo(new ASSphereCoord2D(51.4775, -0.4614)), 0);
+        }
+
+        [Fact]
+        public void DestinationPointOffsetsAlongBearing()
+        {
+            var to = Destination.Offset(new Position { Latitude = 0, Longitude = 0 }, 60, 90);
+            Assert.Equal(0, to.Latitude, 6);
+            Assert.Equal(1.0, to.Longitude, 2);
+            var back = Destination.Offset(to, 60, 270);
+            Assert.Equal(0, back.Longitude, 6);
         }
     }
 }
