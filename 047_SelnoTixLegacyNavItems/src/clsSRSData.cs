@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using SelnoTix.Legacy.Navigation;
+using SelnoTix.NavigationDatabase.Interfaces;
+
+namespace SelnoTix.Legacy.NavItems
+{
+    /// <summary>
+    /// A fixed route (SRS, organised track or connecting route): its points in order and the
+    /// flight-level band it may be flown in.
+    /// </summary>
+    public class clsSRSData
+    {
+        /// <summary>A point of the route; ID and Position follow Point when it is set.</summary>
+        public class clsSRSPoint
+        {
+            private IPoint pPoint;
+
+            public string ID { get; set; }
+            public clsPosition Position { get; set; }
+
+            public IPoint Point
+            {
+                get { return pPoint; }
+                set
+                {
+                    pPoint = value;
+                    if (value != null)
+                    {
+                        ID = value.Identifier;
+                        Position = value.Position == null ? null : new clsPosition(value.Position.Latitude, value.Position.Longitude);
+                    }
+                }
+            }
+
+            public clsSRSPoint()
+            {
+            }
+
+            public clsSRSPoint(string ID, clsPosition Position)
+            {
+                this.ID = ID;
+                this.Position = Position;
+            }
+        }
+
+        public int SRSId { get; set; }
+        public string Identifier { get; set; }
+        public string Type { get; set; } = "";
+        public int Number { get; set; }
+        public string RADAnnex { get; set; } = "";
+        public int FromFl { get; set; }
+        public int ToFl { get; set; }
+        public bool IsMNPSTrack { get; set; }
+        public double Distance { get; set; }
+        public double UsedDist { get; set; }
+        public List<clsSRSPoint> SRSPoints { get; set; } = new List<clsSRSPoint>();
+
+        public clsSRSPoint FirstPoint()
+        {
+            return SRSPoints.Count == 0 ? null : SRSPoints[0];
+        }
+
+        public clsSRSPoint LastPoint()
+        {
+            return SRSPoints.Count == 0 ? null : SRSPoints[SRSPoints.Count - 1];
+        }
+
+        public string FirstPointId()
+        {
+            return FirstPoint()?.ID;
+        }
+
+        public override string ToString()
+        {
+            return Identifier;
+        }
+    }
+}
