@@ -181,6 +181,7 @@ namespace CALVELIA
                     throw exception;
                 }
             }
+            gribfiles.Clear();
         }
     }
 }

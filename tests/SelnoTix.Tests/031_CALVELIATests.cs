@@ -22,7 +22,10 @@ namespace SelnoTix.Tests
         public void WindCorrectedDistanceFollowsTheWind(double lon1, double lon2, bool longer)
         {
             var segment = new clsCALVELIA(55.0, 55.0, lon1, lon2, 300, new DateTime(2013, 3, 5, 6, 0, 0), 400);
-            Assert.True(new CALVELIAController(WindFromEast(), true).CalculateCALVELIA(ref segment));
+            // The autoroute calculators keep one controller for all their calls.
+            var controller = new CALVELIAController(WindFromEast(), true);
+            Assert.True(controller.CalculateCALVELIA(ref segment));
+            Assert.True(controller.CalculateCALVELIA(ref segment));
 
             double stillAir = Calculator.FindGCDistanceInNM(55.0, lon1, 55.0, lon2);
             Assert.Equal(longer, segment.CALVELIA > stillAir + 30);
