@@ -3,6 +3,7 @@
 // statement to SQLite, one database file per catalog in a data folder. See README_SqlServer.md.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -25,6 +26,8 @@ namespace SqlServerStandIn
                     if (kv.Length != 2) return Usage();
                     schemas[kv[0]] = Path.GetFullPath(kv[1]);
                 }
+                else if (args[i] == "--parent" && i + 1 < args.Length && int.TryParse(args[++i], out int parent))
+                    new Thread(() => WatchParent(parent)) { IsBackground = true }.Start();
                 else if (port == 0 && int.TryParse(args[i], out int p)) port = p;
                 else if (dataDir == null) dataDir = args[i];
                 else return Usage();
@@ -48,9 +51,27 @@ namespace SqlServerStandIn
             }
         }
 
+        /// <summary>Ends the stand-in once the process that started it (a test run) is gone.</summary>
+        private static void WatchParent(int pid)
+        {
+            while (true)
+            {
+                Thread.Sleep(2000);
+                try
+                {
+                    using var parent = Process.GetProcessById(pid);
+                    if (parent.HasExited) Environment.Exit(0);
+                }
+                catch (ArgumentException)
+                {
+                    Environment.Exit(0);
+                }
+            }
+        }
+
         private static int Usage()
         {
-            Console.Error.WriteLine("usage: SqlServer <port> <data folder> [--schema Catalog=schema.sql]...");
+            Console.Error.WriteLine("usage: SqlServer <port> <data folder> [--schema Catalog=schema.sql]... [--parent pid]");
             return 2;
         }
     }
