@@ -6,12 +6,13 @@ namespace SelnoTix.Utility.ASGeometry.Primitives
     /// <summary>A point given by a 2D spherical position.</summary>
     public class ASPoint
     {
-        public ASPoint(ISphericalCoordinate position)
+        public ASPoint(ICoordinate position)
         {
-            SpherePos2D = position;
+            SpherePos2D = position as ISphericalCoordinate ?? (position == null ? null : new ASSphereCoord2D(position.Latitude, position.Longitude));
         }
 
         public ISphericalCoordinate SpherePos2D { get; }
+        public ICoordinate Coordinate => SpherePos2D;
     }
 
     /// <summary>A latitude/longitude box. Left is the west edge and Right the east edge; the box crosses the

@@ -144,9 +144,10 @@ namespace SelnoTix.Utility.ASUnits
                 return false;
             double value = double.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
             IUnit unit = defaultUnit;
+            bool kindOnly = unit == null && unitType.IsAbstract;
             if (unit == null)
             {
-                var sample = unitType.IsAbstract ? unitType.Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && unitType.IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) : unitType;
+                var sample = kindOnly ? unitType.Assembly.GetTypes().FirstOrDefault(t => !t.IsAbstract && unitType.IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) : unitType;
                 if (sample == null)
                     return false;
                 unit = (IUnit)Activator.CreateInstance(sample);
@@ -159,7 +160,7 @@ namespace SelnoTix.Utility.ASUnits
                 if (unit == null)
                     return false;
             }
-            else if (defaultUnit == null)
+            else if (kindOnly)
                 unit = unit.UnitType.GetDefaultUnit();
             measurement = unit.CreateMeasurement(value);
             return true;

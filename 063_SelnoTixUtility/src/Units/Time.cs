@@ -7,7 +7,7 @@ namespace SelnoTix.Utility.ASUnits.Time
     {
         protected TimeUnit(string name, string abrevation, double seconds) : base(name, abrevation, seconds) { }
         public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(ITimeUnit), typeof(Minute));
-        public override IMeasurement CreateMeasurement(double value) => ASTime.Create(this, value);
+        public override IMeasurement CreateMeasurement(double value) => ASTime.Create(value, this);
     }
 
     public class Second : TimeUnit { public Second() : base("Second", "s", 1) { } }
@@ -21,7 +21,7 @@ namespace SelnoTix.Utility.ASUnits.Time
         public System.TimeSpan TimeSpan => System.TimeSpan.FromSeconds(Normalized);
 
         public static ASTime Zero => Create<Minute>(0);
-        public static ASTime Create(ITimeUnit unit, double value) => new ASTime(value, unit);
+        public static ASTime Create(double value, ITimeUnit unit) => new ASTime(value, unit);
         public static ASTime Create<TU>(double value) where TU : ITimeUnit, new() => new ASTime(value, new TU());
     }
 }
