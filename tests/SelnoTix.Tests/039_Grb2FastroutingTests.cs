@@ -53,6 +53,25 @@ namespace SelnoTix.Tests
             Assert.Equal(-45, controller.MetPointData.Temperature);
         }
 
+        [Theory]
+        [InlineData(510, 220, 60)] // max wind above FL340: between FL300 and FL340
+        [InlineData(330, 240, 80)] // max wind at FL330 replaces FL340 as the upper bound
+        public void InterpolatesBetweenLevelsAndTheMaxWindLevel(int maxWindFl, int dir, int speed)
+        {
+            string dir0 = NewDir();
+            WriteDmi(dir0, new DateTime(2013, 3, 5, 6, 0, 0), (level, element) =>
+                level == 11 ? (byte)(element == 0 ? 130 : element == 1 ? 100 : maxWindFl / 2)
+                : level == 5 ? (byte)(element == 0 ? 100 : element == 1 ? 40 : 60)
+                : level == 6 ? (byte)(element == 0 ? 120 : element == 1 ? 80 : 50) : (byte)0);
+
+            var controller = new Grb2FstController(dir0);
+            controller.ProcessMetData_OnePosition(55.6, 12.3, 320, new DateTime(2013, 3, 5, 6, 0, 0));
+
+            Assert.Equal(dir, controller.MetPointData.WindDirection);
+            Assert.Equal(speed, controller.MetPointData.WindSpeed);
+            Assert.Equal(-45, controller.MetPointData.Temperature);
+        }
+
         [Fact]
         public void MissingSecondForecastFileGives999()
         {
