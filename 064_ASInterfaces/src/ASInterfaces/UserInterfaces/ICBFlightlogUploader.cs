@@ -1,0 +1,6 @@
+namespace ASInterfaces.UserInterfaces
+{
+    public interface ICBFlightlogUploader
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.AdapterInterfaces
+{
+    public interface IWebServiceContext
+    {
+    }
+}

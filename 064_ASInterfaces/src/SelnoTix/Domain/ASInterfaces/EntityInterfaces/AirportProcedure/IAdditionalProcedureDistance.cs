@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.AirportProcedure
+{
+    public interface IAdditionalProcedureDistance
+    {
+    }
+}

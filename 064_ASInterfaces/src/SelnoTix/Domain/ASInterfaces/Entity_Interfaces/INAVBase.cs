@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.Entity_Interfaces
+{
+    public interface INAVBase
+    {
+    }
+}

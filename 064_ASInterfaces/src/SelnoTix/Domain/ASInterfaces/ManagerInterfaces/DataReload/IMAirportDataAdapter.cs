@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.DataReload
+{
+    public interface IMAirportDataAdapter
+    {
+    }
+}
