@@ -37,6 +37,8 @@ namespace SqlServerStandIn
         public byte Precision = 38, Scale;
         public bool Max;
 
+        private static readonly Regex DateText = new Regex(@"^\d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}(\.\d+)?$");
+
         private static readonly (string Prefix, SqlType Type)[] Declared =
         {
             ("BIGINT", SqlType.BigInt), ("TINYINT", SqlType.TinyInt), ("SMALLINT", SqlType.SmallInt), ("INT", SqlType.Int),
@@ -58,7 +60,8 @@ namespace SqlServerStandIn
             if (d == "REAL" || d == "INTEGER" || d == "TEXT" || d == "BLOB" || d == "" || hit.Prefix == null)
             {
                 var present = values.Where(v => v != null).ToList();
-                if (present.Count == 0 || present.Any(v => v is string)) c.Type = SqlType.NVarChar;
+                if (present.Count > 0 && present.All(v => v is string t && DateText.IsMatch(t))) c.Type = SqlType.DateTime;
+                else if (present.Count == 0 || present.Any(v => v is string)) c.Type = SqlType.NVarChar;
                 else if (present.Any(v => v is byte[])) c.Type = SqlType.VarBinary;
                 else if (present.Any(v => v is double)) c.Type = SqlType.Float;
                 else c.Type = present.All(v => (long)v >= int.MinValue && (long)v <= int.MaxValue) ? SqlType.Int : SqlType.BigInt;
@@ -76,12 +79,16 @@ namespace SqlServerStandIn
             return c;
         }
 
-        public static Column ForValue(object v)
+        /// <summary>The column type of an output parameter: the type the client sent it with.</summary>
+        public static Column ForParameter(byte type, int length)
         {
-            SqlType t = v switch
+            SqlType t = type switch
             {
-                bool => SqlType.Bit, int => SqlType.Int, long => SqlType.BigInt, double => SqlType.Float,
-                decimal => SqlType.Decimal, DateTime => SqlType.DateTime, Guid => SqlType.Guid, byte[] => SqlType.VarBinary, _ => SqlType.NVarChar,
+                0x30 => SqlType.TinyInt, 0x34 => SqlType.SmallInt, 0x38 => SqlType.Int, 0x7F => SqlType.BigInt,
+                0x26 => length == 1 ? SqlType.TinyInt : length == 2 ? SqlType.SmallInt : length == 4 ? SqlType.Int : SqlType.BigInt,
+                0x32 or 0x68 => SqlType.Bit, 0x3B => SqlType.Real, 0x3E => SqlType.Float, 0x6D => length == 4 ? SqlType.Real : SqlType.Float,
+                0x3D or 0x6F or 0x28 or 0x2A or 0x2B => SqlType.DateTime, 0x24 => SqlType.Guid, 0x6A or 0x6C or 0x6E => SqlType.Decimal,
+                0xA5 or 0xAD or 0x22 => SqlType.VarBinary, _ => SqlType.NVarChar,
             };
             return new Column { Type = t, Scale = 10, Max = true };
         }
@@ -284,6 +291,11 @@ namespace SqlServerStandIn
             s = Regex.Replace(s, @"\bGETUTCDATE\s*\(\s*\)", "strftime('%Y-%m-%d %H:%M:%f','now')", I);
             s = Regex.Replace(s, @"\bISNULL\s*\(", "IFNULL(", I);
             s = Regex.Replace(s, @"\bLEN\s*\(", "LENGTH(", I);
+            s = Regex.Replace(s, @"\bDATALENGTH\s*\(", "LENGTH(", I);
+            // A text pointer is the row's rowid; READTEXT reads a slice of the column of that row.
+            s = Regex.Replace(s, @"\bTEXTPTR\s*\(\s*([^)]+?)\s*\)", "CASE WHEN $1 IS NULL THEN NULL ELSE CAST(printf('%016d', rowid) AS BLOB) END", I);
+            s = Regex.Replace(s, @"^READTEXT\s+(\w+)\.(\w+)\s+(@\w+)\s+(@\w+)\s+(@\w+)(\s+HOLDLOCK)?$",
+                "SELECT substr($2, $4 + 1, $5) AS $2 FROM $1 WHERE printf('%016d', rowid) = CAST($3 AS TEXT)", I);
             s = Regex.Replace(s, @"@@IDENTITY\b|\bSCOPE_IDENTITY\s*\(\s*\)", "last_insert_rowid()", I);
             s = Regex.Replace(s, @"\bDB_NAME\s*\(\s*\)", "'" + catalog.Replace("'", "''") + "'", I);
             s = Regex.Replace(s, @"\bINT(EGER)?\s+(NOT\s+NULL\s+)?IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", I);

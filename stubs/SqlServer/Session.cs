@@ -78,6 +78,11 @@ namespace SqlServerStandIn
                 }
             }
             catch (SqlError e) { e.Procedure ??= proc; throw; }
+            finally
+            {
+                foreach (string key in parameters.Keys.ToList())
+                    if (values.TryGetValue(key.StartsWith("@") ? key : "@" + key, out object v)) parameters[key] = v;
+            }
             return 0;
         }
 
@@ -117,6 +122,14 @@ namespace SqlServerStandIn
             }
             else if (Regex.IsMatch(sql, @"^SET\s+\w+\s+(ON|OFF)$", I))
                 return;
+            else if (Regex.IsMatch(sql, @"^SELECT\s+@\w+\s*=(?!=)", I))
+            {
+                // SELECT @a = x, @b = y ...: the last row's values go to the parameters (output ones are returned).
+                var assigned = new List<string>();
+                StatementResult rows = Query(Regex.Replace(sql, @"(^SELECT\s+|,\s*)@(\w+)\s*=(?!=)", a => { assigned.Add("@" + a.Groups[2].Value); return a.Groups[1].Value; }, I), curCmd, parameters);
+                if (rows.Rows.Count > 0)
+                    for (int i = 0; i < assigned.Count; i++) parameters[assigned[i]] = rows.Rows[rows.Rows.Count - 1][i];
+            }
             else
             {
                 results.Add(Query(sql, curCmd, parameters));

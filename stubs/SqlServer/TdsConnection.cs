@@ -448,7 +448,7 @@ namespace SqlServerStandIn
 
         public void ReturnValue(int ordinal, RpcParameter p, object value)
         {
-            var c = Column.ForValue(value);
+            var c = Column.ForParameter(p.Type, p.MaxLength);
             Byte(0xAC); UShort((ushort)ordinal); BVarChar(p.Name); Byte(1); Int(0); UShort(0x0001);
             TypeInfo(c);
             Value(c, c.Convert(value));
