@@ -188,12 +188,16 @@ namespace SelnoTix.Utility.ASUnits
         public static bool operator <=(ASMeasurement<TSelf, TUnit> a, ASMeasurement<TSelf, TUnit> b) => a.Normalized <= b.Normalized;
         public static bool operator >=(ASMeasurement<TSelf, TUnit> a, ASMeasurement<TSelf, TUnit> b) => a.Normalized >= b.Normalized;
 
+        public static bool operator ==(ASMeasurement<TSelf, TUnit> a, ASMeasurement<TSelf, TUnit> b) =>
+            ReferenceEquals(a, b) || !(a is null) && !(b is null) && Math.Abs(a.Normalized - b.Normalized) < 1e-9;
+        public static bool operator !=(ASMeasurement<TSelf, TUnit> a, ASMeasurement<TSelf, TUnit> b) => !(a == b);
+
         public bool IsZero() => BaseValue == 0;
 
         /// <summary>True when this is larger than <paramref name="other"/>, both rounded to <paramref name="decimals"/> in this unit unless negative.</summary>
         public bool BiggerThan(ASMeasurement<TSelf, TUnit> other, int decimals = -1) => In(Unit, decimals) > other.In(Unit, decimals);
 
-        public override bool Equals(object obj) => obj is TSelf other && Math.Abs(Normalized - other.Normalized) < 1e-9;
+        public override bool Equals(object obj) => obj is TSelf other && this == other;
         public override int GetHashCode() => Normalized.GetHashCode();
     }
 
