@@ -1,6 +1,5 @@
 namespace SelnoTix.Legacy
 {
-    using ASInterfaces.Settings;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Messaging;
+using CALVELIA.SELNOTIX;
 
 namespace SelnoTix.Legacy
 {

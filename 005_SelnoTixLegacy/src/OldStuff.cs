@@ -4,7 +4,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using ASInterfaces;
-using SelnoTix.Objects;
 using System.Xml;
 using System.IO;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using ASConfigurationsFoundation;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASIoUtility;
@@ -273,7 +272,7 @@ namespace SelnoTix.Legacy
         /// Returns the first installed user whose current account has the given id, so the order of
         /// users decides which one is picked.
         /// </summary>
-        private IUser GetUserByAccountId(int AccountId, bool notMasterUser = false)
+        private IUser GetUserByAccountId(long AccountId, bool notMasterUser = false)
         {
             IUser user = null;
 
@@ -292,7 +291,7 @@ namespace SelnoTix.Legacy
             return user;
         }
 
-        private IEnumerable<IUser> GetUsersByAccountId(int AccountId)
+        private IEnumerable<IUser> GetUsersByAccountId(long AccountId)
         {
             List<IUser> users = new List<IUser>();
 

@@ -3,7 +3,6 @@ namespace SelnoTix.Legacy
     using SelnoTix.Foundation;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
-    using MSettings;
 
     public class SelnoTixSettings
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using AircraftFoundation;
 
 namespace SelnoTix.Legacy
 {

@@ -1,3 +1,5 @@
+using AircraftFoundation;
+
 namespace SelnoTix.Legacy
 {
     public class clsAcftCrew : clsPerson
