@@ -301,6 +301,9 @@ namespace SqlServerStandIn
             s = Regex.Replace(s, @"\bINT(EGER)?\s+(NOT\s+NULL\s+)?IDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+NOT\s+NULL)?\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", I);
             s = Regex.Replace(s, @"(?<=\b(N?VAR(CHAR|BINARY)))\s*\(\s*MAX\s*\)", "", I);
             s = Regex.Replace(s, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", "", I);
+            // Text compares ignoring case, as under SQL Server's default collation.
+            if (Regex.IsMatch(s, @"^\s*CREATE\s+TABLE\b", I))
+                s = Regex.Replace(s, @"([(,]\s*(?:\w+|\[[^\]]+\]|""[^""]+"")\s+(?:NVARCHAR|VARCHAR|NCHAR|CHAR|NTEXT|TEXT)\b(?:\s*\(\s*\d+\s*\))?)", "$1 COLLATE NOCASE", I);
             Match top = Regex.Match(s, @"^\s*SELECT\s+(DISTINCT\s+)?TOP\s*(?:\(\s*([^)]+?)\s*\)|(\d+))\s+", I);
             if (top.Success)
                 s = "SELECT " + top.Groups[1].Value + s.Substring(top.Length) + " LIMIT " + (top.Groups[2].Success ? top.Groups[2].Value : top.Groups[3].Value);
