@@ -7,16 +7,16 @@ namespace SelnoTix.Utility.ASUnits.Currency
     }
 
     /// <summary>Currencies, base currency US dollar.</summary>
-    public abstract class CurrencyUnit : Unit, ICurrencyUnit
+    public abstract class CurrencyUnitBase : UnitBase, ICurrencyUnit
     {
-        protected CurrencyUnit(string name, string abrevation, double dollars) : base(name, abrevation, dollars) { }
+        protected CurrencyUnitBase(string name, string abrevation, double dollars) : base(name, abrevation, dollars) { }
         public double BaseRatio => Factor;
-        public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(ICurrencyUnit), typeof(Dollar));
+        public override IUnitType UnitType => UnitKind.Of(typeof(ICurrencyUnit), typeof(Dollar));
         public override IMeasurement CreateMeasurement(double value) => ASMoney.Create(this, value);
     }
 
-    public class Dollar : CurrencyUnit { public Dollar() : base("Dollar", "USD", 1) { } }
-    public class Euro : CurrencyUnit { public Euro() : base("Euro", "EUR", 1.1) { } }
+    public class Dollar : CurrencyUnitBase { public Dollar() : base("Dollar", "USD", 1) { } }
+    public class Euro : CurrencyUnitBase { public Euro() : base("Euro", "EUR", 1.1) { } }
 
     public class ASMoney : ASMeasurement<ASMoney, ICurrencyUnit>
     {

@@ -3,16 +3,16 @@ namespace SelnoTix.Utility.ASUnits.ASMass
     public interface IMassUnit : IUnit { }
 
     /// <summary>Mass units, base unit kilogram.</summary>
-    public abstract class MassUnit : Unit, IMassUnit
+    public abstract class MassUnitBase : UnitBase, IMassUnit
     {
-        protected MassUnit(string name, string abrevation, double kilograms) : base(name, abrevation, kilograms) { }
-        public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(IMassUnit), typeof(Pound));
+        protected MassUnitBase(string name, string abrevation, double kilograms) : base(name, abrevation, kilograms) { }
+        public override IUnitType UnitType => UnitKind.Of(typeof(IMassUnit), typeof(Pound));
         public override IMeasurement CreateMeasurement(double value) => ASMass.Create(value, this);
     }
 
-    public class Kilogram : MassUnit { public Kilogram() : base("Kilogram", "kg", 1) { } }
-    public class Pound : MassUnit { public Pound() : base("Pound", "lbs", 0.45359237) { } }
-    public class Tonne : MassUnit { public Tonne() : base("Tonne", "t", 1000) { } }
+    public class Kilogram : MassUnitBase { public Kilogram() : base("Kilogram", "kg", 1) { } }
+    public class Pound : MassUnitBase { public Pound() : base("Pound", "lbs", 0.45359237) { } }
+    public class Tonne : MassUnitBase { public Tonne() : base("Tonne", "t", 1000) { } }
 
     public class ASMass : ASMeasurement<ASMass, IMassUnit>
     {

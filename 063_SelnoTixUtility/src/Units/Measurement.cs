@@ -33,20 +33,20 @@ namespace SelnoTix.Utility.ASUnits
     }
 
     /// <summary>The units of the kind whose units implement <c>Kind</c>.</summary>
-    public class UnitType : IUnitType
+    public class UnitKind : IUnitType
     {
-        private static readonly Dictionary<Type, UnitType> types = new Dictionary<Type, UnitType>();
+        private static readonly Dictionary<Type, UnitKind> types = new Dictionary<Type, UnitKind>();
         private readonly Type kind;
         private readonly Type defaultUnit;
 
-        private UnitType(Type kind, Type defaultUnit) { this.kind = kind; this.defaultUnit = defaultUnit; }
+        private UnitKind(Type kind, Type defaultUnit) { this.kind = kind; this.defaultUnit = defaultUnit; }
 
-        public static UnitType Of(Type kind, Type defaultUnit)
+        public static UnitKind Of(Type kind, Type defaultUnit)
         {
             lock (types)
             {
                 if (!types.TryGetValue(kind, out var t))
-                    types[kind] = t = new UnitType(kind, defaultUnit);
+                    types[kind] = t = new UnitKind(kind, defaultUnit);
                 return t;
             }
         }
@@ -58,21 +58,20 @@ namespace SelnoTix.Utility.ASUnits
         public IUnit GetDefaultUnit() => (IUnit)Activator.CreateInstance(defaultUnit);
     }
 
-    /// <summary>A unit that is <c>Factor</c> base units (plus <c>Offset</c> for temperature scales).</summary>
-    public abstract class Unit : IUnit
+    /// <summary>A unit that is <c>Factor</c> base units.</summary>
+    public abstract class UnitBase : IUnit
     {
-        protected Unit(string name, string abrevation, double factor, double offset = 0)
+        protected UnitBase(string name, string abrevation, double factor)
         {
-            Name = name; Abrevation = abrevation; Factor = factor; Offset = offset;
+            Name = name; Abrevation = abrevation; Factor = factor;
         }
 
         public string Name { get; }
         public string Abrevation { get; }
         public double Factor { get; }
-        public double Offset { get; }
         public abstract IUnitType UnitType { get; }
-        public double ToBase(double value) => value * Factor + Offset;
-        public double FromBase(double value) => (value - Offset) / Factor;
+        public double ToBase(double value) => value * Factor;
+        public double FromBase(double value) => value / Factor;
         public abstract IMeasurement CreateMeasurement(double value);
 
         public override bool Equals(object obj) => obj != null && obj.GetType() == GetType();

@@ -3,15 +3,15 @@ namespace SelnoTix.Utility.ASUnits.Pressure
     public interface IPressureUnit : IUnit { }
 
     /// <summary>Pressure units, base unit hectopascal.</summary>
-    public abstract class PressureUnit : Unit, IPressureUnit
+    public abstract class PressureUnitBase : UnitBase, IPressureUnit
     {
-        protected PressureUnit(string name, string abrevation, double hectoPascals) : base(name, abrevation, hectoPascals) { }
-        public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(IPressureUnit), typeof(HectoPascal));
+        protected PressureUnitBase(string name, string abrevation, double hectoPascals) : base(name, abrevation, hectoPascals) { }
+        public override IUnitType UnitType => UnitKind.Of(typeof(IPressureUnit), typeof(HectoPascal));
         public override IMeasurement CreateMeasurement(double value) => ASPressure.Create(this, value);
     }
 
-    public class HectoPascal : PressureUnit { public HectoPascal() : base("HectoPascal", "hPa", 1) { } }
-    public class InchMercury : PressureUnit { public InchMercury() : base("InchMercury", "inHg", 33.8638866667) { } }
+    public class HectoPascal : PressureUnitBase { public HectoPascal() : base("HectoPascal", "hPa", 1) { } }
+    public class InchMercury : PressureUnitBase { public InchMercury() : base("InchMercury", "inHg", 33.8638866667) { } }
 
     public class ASPressure : ASMeasurement<ASPressure, IPressureUnit>
     {

@@ -3,16 +3,16 @@ namespace SelnoTix.Utility.ASUnits.Time
     public interface ITimeUnit : IUnit { }
 
     /// <summary>Time units, base unit second.</summary>
-    public abstract class TimeUnit : Unit, ITimeUnit
+    public abstract class TimeUnitBase : UnitBase, ITimeUnit
     {
-        protected TimeUnit(string name, string abrevation, double seconds) : base(name, abrevation, seconds) { }
-        public override IUnitType UnitType => ASUnits.UnitType.Of(typeof(ITimeUnit), typeof(Minute));
+        protected TimeUnitBase(string name, string abrevation, double seconds) : base(name, abrevation, seconds) { }
+        public override IUnitType UnitType => UnitKind.Of(typeof(ITimeUnit), typeof(Minute));
         public override IMeasurement CreateMeasurement(double value) => ASTime.Create(value, this);
     }
 
-    public class Second : TimeUnit { public Second() : base("Second", "s", 1) { } }
-    public class Minute : TimeUnit { public Minute() : base("Minute", "min", 60) { } }
-    public class Hour : TimeUnit { public Hour() : base("Hour", "h", 3600) { } }
+    public class Second : TimeUnitBase { public Second() : base("Second", "s", 1) { } }
+    public class Minute : TimeUnitBase { public Minute() : base("Minute", "min", 60) { } }
+    public class Hour : TimeUnitBase { public Hour() : base("Hour", "h", 3600) { } }
 
     public class ASTime : ASMeasurement<ASTime, ITimeUnit>
     {
