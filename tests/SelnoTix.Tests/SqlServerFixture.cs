@@ -15,7 +15,8 @@ namespace SelnoTix.Tests
     /// Starts stubs/SqlServer (the SQL Server stand-in) on a free port of 127.0.0.1 with a temp data
     /// folder, and stops it on Dispose. Use as IClassFixture&lt;SqlServerFixture&gt;: point the
     /// program's connection-string setting at ConnectionString(catalog), make the catalog with
-    /// CreateCatalog(catalog, "NNN_Folder/schema/x.sql") and put the test's rows in with Execute.
+    /// CreateCatalog(catalog, "NNN_Folder/schema/x.sql"), put the test's rows in with Execute and
+    /// read what the program wrote with Scalar.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable
     {
@@ -104,6 +105,18 @@ namespace SelnoTix.Tests
                 command.Parameters.AddRange(parameters);
                 connection.Open();
                 return command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Runs a query in a catalog and returns the first column of its first row.</summary>
+        public object Scalar(string catalog, string sql, params SqlParameter[] parameters)
+        {
+            using (var connection = new SqlConnection(ConnectionString(catalog)))
+            using (var command = new SqlCommand(sql, connection))
+            {
+                command.Parameters.AddRange(parameters);
+                connection.Open();
+                return command.ExecuteScalar();
             }
         }
 
