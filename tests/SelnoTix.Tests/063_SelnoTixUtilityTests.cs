@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
+using SelnoTix.Utility.ASAviationCodes.ICAO;
 using SelnoTix.Utility.ASErrorHandling;
 using Xunit;
 
@@ -86,6 +87,16 @@ namespace SelnoTix.Tests
             }
             Assert.Equal(5, tank.Capacity);
             Assert.Equal("Capacity", changed);
+        }
+
+        [Theory]
+        [InlineData("EKCHZPZX", true)]
+        [InlineData("EKCHZPZ", false)]
+        [InlineData("ekchzpzx", false)]
+        [InlineData("EKCH1PZX", false)]
+        public void AftnAddressIsEightCapitalLetters(string address, bool valid)
+        {
+            Assert.Equal(valid, ICAOAFTNAddress.VerifyICAOAFTNAddress(address));
         }
     }
 }

@@ -34,5 +34,26 @@ namespace SelnoTix.Utility.ASErrorHandling
         public void FatalError(object message, Exception exception = null) => m_Log.Fatal(message, exception);
 
         public void FatalErrorFormat(string format, params object[] args) => m_Log.FatalFormat(format, args);
+
+        /// <summary>Times a piece of work: logs its start, each point passed and, when disposed, its end.</summary>
+        public ASLogTimer GetTimer(string name) => new ASLogTimer(this, name);
+    }
+
+    public sealed class ASLogTimer : IDisposable
+    {
+        private readonly ASLog m_Log;
+        private readonly string m_Name;
+        private readonly System.Diagnostics.Stopwatch m_Watch = System.Diagnostics.Stopwatch.StartNew();
+
+        internal ASLogTimer(ASLog log, string name)
+        {
+            m_Log = log;
+            m_Name = name;
+            m_Log.Debug(m_Name + ": started");
+        }
+
+        public void PrintInterMediatePoint(string point) => m_Log.Debug($"{m_Name}: {point} after {m_Watch.ElapsedMilliseconds} ms");
+
+        public void Dispose() => m_Log.Debug($"{m_Name}: done in {m_Watch.ElapsedMilliseconds} ms");
     }
 }

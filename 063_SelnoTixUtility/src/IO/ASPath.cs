@@ -25,8 +25,12 @@ namespace SelnoTix.Utility.ASIoUtility
         {
         }
 
+        public ASDirectory(ASPath path) : base(path.Path)
+        {
+        }
+
         /// <summary>The sub directory name of parent, made on disk when create is set.</summary>
-        public ASDirectory(string parent, string name, bool create) : base(System.IO.Path.Combine(parent, name))
+        public ASDirectory(string parent, string name, bool create = false) : base(System.IO.Path.Combine(parent, name))
         {
             if (create)
             {
