@@ -190,7 +190,7 @@ namespace SqlServerStandIn
             {
                 _session.ExecuteBatch(sql, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase), results);
             }
-            catch (SqlError e) { error = e; }
+            catch (Exception e) { error = e as SqlError ?? new SqlError(50000, e.Message); }
             Send(w =>
             {
                 if (_session.Catalog != catalogBefore) w.EnvChange(1, _session.Catalog, catalogBefore);
@@ -242,7 +242,7 @@ namespace SqlServerStandIn
                     status = _session.ExecuteProcedure(procName, values, results);
                 }
             }
-            catch (SqlError e) { error = e; }
+            catch (Exception e) { error = e as SqlError ?? new SqlError(50000, e.Message); }
             Send(w =>
             {
                 foreach (StatementResult result in results) w.Result(result, 0xFF, true);
