@@ -71,6 +71,7 @@ namespace SqlServerStandIn
             {
                 Match m = Regex.Match(d, @"\(\s*(\d+)\s*(?:,\s*(\d+))?");
                 if (m.Success) { c.Precision = 38; c.Scale = m.Groups[2].Success ? byte.Parse(m.Groups[2].Value) : (byte)0; }
+                else if (d.Contains("MONEY")) c.Scale = 4;
                 else c.Scale = (byte)Math.Min(10, values.Where(v => v != null).Select(v => (int)((decimal.GetBits(System.Convert.ToDecimal(v, CultureInfo.InvariantCulture))[3] >> 16) & 0xFF)).DefaultIfEmpty(0).Max());
             }
             var converted = values.Select(c.Convert).ToList();
