@@ -55,6 +55,24 @@ namespace SelnoTix.Legacy
 			case DataBases.FPL:
 				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_FPL", ""));
 				break;
+			case DataBases.TELREREX:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_TELREREX", ""));
+				break;
+			case DataBases.CB_PPSData:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_CB_PPSDATA", ""));
+				break;
+			case DataBases.SelnoTix00:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_SELNOTIX00", ""));
+				break;
+			case DataBases.SelnoTix_PPS:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_SELNOTIX_PPS", ""));
+				break;
+			case DataBases.PPS_ATR72_Dev:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_PPS_ATR72_DEV", ""));
+				break;
+			case DataBases.PilotsPortal:
+				result = Conversions.ToString(MSettingsManager.Instance().GetLocalMachineAppVarSetting("CONNECT_PILOTSPORTAL", ""));
+				break;
 			}
 			return result;
 		}
