@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelnoTix.Legacy.Navigation;
-using SelnoTix.Legacy.Routing;
 using SelnoTix.NavigationDatabase.Interfaces;
 
 namespace SelnoTix.Legacy.NavItems

@@ -23,6 +23,18 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void AusotsMessageParsedIntoTrackAndRoutes()
+        {
+            var track = new clsAUSOTSData("(TDM TRK MY15 240301120001 2403011400 2403012100 YMML TEGOD 20S130E YPDN RTS/YMML ML H119 TEGOD \nYPDN KIMBA RMK/AUSOTS GROUP A)");
+            Assert.Equal("AUSOTS TRACK MY15", track.ID);
+            Assert.Equal("202403011400", track.ValidFrom);
+            Assert.Equal(new[] { "YMML", "TEGOD", "20S130E", "YPDN" }, track.AUSOTSPoints.ConvertAll(p => p.ID));
+            Assert.Equal(2, track.Rts.Count);
+            Assert.Equal(new[] { "YMML", "ML", "H119", "TEGOD" }, track.Rts[0].AUSOTSPoints.ConvertAll(p => p.ID));
+            Assert.Equal("KIMBA", track.Rts[1].LastPoint().ID);
+        }
+
+        [Fact]
         public void PositionParsesIcaoTextAndComputesGreatCircle()
         {
             Assert.True(clsPosition.IsPosition("5530N02000W"));

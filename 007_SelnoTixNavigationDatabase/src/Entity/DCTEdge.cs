@@ -1,7 +1,5 @@
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASGeometry.Coordinates;
-using SelnoTix.Utility.ASUnits.Angles;
-using SelnoTix.Utility.ASUnits.Distances;
 
 namespace SelnoTix.NavigationDatabase.Entity {
     /// <summary>

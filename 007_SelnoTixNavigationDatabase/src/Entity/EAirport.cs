@@ -7,7 +7,6 @@ namespace SelnoTix.NavigationDatabase.Entity {
     using Interfaces;
     using Utility.ASGeometry.Coordinates;
     using Utility.ASUnits;
-    using Utility.ASUnits.Angles;
 
     public class EAirport : IPoint, INotifyPropertyChanged, IAirport, Identifiable<string>, IEquatable<IAirport> {
         #region Fields

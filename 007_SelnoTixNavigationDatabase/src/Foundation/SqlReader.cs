@@ -11,9 +11,6 @@ namespace SelnoTix.NavigationDatabase.Foundation {
     using Utility.ASErrorHandling;
     using Utility.ASGeometry.Coordinates;
     using Utility.ASUnits;
-    using Utility.ASUnits.Altitude;
-    using Utility.ASUnits.Angles;
-    using Utility.ASUnits.Distances;
 
     public partial class SqlReader {
         private static ASLog m_Log = ASLogManager.Instance.GetLogger(typeof(SqlReader));
