@@ -103,7 +103,7 @@ namespace SelnoTix.Utility.ASUnits
             return decimals < 0 ? v : Math.Round(v, decimals);
         }
 
-        public double In<TU>() where TU : TUnit, new() => In(new TU());
+        public double In<TU>(int decimals = -1) where TU : TUnit, new() => In(new TU(), decimals);
 
         public string ToString(IUnit unit, int decimals) =>
             In(unit, decimals).ToString(CultureInfo.InvariantCulture) + (unit == null ? "" : " " + unit.Abrevation);

@@ -19,6 +19,7 @@ namespace SelnoTix.Utility.ASUnits.Time
         protected ASTime(double value, ITimeUnit unit) : base(value, unit) { }
 
         public System.TimeSpan TimeSpan => System.TimeSpan.FromSeconds(Normalized);
+        public System.TimeSpan AsTimeSpan() => TimeSpan;
 
         public static ASTime Zero => Create<Minute>(0);
         public static ASTime Create(double value, ITimeUnit unit) => new ASTime(value, unit);
