@@ -94,7 +94,7 @@ namespace TaskScheduler
                 Creator = (string)x.Element("Creator"), Hidden = (bool)x.Element("Hidden"),
                 Flags = (TaskFlags)Enum.Parse(typeof(TaskFlags), (string)x.Element("Flags")),
                 Priority = (ProcessPriorityClass)Enum.Parse(typeof(ProcessPriorityClass), (string)x.Element("Priority")),
-                MaxRunTime = TimeSpan.Parse((string)x.Element("MaxRunTime")), AccountName = (string)x.Element("AccountName")
+                MaxRunTime = (TimeSpan)x.Element("MaxRunTime"), AccountName = (string)x.Element("AccountName")
             };
             foreach (XElement t in x.Element("Triggers").Elements())
             {
