@@ -1,0 +1,9 @@
+namespace SelnoTix.Domain.ASInterfaces.AdapterInterfaces
+{
+    public enum TransactionOperation
+    {
+        DELETE,
+        INSERT,
+        UPDATE
+    }
+}

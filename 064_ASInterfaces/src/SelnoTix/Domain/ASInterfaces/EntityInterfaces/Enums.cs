@@ -1,0 +1,321 @@
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public enum AdditionalAirportInformationType
+    {
+        CameFromOtherAdminPrintCSV,
+        CameFromThisAdminPrintCSV,
+        DALT,
+        FlightPlannerAtc,
+        SelnoTix
+    }
+
+    public enum CalculationState
+    {
+        Done
+    }
+
+    public enum CargoStrategyType
+    {
+        AUTOMATIC,
+        Backward,
+        Forward,
+        MANUAL
+    }
+
+    public enum CargoType
+    {
+        General
+    }
+
+    public enum CruisingLevelUnit
+    {
+        A,
+        F,
+        M,
+        S,
+        V
+    }
+
+    public enum CruisingSpeedUnit
+    {
+        K,
+        M,
+        N
+    }
+
+    public enum EFlightLevelSource
+    {
+        AlreadyQuickFiledDataHasOccuredSource,
+        AutoFlUpgrade,
+        BestFlightRoute,
+        FlightLevelFiled,
+        FlightLevelSelectedByRoute,
+        FlightLevelSelectedByUser,
+        FlightLevelUsedByCalc,
+        FromFile,
+        Generated,
+        ManualFlightLevelChangeHasOccuredSource,
+        NotSpecified,
+        OptimalWithCheckedRouteRestrictions,
+        RouteSource,
+        ScheduledFlightsAuto,
+        System,
+        UserOverrideOnFailedChecks
+    }
+
+    public enum EFlightPlanningUseCase
+    {
+        FlightPlanningUseCase,
+        NextLeg,
+        OpenDraftFlight
+    }
+
+    public enum ELoadTypes
+    {
+        Cargo,
+        PAYLOAD,
+        Payload,
+        ZFM,
+        ZeroFuelMass,
+        ZeroFuelWeight
+    }
+
+    public enum FlightStage
+    {
+
+    }
+
+    public enum FuelLoadPolicyType
+    {
+        Combination,
+        Computed,
+        Manual,
+        ManuallySpecifiedPolicy,
+        MaxFuel,
+        MinFuel,
+        MinISA,
+        MinRequired,
+        MinWithoutNextLeg,
+        NextLeg,
+        NotDefined,
+        Value
+    }
+
+    public enum NavPointSource
+    {
+        AIRMAR,
+        ATS,
+        Atc,
+        COORDINATE,
+        Conversion,
+        Cpdlc,
+        Cruise,
+        Elevation,
+        GRID,
+        HEADER,
+        MyConnectedRawRoute,
+        MyNavPointRoute,
+        MyPlanedWaypoints,
+        MyRawRoute,
+        Name,
+        None,
+        Sid,
+        Star,
+        UPPER,
+        UPRNAV,
+        Unkown,
+        User
+    }
+
+    public enum NavPointType
+    {
+        Aerodrome,
+        Airport,
+        Airway,
+        Custom,
+        FIR,
+        NAVAID,
+        NDB,
+        Named,
+        Navpoint,
+        Unknown,
+        VHF,
+        VHFNavaid,
+        Waypoint
+    }
+
+    public enum NextLegFuelPolicySettings
+    {
+        Disabled,
+        DontUseNextLeg,
+        NotUse,
+        ReferenceFlightFuelOut,
+        UseNextLeg,
+        UseNextLegAndReduce
+    }
+
+    public enum PBNCapabilitiesEnum
+    {
+        RNAV10,
+        RNAV1All,
+        RNAV1DMEDME,
+        RNAV1DMEDMEIRU,
+        RNAV1GNSS,
+        RNAV2All,
+        RNAV2DMEDME,
+        RNAV2DMEDMEIRU,
+        RNAV2GNSS,
+        RNAV5All,
+        RNAV5DME,
+        RNAV5GNSS,
+        RNAV5INSOrIRS,
+        RNAV5LoranC,
+        RNAV5VORDME,
+        RNP1All,
+        RNP1DME,
+        RNP1DMEIRU,
+        RNP1GNSS,
+        RNP4,
+        RNPARApproachWithRF,
+        RNPARApproachWithoutRF,
+        RNPApproach,
+        RNPApproachBAROVNAV
+    }
+
+    public enum PaxLoadStrategyType
+    {
+        AUTOMATIC,
+        BACKWARD,
+        FORWARD,
+        ORDERED,
+        RANDOM,
+        SORTED
+    }
+
+    public enum PaxTypes
+    {
+        Adult,
+        Child,
+        CommercialNoPax,
+        Female,
+        FemaleAdult,
+        Infant,
+        Male,
+        MaleAdult,
+        PaxType1,
+        PaxType2,
+        PaxType3
+    }
+
+    public enum ProcedureSourceType
+    {
+        CompanyMissedApproach,
+        None,
+        Preferred,
+        Unknown,
+        User
+    }
+
+    public enum RadioAndNavEquipmentEnum
+    {
+        ADF,
+        DME,
+        GBASLandingSystem,
+        GNSS,
+        HFRTF,
+        ILS,
+        INS,
+        LORAN,
+        LPV,
+        MLS,
+        MNPS,
+        None,
+        Other,
+        PBN,
+        RVSM,
+        StandardEquipment,
+        TACAN,
+        UHF,
+        VHF,
+        VHF833Spacing,
+        VOR
+    }
+
+    public enum ResolvedRouteConnectionType
+    {
+        Airway,
+        DCT
+    }
+
+    [System.Flags]
+    public enum RouteTypeFlags
+    {
+        None = 0,
+        Custom = 1,
+        Default = 2,
+        Fastrouting = 4
+    }
+
+    public enum RunwayAnalysisFlightPhase
+    {
+        Landing,
+        Takeoff,
+        TakeoffAndLanding
+    }
+
+    public enum RunwayAnalysisReportType
+    {
+        FirstEnRouteAlternateASR,
+        LandingASR,
+        SecondEnRouteAlternateASR,
+        TakeoffASR,
+        TakeoffAlternateASR
+    }
+
+    public enum TypeOfFlight
+    {
+        G,
+        M,
+        N,
+        S,
+        X
+    }
+
+    public enum TypeOfRouteUploadSettings
+    {
+        AllRouteAllowUpload
+    }
+
+    public enum TypeOfUploadFilterSettings
+    {
+        NoManualUpload,
+        OnlyAutoUpload
+    }
+
+    public enum TypeOfUseRouteFromSettings
+    {
+        NoDynamicOnlyFiled
+    }
+
+    public enum UpdateJobStatusType
+    {
+        CompleteRecalculationJob,
+        FailRecalculationJob
+    }
+
+    public enum VHFNavaidType
+    {
+        DME,
+        None,
+        TACAN,
+        VOR,
+        VORDME
+    }
+
+    public enum WakeTurbulenceCategory
+    {
+        H,
+        L,
+        M
+    }
+}

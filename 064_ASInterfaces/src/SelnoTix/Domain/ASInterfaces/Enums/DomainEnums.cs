@@ -1,0 +1,10 @@
+namespace SelnoTix.Domain.ASInterfaces.Enums
+{
+    public enum DraftFlightSource
+    {
+        FILE,
+        FPS,
+        NULL,
+        OPEN
+    }
+}

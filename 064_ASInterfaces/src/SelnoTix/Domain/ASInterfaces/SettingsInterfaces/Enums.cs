@@ -1,0 +1,9 @@
+namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
+{
+    public enum HandleEnviromenteCheckResult
+    {
+        Cancel,
+        OK,
+        Repair
+    }
+}
