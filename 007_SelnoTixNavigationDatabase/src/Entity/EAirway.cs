@@ -81,15 +81,17 @@ namespace SelnoTix.NavigationDatabase.Entity
     /// <summary>A fixed route (SRS row) with its route items in order.</summary>
     public class ESRSData
     {
-        public ESRSData(int id, string identifier)
+        public ESRSData(int id, string identifier, string type)
         {
             this.Id = id;
             this.Identifier = identifier;
+            this.Type = type;
             this.SRSRouteItems = new List<ESRSRouteItem>();
         }
 
         public int Id { get; private set; }
         public string Identifier { get; private set; }
+        public string Type { get; private set; }
         public List<ESRSRouteItem> SRSRouteItems { get; private set; }
     }
 

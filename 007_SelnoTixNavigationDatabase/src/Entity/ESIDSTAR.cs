@@ -22,6 +22,7 @@ namespace SelnoTix.NavigationDatabase.Entity
         }
 
         public int Id { get; private set; }
+        public IPoint Point { get { return m_Point; } }
         public string AltitudeType { get; private set; }
         public int Altitude { get; private set; }
         public int Altitude2 { get; private set; }
@@ -193,11 +194,11 @@ namespace SelnoTix.NavigationDatabase.Entity
         }
 
         /// <summary>The enroute points: where the complete paths end (SID) or start (STAR, approach).</summary>
-        public List<IPoint> EnroutePoints
+        public List<ESIDSTARPoint> EnroutePoints
         {
             get
             {
-                return AllPaths().Select(p => (IPoint)(IsDeparture ? p.LastPoint() : p.FirstPoint()))
+                return AllPaths().Select(p => IsDeparture ? p.LastPoint() : p.FirstPoint())
                     .Where(p => p != null).GroupBy(p => p.PointId).Select(g => g.First()).ToList();
             }
         }

@@ -21,6 +21,7 @@ namespace NavigationDatabase.Route
         private Dictionary<int, ENDBNavaid> m_NDBNavaids;
         private Dictionary<int, EWaypoint> m_Waypoints;
         private List<EAirway> m_Airways;
+        private Dictionary<int, ESRSData> m_SRSDataElements;
         private readonly Dictionary<string, List<ESIDSTAR>> m_Procedures = new Dictionary<string, List<ESIDSTAR>>();
 
         public NavigationRepository(string connectionString)
@@ -114,6 +115,32 @@ namespace NavigationDatabase.Route
                     m_Airports = airports.Values.Cast<IAirport>().ToList();
                 }
                 return m_Airports;
+            }
+        }
+
+        public List<IRunway> Runways
+        {
+            get { return Airports.SelectMany(a => a.Runways).ToList(); }
+        }
+
+        /// <summary>Airports, navaids and waypoints.</summary>
+        public IEnumerable<IPoint> AllWayPoints
+        {
+            get { return GetAllWaypoints(); }
+        }
+
+        /// <summary>Fixed routes (SRS) by id, with their route items in order.</summary>
+        public Dictionary<int, ESRSData> SRSDataElements
+        {
+            get
+            {
+                if (m_SRSDataElements == null)
+                {
+                    var srsData = Read("SELECT Id, Identifier, Type FROM SRS", r => new ESRSData(Int(r, "Id"), Text(r, "Identifier"), Text(r, "Type")));
+                    m_Reader.LoadSRSRouteItems(srsData);
+                    m_SRSDataElements = srsData.ToDictionary(s => s.Id);
+                }
+                return m_SRSDataElements;
             }
         }
 

@@ -15,12 +15,14 @@ namespace SelnoTix.NavigationDatabase.Route
         {
             this.SidStar = sidStar;
             this.Runway = runway;
-            this.EnroutePoint = point;
+            this.EnroutePoint = point as ESIDSTARPoint ?? (point == null ? null : new ESIDSTARPoint(0, point, "", 0, 0));
         }
 
         public ESIDSTAR SidStar { get; private set; }
         public IRunway Runway { get; private set; }
-        public IPoint EnroutePoint { get; private set; }
+        public ESIDSTARPoint EnroutePoint { get; private set; }
+
+        IPoint ISidStarWrapper.EnroutePoint { get { return EnroutePoint; } }
 
         public string Identifier { get { return SidStar.Identifier; } }
         public string AirportIdentifier { get { return SidStar.Airport == null ? null : SidStar.Airport.Identifier; } }

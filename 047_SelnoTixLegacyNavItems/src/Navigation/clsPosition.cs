@@ -39,6 +39,10 @@ namespace SelnoTix.Legacy.Navigation
         public double Longitude { get; set; }
         public int Elevation { get; set; }
 
+        public clsPosition()
+        {
+        }
+
         public clsPosition(double Latitude, double Longitude)
         {
             this.Latitude = Latitude;
