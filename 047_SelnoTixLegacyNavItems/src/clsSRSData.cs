@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASGeometry.Primitives;
 
 namespace SelnoTix.Legacy.NavItems
 {
@@ -63,6 +65,37 @@ namespace SelnoTix.Legacy.NavItems
         public clsSRSPoint LastPoint()
         {
             return SRSPoints.Count == 0 ? null : SRSPoints[SRSPoints.Count - 1];
+        }
+
+        /// <summary>The box around the route's points.</summary>
+        public ASBoundingBox BoundingBox
+        {
+            get
+            {
+                var box = new ASBoundingBox();
+                foreach (clsSRSPoint point in SRSPoints)
+                {
+                    if (point.Position != null)
+                        box.IncludePoint(new ASSphereCoord2D(point.Position.Latitude, point.Position.Longitude));
+                }
+                return box;
+            }
+        }
+
+        /// <summary>True when the route's box and the given box overlap (also across the 180th meridian).</summary>
+        public bool BoundingBoxIntersects(ASBoundingBox Box)
+        {
+            ASBoundingBox own = BoundingBox;
+            if (SRSPoints.Count == 0 || Box == null || own.Top < Box.Bottom || Box.Top < own.Bottom)
+                return false;
+            return LongitudeWithin(Box.Left, own) || LongitudeWithin(own.Left, Box);
+        }
+
+        private static bool LongitudeWithin(double Longitude, ASBoundingBox Box)
+        {
+            double width = ((Box.Right - Box.Left) % 360 + 360) % 360;
+            double offset = ((Longitude - Box.Left) % 360 + 360) % 360;
+            return offset <= width;
         }
 
         public string FirstPointId()
