@@ -1,6 +1,11 @@
+using SelnoTix.Utility.ASGeometry.Coordinates;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IAirportVisualizationItem
+    public partial interface IAirportVisualizationItem
     {
+        ICoordinate DisplayCoordinate { get; }
+        string DisplayName { get; }
+        string AdditionalDisplayInfo { get; set; }
     }
 }

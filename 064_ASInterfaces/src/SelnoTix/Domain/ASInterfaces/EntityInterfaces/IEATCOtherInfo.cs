@@ -2,5 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEATCOtherInfo
     {
+        string Title { get; }
+        string Information { get; }
     }
 }

@@ -1,6 +1,10 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
+    /// <summary>
+    /// An aircraft as loaded for one flight.
+    /// </summary>
     public interface IEAircraftState
     {
+        IEAircraft Aircraft { get; }
     }
 }

@@ -2,5 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IECrew
     {
+        ICrewMember CrewMember { get; }
+        IECrewRole CrewRole { get; }
     }
 }

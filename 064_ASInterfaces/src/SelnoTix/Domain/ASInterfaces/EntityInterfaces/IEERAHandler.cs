@@ -1,6 +1,11 @@
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASGeometry.Primitives;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IEERAHandler
+    public partial interface IEERAHandler
     {
+        ICoordinate GetDecisionPosition();
+        ASPoint GetDecisionPoint();
     }
 }

@@ -1,6 +1,9 @@
+using System.Collections.ObjectModel;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEFlightAgenda
     {
+        ObservableCollection<IEFlightAgendaItem> Flights { get; }
     }
 }

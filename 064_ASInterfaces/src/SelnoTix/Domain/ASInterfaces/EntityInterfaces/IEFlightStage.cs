@@ -2,5 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEFlightStage
     {
+        FlightStage Stage { get; }
+        bool Equals(IEFlightStage other);
     }
 }

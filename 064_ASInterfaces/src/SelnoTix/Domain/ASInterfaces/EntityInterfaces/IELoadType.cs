@@ -2,5 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IELoadType
     {
+        int TypeId { get; }
+        string Name { get; }
     }
 }

@@ -1,6 +1,15 @@
+using System;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IESIDSTARAvailability
+    public partial interface IESIDSTARAvailability
     {
+        string ProcedureIdent { get; }
+        string PointId { get; }
+        string Runway { get; }
+        DateTime? FromTime { get; }
+        DateTime? ToTime { get; }
+        bool IsAvailable { get; }
+        string Remarks { get; }
     }
 }

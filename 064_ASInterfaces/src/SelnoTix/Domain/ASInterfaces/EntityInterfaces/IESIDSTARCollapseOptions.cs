@@ -2,5 +2,9 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IESIDSTARCollapseOptions
     {
+        bool CollapseMainRouteSID { get; set; }
+        bool CollapseMainRouteSTAR { get; set; }
+        bool CollapseAlternateRouteSIDMissedApproach { get; set; }
+        bool CollapseAlternateRouteSTAR { get; set; }
     }
 }

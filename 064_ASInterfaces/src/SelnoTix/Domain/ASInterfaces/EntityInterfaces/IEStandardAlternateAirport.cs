@@ -1,6 +1,7 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IEStandardAlternateAirport
+    public partial interface IEStandardAlternateAirport
     {
+
     }
 }

@@ -1,6 +1,21 @@
+using SelnoTix.Utility.ASUnits.ASMass;
+using System.Collections.Generic;
+using System.IO;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
+    /// <summary>
+    /// The calculated flight log of a flight specification.
+    /// </summary>
     public interface IFlightLog
     {
+        IEFlightSpecification Parrent { get; }
+        int PaxAuto { get; }
+        ASMass CalculatedPayload { get; }
+        string Alternate1Waypoints { get; }
+        string Alternate2Waypoints { get; }
+        string DepartureAlternateWaypoints { get; }
+        DirectoryInfo MainLogPath { get; set; }
+        List<IEWarning> WarningMessages { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.AirportProcedure
 {
     public interface IAdditionalProcedureDistance
     {
+        double Distance { get; }
     }
 }

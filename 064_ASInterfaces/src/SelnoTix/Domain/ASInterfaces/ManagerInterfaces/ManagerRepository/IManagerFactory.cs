@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
+using ASInterfaces.ManagerInterfaces;
 
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository
 {

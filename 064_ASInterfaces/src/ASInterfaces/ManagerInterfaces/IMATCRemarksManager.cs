@@ -1,4 +1,4 @@
-namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
+namespace ASInterfaces.ManagerInterfaces
 {
     public interface IMATCRemarksManager
     {

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASGeometry.Primitives;
+
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
+// they build once this project may reference 007.
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public partial interface IEERAHandler
+    {
+        IEnumerable<IAirport> GetERAAirports(string searchString);
+        IEnumerable<IAirport> GetERAAirports_NoRunwayLengthFilter(string searchString);
+        IEnumerable<IAirport> GetUserERAAirports(List<IAirport> airportList);
+        IEnumerable<IAirport> GetUserERAAirports_NoRunwayLengthFilter(List<IAirport> airportList);
+    }
+}
