@@ -10,7 +10,6 @@ using ASErrorHandling;
 using SelnoTix.Foundation.BeldeZa.RunwaySelectionServiceReference;
 using SelnoTix.Framework.Utilities.ServiceApiHelpers;
 using SelnoTix.Settings;
-using SelnoTix.Services.Security.Headers;
 
 
 namespace SelnoTix.Foundation.BeldeZa.Clients

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SelnoTix.Foundation.BeldeZa.Services.RiskAssessmentService;
+using static SelnoTix.Foundation.BeldeZa.Services.RiskAssessmentService;
 
 namespace SelnoTix.Foundation.BeldeZa.Interfaces
 {

@@ -12,7 +12,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
     /// through. Unlike the runway services, it neither closes the client nor checks offline mode or
     /// the user.
     /// </summary>
-    public class BorderIntersectionService : IBorderIntersectionService
+    public class BorderIntersectionService : Interfaces.IBorderIntersectionService
     {
         private readonly BorderIntersectionServiceClient m_Client;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using SelnoTix.Services.Security.Api;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Foundation.BeldeZa.ControlPanelServiceReference;
 using SelnoTix.Foundation.BeldeZa.Interfaces;

@@ -6,7 +6,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
     /// <summary>
     /// Exposes methods of the EnrouteTerrainAnalysis SOAP Web Service.
     /// </summary>
-    public class EnrouteTerrainAnalysisService : IEnrouteTerrainAnalysisService
+    public class EnrouteTerrainAnalysisService : Interfaces.IEnrouteTerrainAnalysisService
     {
         private readonly EnrouteTerrainAnalysisServiceClient m_Client;
 

@@ -12,7 +12,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
     /// Owns the WCF client; Dispose and each NOTAM call close or abort it depending on its faulted
     /// state.
     /// </summary>
-    public class NotamDataService : INotamDataService, IDisposable
+    public class NotamDataService : Interfaces.INotamDataService, IDisposable
     {
         private readonly NotamDataServiceClient m_Client;
         

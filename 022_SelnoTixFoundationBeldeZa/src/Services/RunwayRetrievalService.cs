@@ -16,7 +16,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
     /// client in its finally block, so after one call the same instance cannot be reused for
     /// another request.
     /// </summary>
-    public class RunwayRetrievalService : IRunwayRetrievalService
+    public class RunwayRetrievalService : Interfaces.IRunwayRetrievalService
     {
         private readonly RunwayRetrievalServiceClient m_Client;
 

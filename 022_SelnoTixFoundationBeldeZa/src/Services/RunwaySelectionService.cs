@@ -16,7 +16,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
     /// lists them all. It has the same close-or-abort handling, so an instance serves only one
     /// call.
     /// </summary>
-    public class RunwaySelectionService : IRunwaySelectionService
+    public class RunwaySelectionService : Interfaces.IRunwaySelectionService
     {
         private readonly RunwaySelectionServiceClient m_Client;
 

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Web;
-using Version = SelnoTix.Foundation.BeldeZa.TELREREXServiceReference.Version;
 
 namespace SelnoTix.Foundation.BeldeZa.Services
 {

@@ -10,7 +10,7 @@ namespace SelnoTix.Foundation.BeldeZa.WebServiceFactory
     /// Public factory for the border-intersection client; the base class builds the binding and
     /// endpoint from WebServiceSpecification.
     /// </summary>
-    public class BorderIntersectionServiceFactory : WebServiceFactoryBase<IBorderIntersectionService>, IWebServiceFactory<IBorderIntersectionService>, IBorderIntersectionServiceFactory
+    public class BorderIntersectionServiceFactory : WebServiceFactoryBase<BorderIntersectionServiceReference.IBorderIntersectionService>, IWebServiceFactory<BorderIntersectionServiceReference.IBorderIntersectionService>, IBorderIntersectionServiceFactory
     {
         /// <summary>
         /// One logger shared by all instances of this factory.
@@ -22,7 +22,7 @@ namespace SelnoTix.Foundation.BeldeZa.WebServiceFactory
             WebServiceSpecification = webServiceSpecification;
         }
 
-        protected override ClientBase<IBorderIntersectionService> CreateSpecificClient(BasicHttpBinding binding, EndpointAddress endpoint)
+        protected override ClientBase<BorderIntersectionServiceReference.IBorderIntersectionService> CreateSpecificClient(BasicHttpBinding binding, EndpointAddress endpoint)
         {
             return new BorderIntersectionServiceClient(binding, endpoint);
         }
