@@ -1,6 +1,14 @@
+using System;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface ICRouteDataController
+    public partial interface ICRouteDataController
     {
+        IEFlightSpecification FlightSpecification { get; }
+        DateTime DepartureTime { get; }
+        int Flightlevel { get; }
+        int MelMaxFlightlevel { get; }
+        bool ShowAllRouteTypes { get; }
+        IEFlightRules GetFlightRules();
     }
 }

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.DataReload
 {
-    public interface IMAirportDataAdapter
+    public partial interface IMAirportDataAdapter
     {
+
     }
 }

@@ -1,6 +1,10 @@
+using System;
+
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.DataReload
 {
     public interface IMDataReloadStrategy
     {
+        event EventHandler DataChanged;
+        void Clean();
     }
 }

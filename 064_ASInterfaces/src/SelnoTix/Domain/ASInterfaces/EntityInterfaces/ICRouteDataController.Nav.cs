@@ -1,0 +1,15 @@
+using SelnoTix.NavigationDatabase.Interfaces;
+using System;
+
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
+// they build once this project may reference 007.
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public partial interface ICRouteDataController
+    {
+        IAirport DepartureAirport { get; }
+        IAirport DestinationAirport { get; }
+        IRunway DepartureRunway { get; }
+        IRunway DestinationRunway { get; }
+    }
+}

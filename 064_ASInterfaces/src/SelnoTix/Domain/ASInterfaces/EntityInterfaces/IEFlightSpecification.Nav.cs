@@ -1,0 +1,21 @@
+using ASInterfaces.UserInterfaces;
+using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
+using System;
+using System.Collections.Generic;
+
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
+// they build once this project may reference 007.
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public partial interface IEFlightSpecification
+    {
+        IAirport DepartureAirport { get; }
+        IAirport DestinationAirport { get; }
+        IAirport ALT1 { get; }
+        IAirport ALT2 { get; }
+        IAirport DALT { get; }
+        IFlightRouteController GetFlightRouteController(IAirport departureAirport, IAirport destinationAirport);
+        IAirport GetAlt2RouteDepartureAirport();
+    }
+}
