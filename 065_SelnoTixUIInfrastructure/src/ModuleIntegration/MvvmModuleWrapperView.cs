@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace MvvmFoundation.ModuleIntegration
+{
+    public class MvvmModuleWrapperView : UserControl
+    {
+    }
+}
