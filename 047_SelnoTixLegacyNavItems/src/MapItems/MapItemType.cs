@@ -11,9 +11,10 @@ namespace SelnoTix.Legacy.MapItems
         MapLabel, FastRoutingLabel, ZoomCross
     }
 
+    /// <summary>Map item sizes; the value is the symbol diameter in pixels.</summary>
     public enum MapItemSize
     {
-        Small, Normal, Big, Large, Detailed
+        Small = 6, Normal = 8, Big = 10, Large = 12, Detailed = 14
     }
 
     public enum OnewayIconTypes

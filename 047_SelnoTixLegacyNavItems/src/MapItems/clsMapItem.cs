@@ -77,6 +77,42 @@ namespace SelnoTix.Legacy.MapItems
                 Id = srs.Identifier; Position = srs.FirstPoint()?.Position;
                 Type = srs.IsMNPSTrack ? MapItemType.MNPS : MapItemType.SRS; Color = Colors.SRSColor;
             }
+            else if (Item is clsUserAptData userApt)
+            {
+                Id = userApt.Id; Position = userApt.Position; Name = userApt.Name;
+                Type = MapItemType.APT; Color = Colors.APTColor;
+            }
+            else if (Item is clsEropsData erops)
+            {
+                Id = erops.Id; Position = erops.Position;
+                Type = MapItemType.ERops; Color = Colors.EropsCirclesColor;
+            }
+            else if (Item is clsRouteLine routeLine)
+            {
+                Id = routeLine.ID; Position = routeLine.EndPosition;
+                Type = MapItemType.Route; Color = Colors.RouteLineDCTColor;
+            }
+            else if (Item is clsGreatCircleLine gcLine)
+            {
+                Id = gcLine.Id; Position = gcLine.StartPosition;
+                Type = MapItemType.GreatCircle; Color = gcLine.Color;
+            }
+            else if (Item is clsBorderShape border)
+            {
+                Id = border.ID; Type = MapItemType.BorderShape; Color = Colors.ChartLineColor;
+            }
+            else if (Item is clsFIRShape fir)
+            {
+                Id = fir.FIRIcao; Name = fir.Name; Type = MapItemType.FIR; Color = Colors.FIRColor;
+            }
+            else if (Item is clsPaxInfo paxInfo)
+            {
+                Id = paxInfo.Id; Position = paxInfo.Position; Type = MapItemType.PaxInfo;
+            }
+            else if (Item is clsVulcAshArea)
+            {
+                Type = MapItemType.Outline;
+            }
             else if (Item is clsPosition position)
             {
                 Position = position;
