@@ -2,5 +2,6 @@ namespace ASInterfaces.UserInterfaces
 {
     public interface IImportExportSpecificationField
     {
+        string DataType { get; }
     }
 }

@@ -319,3 +319,19 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         M
     }
 }
+
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public enum FlightPhaseCode
+    {
+        Takeoff,
+        ClimbOut,
+        Climb,
+        InitialCruise,
+        Cruise,
+        LongRangeCruise,
+        Descent,
+        Approach,
+        Landing
+    }
+}

@@ -2,5 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEATCRemarks
     {
+        string TypeOfFlight { get; }
+        string ATCRemark { get; }
     }
 }

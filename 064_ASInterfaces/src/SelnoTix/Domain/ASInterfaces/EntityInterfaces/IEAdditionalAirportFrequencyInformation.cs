@@ -1,6 +1,7 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IEAdditionalAirportFrequencyInformation
+    public partial interface IEAdditionalAirportFrequencyInformation
     {
+
     }
 }

@@ -15,6 +15,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         IEATCTypeOfFlight ATCTypeOfFlight { get; }
         DateTime DepartureTime { get; }
         Guid Gufi { get; }
+        Guid UniqueId { get; }
         Guid TelemetryIdentifier { get; set; }
         ITransactionController TransactionController { get; }
         EFlightPlanningUseCase FlightPlanningUseCase { get; set; }

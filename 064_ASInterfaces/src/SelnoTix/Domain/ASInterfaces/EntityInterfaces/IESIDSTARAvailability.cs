@@ -11,5 +11,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         DateTime? ToTime { get; }
         bool IsAvailable { get; }
         string Remarks { get; }
+        string TypeOfAircraft { get; }
     }
 }

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IMAdditionalAirportFrequencyInfoCSVAdapter
     {
+        List<IEAdditionalAirportFrequencyInformation> GetAdditionalAirportInformation();
     }
 }
