@@ -97,6 +97,43 @@ namespace SelnoTix.Legacy.MapItems
         }
     }
 
+    /// <summary>The line drawn while the user drags on the map.</summary>
+    public class clsRubberbandLine
+    {
+        public clsPosition StartPosition { get; private set; }
+        public clsPosition EndPosition { get; private set; }
+        public string Id { get; private set; }
+
+        public clsRubberbandLine(clsPosition StartPosition, clsPosition EndPosition, string Id)
+        {
+            this.StartPosition = StartPosition;
+            this.EndPosition = EndPosition;
+            this.Id = Id;
+        }
+    }
+
+    /// <summary>The cross marking a zoom centre.</summary>
+    public class clsZoomCross
+    {
+        public clsPosition Position { get; private set; }
+
+        public clsZoomCross(clsPosition Position)
+        {
+            this.Position = Position;
+        }
+    }
+
+    /// <summary>A marked point of the route.</summary>
+    public class clsRoutePoint
+    {
+        public clsPosition Position { get; private set; }
+
+        public clsRoutePoint(clsPosition Position)
+        {
+            this.Position = Position;
+        }
+    }
+
     /// <summary>A latitude or longitude grid line with its label.</summary>
     public class clsGridLine
     {

@@ -109,6 +109,18 @@ namespace SelnoTix.Legacy.MapItems
             {
                 Id = paxInfo.Id; Position = paxInfo.Position; Type = MapItemType.PaxInfo;
             }
+            else if (Item is clsRubberbandLine rubberband)
+            {
+                Id = rubberband.Id; Position = rubberband.EndPosition; Type = MapItemType.Route;
+            }
+            else if (Item is clsZoomCross zoomCross)
+            {
+                Position = zoomCross.Position; Type = MapItemType.ZoomCross;
+            }
+            else if (Item is clsRoutePoint routePoint)
+            {
+                Position = routePoint.Position; Type = MapItemType.FixPoint;
+            }
             else if (Item is clsVulcAshArea)
             {
                 Type = MapItemType.Outline;
