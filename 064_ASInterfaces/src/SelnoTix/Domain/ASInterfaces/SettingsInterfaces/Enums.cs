@@ -1,9 +1,0 @@
-namespace SelnoTix.Domain.ASInterfaces.SettingsInterfaces
-{
-    public enum HandleEnviromenteCheckResult
-    {
-        Cancel,
-        OK,
-        Repair
-    }
-}
