@@ -1,3 +1,4 @@
+using ASInterfaces.UserInterfaces;
 using SelnoTix.UIInfrastructure.Interfaces;
 
 namespace SelnoTix.UIInfrastructure.ViewModels
@@ -13,7 +14,26 @@ namespace SelnoTix.UIInfrastructure.ViewModels
             Module = module;
         }
 
+        private string m_Title;
+
         public IModule Module { get; private set; }
+
+        /// <summary>
+        /// The user of a user-dependent module; null for other modules.
+        /// </summary>
+        public IUser AssociatedUser
+        {
+            get { return (Module as IUserDependentModule)?.AssociatedUser; }
+        }
+
+        /// <summary>
+        /// The title of the module's tab.
+        /// </summary>
+        public string Title
+        {
+            get { return m_Title; }
+            set { Set(() => Title, ref m_Title, value); }
+        }
 
         public virtual bool IsDispatchedFlightModule
         {
