@@ -1,13 +1,5 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public enum AdditionalAirportInformationType
-    {
-        CameFromOtherAdminPrintCSV,
-        CameFromThisAdminPrintCSV,
-        DALT,
-        FlightPlannerAtc,
-        SelnoTix
-    }
 
     public enum CalculationState
     {

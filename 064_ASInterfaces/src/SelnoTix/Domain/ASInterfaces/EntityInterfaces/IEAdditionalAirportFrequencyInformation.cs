@@ -1,7 +1,6 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public partial interface IEAdditionalAirportFrequencyInformation
+    public interface IEAdditionalAirportFrequencyInformation
     {
-
     }
 }

@@ -19,6 +19,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         string Capacity { get; }
         string Cover { get; }
         string DinghyColor { get; }
-        IEnumerable<IEATCOtherInfo> OtherInfo { get; }
+        IList<IEATCOtherInfo> OtherInfo { get; }
     }
 }

@@ -4,6 +4,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IMAdditionalAirportFrequencyInfoCSVAdapter
     {
-        List<IEAdditionalAirportFrequencyInformation> GetAdditionalAirportInformation();
+        List<IEAdditionalAirportInfo> GetAdditionalAirportInformation();
     }
 }

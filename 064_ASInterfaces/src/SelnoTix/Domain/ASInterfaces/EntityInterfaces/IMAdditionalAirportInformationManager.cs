@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces;
 
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {

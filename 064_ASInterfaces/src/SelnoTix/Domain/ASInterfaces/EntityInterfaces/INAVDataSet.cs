@@ -13,8 +13,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         DateTime ValidTo { get; }
         DateTime CreateDate { get; }
         string LegacyPath { get; }
-        DateTime LastConnectTime { get; }
-        bool CanConnect { get; }
+        DateTime LastConnectTime { get; set; }
+        bool CanConnect { get; set; }
     }
 
     /// <summary>
