@@ -6,7 +6,9 @@ CREATE TABLE Runway (Id INT PRIMARY KEY, Airport INT, Point INT, Length INT);
 -- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC
 CREATE TABLE VHFNavaid (Id INT PRIMARY KEY, Point INT, Type INT);
 CREATE TABLE NDBNavaid (Id INT PRIMARY KEY, Point INT);
-CREATE TABLE Waypoint (Id INT PRIMARY KEY, Point INT);
+-- WaypointType: ARINC 424 type letters ("V" first: VFR waypoint)
+CREATE TABLE Waypoint (Id INT PRIMARY KEY, Point INT, WaypointType NVARCHAR(3), UsageType INT);
+CREATE TABLE TerminalPoint (Id INT PRIMARY KEY, Point INT, Airport INT, PointType NVARCHAR(3));
 CREATE TABLE Airway (Id INT PRIMARY KEY, Identifier NVARCHAR(10));
 -- Direction: 0 both ways, 1 forward only, 2 reverse only, 3 closed
 CREATE TABLE AirwaySegment (Id INT PRIMARY KEY, Airway INT, [Order] INT, FromPoint INT, ToPoint INT, Direction INT, MinFlightLevel INT, MaxFlightLevel INT, MinFlightLevelReverse INT, CruiseTable NVARCHAR(10));

@@ -20,7 +20,7 @@ namespace SelnoTix.Tests
                 " (3, 55.55, 12.60, 'EKDK', '', 'CH001', 'EK', '3', '', ''), (4, 55.40, 12.40, 'EKDK', '', 'CH002', 'EK', '3', '', ''), (5, 55.10, 12.00, 'EKDK', '', 'LANGO', 'EK', '3', '', '')," +
                 " (6, 55.59, 12.61, 'EKDK', '', 'KAS', 'EK', '3', '112.3', 'KASTRUP VOR'), (7, 55.57, 12.63, 'EKDK', '', 'KAS', 'EK', '3', '355', 'KASTRUP NDB'), (8, 56.00, 13.00, 'ESAA', '', 'ALS', 'ES', '4', '', '');" +
                 "INSERT INTO Airport VALUES (1, 1, 'CPH', 1, 11811, 0, 17, 1); INSERT INTO Runway VALUES (1, 1, 2, 11811);" +
-                "INSERT INTO VHFNavaid VALUES (1, 6, 1); INSERT INTO NDBNavaid VALUES (1, 7); INSERT INTO Waypoint VALUES (1, 3), (2, 4), (3, 5), (4, 8);" +
+                "INSERT INTO VHFNavaid VALUES (1, 6, 1); INSERT INTO NDBNavaid VALUES (1, 7); INSERT INTO Waypoint VALUES (1, 3, 'C', 0), (2, 4, 'C', 0), (3, 5, 'C', 0), (4, 8, 'V', 0);" +
                 "INSERT INTO SidStar VALUES (1, 1, 'LANGO1A', 1); INSERT INTO SIDSTARPart VALUES (1, 1, 'RW22R'), (2, 2, NULL); INSERT INTO SIDSTARComposite VALUES (1, 1), (1, 2);" +
                 "INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, 'A', 5000, 0), (3, 5, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 2, 2), (1, 1, 1), (2, 2, 1), (2, 3, 2);" +

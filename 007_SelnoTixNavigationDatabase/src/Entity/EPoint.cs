@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASGeometry.Coordinates;
@@ -69,7 +70,44 @@ namespace SelnoTix.NavigationDatabase.Entity
 
     public class EWaypoint : ENAV
     {
-        public EWaypoint(int id, EPoint point) : base(id, point) { }
+        public enum WaypointUsageType
+        {
+            NoChange = 0
+        }
+
+        /// <summary>waypointType: the ARINC 424 type letters ("V" first for a VFR waypoint, "U" second for a user waypoint).</summary>
+        public EWaypoint(int id, EPoint point, string waypointType = "", int usageType = 0) : base(id, point)
+        {
+            this.WaypointType = waypointType ?? "";
+            this.UsageType = (WaypointUsageType)usageType;
+        }
+
+        public string WaypointType { get; private set; }
+        public WaypointUsageType UsageType { get; private set; }
+
+        public bool IsVFRWaypoint()
+        {
+            return WaypointType.StartsWith("V", StringComparison.OrdinalIgnoreCase);
+        }
+    }
+
+    /// <summary>A waypoint of the user's own waypoint file.</summary>
+    public class EUserWaypoint : EWaypoint
+    {
+        public EUserWaypoint(EPoint point, string waypointType, int usageType) : base(point.PointId, point, waypointType, usageType) { }
+    }
+
+    /// <summary>A terminal (procedure) point of an airport.</summary>
+    public class ETerminalPoint : ENAV
+    {
+        public ETerminalPoint(int id, EPoint point, IAirport airport, string pointType) : base(id, point)
+        {
+            this.Airport = airport;
+            this.PointType = pointType;
+        }
+
+        public IAirport Airport { get; private set; }
+        public string PointType { get; private set; }
     }
 
     public class EVHFNavaid : ENAV

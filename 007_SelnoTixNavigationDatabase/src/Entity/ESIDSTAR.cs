@@ -335,9 +335,59 @@ namespace SelnoTix.NavigationDatabase.Entity
             return CalculateLength(path, runway, true, includeRunway);
         }
 
+        private IEnumerable<T> Longest<T>(System.Func<IRunway, ESIDSTARMultiPartPath, ASLength, T> create)
+        {
+            return RunwayConnections.SelectMany(r => GetCompletePaths(r).Select(p => new { Runway = r, Path = p, Length = CalculateLength(p, r) }))
+                .OrderByDescending(x => x.Length.In<NauticalMile>()).Take(1).Select(x => create(x.Runway, x.Path, x.Length));
+        }
+
+        /// <summary>The runway and enroute point of the longest complete path of a SID.</summary>
+        public ELongestSID GetLongestSID()
+        {
+            return Longest((r, p, l) => new ELongestSID(this, r, p.LastPoint(), l)).FirstOrDefault();
+        }
+
+        /// <summary>The runway and enroute point of the longest complete path of a STAR.</summary>
+        public ELongestSTAR GetLongestSTAR()
+        {
+            return Longest((r, p, l) => new ELongestSTAR(this, r, p.FirstPoint(), l)).FirstOrDefault();
+        }
+
         public override string ToString()
         {
             return Identifier;
         }
+    }
+
+    public class ELongestSID
+    {
+        public ELongestSID(ESIDSTAR sid, IRunway runway, ESIDSTARPoint enroutePoint, ASLength distance)
+        {
+            this.SID = sid;
+            this.Runway = runway;
+            this.EnroutePoint = enroutePoint;
+            this.Distance = distance;
+        }
+
+        public ESIDSTAR SID { get; private set; }
+        public IRunway Runway { get; private set; }
+        public ESIDSTARPoint EnroutePoint { get; private set; }
+        public ASLength Distance { get; private set; }
+    }
+
+    public class ELongestSTAR
+    {
+        public ELongestSTAR(ESIDSTAR star, IRunway runway, ESIDSTARPoint enroutePoint, ASLength distance)
+        {
+            this.STAR = star;
+            this.Runway = runway;
+            this.EnroutePoint = enroutePoint;
+            this.Distance = distance;
+        }
+
+        public ESIDSTAR STAR { get; private set; }
+        public IRunway Runway { get; private set; }
+        public ESIDSTARPoint EnroutePoint { get; private set; }
+        public ASLength Distance { get; private set; }
     }
 }

@@ -21,6 +21,7 @@ namespace NavigationDatabase.Route
         private Dictionary<int, ENDBNavaid> m_NDBNavaids;
         private Dictionary<int, EWaypoint> m_Waypoints;
         private List<EAirway> m_Airways;
+        private List<ETerminalPoint> m_TerminalPoints;
         private Dictionary<int, ESRSData> m_SRSDataElements;
         private readonly Dictionary<string, List<ESIDSTAR>> m_Procedures = new Dictionary<string, List<ESIDSTAR>>();
 
@@ -169,8 +170,27 @@ namespace NavigationDatabase.Route
         {
             get
             {
-                return m_Waypoints ?? (m_Waypoints = Read("SELECT Id, Point FROM Waypoint",
-                    r => new EWaypoint(Int(r, "Id"), PointById(Int(r, "Point")))).ToDictionary(n => n.PointId));
+                return m_Waypoints ?? (m_Waypoints = Read("SELECT Id, Point, WaypointType, UsageType FROM Waypoint",
+                    r => new EWaypoint(Int(r, "Id"), PointById(Int(r, "Point")), Text(r, "WaypointType"), Int(r, "UsageType"))).ToDictionary(n => n.PointId));
+            }
+        }
+
+        /// <summary>Terminal (procedure) points of the airports.</summary>
+        public List<ETerminalPoint> TerminalPoints
+        {
+            get
+            {
+                if (m_TerminalPoints == null)
+                {
+                    var airports = Airports.OfType<EAirport>().ToDictionary(a => a.Id);
+                    m_TerminalPoints = Read("SELECT Id, Point, Airport, PointType FROM TerminalPoint", r =>
+                    {
+                        EAirport airport;
+                        airports.TryGetValue(Int(r, "Airport"), out airport);
+                        return new ETerminalPoint(Int(r, "Id"), PointById(Int(r, "Point")), airport, Text(r, "PointType"));
+                    });
+                }
+                return m_TerminalPoints;
             }
         }
 
@@ -203,10 +223,19 @@ namespace NavigationDatabase.Route
             return Airways.Where(a => a.Segments.Any(s => (s.From != null && s.From.PointId == pointId) || (s.To != null && s.To.PointId == pointId))).ToList();
         }
 
-        /// <summary>Airports, navaids and waypoints (terminal points are not held apart from these).</summary>
+        /// <summary>Airports, navaids and waypoints, and on request the terminal points.</summary>
         public IEnumerable<IPoint> GetAllWaypoints(bool shouldIncludeTerminalPoints = false, bool shouldIncludeUserDefinedWaypoints = false)
         {
-            return Airports.Cast<IPoint>().Concat(VHFNavaids.Values).Concat(NDBNavaids.Values).Concat(Waypoints.Values);
+            var points = Airports.Cast<IPoint>().Concat(VHFNavaids.Values).Concat(NDBNavaids.Values).Concat(Waypoints.Values);
+            return shouldIncludeTerminalPoints ? points.Concat(TerminalPoints) : points;
+        }
+
+        /// <summary>The points inside the box from south to north and west to east (also across the 180th meridian).</summary>
+        public IEnumerable<IPoint> FilterByLatLon(IEnumerable<IPoint> points, double south, double east, double north, double west)
+        {
+            double width = ((east - west) % 360 + 360) % 360;
+            return points.Where(p => p.Position != null && p.Position.Latitude >= south && p.Position.Latitude <= north
+                && ((p.Position.Longitude - west) % 360 + 360) % 360 <= width).ToList();
         }
 
         /// <summary>Every point with the identifier (several navaids may share one); none for an unknown identifier.</summary>
