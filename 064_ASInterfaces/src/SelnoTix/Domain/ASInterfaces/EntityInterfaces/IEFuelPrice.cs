@@ -1,6 +1,9 @@
+using SelnoTix.Utility.ASUnits.Currency;
+
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
-    public interface IEFuelPrice
+    public partial interface IEFuelPrice
     {
+        ASMoney Price { get; }
     }
 }
