@@ -55,13 +55,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         UserOverrideOnFailedChecks
     }
 
-    public enum EFlightPlanningUseCase
-    {
-        FlightPlanningUseCase,
-        NextLeg,
-        OpenDraftFlight
-    }
-
     public enum ELoadTypes
     {
         Cargo,
@@ -134,16 +127,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         VHF,
         VHFNavaid,
         Waypoint
-    }
-
-    public enum NextLegFuelPolicySettings
-    {
-        Disabled,
-        DontUseNextLeg,
-        NotUse,
-        ReferenceFlightFuelOut,
-        UseNextLeg,
-        UseNextLegAndReduce
     }
 
     public enum PBNCapabilitiesEnum

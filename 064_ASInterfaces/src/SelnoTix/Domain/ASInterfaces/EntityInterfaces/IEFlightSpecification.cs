@@ -1,3 +1,4 @@
+using SelnoTix.Domain.ASInterfaces.Enums;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
 using System;

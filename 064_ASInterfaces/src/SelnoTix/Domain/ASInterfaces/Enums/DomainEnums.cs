@@ -7,4 +7,21 @@ namespace SelnoTix.Domain.ASInterfaces.Enums
         NULL,
         OPEN
     }
+
+    public enum NextLegFuelPolicySettings
+    {
+        Disabled,
+        DontUseNextLeg,
+        NotUse,
+        ReferenceFlightFuelOut,
+        UseNextLeg,
+        UseNextLegAndReduce
+    }
+
+    public enum EFlightPlanningUseCase
+    {
+        FlightPlanningUseCase,
+        NextLeg,
+        OpenDraftFlight
+    }
 }

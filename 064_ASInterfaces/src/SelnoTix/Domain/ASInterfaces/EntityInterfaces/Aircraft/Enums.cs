@@ -8,4 +8,18 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft
         Jet,
         JetFuel
     }
+
+    public enum AircraftHoldingRules
+    {
+        ICAO,
+        ICAO_Extended,
+        NAV_CANADA,
+        PROLOGUE,
+        TP_PORTUGAL,
+        holding80kts,
+        holding90kts,
+        holdingBelow140,
+        noholding80orHigher,
+        noholdingOver75knAbove4895kg
+    }
 }

@@ -1,7 +1,9 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.AirportProcedure
 {
-    public interface IAdditionalProcedureDistance
+    public partial interface IAdditionalProcedureDistance
     {
         double Distance { get; }
+        string ProcedureIdentifier { get; }
+        string PointIdentifier { get; }
     }
 }

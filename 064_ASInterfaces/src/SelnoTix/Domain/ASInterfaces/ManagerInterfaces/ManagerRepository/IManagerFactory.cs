@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using ASInterfaces.ManagerInterfaces;
 
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository

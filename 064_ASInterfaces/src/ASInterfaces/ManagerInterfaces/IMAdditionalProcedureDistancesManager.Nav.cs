@@ -1,0 +1,14 @@
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces.AirportProcedure;
+using SelnoTix.NavigationDatabase.Interfaces;
+using System.Collections.Generic;
+
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
+// they build once this project may reference 007.
+namespace ASInterfaces.ManagerInterfaces
+{
+    public partial interface IMAdditionalProcedureDistancesManager
+    {
+        IEnumerable<IAdditionalProcedureDistance> GetAdditionalProcedureDistances(IAirport airport, string procedureIdentifier, IRunway runway, string pointIdentifier);
+        IEnumerable<IAdditionalProcedureDistance> GetAdditionalProcedureDistancesForAirport(IAirport airport);
+    }
+}

@@ -1,6 +1,0 @@
-namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
-{
-    public interface IMAdditionalProcedureDistancesManager
-    {
-    }
-}
