@@ -2,8 +2,6 @@ using System;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASUnits;
-using SelnoTix.Utility.ASUnits.Characteristics.Mass;
-using SelnoTix.Utility.ASDesignPatterns.TransactionControl;
 
 namespace SelnoTix.Domain.Aircraft
 {

@@ -1,7 +1,6 @@
 using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
-using SelnoTix.Utility.ASUnits.Characteristics.Mass;
 
 namespace SelnoTix.Domain.Aircraft
 {

@@ -1,14 +1,8 @@
 using System;
-using SelnoTix.Utility.ASUnits.Characteristics.Mass;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
-using SelnoTix.Utility.ASUnits.Characteristics.Length;
 using SelnoTix.Utility.ASErrorHandling.Log;
 using SelnoTix.Utility.ASUnits;
-using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft.Types;
 using SelnoTix.Utility.ASUnits.ASMass;
-using SelnoTix.Domain.Fixes;
-using SelnoTix.Domain.Location;
-using SelnoTix.Domain.Aircraft.Navigation;
 
 namespace SelnoTix.Domain.Aircraft
 {

@@ -1,11 +1,7 @@
 using System;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
-using SelnoTix.Domain.Aircraft.Navigation;
-using SelnoTix.Domain.Fixes;
-using SelnoTix.Domain.Location;
 using SelnoTix.Utility.ASErrorHandling.Log;
-using SelnoTix.Utility.ASUnits.Characteristics.Length;
 
 namespace SelnoTix.Domain.Aircraft
 {
