@@ -11,7 +11,7 @@ CREATE TABLE Waypoint (Id INT PRIMARY KEY, Point INT, WaypointType NVARCHAR(3), 
 CREATE TABLE TerminalPoint (Id INT PRIMARY KEY, Point INT, Airport INT, PointType NVARCHAR(3));
 CREATE TABLE Airway (Id INT PRIMARY KEY, Identifier NVARCHAR(10));
 -- Direction: 0 both ways, 1 forward only, 2 reverse only, 3 closed
-CREATE TABLE AirwaySegment (Id INT PRIMARY KEY, Airway INT, [Order] INT, FromPoint INT, ToPoint INT, Direction INT, MinFlightLevel INT, MaxFlightLevel INT, MinFlightLevelReverse INT, CruiseTable NVARCHAR(10));
+CREATE TABLE AirwaySegment (Id INT PRIMARY KEY, Airway INT, [Order] INT, FromPoint INT, ToPoint INT, Direction INT, MinFlightLevel NVARCHAR(10), MaxFlightLevel NVARCHAR(10), MinFlightLevelReverse NVARCHAR(10), CruiseTable NVARCHAR(10));
 -- Type: 1 SID, 2 STAR, 3 approach
 CREATE TABLE SidStar (Id INT PRIMARY KEY, Airport INT, Identifier NVARCHAR(20), Type INT);
 -- PartType: 1 runway transition (Runway = runway identifier), 2 common route, 3 enroute transition, 4 missed approach

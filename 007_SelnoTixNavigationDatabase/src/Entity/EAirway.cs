@@ -47,7 +47,7 @@ namespace SelnoTix.NavigationDatabase.Entity
             Closed = 3
         }
 
-        public EAirwaySegment(int id, EAirway airway, IPoint from, IPoint to, DirectionType direction, int minFlightLevel, int maxFlightLevel, int minFlightLevelReverse, string cruiseTable)
+        public EAirwaySegment(int id, EAirway airway, IPoint from, IPoint to, DirectionType direction, string minFlightLevel, string maxFlightLevel, string minFlightLevelReverse, string cruiseTable)
         {
             this.Id = id;
             this.Airway = airway;
@@ -67,9 +67,10 @@ namespace SelnoTix.NavigationDatabase.Entity
         public string FromIdentifier { get { return From == null ? null : From.Identifier; } }
         public string ToIdentifier { get { return To == null ? null : To.Identifier; } }
         public DirectionType Direction { get; set; }
-        public int MinFlightLevel { get; private set; }
-        public int MaxFlightLevel { get; private set; }
-        public int MinFlightLevelReverse { get; private set; }
+        /// <summary>Level limits as published ("FL245", "245"; empty when none).</summary>
+        public string MinFlightLevel { get; private set; }
+        public string MaxFlightLevel { get; private set; }
+        public string MinFlightLevelReverse { get; private set; }
         public string CruiseTable { get; private set; }
 
         public override string ToString()

@@ -204,7 +204,7 @@ namespace NavigationDatabase.Route
                     var airways = Read("SELECT Id, Identifier FROM Airway ORDER BY Identifier", r => new EAirway(Int(r, "Id"), Text(r, "Identifier"))).ToDictionary(a => a.Id);
                     foreach (var s in Read("SELECT Id, Airway, FromPoint, ToPoint, Direction, MinFlightLevel, MaxFlightLevel, MinFlightLevelReverse, CruiseTable FROM AirwaySegment ORDER BY Airway, [Order]",
                         r => new { Id = Int(r, "Id"), Airway = Int(r, "Airway"), From = Int(r, "FromPoint"), To = Int(r, "ToPoint"), Direction = Int(r, "Direction"),
-                            Min = Int(r, "MinFlightLevel"), Max = Int(r, "MaxFlightLevel"), MinReverse = Int(r, "MinFlightLevelReverse"), CruiseTable = Text(r, "CruiseTable") }))
+                            Min = Text(r, "MinFlightLevel"), Max = Text(r, "MaxFlightLevel"), MinReverse = Text(r, "MinFlightLevelReverse"), CruiseTable = Text(r, "CruiseTable") }))
                     {
                         EAirway airway;
                         if (airways.TryGetValue(s.Airway, out airway))
