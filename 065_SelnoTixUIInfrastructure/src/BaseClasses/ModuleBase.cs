@@ -30,6 +30,13 @@ namespace Infrastructure.BaseClasses
 
         public IModuleSpecification ModuleSpecification { get; private set; }
 
+        public bool ShutdownStateNotOk { get; set; }
+
+        /// <summary>
+        /// Identifies the module's data (see <see cref="IUniqueDataModule"/>).
+        /// </summary>
+        public string Key { get; protected set; }
+
         public virtual UserControl Content
         {
             get { return m_Content; }

@@ -47,6 +47,11 @@ namespace SelnoTix.UIInfrastructure.Interfaces
 
         IModuleSpecification ModuleSpecification { get; }
 
+        /// <summary>
+        /// Set when the module was closed without its work being shut down properly.
+        /// </summary>
+        bool ShutdownStateNotOk { get; set; }
+
         event ApplicationEventHandler ApplicationEvent;
 
         void RaiseApplicationEvent(IApplicationEvent applicationEvent);

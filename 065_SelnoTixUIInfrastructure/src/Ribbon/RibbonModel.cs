@@ -104,7 +104,15 @@ namespace SelnoTix.UIInfrastructure.Ribbon
             IsExpanded = isExpanded;
         }
 
+        private bool m_IsSelected;
+
         public bool IsExpanded { get; set; }
+
+        public bool IsSelected
+        {
+            get { return m_IsSelected; }
+            set { Set(() => IsSelected, ref m_IsSelected, value); }
+        }
 
         public ObservableCollection<ARibbonGroup> Groups { get; set; }
     }
@@ -178,6 +186,10 @@ namespace SelnoTix.UIInfrastructure.Ribbon
     public class ARibbonSmallButtonItem : ARibbonBase
     {
         private ImageSource m_SmallImage;
+
+        public ARibbonSmallButtonItem()
+        {
+        }
 
         public ARibbonSmallButtonItem(string text, ICommand command, ImageSource smallImage) : base(text, command)
         {

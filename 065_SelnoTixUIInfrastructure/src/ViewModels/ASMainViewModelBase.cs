@@ -1,3 +1,4 @@
+using System;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.UIInfrastructure.Interfaces;
 
@@ -15,6 +16,17 @@ namespace SelnoTix.UIInfrastructure.ViewModels
         }
 
         private string m_Title;
+
+        /// <summary>
+        /// Tell the shell to ask CanSave, CanSaveAs, CanExportAs or CanShare again.
+        /// </summary>
+        public event EventHandler CanSaveChanged;
+
+        public event EventHandler CanSaveAsChanged;
+
+        public event EventHandler CanExportAsChanged;
+
+        public event EventHandler CanShareChanged;
 
         public IModule Module { get; private set; }
 
