@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
-using Selnotix.Domain.AircraftEntity;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 
-using SelnoTix.Foundation.NavigationDatabase.AirNavCoord;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASGeometry.Coordinates;
