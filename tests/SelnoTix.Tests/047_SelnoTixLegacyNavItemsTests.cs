@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
+using SelnoTix.NavigationDataManager;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -52,6 +54,31 @@ namespace SelnoTix.Tests
             Assert.Equal(1, east.Longitude, 2);
             Assert.True(equator.CourseBetweenMinMax(east, 30, 150));
             Assert.False(equator.CourseBetweenMinMax(east, 180, 270));
+        }
+    }
+
+    public class NavigationDataHelperTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture _sql;
+        public NavigationDataHelperTests(SqlServerFixture sql) { _sql = sql; }
+
+        [Fact]
+        public void NavaidsAndAirwaysComeBackAsLegacyItems()
+        {
+            _sql.CreateCatalog("NAV2_047", "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            _sql.Execute("NAV2_047", "INSERT INTO Point VALUES (1, 55.0, 12.0, 'EKDK', '', 'KAS', 'EK', '3', '112.3', 'KASTRUP'), (2, 56.0, 12.0, 'EKDK', '', 'ODN', 'EK', '3', '', '');" +
+                "INSERT INTO VHFNavaid VALUES (1, 1, 3); INSERT INTO Waypoint VALUES (1, 2, 'C', 0); INSERT INTO Airway VALUES (1, 'UN872'); INSERT INTO AirwaySegment VALUES (1, 1, 1, 1, 2, 1, 'FL245', 'FL460', '', 'E');");
+            var helper = NavigationDataHelper.Instance(_sql.ConnectionString("NAV2_047"));
+
+            var kas = helper.FindClosestNavMapItem("KAS", new clsPosition(50, 10));
+            Assert.IsType<clsTACAN>(kas.Item);
+            Assert.Equal("UN872", ((clsNAVItem)kas.Item).Awy);
+            Assert.Null(helper.FindClosestNavWithinRangeFromNAV2(new clsPosition(0, 0), 100));
+
+            var airway = NavigationDataHelper.ConvertToClsAirway(helper.GetAllNAVAirways().Single());
+            Assert.Equal(new[] { "KAS", "ODN" }, airway.AwySegments.Select(s => s.ID));
+            Assert.Equal(245, airway.AwySegments[1].MinFl);
+            Assert.Equal(0, airway.AwySegments[1].Curs, 3);
         }
     }
 }
