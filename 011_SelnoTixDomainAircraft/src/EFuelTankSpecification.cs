@@ -62,8 +62,8 @@ namespace SelnoTix.Domain.Aircraft
 		}
 
 		/// <summary>
-		/// BurnPriority and BallastTank run their change inside a transaction but never call
-		/// Commit, unlike MaxCapacity.
+		/// BurnPriority and BallastTank run their change inside a transaction and commit it, like
+		/// MaxCapacity.
 		/// </summary>
 		public int BurnPriority
 		{
@@ -73,6 +73,8 @@ namespace SelnoTix.Domain.Aircraft
 				using (ASPropertyAutoTransaction trans = ASPropertyAutoTransaction.BeginTransaction(this, "BurnPriority"))
 				{
 					burnPriority = value;
+
+					trans.Commit();
 				}
 			}
 
@@ -88,6 +90,8 @@ namespace SelnoTix.Domain.Aircraft
 				using (ASPropertyAutoTransaction trans = ASPropertyAutoTransaction.BeginTransaction(this, "BallastTank"))
 				{
 					ballastTank = value;
+
+					trans.Commit();
 				}
 			}
 		}
