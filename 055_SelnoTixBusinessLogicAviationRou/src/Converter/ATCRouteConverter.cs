@@ -180,7 +180,7 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         {
             switch (atcRoutePoint.Type)
             {
-                case PointType.Navpoint:
+                case PointType.Waypoint:
                     return NavPointType.Navpoint;
 
                 case PointType.VOR:
@@ -198,11 +198,8 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
                 case PointType.NDB:
                     return NavPointType.NDB;
 
-                case PointType.Airport:
+                case PointType.Terminal:
                     return NavPointType.Aerodrome;
-
-                case PointType.Airway:
-                    return NavPointType.Airway;
 
             }
 
@@ -217,7 +214,7 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         {
             switch (type)
             {
-                case PointType.Navpoint:
+                case PointType.Waypoint:
                     return NavPointType.Navpoint;
 
                 case PointType.VOR:
@@ -232,11 +229,8 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
                 case PointType.NDB:
                     return NavPointType.NDB;
 
-                case PointType.Airport:
+                case PointType.Terminal:
                     return NavPointType.Aerodrome;
-
-                case PointType.Airway:
-                    return NavPointType.Airway;
 
             }
 
@@ -250,32 +244,11 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         {
             switch (source)
             {
-                case PointSource.ATS:
+                case PointSource.Airway:
                     return NavPointSource.ATS;
 
-                case PointSource.UPPER:
-                    return NavPointSource.UPPER;
-
-                case PointSource.HEADER:
-                    return NavPointSource.HEADER;
-
-                case PointSource.GRID:
-                    return NavPointSource.GRID;
-
-                case PointSource.AIRMAR:
-                    return NavPointSource.AIRMAR;
-
-                case PointSource.UPRNAV:
-                    return NavPointSource.UPRNAV;
-
-                case PointSource.COORDINATE:
+                case PointSource.Absolute:
                     return NavPointSource.COORDINATE;
-
-                case PointSource.USER:
-                    return NavPointSource.User;
-
-                case PointSource.NAME:
-                    return NavPointSource.Name;
 
 
                 default:
@@ -328,7 +301,7 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         }
 
         /// <summary>
-        /// Unlisted strategy values map to Unknown rather than throwing.
+        /// Unlisted strategy values map to Default rather than throwing.
         /// </summary>
         internal static SidStarStrategyType GetSidStarStrategyType(RouteEntities.SidStarStrategyType type)
         {
@@ -341,7 +314,7 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
                 case RouteEntities.SidStarStrategyType.None:
                     return SidStarStrategyType.None;                    
             }
-            return SidStarStrategyType.Unknown;
+            return SidStarStrategyType.Default;
         }
 
         /// <summary>

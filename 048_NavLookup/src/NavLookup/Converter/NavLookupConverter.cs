@@ -11,6 +11,7 @@ using Airway = SelnoTix.Utility.AtcRouteResolver.Contract.NavLookup.Airway;
 using IPath = SelnoTix.Domain.ASInterfaces.EntityInterfaces.IPath;
 using PointSource = SelnoTix.Utility.AtcRouteResolver.Contract.PointSource;
 using PointType = SelnoTix.Utility.AtcRouteResolver.Contract.PointType;
+using VHFType = SelnoTix.Domain.ASInterfaces.EntityInterfaces.VHFNavaidType;
 
 namespace NavLookup.Converter
 {
@@ -31,16 +32,15 @@ namespace NavLookup.Converter
         {
             switch (type)
             {
-                case PointType.AirportWithSpecialDestinationOrigin: return NavPointType.Airport;
-                case PointType.DMEAnd_VOR: return NavPointType.NAVAID;
+                case PointType.Terminal: return NavPointType.Airport;
+                case PointType.VORDME: return NavPointType.NAVAID;
                 case PointType.DME: return NavPointType.NAVAID;
                 case PointType.VOR: return NavPointType.NAVAID;
-                case PointType.VORTAC: return NavPointType.NAVAID;
+                case PointType.TACAN: return NavPointType.NAVAID;
                 case PointType.Waypoint: return NavPointType.Waypoint;
-                case PointType.FIR: return NavPointType.FIR;
-                // NDB falls to Unknown together with None, so an NDB point does not come back as
+                // NDB falls to Unknown as well, so an NDB point does not come back as
                 // NAVAID.
-                case PointType.None:
+                case PointType.Unknown:
                 case PointType.NDB:
                 default: return NavPointType.Unknown;
             }
@@ -55,24 +55,23 @@ namespace NavLookup.Converter
             switch (atcRoutePoint.Type)
             {
                 case NavPointType.Airport:
-                    return PointType.AirportWithSpecialDestinationOrigin;
+                    return PointType.Terminal;
                 case NavPointType.NAVAID:
                     switch (atcRoutePoint.VHFNavAidType)
                     {
                         case VHFType.DME:
                             return PointType.DME;
-                        case VHFType.DME_VOR:
-                            return PointType.DMEAnd_VOR;
+                        case VHFType.VORDME:
+                            return PointType.VORDME;
                         case VHFType.VOR:
                             return PointType.VOR;
-                        case VHFType.VORTAC:
-                            return PointType.VORTAC;
-                        // A NAVAID with no aid kind maps to PointType.None rather than failing.
-                        case VHFType.NONE:
-                            return PointType.None;
+                        case VHFType.TACAN:
+                            return PointType.TACAN;
+                        // A NAVAID with no aid kind maps to PointType.Unknown rather than failing.
+                        case VHFType.None:
+                            return PointType.Unknown;
                         // NDB and any unlisted aid kind throw, so a NAVAID point carrying one of
                         // them cannot be converted back.
-                        case VHFType.NDB:
                         default:
                             throw new ArgumentException(string.Format("Invalid VHFNavAidType {0} for {1} argument",
                                                                       atcRoutePoint.VHFNavAidType,
@@ -80,11 +79,9 @@ namespace NavLookup.Converter
                     }
                 case NavPointType.Waypoint:
                     return PointType.Waypoint;
-                case NavPointType.FIR:
-                    return PointType.FIR;
-                // Unknown and any other domain type become None without error.
+                // Unknown and any other domain type become Unknown without error.
                 default:
-                    return PointType.None;
+                    return PointType.Unknown;
             }
         }
 
@@ -100,16 +97,9 @@ namespace NavLookup.Converter
         {
             switch (source)
             {
-                case PointSource.MyRoute: return NavPointSource.MyRawRoute;
-                case PointSource.MyRouteConnected: return NavPointSource.MyConnectedRawRoute;
-                case PointSource.MyRouteConnectedLatLon: return NavPointSource.MyNavPointRoute;
-                case PointSource.MyRouteMatchedWaypoints: return NavPointSource.MyPlanedWaypoints;
-                case PointSource.Cruise: return NavPointSource.Cruise;
-                case PointSource.Sid: return NavPointSource.Sid;
-                case PointSource.Star: return NavPointSource.Star;
-                case PointSource.Cpdlc: return NavPointSource.Cpdlc;
-                case PointSource.Atc: return NavPointSource.Atc;
-                case PointSource.None:
+                case PointSource.SIDPoint: return NavPointSource.Sid;
+                case PointSource.STARPoint: return NavPointSource.Star;
+                case PointSource.Unknown:
                 default: return NavPointSource.None;
             }
         }
@@ -118,17 +108,10 @@ namespace NavLookup.Converter
         {
             switch (source)
             {
-                case NavPointSource.MyRawRoute: return PointSource.MyRoute;
-                case NavPointSource.MyConnectedRawRoute: return PointSource.MyRouteConnected;
-                case NavPointSource.MyNavPointRoute: return PointSource.MyRouteConnectedLatLon;
-                case NavPointSource.MyPlanedWaypoints: return PointSource.MyRouteMatchedWaypoints;
-                case NavPointSource.Cruise: return PointSource.Cruise;
-                case NavPointSource.Sid: return PointSource.Sid;
-                case NavPointSource.Star: return PointSource.Star;
-                case NavPointSource.Cpdlc: return PointSource.Cpdlc;
-                case NavPointSource.Atc: return PointSource.Atc;
+                case NavPointSource.Sid: return PointSource.SIDPoint;
+                case NavPointSource.Star: return PointSource.STARPoint;
                 case NavPointSource.None:
-                default: return PointSource.None;
+                default: return PointSource.Unknown;
             }
         }
 
@@ -174,11 +157,11 @@ namespace NavLookup.Converter
         private static VHFType GetVHFNavaidType(PointType type)
         {
             if (type == PointType.DME) { return VHFType.DME; }
-            if (type == PointType.DMEAnd_VOR) { return VHFType.DME_VOR; }
+            if (type == PointType.VORDME) { return VHFType.VORDME; }
             if (type == PointType.VOR) { return VHFType.VOR; }
-            if (type == PointType.VORTAC) { return VHFType.VORTAC; }
+            if (type == PointType.TACAN) { return VHFType.TACAN; }
 
-            return VHFType.NONE;
+            return VHFType.None;
         }
 
         /// <summary>

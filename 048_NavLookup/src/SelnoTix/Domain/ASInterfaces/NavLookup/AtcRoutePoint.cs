@@ -21,7 +21,7 @@ namespace SelnoTix.Domain.ASInterfaces.NavLookup
 
         public NavPointType Type { get; set; }
         public NavPointSource Source { get; set; }
-        public VHFType VHFNavAidType { get; set; }
+        public VHFNavaidType VHFNavAidType { get; set; }
 
         public string ATCSource { get; set; }
 

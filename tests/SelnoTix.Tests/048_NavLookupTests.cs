@@ -1,0 +1,56 @@
+using System.Linq;
+using NavigationDatabase.Route;
+using NavLookup;
+using SelnoTix.Utility.AtcRouteResolver;
+using SelnoTix.Utility.AtcRouteResolver.Contract;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class NavLookupTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly NavLookupService _service;
+
+        public NavLookupTests(SqlServerFixture sql)
+        {
+            _service = CreateService(sql);
+        }
+
+        // EKCH with SID TUDLO1A (CH001 TUDLO), airway M611 (TUDLO ABENA NOSLI), ESSA with STAR NOSLI1S (NOSLI AS002).
+        internal static NavLookupService CreateService(SqlServerFixture sql)
+        {
+            string catalog = "NAV2_" + System.Guid.NewGuid().ToString("N");
+            sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            sql.Execute(catalog,
+                "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES (1, 55.618, 12.656, 'EKDK', 'EKCH', 'EK', '3', 'KASTRUP')," +
+                " (2, 55.60, 12.64, 'EKDK', 'RW22R', 'EK', '3', ''), (3, 55.7, 12.8, 'EKDK', 'CH001', 'EK', '3', ''), (4, 56.0, 13.5, 'ESMM', 'TUDLO', 'ES', '4', '')," +
+                " (5, 57.0, 15.0, 'ESMM', 'ABENA', 'ES', '4', ''), (6, 58.0, 16.5, 'ESOS', 'NOSLI', 'ES', '5', ''), (7, 59.2, 17.5, 'ESOS', 'AS002', 'ES', '5', '')," +
+                " (8, 59.651, 17.918, 'ESOS', 'ESSA', 'ES', '5', 'ARLANDA'), (9, 59.63, 17.91, 'ESOS', 'RW01L', 'ES', '5', '');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 8, 'ARN', 1); INSERT INTO Runway VALUES (1, 1, 2, 11811), (2, 2, 9, 10830);" +
+                "INSERT INTO Waypoint (Id, Point) VALUES (1, 3), (2, 4), (3, 5), (4, 6), (5, 7);" +
+                "INSERT INTO Airway VALUES (1, 'M611'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction, CruiseTable) VALUES (1, 1, 1, 4, 5, 0, 'E'), (2, 1, 2, 5, 6, 0, 'E');" +
+                "INSERT INTO SidStar VALUES (1, 1, 'TUDLO1A', 1), (2, 2, 'NOSLI1S', 2); INSERT INTO SIDSTARPart VALUES (1, 1, 'RW22R'), (2, 1, 'RW01L');" +
+                "INSERT INTO SIDSTARComposite VALUES (1, 1), (2, 2); INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, '', 0, 0), (3, 6, '', 0, 0), (4, 7, '', 0, 0);" +
+                "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 3, 1), (2, 4, 2);");
+            return new NavLookupService(new NavigationRepository(sql.ConnectionString(catalog)), null);
+        }
+
+        [Fact]
+        public void SidAirwayAndStarResolveThroughTheNavigationDatabase()
+        {
+            var sidStar = new SidStarInfo { SID = "TUDLO1A", STAR = "NOSLI1S", SidStrategey = SidStarStrategyType.Default, StarStrategy = SidStarStrategyType.Default };
+            var result = Assert.IsType<ResolveSuccess>(new RouteResolver(_service).ResolveAtcRoute("EKCH", "ESSA", "TUDLO M611 NOSLI", sidStar));
+            Assert.Equal("EKCH CH001 TUDLO ABENA NOSLI AS002 ESSA", string.Join(" ", result.Route.Select(p => p.Identifier)));
+            Assert.Equal("Departure SIDPoint AirwayConnectorPoint Airway STARPoint STARPoint Destination", string.Join(" ", result.Route.Select(p => p.Source)));
+            Assert.Equal(PointType.Terminal, result.Route[0].Type);
+            Assert.Equal("M611", result.Route[3].Connection);
+        }
+
+        [Fact]
+        public void UnknownPointGivesTheResolverError()
+        {
+            var failure = Assert.IsType<ResolveFailure>(new RouteResolver(_service).ResolveAtcRoute("EKCH", "ESSA", "TUDLO DCT XYZZY DCT ABENA"));
+            Assert.Equal("XYZZY", Assert.Single(failure.Errors).Token);
+        }
+    }
+}
