@@ -24,7 +24,7 @@ namespace SelnoTix.Foundation.BeldeZa.Services
         /// <summary>
         /// A null request is converted to null and is still sent to the service.
         /// </summary>
-        public BorderIntersectionResponse CalculateBorderIntersection(IBorderIntersectionRequest request)
+        public BorderIntersectionServiceReference.BorderIntersectionResponse CalculateBorderIntersection(IBorderIntersectionRequest request)
         {
             var convertedRequest = ConvertRequest(request);
             return m_Client.CalculateBorderIntersection(convertedRequest);
