@@ -62,7 +62,7 @@ namespace SelnoTix.Tests
 
             var ul7 = _repo.Airways.Single(a => a.Identifier == "UL7");
             Assert.Equal(new[] { "CH002-LANGO", "LANGO-ALS" }, ul7.Segments.Select(s => s.ToString()));
-            Assert.Single(_repo.GetAirwaysFromPointId(8));
+            Assert.Equal("UL7", _repo.GetAirwaysFromPointId(8));
         }
 
         [Fact]

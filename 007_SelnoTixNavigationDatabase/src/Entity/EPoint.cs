@@ -100,13 +100,13 @@ namespace SelnoTix.NavigationDatabase.Entity
     /// <summary>A terminal (procedure) point of an airport.</summary>
     public class ETerminalPoint : ENAV
     {
-        public ETerminalPoint(int id, EPoint point, IAirport airport, string pointType) : base(id, point)
+        public ETerminalPoint(int id, EPoint point, EAirport airport, string pointType) : base(id, point)
         {
             this.Airport = airport;
             this.PointType = pointType;
         }
 
-        public IAirport Airport { get; private set; }
+        public EAirport Airport { get; private set; }
         public string PointType { get; private set; }
     }
 

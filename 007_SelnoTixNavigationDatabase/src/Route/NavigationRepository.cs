@@ -16,7 +16,7 @@ namespace NavigationDatabase.Route
     {
         private readonly SqlReader m_Reader;
         private Dictionary<int, EPoint> m_Points;
-        private List<IAirport> m_Airports;
+        private List<EAirport> m_Airports;
         private Dictionary<int, EVHFNavaid> m_VHFNavaids;
         private Dictionary<int, ENDBNavaid> m_NDBNavaids;
         private Dictionary<int, EWaypoint> m_Waypoints;
@@ -95,7 +95,7 @@ namespace NavigationDatabase.Route
         #endregion
 
         /// <summary>Airports (identifier = ICAO code) with their runways.</summary>
-        public List<IAirport> Airports
+        public List<EAirport> Airports
         {
             get
             {
@@ -113,7 +113,7 @@ namespace NavigationDatabase.Route
                             airport.AddRunway(new ERunway(PointById(runway.Point), airport, runway.Id, runway.Length));
                         }
                     }
-                    m_Airports = airports.Values.Cast<IAirport>().ToList();
+                    m_Airports = airports.Values.ToList();
                 }
                 return m_Airports;
             }
@@ -182,7 +182,7 @@ namespace NavigationDatabase.Route
             {
                 if (m_TerminalPoints == null)
                 {
-                    var airports = Airports.OfType<EAirport>().ToDictionary(a => a.Id);
+                    var airports = Airports.ToDictionary(a => a.Id);
                     m_TerminalPoints = Read("SELECT Id, Point, Airport, PointType FROM TerminalPoint", r =>
                     {
                         EAirport airport;
@@ -218,16 +218,18 @@ namespace NavigationDatabase.Route
             }
         }
 
-        public List<EAirway> GetAirwaysFromPointId(int pointId)
+        /// <summary>The identifiers of the airways through the point, joined with "/" ("" when none).</summary>
+        public string GetAirwaysFromPointId(int pointId)
         {
-            return Airways.Where(a => a.Segments.Any(s => (s.From != null && s.From.PointId == pointId) || (s.To != null && s.To.PointId == pointId))).ToList();
+            return string.Join("/", Airways.Where(a => a.Segments.Any(s => (s.From != null && s.From.PointId == pointId) || (s.To != null && s.To.PointId == pointId)))
+                .Select(a => a.Identifier).Distinct());
         }
 
         /// <summary>Airports, navaids and waypoints, and on request the terminal points.</summary>
-        public IEnumerable<IPoint> GetAllWaypoints(bool shouldIncludeTerminalPoints = false, bool shouldIncludeUserDefinedWaypoints = false)
+        public List<IPoint> GetAllWaypoints(bool shouldIncludeTerminalPoints = false, bool shouldIncludeUserDefinedWaypoints = false)
         {
             var points = Airports.Cast<IPoint>().Concat(VHFNavaids.Values).Concat(NDBNavaids.Values).Concat(Waypoints.Values);
-            return shouldIncludeTerminalPoints ? points.Concat(TerminalPoints) : points;
+            return (shouldIncludeTerminalPoints ? points.Concat(TerminalPoints) : points).ToList();
         }
 
         /// <summary>The points inside the box from south to north and west to east (also across the 180th meridian).</summary>
@@ -239,7 +241,7 @@ namespace NavigationDatabase.Route
         }
 
         /// <summary>Every point with the identifier (several navaids may share one); none for an unknown identifier.</summary>
-        public IEnumerable<IPoint> GetAllWaypointsByIdentifier(string identifier, bool shouldIncludeTerminalPoints = false)
+        public List<IPoint> GetAllWaypointsByIdentifier(string identifier, bool shouldIncludeTerminalPoints = false)
         {
             return GetAllWaypoints(shouldIncludeTerminalPoints).Where(p => string.Equals(p.Identifier, identifier, StringComparison.OrdinalIgnoreCase)).ToList();
         }
@@ -252,7 +254,7 @@ namespace NavigationDatabase.Route
                 return procedures;
             }
             procedures = new List<ESIDSTAR>();
-            var airport = Airports.OfType<EAirport>().FirstOrDefault(a => a.Identifier == airportICAO);
+            var airport = Airports.FirstOrDefault(a => a.Identifier == airportICAO);
             if (airport != null)
             {
                 var byId = Read("SELECT Id, Identifier, Type FROM SidStar WHERE Airport = @airport ORDER BY Identifier",

@@ -166,7 +166,7 @@ namespace SelnoTix.NavigationDataManager
         /// <summary>The identifiers of the airways through the point, joined with "/".</summary>
         public string GetAirwaysFromPointId(int pointId)
         {
-            return string.Join("/", NavRepo.GetAirwaysFromPointId(pointId).Select(a => a.Identifier).Distinct());
+            return NavRepo.GetAirwaysFromPointId(pointId);
         }
 
         /// <summary>The same segment flown the other way.</summary>
