@@ -19,4 +19,17 @@ namespace Infrastructure
             return s_Modules.IsRegistered<T>(name);
         }
     }
+
+    /// <summary>
+    /// The shell's services and the types it builds with them (modules made from a specification).
+    /// </summary>
+    public static class ServiceLocator
+    {
+        private static readonly IUnityContainer s_Services = new UnityContainer();
+
+        public static IUnityContainer Services
+        {
+            get { return s_Services; }
+        }
+    }
 }
