@@ -233,9 +233,17 @@ namespace Telerik.Windows.Controls
             }), DispatcherPriority.Loaded);
         }
 
+        /// <summary>A collection view refuses a new filter, sort or grouping while a row is being edited.</summary>
+        private void EndEdit()
+        {
+            if (Items is IEditableCollectionView view && (view.IsAddingNew || view.IsEditingItem) && !CommitEdit(DataGridEditingUnit.Row, true))
+                CancelEdit(DataGridEditingUnit.Row);
+        }
+
         private void ApplyFilter()
         {
             if (!Items.CanFilter) return;
+            EndEdit();
             IColumnFilterDescriptor[] columnFilters = Columns.Select(c => c.ColumnFilterDescriptor).Where(f => f != null && f.IsActive).ToArray();
             string search = m_Search.SearchText;
             if (FilterDescriptors.Count == 0 && columnFilters.Length == 0 && string.IsNullOrEmpty(search))
@@ -263,6 +271,7 @@ namespace Telerik.Windows.Controls
         private void ApplySort()
         {
             if (!Items.CanSort) return;
+            EndEdit();
             Items.SortDescriptions.Clear();
             foreach (ISortDescriptor descriptor in SortDescriptors)
                 Items.SortDescriptions.Add(new SortDescription(descriptor.Member, descriptor.SortDirection));
@@ -271,6 +280,7 @@ namespace Telerik.Windows.Controls
         private void ApplyGroups()
         {
             if (!Items.CanGroup) return;
+            EndEdit();
             Items.GroupDescriptions.Clear();
             foreach (IGroupDescriptor descriptor in GroupDescriptors)
                 Items.GroupDescriptions.Add(descriptor.CreateGroupDescription());
