@@ -78,6 +78,39 @@ namespace Telerik.Windows.Controls.GridView
         }
     }
 
+    /// <summary>A cell edit about to be committed; a handler clearing IsValid keeps the cell in edit.</summary>
+    public class GridViewCellValidatingEventArgs : EventArgs
+    {
+        public GridViewCellValidatingEventArgs(GridViewCell cell, object newValue)
+        {
+            Cell = cell;
+            NewValue = newValue;
+        }
+
+        public GridViewCell Cell { get; private set; }
+
+        public object NewValue { get; private set; }
+
+        public bool IsValid { get; set; } = true;
+
+        public string ErrorMessage { get; set; }
+    }
+
+    /// <summary>A row edit about to be committed; a handler clearing IsValid keeps the row in edit.</summary>
+    public class GridViewRowValidatingEventArgs : EventArgs
+    {
+        public GridViewRowValidatingEventArgs(GridViewRowItem row)
+        {
+            Row = row;
+        }
+
+        public GridViewRowItem Row { get; private set; }
+
+        public bool IsValid { get; set; } = true;
+
+        public string ErrorMessage { get; set; }
+    }
+
     public class GridViewRowDetailsEventArgs : EventArgs
     {
         public GridViewRowDetailsEventArgs(GridViewRow row, FrameworkElement detailsElement, Visibility? visibility)

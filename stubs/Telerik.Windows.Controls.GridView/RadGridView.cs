@@ -82,6 +82,10 @@ namespace Telerik.Windows.Controls
         private readonly GridViewColumnCollection m_Columns;
 
         /// <summary>The grid's columns; setting it replaces them with the given ones.</summary>
+        public event EventHandler<GridViewCellValidatingEventArgs> CellValidating;
+
+        public event EventHandler<GridViewRowValidatingEventArgs> RowValidating;
+
         public new GridViewColumnCollection Columns
         {
             get { return m_Columns; }
@@ -304,6 +308,31 @@ namespace Telerik.Windows.Controls
             // A key in a cell goes first to its column's KeyDown handlers.
             (base.CurrentColumn as GridViewColumn)?.OnKeyDown(this, e);
             if (!e.Handled) base.OnKeyDown(e);
+        }
+
+        protected override void OnCellEditEnding(DataGridCellEditEndingEventArgs e)
+        {
+            if (e.EditAction == DataGridEditAction.Commit && CellValidating != null && e.Column is GridViewColumn column)
+            {
+                var args = new GridViewCellValidatingEventArgs(new GridViewCell(column, e.Row as GridViewRowItem), (e.EditingElement as TextBox)?.Text);
+                CellValidating(this, args);
+                e.Cancel = !args.IsValid;
+                // The message stays on the editing element as its tool tip until the value is valid.
+                e.EditingElement.ToolTip = args.IsValid ? null : args.ErrorMessage;
+            }
+            base.OnCellEditEnding(e);
+        }
+
+        protected override void OnRowEditEnding(DataGridRowEditEndingEventArgs e)
+        {
+            if (e.EditAction == DataGridEditAction.Commit && RowValidating != null && e.Row is GridViewRowItem row)
+            {
+                var args = new GridViewRowValidatingEventArgs(row);
+                RowValidating(this, args);
+                e.Cancel = !args.IsValid;
+                row.ToolTip = args.IsValid ? null : args.ErrorMessage;
+            }
+            base.OnRowEditEnding(e);
         }
 
         protected override void OnRowDetailsVisibilityChanged(DataGridRowDetailsEventArgs e)
