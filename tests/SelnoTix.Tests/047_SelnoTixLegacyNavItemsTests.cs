@@ -79,6 +79,13 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "KAS", "ODN" }, airway.AwySegments.Select(s => s.ID));
             Assert.Equal(245, airway.AwySegments[1].MinFl);
             Assert.Equal(0, airway.AwySegments[1].Curs, 3);
+            Assert.Equal("ODN", helper.FindAirway("UN872", "ODN", "KAS", 300, false).AwySegments[0].ID);
+            Assert.Null(helper.FindAirway("UN872", 100, false));
+
+            var nat = helper.GetSRSFromNAT(new clsNATData("A KAS 57/20 ODN"), 350, false);
+            Assert.Equal(new[] { "KAS", "57/20", "ODN" }, nat.SRSPoints.Select(p => p.ID));
+            Assert.Equal(-20, nat.SRSPoints[1].Position.Longitude);
+            Assert.Null(helper.GetSRSFromNAT(new clsNATData("B KAS NOWHERE"), 350, false));
         }
     }
 }

@@ -206,6 +206,196 @@ namespace SelnoTix.NavigationDataManager
 
         #endregion
 
+        #region Airway lookup
+
+        /// <summary>True when some segment of the airway may be flown at the flight level (no limits: any level).</summary>
+        private static bool IsSegmentAtLevel(EAirwaySegment segment, int flightlevel)
+        {
+            int minFl, maxFl;
+            TryGetFlightlevelAsInteger(segment.MinFlightLevel, out minFl);
+            TryGetFlightlevelAsInteger(segment.MaxFlightLevel, out maxFl);
+            return flightlevel >= minFl && (maxFl == 0 || flightlevel <= maxFl);
+        }
+
+        private IEnumerable<EAirway> AirwaysAtLevel(string airwayIdentifier, int flightlevel)
+        {
+            return NavRepo.Airways.Where(a => a.Identifier == airwayIdentifier && a.Segments.Any(s => IsSegmentAtLevel(s, flightlevel)));
+        }
+
+        public clsAirWay FindAirway(string airwayIdentifier, int flightlevel, bool useTacanRoutes)
+        {
+            var airway = AirwaysAtLevel(airwayIdentifier, flightlevel).FirstOrDefault();
+            return airway == null ? null : ConvertToClsAirway(airway);
+        }
+
+        /// <summary>The part of the airway from one point to the other, in the direction flown; null when the airway does not join them.</summary>
+        public clsAirWay FindAirway(string airwayIdentifier, string fromIdentifier, string toIdentifier, int flightlevel, bool useTacanRoutes)
+        {
+            foreach (var airway in AirwaysAtLevel(airwayIdentifier, flightlevel))
+            {
+                var points = new List<IPoint>();
+                airway.Segments.ForEach(s => { if (points.Count == 0) points.Add(s.From); points.Add(s.To); });
+                int from = points.FindIndex(p => p != null && p.Identifier == fromIdentifier);
+                int to = points.FindIndex(p => p != null && p.Identifier == toIdentifier);
+                if (from < 0 || to < 0 || from == to)
+                    continue;
+                var part = new EAirway(airway.Id, airway.Identifier);
+                if (from < to)
+                    part.Segments.AddRange(airway.Segments.Skip(from).Take(to - from));
+                else
+                    part.Segments.AddRange(airway.Segments.Skip(to).Take(from - to).Reverse().Select(ConvertToReverseAirwaySegment));
+                return ConvertToClsAirway(part);
+            }
+            return null;
+        }
+
+        public clsAirWay FindAirwayById(int id)
+        {
+            var airway = NavRepo.Airways.FirstOrDefault(a => a.Id == id);
+            return airway == null ? null : ConvertToClsAirway(airway);
+        }
+
+        public List<clsAirWay> FindAirwaysWithPoint(string airwayIdentifier, string pointId, int flightlevel, bool useTacanRoutes)
+        {
+            return AirwaysAtLevel(airwayIdentifier, flightlevel)
+                .Where(a => a.Segments.Any(s => s.FromIdentifier == pointId || s.ToIdentifier == pointId || s.From?.PointId.ToString() == pointId || s.To?.PointId.ToString() == pointId))
+                .Select(ConvertToClsAirway).ToList();
+        }
+
+        public List<clsAirWay> FindAirwaysWithPoint(string airwayIdentifier, IPoint point, int flightlevel, bool useTacanRoutes)
+        {
+            return point == null ? new List<clsAirWay>() : AirwaysAtLevel(airwayIdentifier, flightlevel)
+                .Where(a => a.Segments.Any(s => s.From?.PointId == point.PointId || s.To?.PointId == point.PointId))
+                .Select(ConvertToClsAirway).ToList();
+        }
+
+        /// <summary>The airway through the point flown the other way round.</summary>
+        public clsAirWay FindReverseAirwayWithPoint(string airwayIdentifier, IPoint point, int flightlevel, bool useTacanRoutes)
+        {
+            var airway = AirwaysAtLevel(airwayIdentifier, flightlevel).FirstOrDefault(a => point != null && a.Segments.Any(s => s.From?.PointId == point.PointId || s.To?.PointId == point.PointId));
+            if (airway == null)
+                return null;
+            var reverse = new EAirway(airway.Id, airway.Identifier);
+            reverse.Segments.AddRange(Enumerable.Reverse(airway.Segments).Select(ConvertToReverseAirwaySegment));
+            return ConvertToClsAirway(reverse);
+        }
+
+        /// <summary>The airways through the point (point identifier or point id).</summary>
+        public List<clsAirWay> GetConnectingAirways(string pointId)
+        {
+            return NavRepo.Airways.Where(a => a.Segments.Any(s => s.FromIdentifier == pointId || s.ToIdentifier == pointId || s.From?.PointId.ToString() == pointId || s.To?.PointId.ToString() == pointId))
+                .Select(ConvertToClsAirway).ToList();
+        }
+
+        public List<clsAirWay> GetConnectingAirways(clsNAVItem item)
+        {
+            return item.Number > 0 ? GetConnectingAirways(item.Number.ToString()) : GetConnectingAirways(item.ID);
+        }
+
+        #endregion
+
+        #region Fixed routes and tracks
+
+        private static clsSRSData ToSRSData(ESRSData srs)
+        {
+            var result = new clsSRSData { SRSId = srs.Id, Identifier = srs.Identifier, Type = srs.Type };
+            foreach (var item in srs.SRSRouteItems)
+                result.SRSPoints.Add(new clsSRSData.clsSRSPoint { Point = item.Point });
+            result.Distance = PathDistance(result.SRSPoints);
+            return result;
+        }
+
+        private static double PathDistance(List<clsSRSData.clsSRSPoint> points)
+        {
+            double distance = 0;
+            for (int i = 1; i < points.Count; i++)
+                distance += points[i - 1].Position.GCDistanceTo(points[i].Position);
+            return distance;
+        }
+
+        public clsSRSData GetSRSItemById(int srsId)
+        {
+            ESRSData srs;
+            return NavRepo.SRSDataElements.TryGetValue(srsId, out srs) ? ToSRSData(srs) : null;
+        }
+
+        /// <summary>
+        /// A track point as text: a NAT position "51/50" (51N 050W), an ICAO position ("5530N02000W")
+        /// or a named point, taken nearest to the previous point.
+        /// </summary>
+        private clsSRSData.clsSRSPoint ResolveTrackPoint(string text, clsPosition previous)
+        {
+            if (string.IsNullOrEmpty(text))
+                return null;
+            var nat = System.Text.RegularExpressions.Regex.Match(text, @"^(\d{2})(\d{2})?/(\d{2,3})$");
+            if (nat.Success)
+            {
+                double lat = int.Parse(nat.Groups[1].Value) + (nat.Groups[2].Success ? int.Parse(nat.Groups[2].Value) / 60d : 0);
+                return new clsSRSData.clsSRSPoint(text, new clsPosition(lat, -int.Parse(nat.Groups[3].Value)));
+            }
+            if (clsPosition.IsPosition(text))
+                return new clsSRSData.clsSRSPoint(text, clsPosition.GetPositionFromString(text));
+            var point = FindClosestWaypoint(text, previous);
+            return point == null ? null : new clsSRSData.clsSRSPoint { Point = point };
+        }
+
+        private clsSRSData TrackToSRS(string identifier, IEnumerable<string> pointTexts, bool isMNPSTrack)
+        {
+            var result = new clsSRSData { Identifier = identifier, IsMNPSTrack = isMNPSTrack, Type = "TRACK" };
+            clsPosition previous = null;
+            foreach (string text in pointTexts)
+            {
+                var point = ResolveTrackPoint(text, previous);
+                if (point == null)
+                    return null;
+                result.SRSPoints.Add(point);
+                previous = point.Position;
+            }
+            result.Distance = PathDistance(result.SRSPoints);
+            return result.SRSPoints.Count > 1 ? result : null;
+        }
+
+        /// <summary>The NAT track as a fixed route (null when a point is not found).</summary>
+        public clsSRSData GetSRSFromNAT(clsNATData natData, int flightlevel, bool useTacanRoutes)
+        {
+            return natData == null ? null : TrackToSRS(natData.ID, natData.NATPoints, true);
+        }
+
+        public clsMapItem GetSRSMapItemFromNAT(clsNATData natData, int flightlevel, bool useTacanRoutes)
+        {
+            var srs = GetSRSFromNAT(natData, flightlevel, useTacanRoutes);
+            return srs == null ? null : new clsMapItem(srs);
+        }
+
+        public clsSRSData GetSRSFromAUSOTS(clsAUSOTSData ausots)
+        {
+            return ausots == null ? null : TrackToSRS(ausots.ID, ausots.AUSOTSPoints.Select(p => p.ID), false);
+        }
+
+        public clsSRSData GetSRSFromPACOTS(clsPACOTSData pacots)
+        {
+            return pacots == null ? null : TrackToSRS(pacots.ID, pacots.AUSOTSPoints.Select(p => p.ID), false);
+        }
+
+        #endregion
+
+        #region Nearby points
+
+        public IEnumerable<IPoint> GetNearbyWaypoints(clsPosition origBLPos, clsPosition origTRPos)
+        {
+            return NavRepo.FilterByLatLon(GetAllWaypoints(), origBLPos.Latitude, origTRPos.Longitude, origTRPos.Latitude, origBLPos.Longitude);
+        }
+
+        /// <summary>The navaids and waypoints within maxDistance nautical miles of the position, nearest first.</summary>
+        public IEnumerable<IPoint> FindWaypointsFromNAV2(clsPosition position, int maxDistance)
+        {
+            return LoadAllNAVFromSQL(false).Where(p => p.Position != null)
+                .Select(p => new { Point = p, Distance = ToPosition(p).GCDistanceTo(position) })
+                .Where(x => x.Distance <= maxDistance).OrderBy(x => x.Distance).Select(x => x.Point).ToList();
+        }
+
+        #endregion
+
         #region Procedures
 
         public IEnumerable<ESIDSTAR> GetSTARsForAirport(string airportICAO)
