@@ -16,7 +16,7 @@ namespace SelnoTix.Tests
             _service = CreateService(sql);
         }
 
-        // EKCH with SID TUDLO1A (CH001 TUDLO), airway M611 (TUDLO ABENA NOSLI), ESSA with STAR NOSLI1S (NOSLI AS002).
+        // EKCH with SID TUDLO1A (CH001 TUDLO), airway M611 (TUDLO ABENA both ways, ABENA NOSLI forward only), ESSA with STAR NOSLI1S (NOSLI AS002).
         internal static NavLookupService CreateService(SqlServerFixture sql)
         {
             string catalog = "NAV2_" + System.Guid.NewGuid().ToString("N");
@@ -28,7 +28,7 @@ namespace SelnoTix.Tests
                 " (8, 59.651, 17.918, 'ESOS', 'ESSA', 'ES', '5', 'ARLANDA'), (9, 59.63, 17.91, 'ESOS', 'RW01L', 'ES', '5', '');" +
                 "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 8, 'ARN', 1); INSERT INTO Runway VALUES (1, 1, 2, 11811), (2, 2, 9, 10830);" +
                 "INSERT INTO Waypoint (Id, Point) VALUES (1, 3), (2, 4), (3, 5), (4, 6), (5, 7);" +
-                "INSERT INTO Airway VALUES (1, 'M611'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction, CruiseTable) VALUES (1, 1, 1, 4, 5, 0, 'E'), (2, 1, 2, 5, 6, 0, 'E');" +
+                "INSERT INTO Airway VALUES (1, 'M611'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction, CruiseTable) VALUES (1, 1, 1, 4, 5, 0, 'E'), (2, 1, 2, 5, 6, 1, 'E');" +
                 "INSERT INTO SidStar VALUES (1, 1, 'TUDLO1A', 1), (2, 2, 'NOSLI1S', 2); INSERT INTO SIDSTARPart VALUES (1, 1, 'RW22R'), (2, 1, 'RW01L');" +
                 "INSERT INTO SIDSTARComposite VALUES (1, 1), (2, 2); INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, '', 0, 0), (3, 6, '', 0, 0), (4, 7, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 3, 1), (2, 4, 2);");
@@ -44,6 +44,14 @@ namespace SelnoTix.Tests
             Assert.Equal("Departure SIDPoint AirwayConnectorPoint Airway STARPoint STARPoint Destination", string.Join(" ", result.Route.Select(p => p.Source)));
             Assert.Equal(PointType.Terminal, result.Route[0].Type);
             Assert.Equal("M611", result.Route[3].Connection);
+        }
+
+        [Theory]
+        [InlineData("ABENA M611 TUDLO", true)]
+        [InlineData("NOSLI M611 ABENA", false)]
+        public void AirwaySegmentsAreFlownOnlyInTheirOpenDirection(string route, bool connects)
+        {
+            Assert.Equal(connects, new RouteResolver(_service).ResolveAtcRoute("EKCH", "ESSA", route) is ResolveSuccess);
         }
 
         [Fact]
