@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using SelnoTix.Foundation.BeldeZa;
+using SelnoTix.Legacy;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class BeldeZaTests
+    {
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static T WithHttpPath<T>(string path, Func<T> action)
+        {
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = path;
+            try { return action(); }
+            finally { PPS2CBSettings.HTTPPath = old; }
+        }
+
+        [Fact]
+        public void FacadeBuildsEveryClientOnTheConfiguredHost()
+        {
+            var getters = typeof(WebServiceFactoryFacade).GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .Where(m => m.Name.StartsWith("Get") && m.Name.EndsWith("Service") && m.GetParameters().Length == 0).ToList();
+            Assert.Equal(11, getters.Count);
+            var endpoints = WithHttpPath("http://127.0.0.1:8088/", () => getters.Select(m =>
+            {
+                object wrapper = m.Invoke(null, null);
+                var client = wrapper.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Select(f => f.GetValue(wrapper)).OfType<ICommunicationObject>().Single();
+                return ((System.ServiceModel.Description.ServiceEndpoint)client.GetType().GetProperty("Endpoint").GetValue(client)).Address.Uri;
+            }).ToList());
+            Assert.All(endpoints, uri => Assert.Equal("127.0.0.1", uri.Host));
+            Assert.Contains(new Uri("http://127.0.0.1:8088/ControlPanel.asmx"), endpoints);
+            Assert.Contains(new Uri("http://127.0.0.1:8088/TELREREXService.asmx"), endpoints);
+        }
+
+        [Fact]
+        public void ScheduledFlightUploadCarriesTheCredentialsHeader()
+        {
+            int port = FreePort();
+            var http = new HttpListener();
+            http.Prefixes.Add($"http://127.0.0.1:{port}/");
+            http.Start();
+            var received = Task.Run(() =>
+            {
+                var context = http.GetContext();
+                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                context.Response.StatusCode = 500;
+                context.Response.Close();
+                return body;
+            });
+            WithHttpPath($"http://127.0.0.1:{port}", () =>
+            {
+                using (var service = WebServiceFactoryFacade.GetScheduledFlightService())
+                    Assert.ThrowsAny<Exception>(() => service.UploadScheduledFlightsAsync("partner", "secret", "ACME", new SelnoTix.Foundation.BeldeZa.ScheduledFlightServiceReference.Flight[0]).GetAwaiter().GetResult());
+                return 0;
+            });
+            string request = received.Result;
+            http.Stop();
+            Assert.Contains("SelnoTixCredentials", request);
+            Assert.Contains("http://www.selnotix.dk/security", request);
+            Assert.Contains("partner", request);
+            Assert.Contains("ACME", request);
+        }
+    }
+}
