@@ -39,6 +39,7 @@ namespace SelnoTix.Domain.Aircraft
 		public ASMass ETOPSExtraApproachFuel { get; set; }
 		public string Notes { get; set; }
 		public IEAircraftATCInfo ATCInfo { get; set; }
+		public List<EAircraftCertification> AircraftCertifications { get; } = new List<EAircraftCertification>();
 		public bool UseEnRouteAlternate { get; set; }
 		public bool DisableAutomaticETOPSAddFuel { get; set; }
 
@@ -46,6 +47,11 @@ namespace SelnoTix.Domain.Aircraft
 		/// The custom setting codes, stored as one text separated by spaces.
 		/// </summary>
 		ICollection<string> IEAircraft.AircraftCode42Settings => (AircraftCode42Settings ?? "").Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+
+		public List<EAircraftETOPSCertification> GetEtopsCertificates()
+		{
+			return AircraftCertifications.OfType<EAircraftETOPSCertification>().ToList();
+		}
 
 		/// <summary>
 		/// The state for a flight, loaded in the aircraft's first mass-and-balance configuration.

@@ -7,6 +7,7 @@ using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Time;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -119,7 +120,7 @@ namespace SelnoTix.Domain.Aircraft
 				}
 			}
 
-			return new EAC6Aircraft(Path.GetDirectoryName(file), b)
+			EAC6Aircraft aircraft = new EAC6Aircraft(Path.GetDirectoryName(file), b)
 			{
 				Name = name,
 				TailNumber = Str(b, 212, 10),
@@ -148,6 +149,36 @@ namespace SelnoTix.Domain.Aircraft
 				ATCInfo = ReadATCInfo(b),
 				Notes = Encoding.ASCII.GetString(b, 19000, BlockSize).Replace('\u00f5', '\n').Replace("\0", "")
 			};
+			ReadCertifications(b, aircraft);
+			return aircraft;
+		}
+
+		/// <summary>
+		/// The adequate-airport limits at 187 (NM) and 191 (minutes); up to three ETOPS limits of 8
+		/// bytes from 394 (minutes, then NM), with their show-on-map flags from 448.
+		/// </summary>
+		private static void ReadCertifications(byte[] b, EAC6Aircraft aircraft)
+		{
+			string distance = Str(b, 187, 4), time = Str(b, 191, 4);
+			if (distance.Length > 0 || time.Length > 0)
+			{
+				aircraft.AircraftCertifications.Add(new EAircraftAdequateCertification { EmergencyFlightDistance = ASLength.Create<NauticalMile>(Int(distance)), EmergencyFlightTime = ASTime.Create<Minute>(Int(time)) });
+			}
+			for (int n = 0; n < 3; n++)
+			{
+				time = Str(b, 394 + n * 8, 4);
+				distance = Str(b, 398 + n * 8, 4);
+				if (distance.Length > 0 || time.Length > 0)
+				{
+					aircraft.AircraftCertifications.Add(new EAircraftETOPSCertification
+					{
+						EmergencyFlightDistance = ASLength.Create<NauticalMile>(Int(distance)),
+						EmergencyFlightTime = ASTime.Create<Minute>(Int(time)),
+						ETOPSApproachFuel = aircraft.ETOPSExtraApproachFuel,
+						DrawCircleOnCB = Str(b, 448 + n, 1) == "Y"
+					});
+				}
+			}
 		}
 
 		/// <summary>
