@@ -1,6 +1,7 @@
 // Stands in for Telerik UI for WPF: RadWatermarkTextBox, RadMaskedTextInput, RadToggleButton and
 // RadComboBox (with its multiple selection), on the stock TextBox, ToggleButton and ComboBox.
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
@@ -62,6 +63,7 @@ namespace Telerik.Windows.Controls
             }));
 
         private bool m_Syncing;
+        private List<object> m_Previous = new List<object>();
 
         public RadComboBox()
         {
@@ -86,8 +88,10 @@ namespace Telerik.Windows.Controls
         private void SelectedItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (m_Syncing) return;
-            IList removed = e.Action == NotifyCollectionChangedAction.Reset ? new object[0] : (IList)e.OldItems ?? new object[0];
-            IList added = (IList)e.NewItems ?? new object[0];
+            // Clear reports no old items, so the change is taken against the selection before it.
+            IList removed = m_Previous.Where(i => !SelectedItems.Contains(i)).ToList();
+            IList added = SelectedItems.Cast<object>().Where(i => !m_Previous.Contains(i)).ToList();
+            m_Previous = SelectedItems.Cast<object>().ToList();
             m_Syncing = true;
             try
             {
@@ -121,6 +125,7 @@ namespace Telerik.Windows.Controls
             {
                 SelectedItems.Clear();
                 if (SelectedItem != null) SelectedItems.Add(SelectedItem);
+                m_Previous = SelectedItems.Cast<object>().ToList();
             }
             finally { m_Syncing = false; }
             base.OnSelectionChanged(e);
