@@ -235,9 +235,14 @@ namespace NavigationDatabase.Route
         /// <summary>The points inside the box from south to north and west to east (also across the 180th meridian).</summary>
         public IEnumerable<IPoint> FilterByLatLon(IEnumerable<IPoint> points, double south, double east, double north, double west)
         {
+            return points.Where(p => IsWithinLimits(p, south, east, north, west)).ToList();
+        }
+
+        public static bool IsWithinLimits(IPoint point, double south, double east, double north, double west)
+        {
             double width = ((east - west) % 360 + 360) % 360;
-            return points.Where(p => p.Position != null && p.Position.Latitude >= south && p.Position.Latitude <= north
-                && ((p.Position.Longitude - west) % 360 + 360) % 360 <= width).ToList();
+            return point != null && point.Position != null && point.Position.Latitude >= south && point.Position.Latitude <= north
+                && ((point.Position.Longitude - west) % 360 + 360) % 360 <= width;
         }
 
         /// <summary>Every point with the identifier (several navaids may share one); none for an unknown identifier.</summary>

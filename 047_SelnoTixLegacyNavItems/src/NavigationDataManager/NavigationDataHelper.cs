@@ -381,6 +381,12 @@ namespace SelnoTix.NavigationDataManager
 
         #region Nearby points
 
+        /// <summary>True when the point lies in the box from south to north and west to east.</summary>
+        public static bool IsWithinLimits(IPoint point, double south, double east, double north, double west)
+        {
+            return NavigationRepository.IsWithinLimits(point, south, east, north, west);
+        }
+
         public IEnumerable<IPoint> GetNearbyWaypoints(clsPosition origBLPos, clsPosition origTRPos)
         {
             return NavRepo.FilterByLatLon(GetAllWaypoints(), origBLPos.Latitude, origTRPos.Longitude, origTRPos.Latitude, origBLPos.Longitude);
