@@ -3,7 +3,7 @@ CREATE TABLE Point (Id INT PRIMARY KEY, Latitude FLOAT, Longitude FLOAT, FIR NVA
 CREATE TABLE Airport (Id INT PRIMARY KEY, Point INT, IATA NVARCHAR(3), IFR BIT, LongestRunwayLength INT, AirportType INT, Elevation INT, AirportOfEntry BIT);
 -- Length in feet; the runway's Point carries its identifier (e.g. "RW22L") and threshold.
 CREATE TABLE Runway (Id INT PRIMARY KEY, Airport INT, Point INT, Length INT);
--- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC
+-- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC, 5 military TACAN, 6 ILS
 CREATE TABLE VHFNavaid (Id INT PRIMARY KEY, Point INT, Type INT);
 CREATE TABLE NDBNavaid (Id INT PRIMARY KEY, Point INT);
 -- WaypointType: ARINC 424 type letters ("V" first: VFR waypoint)

@@ -112,13 +112,20 @@ namespace SelnoTix.NavigationDatabase.Entity
 
     public class EVHFNavaid : ENAV
     {
+        /// <summary>The *Navaid names are the same kinds as VOR, VORDME and TACAN.</summary>
         public enum VHFType
         {
-            VOR,
-            VORDME,
-            DME,
-            TACAN,
-            VORTAC
+            None = -1,
+            VOR = 0,
+            VORDME = 1,
+            DME = 2,
+            TACAN = 3,
+            VORTAC = 4,
+            MilitairyTacanNavaid = 5,
+            ILSNavaid = 6,
+            VORNavaid = VOR,
+            VORDMENavaid = VORDME,
+            TacanNavaid = TACAN
         }
 
         public EVHFNavaid(int id, EPoint point, VHFType type) : base(id, point)
