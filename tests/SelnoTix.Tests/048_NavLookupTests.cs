@@ -25,7 +25,9 @@ namespace SelnoTix.Tests
                 "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES (1, 55.618, 12.656, 'EKDK', 'EKCH', 'EK', '3', 'KASTRUP')," +
                 " (2, 55.60, 12.64, 'EKDK', 'RW22R', 'EK', '3', ''), (3, 55.7, 12.8, 'EKDK', 'CH001', 'EK', '3', ''), (4, 56.0, 13.5, 'ESMM', 'TUDLO', 'ES', '4', '')," +
                 " (5, 57.0, 15.0, 'ESMM', 'ABENA', 'ES', '4', ''), (6, 58.0, 16.5, 'ESOS', 'NOSLI', 'ES', '5', ''), (7, 59.2, 17.5, 'ESOS', 'AS002', 'ES', '5', '')," +
-                " (8, 59.651, 17.918, 'ESOS', 'ESSA', 'ES', '5', 'ARLANDA'), (9, 59.63, 17.91, 'ESOS', 'RW01L', 'ES', '5', '');" +
+                " (8, 59.651, 17.918, 'ESOS', 'ESSA', 'ES', '5', 'ARLANDA'), (9, 59.63, 17.91, 'ESOS', 'RW01L', 'ES', '5', '')," +
+                " (10, 55.59, 12.61, 'EKDK', 'KAS', 'EK', '3', 'KASTRUP VOR'), (11, 57.5, 16.0, 'ESOS', 'KAS', 'ES', '5', 'KAS NDB');" +
+                "INSERT INTO VHFNavaid VALUES (1, 10, 1); INSERT INTO NDBNavaid VALUES (1, 11);" +
                 "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 8, 'ARN', 1); INSERT INTO Runway VALUES (1, 1, 2, 11811), (2, 2, 9, 10830);" +
                 "INSERT INTO Waypoint (Id, Point) VALUES (1, 3), (2, 4), (3, 5), (4, 6), (5, 7);" +
                 "INSERT INTO Airway VALUES (1, 'M611'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction, CruiseTable) VALUES (1, 1, 1, 4, 5, 0, 'E'), (2, 1, 2, 5, 6, 1, 'E');" +

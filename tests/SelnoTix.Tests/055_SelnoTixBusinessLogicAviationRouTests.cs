@@ -1,6 +1,8 @@
 using System.Linq;
 using SelnoTix.Business.Logic.Aviation.Route.ATCRouteResolver;
 using SelnoTix.Business.Logic.Aviation.Route.Converter;
+using SelnoTix.Business.Logic.Aviation.Route.RouteEntities;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Utility.AtcRouteResolver;
 using SelnoTix.Utility.AtcRouteResolver.Contract;
 using Xunit;
@@ -25,6 +27,16 @@ namespace SelnoTix.Tests
             Assert.Equal("Aerodrome Navpoint Navpoint Navpoint Aerodrome", string.Join(" ", route.Select(p => p.Type)));
             Assert.Equal("DCT DCT Airway Airway DCT", string.Join(" ", route.Select(p => p.ConnectionType)));
             Assert.Equal(56.0, route[1].Lat);
+        }
+
+        [Theory]
+        [InlineData(55.6, 12.6, "VHFNavaid", "VORDME")]
+        [InlineData(57.4, 16.1, "NDB", "None")]
+        public void UnknownPointTakesTheTypeOfTheNearestNavPoint(double lat, double lon, string type, string vhfType)
+        {
+            var point = new ResolvedATCRoutePoint { Identifier = "KAS", Lat = lat, Lon = lon, Type = NavPointType.Unknown };
+            ATCRouteConverter.UpdateTypeUsingNavLookupService(point, _service);
+            Assert.Equal(type + " " + vhfType, point.Type + " " + point.VHFNavaidType);
         }
 
         [Fact]
