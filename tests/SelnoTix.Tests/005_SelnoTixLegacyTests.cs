@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using ASInterfaces;
+using ASInterfaces.UserInterfaces;
+using Microsoft.Win32;
+using SelnoTix.Domain.ASInterfaces.ApplicationInterface;
+using SelnoTix.Domain.ASInterfaces.DependencyInjection;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
+using SelnoTix.Legacy;
+using SelnoTix.Utility.ASIoUtility;
+using Unity;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class SelnoTixLegacyTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture _sql;
+        private static readonly string Home = Path.Combine(Path.GetTempPath(), "selnotix-005-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>The registry adapter, with the local-machine AppVars (the SQL connection strings)
+        /// answered from the test instead of throwing as PPS8 does.</summary>
+        public class TestSettingsAdapter : PPS8SettingsAdapter, ISettingsAdapter
+        {
+            public static readonly Dictionary<string, string> LocalMachine = new Dictionary<string, string>();
+            object ISettingsAdapter.GetLocalMachineAppVarSetting(string Key, string Default) => LocalMachine.TryGetValue(Key, out var v) ? v : Default;
+        }
+
+        /// <summary>An interface answered by name from a dictionary.</summary>
+        private class Fake<T> : RealProxy
+        {
+            private readonly Dictionary<string, object> _answers;
+            private Fake(Dictionary<string, object> answers) : base(typeof(T)) { _answers = answers; }
+            public static T Of(Dictionary<string, object> answers) => (T)new Fake<T>(answers).GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object answer = _answers[call.MethodName];
+                return new ReturnMessage(answer is Func<object[], object> f ? f(call.Args) : answer, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static SelnoTixLegacyTests()
+        {
+            Directory.CreateDirectory(Home);
+            var settings = Fake<IDomainSettings>.Of(new Dictionary<string, object>
+            {
+                ["get_TempCommunicationsFolder"] = new ASDirectory(Home),
+                ["get_ProgramFilesPath"] = new ASDirectory(Path.Combine(Home, "Program Files")),
+                ["GetSharedDataDir"] = (Func<object[], object>)(a => new ASDirectory(Path.Combine(Home, "Shared", a[0].ToString()))),
+            });
+            var generic = Fake<IGenericManagersRepository>.Of(new Dictionary<string, object> { ["get_ApplicationSettings"] = settings });
+            EApplicationAccessor.SetApplicationInstance(Fake<IASApplication>.Of(new Dictionary<string, object> { ["get_GenericManagerRepository"] = generic }));
+            ASServiceLocator.Services.RegisterType<ISettingsAdapter, TestSettingsAdapter>();
+            // The manager fixes its adapter when first made: make it again with the one registered here.
+            typeof(MSettingsManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public SelnoTixLegacyTests(SqlServerFixture sql) { _sql = sql; }
+
+        [Theory]
+        [InlineData("200", SettingsLegacyTypes.PPS8)]
+        [InlineData("100", SettingsLegacyTypes.PrePPS8)]
+        public void SettingIsWrittenAndReadBackInEachMode(string registryMode, SettingsLegacyTypes mode)
+        {
+            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SELNOTIX"))
+                key.SetValue("SettingsLegacyType", registryMode);
+            Assert.Equal(mode, MSettingsManager.Instance().GetSettingsLegacyType());
+
+            MSettingsManager.Instance().SaveSetting("PPS", "Test" + registryMode, "Key", "Value " + mode);
+            Assert.Equal("Value " + mode, MSettingsManager.Instance().GetSetting("PPS", "TEST" + registryMode, "key", "none"));
+            Assert.Equal("none", MSettingsManager.Instance().GetSetting("PPS", "Test" + registryMode, "Missing", "none"));
+        }
+
+        [Fact]
+        public void LocalMachineSettingsOtherThanServerNavConnectThrowInPPS8()
+        {
+            var adapter = new PPS8SettingsAdapter();
+            Assert.Equal("FALSE", adapter.GetLocalMachineAppVarSetting("USESERVERNAVCONNECT"));
+            Assert.Throws<NotSupportedException>(() => adapter.GetLocalMachineAppVarSetting("CONNECT_CB"));
+        }
+
+        [Theory]
+        [InlineData("active", "999999999999", true, "SECRET", CBUser.UserStatus.VALID)]
+        [InlineData("active", "999999999999", true, "wrong", CBUser.UserStatus.USER_PASSWORD_INVALID)]
+        [InlineData("inactive", "999999999999", false, "secret", CBUser.UserStatus.USER_ACCOUNT_INACTIVE)]
+        [InlineData("closed", "000000000000", true, "secret", CBUser.UserStatus.COMPANY_ACCOUNT_CLOSED)]
+        [InlineData("expired", "202001010000", true, "secret", CBUser.UserStatus.COMPANY_ACCOUNT_TIMEOUT)]
+        [InlineData("valid", "209912312359", true, "secret", CBUser.UserStatus.VALID)]
+        public void CBUserIsValidatedFromItsDatabaseRow(string name, string validTo, bool active, string password, CBUser.UserStatus expected)
+        {
+            string catalog = "brarafen_" + Guid.NewGuid().ToString("N");
+            _sql.CreateCatalog(catalog, "005_SelnoTixLegacy/schema/brarafen.sql");
+            _sql.Execute(catalog, "INSERT INTO CBCompanies (PPSName, ThreeLetterICAOCode, ValidTo) VALUES ('ACME', 'ACM', @v)", new SqlParameter("@v", validTo));
+            _sql.Execute(catalog, "INSERT INTO CBUsers (UserName, PPSName, Password, ActiveUser) VALUES ('JDOE', 'ACME', 'Secret', @a)", new SqlParameter("@a", active));
+            TestSettingsAdapter.LocalMachine["CONNECT_CB"] = _sql.ConnectionString(catalog);
+
+            var user = new CBUser("jdoe");
+
+            Assert.Equal("ACM", user.ThreeLetterICAOCode);
+            Assert.Equal(expected, user.Validate(password));
+        }
+
+        [Fact]
+        public void RecalcFileIsWrittenAndReadBack()
+        {
+            var route = new RecalcRoute { ATCIdent = "ABC123", PPSName = "ACME", Acft = "C172", Route = "EKCH DCT ESSA", FL = 90, Fuel = 120.5, pax = 3 };
+            route.DEST.Ident = "ESSA";
+            route.DEST.ELEV = 137;
+            route.ATCValues[0] = new ATC { ATCField = "RMK", ATCData = "TCAS, RVSM" };
+            string file = Path.Combine(Home, "recalc.csv");
+            route.WriteRecalcFile(file);
+
+            var read = new RecalcRoute();
+            read.ReadRecalcFile(file);
+
+            Assert.Equal(new object[] { "ABC123", "ACME", "C172", "EKCH DCT ESSA", (short)90, 120.5, (short)3 }, new object[] { read.ATCIdent, read.PPSName, read.Acft, read.Route, read.FL, read.Fuel, read.pax });
+            Assert.Equal("ESSA", read.DEST.Ident);
+            Assert.Equal(137, read.DEST.ELEV);
+            Assert.Equal("TCAS, RVSM", read.ATCValues[0].ATCData);
+        }
+
+        [Fact]
+        public void FuelFillsTheTanksInRecordOrderUpToEachMaximum()
+        {
+            byte[] record = new byte[1000];
+            System.Text.Encoding.ASCII.GetBytes("LEFT").CopyTo(record, 99);
+            BitConverter.GetBytes(100f).CopyTo(record, 109);
+            System.Text.Encoding.ASCII.GetBytes("RIGHT").CopyTo(record, 129);
+            BitConverter.GetBytes(200f).CopyTo(record, 139);
+            var configuration = new clsAcftConfiguration(record);
+            var tanks = configuration.GetFuelStations();
+
+            configuration.TotalFuel = 250;
+
+            Assert.Equal(new[] { 100.0, 150.0 }, tanks.Select(t => t.WeightKg));
+            Assert.Throws<TotalFuelWeightExceededException>(() => configuration.TotalFuel = 301);
+            Assert.Equal(250, configuration.GetTotalFuel());
+        }
+
+        [Fact]
+        public void AircraftEditorIniFileHoldsTheGivenValues()
+        {
+            var account = new LegacyPPSAccount(1, "ACM", true, "ACME", new ASDirectory(Path.Combine(Home, "ACME")));
+            var ini = new PPSAcftStandAloneIniFile(new LegacyPPSUser(1, "jdoe", "pw", account, true), "C172");
+
+            string path = ini.Save(false, false);
+            string file = File.ReadAllText(path);
+
+            Assert.Equal(string.Join(Environment.NewLine,
+                "AcftName;C172",
+                "AcftDirectoryPath;" + Path.Combine(Home, "Shared", "Assets") + "\\",
+                "TempDirectoryPath;" + Home + "\\",
+                "PdfProgram;" + Path.Combine(Home, "Program Files") + "Flightplanning\\PDFUTILITIES.EXE", ""), file);
+            Assert.Equal("ACFT.CFG", Path.GetFileName(path));
+        }
+
+        [Fact]
+        public void FileLocationsResolveUnderTheHomePath()
+        {
+            Assert.Equal(Home, PPSFileSystem.GetHomepath());
+            Assert.Equal(Path.Combine(Home, "PPSToTrayFiles"), MFileLocationsManager.Instance().PPS2PDFTempDir());
+            Guid flight = Guid.NewGuid();
+            string dir = MFileLocationsManager.Instance().EROPSCommDir(flight);
+            Assert.Equal(Path.Combine(Home, "EROPSAlts Communication", flight.ToString()), dir);
+            Assert.True(Directory.Exists(dir));
+        }
+    }
+}
