@@ -130,7 +130,7 @@ namespace SelnoTix.NavigationDataManager
             clsPosition position = ToPosition(navItem);
             clsNAVItem item;
             if (navItem is EVHFNavaid vhf)
-                item = vhf.Type == EVHFNavaid.VHFType.TACAN ? (clsNAVItem)new clsTACAN(position, vhf.Identifier) : new clsVOR(position, vhf.Identifier);
+                item = vhf.Type == EVHFNavaid.VHFType.TACAN || vhf.Type == EVHFNavaid.VHFType.MilitairyTacanNavaid ? (clsNAVItem)new clsTACAN(position, vhf.Identifier) : new clsVOR(position, vhf.Identifier);
             else if (navItem is ENDBNavaid)
                 item = new clsNDB(position, navItem.Identifier);
             else if (navItem is EUserWaypoint)
