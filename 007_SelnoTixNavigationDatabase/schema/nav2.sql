@@ -21,4 +21,6 @@ CREATE TABLE SIDSTARPoint (Id INT PRIMARY KEY, Point INT, AltitudeType NVARCHAR(
 CREATE TABLE SIDSTARPartPathComposite (SIDSTARPart INT, SIDSTARPoint INT, [Order] INT);
 CREATE TABLE SRS (Id INT PRIMARY KEY, Identifier NVARCHAR(50), Type NVARCHAR(20));
 CREATE TABLE SRS_RouteItems (Id INT PRIMARY KEY, SRSId INT, Number INT, PointId INT);
+-- Conditional routes: one availability string per weekday (state digits spread over the day), valid WEF..UNT
+CREATE TABLE CDR (Air_Route_Id NVARCHAR(10), From_Point_Id NVARCHAR(20), To_Point_Id NVARCHAR(20), Min INT, Max INT, FS NVARCHAR(10), CDR_Cat NVARCHAR(2), Monday NVARCHAR(200), Tuesday NVARCHAR(200), Wednesday NVARCHAR(200), Thursday NVARCHAR(200), Friday NVARCHAR(200), Saturday NVARCHAR(200), Sunday NVARCHAR(200), WEF DATETIME, UNT DATETIME, Route NVARCHAR(500));
 CREATE TABLE MetaInformation (ProductionVersion NVARCHAR(50));

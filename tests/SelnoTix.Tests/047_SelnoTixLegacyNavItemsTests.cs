@@ -67,7 +67,9 @@ namespace SelnoTix.Tests
         {
             _sql.CreateCatalog("NAV2_047", "007_SelnoTixNavigationDatabase/schema/nav2.sql");
             _sql.Execute("NAV2_047", "INSERT INTO Point VALUES (1, 55.0, 12.0, 'EKDK', '', 'KAS', 'EK', '3', '112.3', 'KASTRUP'), (2, 56.0, 12.0, 'EKDK', '', 'ODN', 'EK', '3', '', '');" +
-                "INSERT INTO VHFNavaid VALUES (1, 1, 3); INSERT INTO Waypoint VALUES (1, 2, 'C', 0); INSERT INTO Airway VALUES (1, 'UN872'); INSERT INTO AirwaySegment VALUES (1, 1, 1, 1, 2, 1, 'FL245', 'FL460', '', 'E');");
+                "INSERT INTO VHFNavaid VALUES (1, 1, 3); INSERT INTO Waypoint VALUES (1, 2, 'C', 0); INSERT INTO Airway VALUES (1, 'UN872'); INSERT INTO AirwaySegment VALUES (1, 1, 1, 1, 2, 1, 'FL245', 'FL460', '', 'E');" +
+                "INSERT INTO CDR VALUES ('UN872', 'KAS', 'ODN', 245, 460, '', '2', @day, @day, @day, @day, @day, @day, @day, '2026-01-01', '2026-12-31', '/KAS/ODN/');",
+                new System.Data.SqlClient.SqlParameter("@day", new string('1', 40) + "3333" + new string('1', 52)));
             var helper = NavigationDataHelper.Instance(_sql.ConnectionString("NAV2_047"));
 
             var kas = helper.FindClosestNavMapItem("KAS", new clsPosition(50, 10));
@@ -81,6 +83,11 @@ namespace SelnoTix.Tests
             Assert.Equal(0, airway.AwySegments[1].Curs, 3);
             Assert.Equal("ODN", helper.FindAirway("UN872", "ODN", "KAS", 300, false).AwySegments[0].ID);
             Assert.Null(helper.FindAirway("UN872", 100, false));
+
+            var cdr = helper.GetCDRItems(new System.DateTime(2026, 12, 14)).Single();
+            Assert.Equal("3", cdr.GetState(new System.DateTime(2026, 12, 14, 10, 30, 0)));
+            Assert.Empty(helper.GetCDRItems(new System.DateTime(2027, 1, 4)));
+            Assert.True(helper.IsCDRAirway(helper.GetAllNAVAirways().Single().Segments[0]));
 
             var nat = helper.GetSRSFromNAT(new clsNATData("A KAS 57/20 ODN"), 350, false);
             Assert.Equal(new[] { "KAS", "57/20", "ODN" }, nat.SRSPoints.Select(p => p.ID));

@@ -402,6 +402,44 @@ namespace SelnoTix.NavigationDataManager
 
         #endregion
 
+        #region Conditional routes
+
+        private List<clsCDRData> m_CDRItems;
+
+        /// <summary>The conditional-route records of the NAV2 database valid on the day of std.</summary>
+        public List<clsCDRData> GetCDRItems(DateTime std)
+        {
+            if (m_CDRItems == null)
+            {
+                var items = new List<clsCDRData>();
+                using (var connection = new System.Data.SqlClient.SqlConnection(NavRepo.Reader.ConnectionString))
+                using (var command = new System.Data.SqlClient.SqlCommand("SELECT Air_Route_Id, From_Point_Id, To_Point_Id, Min, Max, FS, CDR_Cat, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday, Sunday, WEF, UNT, Route FROM CDR", connection))
+                {
+                    connection.Open();
+                    using (var r = command.ExecuteReader())
+                    {
+                        while (r.Read())
+                        {
+                            Func<int, string> text = i => r.IsDBNull(i) ? "" : Convert.ToString(r.GetValue(i));
+                            items.Add(new clsCDRData(text(0), text(1), text(2), Convert.ToInt32(r.GetValue(3)), Convert.ToInt32(r.GetValue(4)), text(5), text(6),
+                                text(7), text(8), text(9), text(10), text(11), text(12), text(13), Convert.ToDateTime(r.GetValue(14)), Convert.ToDateTime(r.GetValue(15)), text(16)));
+                        }
+                    }
+                }
+                m_CDRItems = items;
+            }
+            return m_CDRItems.Where(c => c.WEF.Date <= std.Date && c.UNT.Date >= std.Date).Select(c => c.Clone()).ToList();
+        }
+
+        /// <summary>True when the segment's airway has conditional-route records.</summary>
+        public bool IsCDRAirway(EAirwaySegment airwaySegment)
+        {
+            GetCDRItems(DateTime.MinValue);
+            return airwaySegment != null && airwaySegment.Airway != null && m_CDRItems.Any(c => c.Air_Route_Id == airwaySegment.Airway.Identifier);
+        }
+
+        #endregion
+
         #region Procedures
 
         public IEnumerable<ESIDSTAR> GetSTARsForAirport(string airportICAO)
