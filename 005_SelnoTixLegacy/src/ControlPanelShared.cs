@@ -18,6 +18,10 @@ namespace SelnoTix.Legacy
         /// A shared static map with no locking, so it should only be touched from a single thread.
         /// </summary>
         public static Dictionary<string, Process> ProcessList = new Dictionary<string, Process>();
+        /// <summary>
+        /// The control panel's main window, set when it starts.
+        /// </summary>
+        public static System.Windows.Forms.Form MainForm;
 
         /// <summary>
         /// This returns the grid winds validate date
