@@ -83,6 +83,10 @@ namespace SelnoTix.Tests
             Assert.Equal(0, airway.AwySegments[1].Curs, 3);
             Assert.Equal("ODN", helper.FindAirway("UN872", "ODN", "KAS", 300, false).AwySegments[0].ID);
             Assert.Null(helper.FindAirway("UN872", 100, false));
+            var kasPoint = helper.GetAllWaypointsByIdentifier("KAS").Single();
+            var odnPoint = helper.GetAllWaypointsByIdentifier("ODN").Single();
+            Assert.True(helper.IsAirwayOpen("UN872", System.DateTime.Today, kasPoint, odnPoint, 300, false, null, null));
+            Assert.False(helper.IsAirwayOpen("UN872", System.DateTime.Today, odnPoint, kasPoint, 300, false, null, null));
 
             var cdr = helper.GetCDRItems(new System.DateTime(2026, 12, 14)).Single();
             Assert.Equal("3", cdr.GetState(new System.DateTime(2026, 12, 14, 10, 30, 0)));

@@ -163,6 +163,33 @@ namespace SelnoTix.NavigationDataManager
             return NavRepo.Airways.Any(a => a.Identifier == id);
         }
 
+        /// <summary>
+        /// True when every leg of the airway part (as FindAirway gives it, from fromPoint to toPoint)
+        /// is open, may be flown that way and allows the flight level.
+        /// </summary>
+        public bool IsAirwayOpen(clsAirWay airway, IPoint fromPoint, IPoint toPoint, int flightlevel, clsAPT departureAirport, clsAPT destinationAirport)
+        {
+            if (airway == null || airway.AwySegments.Count < 2)
+                return false;
+            foreach (clsAirWaySegment leg in airway.AwySegments.Skip(1))
+            {
+                EAirwaySegment.DirectionType direction;
+                Enum.TryParse(leg.Direction, out direction);
+                if (leg.Closed == "C" || direction == EAirwaySegment.DirectionType.Reverse || direction == EAirwaySegment.DirectionType.Closed)
+                    return false;
+                if (flightlevel < leg.MinFl || (leg.MaxFl > 0 && flightlevel > leg.MaxFl))
+                    return false;
+            }
+            return true;
+        }
+
+        public bool IsAirwayOpen(string airwayId, DateTime std, IPoint fromPoint, IPoint toPoint, int flightlevel, bool useTacanRoutes, clsAPT departureAirport, clsAPT destinationAirport)
+        {
+            if (fromPoint == null || toPoint == null)
+                return false;
+            return IsAirwayOpen(FindAirway(airwayId, fromPoint.Identifier, toPoint.Identifier, flightlevel, useTacanRoutes), fromPoint, toPoint, flightlevel, departureAirport, destinationAirport);
+        }
+
         /// <summary>The identifiers of the airways through the point, joined with "/".</summary>
         public string GetAirwaysFromPointId(int pointId)
         {
