@@ -19,7 +19,8 @@ CREATE TABLE SIDSTARPart (Id INT PRIMARY KEY, PartType INT, Runway NVARCHAR(10))
 CREATE TABLE SIDSTARComposite (SIDSTAR INT, SIDSTARPart INT);
 CREATE TABLE SIDSTARPoint (Id INT PRIMARY KEY, Point INT, AltitudeType NVARCHAR(10), Altitude INT, Altitude2 INT);
 CREATE TABLE SIDSTARPartPathComposite (SIDSTARPart INT, SIDSTARPoint INT, [Order] INT);
-CREATE TABLE SRS (Id INT PRIMARY KEY, Identifier NVARCHAR(50), Type NVARCHAR(20));
+-- Fixed routes; Type "APTAPT": airport to airport (Identifier "ADEP-DEST"); RADAnnex/Number set for RAD routes; ToFl 0: no upper limit
+CREATE TABLE SRS (Id INT PRIMARY KEY, Identifier NVARCHAR(50), Type NVARCHAR(20), FromFl INT, ToFl INT, RADAnnex NVARCHAR(10), Number INT);
 CREATE TABLE SRS_RouteItems (Id INT PRIMARY KEY, SRSId INT, Number INT, PointId INT);
 -- Conditional routes: one availability string per weekday (state digits spread over the day), valid WEF..UNT
 CREATE TABLE CDR (Air_Route_Id NVARCHAR(10), From_Point_Id NVARCHAR(20), To_Point_Id NVARCHAR(20), Min INT, Max INT, FS NVARCHAR(10), CDR_Cat NVARCHAR(2), Monday NVARCHAR(200), Tuesday NVARCHAR(200), Wednesday NVARCHAR(200), Thursday NVARCHAR(200), Friday NVARCHAR(200), Saturday NVARCHAR(200), Sunday NVARCHAR(200), WEF DATETIME, UNT DATETIME, Route NVARCHAR(500));

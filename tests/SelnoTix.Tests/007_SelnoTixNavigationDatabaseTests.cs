@@ -25,7 +25,7 @@ namespace SelnoTix.Tests
                 "INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, 'A', 5000, 0), (3, 5, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 2, 2), (1, 1, 1), (2, 2, 1), (2, 3, 2);" +
                 "INSERT INTO Airway VALUES (1, 'UL7'); INSERT INTO AirwaySegment VALUES (2, 1, 2, 5, 8, 0, 'FL245', 'FL460', 'FL245', 'E'), (1, 1, 1, 4, 5, 1, 'FL245', 'FL460', '', 'E');" +
-                "INSERT INTO SRS VALUES (1, 'EKCH-ALS', 'APTAPT'); INSERT INTO SRS_RouteItems VALUES (1, 1, 2, 8), (2, 1, 1, 5);" +
+                "INSERT INTO SRS VALUES (1, 'EKCH-ALS', 'APTAPT', 0, 0, '', 0); INSERT INTO SRS_RouteItems VALUES (1, 1, 2, 8), (2, 1, 1, 5);" +
                 "INSERT INTO MetaInformation VALUES ('8.1.2');");
             _repo = new NavigationRepository(sql.ConnectionString(catalog));
         }

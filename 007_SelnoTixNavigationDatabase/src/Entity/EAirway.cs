@@ -82,17 +82,25 @@ namespace SelnoTix.NavigationDatabase.Entity
     /// <summary>A fixed route (SRS row) with its route items in order.</summary>
     public class ESRSData
     {
-        public ESRSData(int id, string identifier, string type)
+        public ESRSData(int id, string identifier, string type, int fromFl = 0, int toFl = 0, string radAnnex = "", int number = 0)
         {
             this.Id = id;
             this.Identifier = identifier;
             this.Type = type;
+            this.FromFl = fromFl;
+            this.ToFl = toFl;
+            this.RADAnnex = radAnnex;
+            this.Number = number;
             this.SRSRouteItems = new List<ESRSRouteItem>();
         }
 
         public int Id { get; private set; }
         public string Identifier { get; private set; }
         public string Type { get; private set; }
+        public int FromFl { get; private set; }
+        public int ToFl { get; private set; }
+        public string RADAnnex { get; private set; }
+        public int Number { get; private set; }
         public List<ESRSRouteItem> SRSRouteItems { get; private set; }
     }
 

@@ -137,7 +137,8 @@ namespace NavigationDatabase.Route
             {
                 if (m_SRSDataElements == null)
                 {
-                    var srsData = Read("SELECT Id, Identifier, Type FROM SRS", r => new ESRSData(Int(r, "Id"), Text(r, "Identifier"), Text(r, "Type")));
+                    var srsData = Read("SELECT Id, Identifier, Type, FromFl, ToFl, RADAnnex, Number FROM SRS",
+                        r => new ESRSData(Int(r, "Id"), Text(r, "Identifier"), Text(r, "Type"), Int(r, "FromFl"), Int(r, "ToFl"), Text(r, "RADAnnex"), Int(r, "Number")));
                     m_Reader.LoadSRSRouteItems(srsData);
                     m_SRSDataElements = srsData.ToDictionary(s => s.Id);
                 }

@@ -325,7 +325,7 @@ namespace SelnoTix.NavigationDataManager
 
         private static clsSRSData ToSRSData(ESRSData srs)
         {
-            var result = new clsSRSData { SRSId = srs.Id, Identifier = srs.Identifier, Type = srs.Type };
+            var result = new clsSRSData { SRSId = srs.Id, Identifier = srs.Identifier, Type = srs.Type, FromFl = srs.FromFl, ToFl = srs.ToFl, RADAnnex = srs.RADAnnex, Number = srs.Number };
             foreach (var item in srs.SRSRouteItems)
                 result.SRSPoints.Add(new clsSRSData.clsSRSPoint { Point = item.Point });
             result.Distance = PathDistance(result.SRSPoints);
@@ -338,6 +338,30 @@ namespace SelnoTix.NavigationDataManager
             for (int i = 1; i < points.Count; i++)
                 distance += points[i - 1].Position.GCDistanceTo(points[i].Position);
             return distance;
+        }
+
+        private static bool IsAtLevel(ESRSData srs, int flightlevel)
+        {
+            return srs.FromFl <= flightlevel && (srs.ToFl == 0 || srs.ToFl >= flightlevel);
+        }
+
+        /// <summary>
+        /// The fixed routes (not RAD routes) that may be flown at the flight level; of the
+        /// airport-to-airport routes only the one from departure to destination, or with
+        /// shouldLoadAllDestRoutes every one to the destination.
+        /// </summary>
+        public List<clsSRSData> GetSRSItems(clsAPT departureAirport, clsAPT destinationAirport, int flightlevel, bool shouldLoadAllDestRoutes = false)
+        {
+            return NavRepo.SRSDataElements.Values.Where(s => string.IsNullOrEmpty(s.RADAnnex) && IsAtLevel(s, flightlevel)
+                && ((s.Type ?? "").ToUpperInvariant() != "APTAPT" || s.Identifier == departureAirport.Id + "-" + destinationAirport.Id
+                    || (shouldLoadAllDestRoutes && (s.Identifier ?? "").EndsWith("-" + destinationAirport.Id))))
+                .Select(ToSRSData).ToList();
+        }
+
+        /// <summary>The RAD routes that may be flown at the flight level.</summary>
+        public List<clsSRSData> GetRADSRSItems(clsAPT departureAirport, clsAPT destinationAirport, int flightlevel)
+        {
+            return NavRepo.SRSDataElements.Values.Where(s => !string.IsNullOrEmpty(s.RADAnnex) && IsAtLevel(s, flightlevel)).Select(ToSRSData).ToList();
         }
 
         public clsSRSData GetSRSItemById(int srsId)
