@@ -97,6 +97,8 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "KAS", "57/20", "ODN" }, nat.SRSPoints.Select(p => p.ID));
             Assert.Equal(-20, nat.SRSPoints[1].Position.Longitude);
             Assert.Null(helper.GetSRSFromNAT(new clsNATData("B KAS NOWHERE"), 350, false));
+            var tracks = new System.Collections.Generic.List<clsNATData> { new clsNATData("A KAS 57/20 ODN"), new clsNATData("C 40/50 41/40") };
+            Assert.Equal("NAT TRACK A", helper.ProcessNAT(null, null, tracks, 350, false, new clsPosition(50, -30), new clsPosition(60, 15)).Single().Identifier);
         }
     }
 }

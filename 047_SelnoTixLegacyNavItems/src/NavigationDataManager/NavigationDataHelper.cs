@@ -428,6 +428,43 @@ namespace SelnoTix.NavigationDataManager
             return pacots == null ? null : TrackToSRS(pacots.ID, pacots.AUSOTSPoints.Select(p => p.ID), false);
         }
 
+        /// <summary>The tracks as fixed routes that lie (partly) in the box BL-TR; reversed for the opposite direction.</summary>
+        private static List<clsSRSData> InBox(IEnumerable<clsSRSData> tracks, clsPosition origBLPos, clsPosition origTRPos, bool opposite)
+        {
+            var box = new SelnoTix.Utility.ASGeometry.Primitives.ASBoundingBox(
+                new SelnoTix.Utility.ASGeometry.Coordinates.ASSphereCoord2D(origBLPos.Latitude, origBLPos.Longitude),
+                new SelnoTix.Utility.ASGeometry.Coordinates.ASSphereCoord2D(origTRPos.Latitude, origTRPos.Longitude));
+            var result = tracks.Where(t => t != null && t.BoundingBoxIntersects(box)).ToList();
+            if (opposite)
+                result.ForEach(t => t.SRSPoints.Reverse());
+            return result;
+        }
+
+        public List<clsSRSData> ProcessNAT(clsAPT ADEP, clsAPT DEST, List<clsNATData> NATList, int Flightlevel, bool UseTacanRoutes, clsPosition OrigBLPos, clsPosition OrigTRPos)
+        {
+            return InBox(NATList.Select(n => GetSRSFromNAT(n, Flightlevel, UseTacanRoutes)), OrigBLPos, OrigTRPos, false);
+        }
+
+        public List<clsSRSData> ProcessAUSOTS(clsAPT adep, clsAPT dest, List<clsAUSOTSData> AUSOTSList, int Flightlevel, bool UseTacanRoutes, clsPosition OrigBLPos, clsPosition OrigTRPos)
+        {
+            return InBox(AUSOTSList.Select(GetSRSFromAUSOTS), OrigBLPos, OrigTRPos, false);
+        }
+
+        public List<clsSRSData> ProcessOppositeAUSOTS(clsAPT adep, clsAPT dest, List<clsAUSOTSData> AUSOTSList, int Flightlevel, bool UseTacanRoutes, clsPosition OrigBLPos, clsPosition OrigTRPos)
+        {
+            return InBox(AUSOTSList.Select(GetSRSFromAUSOTS), OrigBLPos, OrigTRPos, true);
+        }
+
+        public List<clsSRSData> ProcessPACOTS(clsAPT ADEP, clsAPT DEST, List<clsPACOTSData> PACOTSList, int Flightlevel, bool UseTacanRoutes, clsPosition OrigBLPos, clsPosition OrigTRPos)
+        {
+            return InBox(PACOTSList.Select(GetSRSFromPACOTS), OrigBLPos, OrigTRPos, false);
+        }
+
+        public List<clsSRSData> ProcessOppositePACOTS(clsAPT ADEP, clsAPT DEST, List<clsPACOTSData> PACOTSList, int Flightlevel, bool UseTacanRoutes, clsPosition OrigBLPos, clsPosition OrigTRPos)
+        {
+            return InBox(PACOTSList.Select(GetSRSFromPACOTS), OrigBLPos, OrigTRPos, true);
+        }
+
         #endregion
 
         #region Nearby points
