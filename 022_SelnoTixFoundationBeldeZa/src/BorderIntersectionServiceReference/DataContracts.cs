@@ -47,6 +47,30 @@ namespace SelnoTix.Foundation.BeldeZa.BorderIntersectionServiceReference
     public partial class IntersectionPoint {
     }
 
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="FlightRoutePoint", Namespace="http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business")]
+    public partial class FlightRoutePoint {
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string Identifier { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public FlightRoutePointType PointType { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
+        public double Latitude { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
+        public double Longitude { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=4)]
+        public string ConnectionToNext { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=5)]
+        public double AccumulatedDistance { get; set; }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="FlightRoutePointType", Namespace="http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business")]
+    public enum FlightRoutePointType {
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        MidRoute,
+    }
+
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class BorderIntersectionServiceClient : System.ServiceModel.ClientBase<IBorderIntersectionService>, IBorderIntersectionService {

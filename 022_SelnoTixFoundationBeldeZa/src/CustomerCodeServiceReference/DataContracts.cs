@@ -6,6 +6,8 @@ namespace SelnoTix.Foundation.BeldeZa.CustomerCodeServiceReference
         [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         public int CustomerID { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string TreeLetterCode { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
         public CustomerCode[] Items { get; set; }
     }
 

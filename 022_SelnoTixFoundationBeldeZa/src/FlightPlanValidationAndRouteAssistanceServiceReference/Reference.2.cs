@@ -75,6 +75,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         VFR_THEN_IFR = 3,
+        // names used by the route tester (059)
+        InstrumentFlightRules = IFR, VFRFlight = VFR, GeneralAviation = IFR_THEN_VFR, ModifiedInstrumentFlightRules = VFR_THEN_IFR,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -95,6 +97,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Other = 4,
+        // names used by the route tester (059)
+        ScheduledAirTransport = Scheduled, NonScheduledAirTransport = NonScheduled,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -159,6 +163,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Super = 3,
+        // names used by the route tester (059)
+        SuperHeavy = Super,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -222,6 +228,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         KilometersHour = 2,
+        // names used by the route tester (059)
+        KM_H = KilometersHour,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -236,6 +244,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Hours = 2,
+        // names used by the route tester (059)
+        Second = Seconds, Minute = Minutes, Hour = Hours,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
