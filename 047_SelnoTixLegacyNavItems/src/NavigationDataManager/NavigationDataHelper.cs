@@ -50,6 +50,15 @@ namespace SelnoTix.NavigationDataManager
             return int.TryParse(flightlevel, out flightlevelAsInteger);
         }
 
+        /// <summary>The user-defined waypoints of each account, by account ICAO id.</summary>
+        public Dictionary<string, List<EUserWaypoint>> UserdefinedWaypoints { get; } = new Dictionary<string, List<EUserWaypoint>>();
+
+        /// <summary>A user-defined waypoint with the identifier at the position, as a map item.</summary>
+        public clsMapItem CreateUserDefinedWaypoint(string waypointIdentifier, clsPosition refPos)
+        {
+            return refPos == null ? null : new clsMapItem(new clsUDWP(refPos, waypointIdentifier));
+        }
+
         #region Airports
 
         public static clsAPT ConvertToApt(IAirport airport)
