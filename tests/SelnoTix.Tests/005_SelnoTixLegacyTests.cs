@@ -109,6 +109,22 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void UrlTokenIsValidOnceAndPortalCodeNeedsThePassword()
+        {
+            string catalog = "brarafen_" + Guid.NewGuid().ToString("N");
+            _sql.CreateCatalog(catalog, "005_SelnoTixLegacy/schema/brarafen.sql");
+            _sql.Execute(catalog, "INSERT INTO CBUsers (UserName, PPSName, Password, Code) VALUES ('JDOE', 'ACME', 'Secret', 'C0DE')");
+            TestSettingsAdapter.LocalMachine["CONNECT_CB"] = _sql.ConnectionString(catalog);
+            Guid token = Guid.NewGuid();
+
+            Assert.True(Validation.WriteIDToDb(ref token, "JDOE"));
+            Assert.True(Validation.ValidateURLRequest(token.ToString()));
+            Assert.False(Validation.ValidateURLRequest(token.ToString()));
+            Assert.Equal("C0DE", Validation.GetCode("JDOE", "SECRET"));
+            Assert.Null(Validation.GetCode("JDOE", "wrong"));
+        }
+
+        [Fact]
         public void RecalcFileIsWrittenAndReadBack()
         {
             var route = new RecalcRoute { ATCIdent = "ABC123", PPSName = "ACME", Acft = "C172", Route = "EKCH DCT ESSA", FL = 90, Fuel = 120.5, pax = 3 };
