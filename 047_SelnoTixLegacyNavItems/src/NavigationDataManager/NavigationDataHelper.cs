@@ -285,6 +285,13 @@ namespace SelnoTix.NavigationDataManager
             return null;
         }
 
+        /// <summary>The airway at the level that passes the point given as FIR id (the callers pass the navaid id there); else the first at the level.</summary>
+        public clsAirWay FindAWY(string airwayIdentifier, string firId, string airwayFirId, int flightlevel, bool useTacanRoutes)
+        {
+            return FindAirwaysWithPoint(airwayIdentifier, firId, flightlevel, useTacanRoutes).FirstOrDefault()
+                ?? FindAirway(airwayIdentifier, flightlevel, useTacanRoutes);
+        }
+
         public clsAirWay FindAirwayById(int id)
         {
             var airway = NavRepo.Airways.FirstOrDefault(a => a.Id == id);
