@@ -58,6 +58,7 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "CH001", "CH002", "LANGO" }, path.Points.Select(p => p.Identifier));
             var wrapper = new SidStarWrapper(sid, runway, path.Points[1]);
             Assert.Equal(new[] { "CH001", "CH002" }, wrapper.Path.Points.Select(p => p.Identifier));
+            Assert.Equal(wrapper.Distance.In<NauticalMile>(), wrapper.GetIntermediateDistance(path.Points[1]).In<NauticalMile>(), 6);
             Assert.True(sid.CalculateLength(path, runway).In<NauticalMile>() > 30);
 
             var ul7 = _repo.Airways.Single(a => a.Identifier == "UL7");

@@ -69,7 +69,10 @@ namespace SelnoTix.NavigationDatabase.Interfaces
         string RunwayIdentifier { get; }
         IPoint EnroutePoint { get; }
         string EnroutePointIdentifier { get; }
+        IAirport Airport { get; }
         ESIDSTARMultiPartPath Path { get; }
+        ASLength Distance { get; }
+        ASLength GetIntermediateDistance(ESIDSTARPoint point);
         bool HasPartsStartingAt(string pointIdentifier);
         bool IsFirstPartApproachTransition();
         List<ESIDSTARMultiPartPath> GetCompletePathsWithoutEnrouteTransitions(string runwayIdentifier);

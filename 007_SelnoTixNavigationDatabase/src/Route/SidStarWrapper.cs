@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utility.ASUnits.Length;
 
 namespace SelnoTix.NavigationDatabase.Route
 {
@@ -76,6 +77,28 @@ namespace SelnoTix.NavigationDatabase.Route
                 kept.ForEach(result.AddPath);
                 return result;
             }
+        }
+
+        public IAirport Airport { get { return SidStar.Airport; } }
+
+        /// <summary>Length of the path (NM based).</summary>
+        public virtual ASLength Distance
+        {
+            get { return SidStar.CalculateLength(Path, Runway); }
+        }
+
+        /// <summary>Length of the path from its start to the point (SID) or from the point to its end (STAR, approach).</summary>
+        public ASLength GetIntermediateDistance(ESIDSTARPoint point)
+        {
+            var points = Path.Points;
+            int index = point == null ? -1 : points.FindIndex(p => p.PointId == point.PointId);
+            if (index < 0)
+                return SidStar.CalculateLength(null, Runway);
+            var part = new ESIDSTARMultiPartPath();
+            var cut = new ESIDSTARPath(Path.Paths.First().Part);
+            cut.Points.AddRange(IsDeparture ? points.Take(index + 1) : points.Skip(index));
+            part.AddPath(cut);
+            return SidStar.CalculateLength(part, Runway);
         }
 
         public bool HasPartsStartingAt(string pointIdentifier)
