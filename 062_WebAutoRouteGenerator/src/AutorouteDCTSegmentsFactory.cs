@@ -1103,7 +1103,7 @@ namespace WebAutorouteGenerator
             // The segment always uses the start data's calculation method and is typed as a DCT
             // segment.
             clsAutoRouteSegment autorouteSegment = new clsAutoRouteSegment(fromItem, toItem, AutorouteStartData.CalcMethod,
-                flightlevel, atcFlightlevel, ASType.DCTsegment);
+                flightlevel, atcFlightlevel, ASType.DCT);
 
             // The shape is computed once here, so every DCT segment carries its geography as soon
             // as it is created.

@@ -572,7 +572,7 @@ namespace WebAutorouteGenerator
                     }
 
                     RemoveIntersectingARSegments(autorouteStartData, srsPoint.ID, srsPoint.Position,
-                        ((int)partOfSegment).ToString());
+                        partOfSegment == PartOfSegment.Both ? "all" : partOfSegment.ToString());
 
                     if (AutorouteShared.RaiseActionEvents)
                     {
@@ -767,7 +767,7 @@ namespace WebAutorouteGenerator
                 AutorouteStartData.CalcMethod,
                 AutorouteStartData.Flightlevel,
                 AutorouteStartData.ATCFlightlevel,
-                ASType.ASSRS);
+                ASType.SRS);
 
             // Update clsAutoRouteSegment.shape
             newARSegment.Shape = newARSegment.GetSqlGeographyShape();
@@ -947,17 +947,17 @@ namespace WebAutorouteGenerator
                                 if (IsSrsAusotsTrack(srs))
                                 {
                                     arSegment.Airway = srs.Identifier;
-                                    arSegment.Type = ASType.ASAUSOTS;
+                                    arSegment.Type = ASType.AUSOTS;
                                 }
                                 else if (IsSrsPacotsTrack(srs))
                                 {
                                     arSegment.Airway = srs.Identifier;
-                                    arSegment.Type = ASType.ASPACOTS;
+                                    arSegment.Type = ASType.PACOTS;
                                 }
                                 else if (IsSrsNatTrack(srs))
                                 {
                                     arSegment.Airway = srs.Identifier;
-                                    arSegment.Type = ASType.ASNAT;
+                                    arSegment.Type = ASType.NAT;
                                 }
                                 else if (string.IsNullOrEmpty(srs.RADAnnex) && srs.Number == 0)
                                 {

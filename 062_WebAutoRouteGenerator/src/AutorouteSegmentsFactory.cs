@@ -81,7 +81,7 @@ namespace WebAutorouteGenerator
                     // User waypoint segments are built only when the route starts at a position
                     // rather than a named item. When they are skipped, udwpAutorouteSegments stays
                     // null and is checked before use.
-                    if (AutorouteStartData.FromItem != null && AutorouteStartData.FromItem.Type == AutorouteItemType.Position)
+                    if (AutorouteStartData.FromItem != null && AutorouteStartData.FromItem.Type == AutorouteItemType.UserDefinedWaypoint)
                     {
                         Task<Dictionary<string, clsAutoRouteSegment>> udwpItems = Task.Run(() =>
                             udwpAutorouteSegments = CreateUDWPAutorouteSegments()
@@ -208,7 +208,7 @@ namespace WebAutorouteGenerator
         }
 
         /// <summary>
-        /// Picks the distance calculator. GreatCircle gives the great circle calculator; every
+        /// Picks the distance calculator. Distance gives the great circle calculator; every
         /// other CalcMethod gives CALVELIA, which is built with the start data.
         /// </summary>
         internal static DistanceCalculator GetDistanceCalculator(clsAutorouteStartData autorouteStartData)
@@ -216,7 +216,7 @@ namespace WebAutorouteGenerator
             try
             {
                 // Processing AutoRouteSegments
-                if (autorouteStartData.CalcMethod == AutorouteCalcMethod.GreatCircle)
+                if (autorouteStartData.CalcMethod == AutorouteCalcMethod.Distance)
                 {
                     return new GCDistanceCalculator();
                 }

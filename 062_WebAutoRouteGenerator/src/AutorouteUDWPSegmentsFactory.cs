@@ -31,7 +31,7 @@ namespace WebAutorouteGenerator
 
             // Only a start item of type KeyItem gets segments; a missing or other start item
             // yields an empty dictionary, never null.
-            if (AutorouteStartData.FromItem == null || AutorouteStartData.FromItem.Type != AutorouteItemType.KeyItem)
+            if (AutorouteStartData.FromItem == null || AutorouteStartData.FromItem.Type != AutorouteItemType.UserDefinedWaypoint)
             {
                 return dctSegments;
             }

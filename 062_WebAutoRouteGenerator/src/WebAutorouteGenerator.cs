@@ -11,6 +11,7 @@ using SelnoTix.Legacy.NavItems;
 using SelnoTix.BusinessLogic.PathCalculator;
 using log4net;
 using WebAutorouteGenerator;
+using PPSData;
 
 namespace WebAutoRouteGenerator
 {
@@ -267,15 +268,15 @@ namespace WebAutoRouteGenerator
         /// </summary>
         private void InitializeBLTRPos(clsAutorouteStartData autorouteStartData)
         {
-            List<clsPosition> positions = AreaBoundsCalculator.GetStartEndPos(autorouteStartData.ADEP.Position, autorouteStartData.DEST.Position);
+            List<clsPosition> positions = FastroutingData.MapData.GetStartEndPos(autorouteStartData.ADEP.Position, autorouteStartData.DEST.Position);
             if (autorouteStartData.FromItem is not null && autorouteStartData.FromItem.Position.GCDistanceTo(autorouteStartData.DEST.Position) > autorouteStartData.ADEP.Position.GCDistanceTo(autorouteStartData.DEST.Position))
             {
-                positions = AreaBoundsCalculator.GetStartEndPos(autorouteStartData.FromItem.Position, autorouteStartData.DEST.Position);
+                positions = FastroutingData.MapData.GetStartEndPos(autorouteStartData.FromItem.Position, autorouteStartData.DEST.Position);
             }
 
             // positions holds exactly two entries: the start and end position first, then the
             // bottom-left and top-right corners.
-            positions = AreaBoundsCalculator.GetBLTRPositions(positions[0], positions[1]);
+            positions = FastroutingData.MapData.GetBLTRPositions(positions[0], positions[1]);
 
             Writelog("AutorouteGenerator - Setting OrigBLPos and OrigTRPos");
             if (autorouteStartData.OrigBLPos == null)
@@ -391,12 +392,12 @@ namespace WebAutoRouteGenerator
                     FromPoint = AutorouteStartData.StartRoute.RouteSegments[AutorouteStartData.StartRoute.RouteSegments.Count - 1].ToPoint;
                 }
 
-                clsAutoRouteSegment ARSeg = new clsAutoRouteSegment(FromPoint, Point, AutorouteStartData.CalcMethod, Flightlevel, ATCFlightlevel, SelnoTix.Legacy.AutorouteClasses.ASType.NONE);
+                clsAutoRouteSegment ARSeg = new clsAutoRouteSegment(FromPoint, Point, AutorouteStartData.CalcMethod, Flightlevel, ATCFlightlevel, SelnoTix.Legacy.AutorouteClasses.ASType.Unknown);
                 // Only "AWY" and "SRS" change the type. Any other value, including "DCT", leaves
-                // it NONE, and the airway name is stored only for AWY.
+                // it Unknown, and the airway name is stored only for AWY.
                 if (ConnType == "AWY")
                 {
-                    ARSeg.Type = SelnoTix.Legacy.AutorouteClasses.ASType.AWY;
+                    ARSeg.Type = SelnoTix.Legacy.AutorouteClasses.ASType.Airway;
                     ARSeg.Airway = Airway;
                 }
                 else if (ConnType == "SRS")

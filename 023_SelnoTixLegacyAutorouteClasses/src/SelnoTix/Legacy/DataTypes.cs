@@ -27,7 +27,9 @@ namespace SelnoTix.Legacy
             DCT = 3,
             NAT = 4,
             AUSOTS = 5,
-            PACOTS = 6
+            PACOTS = 6,
+            /// <summary>A leg of no known kind (a start-route DCT leg, a user waypoint leg).</summary>
+            Unknown = -1
         }
 
         /// <summary>
