@@ -7,6 +7,7 @@ using SelnoTix.Foundation;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Domain.ASInterfaces.UserInterfaces;
+using ASInterfaces.UserInterfaces;
 using SelnoTix.Legacy.Connectivity;
 using System.Xml.Serialization;
 using SelnoTix.Legacy;
