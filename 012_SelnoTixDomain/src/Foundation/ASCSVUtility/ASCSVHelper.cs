@@ -36,7 +36,7 @@ namespace SelnoTix.Foundation.ASCSVUtility
     /// Checks and repairs the semicolon-separated PPS data files. The first line of a file is its
     /// header; the first line of its integrity record (.csc) lists the column names it must have.
     /// </summary>
-    public static class ASCSVHelper
+    public static partial class ASCSVHelper
     {
         private const char Separator = ';';
 
