@@ -12,7 +12,7 @@ namespace SelnoTix.Domain.ASRoute
         /// List of navigation and mappoint items which make up this flight path
         /// ordered as they appear in the route on the ground
         /// </summary>
-        private List<EInflightNode> m_NodeSequence;
+        private List<EInflightNode> m_NodeSequence = new List<EInflightNode>();
 
         /// <summary>
         /// Creates a new FlightPath instance

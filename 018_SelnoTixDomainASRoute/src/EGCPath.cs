@@ -1,4 +1,3 @@
-using ASNAV;
 
 namespace SelnoTix.Domain.ASRoute
 {
