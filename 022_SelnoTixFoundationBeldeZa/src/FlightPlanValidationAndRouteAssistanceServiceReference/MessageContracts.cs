@@ -2,20 +2,20 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
 {
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class FPLValidationRequest {
-        [System.ServiceModel.MessageBodyMemberAttribute(Name="FPLValidation", Namespace="http://SelnoTix/TrayWS/NMService/201312/", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="FPLValidation", Namespace="http://SelnoTix/TrayWS/NMService/201312", Order=0)]
         public FPLValidationRequestBody Body;
     }
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class FPLValidationResponse {
-        [System.ServiceModel.MessageBodyMemberAttribute(Name="FPLValidationResponse", Namespace="http://SelnoTix/TrayWS/NMService/201312/", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="FPLValidationResponse", Namespace="http://SelnoTix/TrayWS/NMService/201312", Order=0)]
         public FPLValidationResponseBody Body;
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312/")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class FPLValidationRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public string PPSName;
@@ -28,7 +28,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312/")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class FPLValidationResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public clsFlightPlanValidationReply FPLValidationResult;
@@ -36,20 +36,20 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class RouteAssistanceRequest {
-        [System.ServiceModel.MessageBodyMemberAttribute(Name="RouteAssistance", Namespace="http://SelnoTix/TrayWS/NMService/201312/", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="RouteAssistance", Namespace="http://SelnoTix/TrayWS/NMService/201312", Order=0)]
         public RouteAssistanceRequestBody Body;
     }
 
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
     public partial class RouteAssistanceResponse {
-        [System.ServiceModel.MessageBodyMemberAttribute(Name="RouteAssistanceResponse", Namespace="http://SelnoTix/TrayWS/NMService/201312/", Order=0)]
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="RouteAssistanceResponse", Namespace="http://SelnoTix/TrayWS/NMService/201312", Order=0)]
         public RouteAssistanceResponseBody Body;
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312/")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class RouteAssistanceRequestBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public EDTOFlightLog FlightLog;
@@ -66,7 +66,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312/")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class RouteAssistanceResponseBody {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
         public clsRouteAssistanceReply RouteAssistanceResult;
