@@ -14,8 +14,8 @@ namespace SelnoTix.BusinessLogic.PathCalculator
     /// whose nodes are their end points; the shortest path (Dijkstra, edge weight = segment
     /// distance from the start data's distance calculator) runs from the departure points
     /// (FromItemList, each weighted by its distance from ADEP) to the arrival points (ArrPoints,
-    /// weighted by their distance to the end position) or to EndPointID, through the via points in
-    /// order.
+    /// weighted by their distance to the end position) or, without them, to EndPointID and the points
+    /// within ArrDist of the end position, through the via points in order.
     /// </summary>
     public class PathCalculator
     {
@@ -88,6 +88,15 @@ namespace SelnoTix.BusinessLogic.PathCalculator
                 else if (id == AutorouteStartData.EndPointID)
                     sinks[node] = 0;
             }
+            // Without arrival points (no STAR), a node within ArrDist (NM) of the end position ends the route.
+            if (AutorouteStartData.ArrPoints.Count == 0 && AutorouteStartData.EndPosition != null)
+                foreach (var segment in _in.Values.SelectMany(l => l))
+                {
+                    var p = segment.ToPoint.Position;
+                    if (p == null) continue;
+                    double d = new clsPosition(p.Latitude, p.Longitude).GCDistanceTo(AutorouteStartData.EndPosition);
+                    if (d <= AutorouteStartData.ArrDist && !sinks.ContainsKey(NodeKey(segment.ToPoint))) sinks[NodeKey(segment.ToPoint)] = d;
+                }
 
             // Via points are passed in the given order: one leg from the sources to the first via
             // point, then from each via point to the next, the last leg to the sinks.
