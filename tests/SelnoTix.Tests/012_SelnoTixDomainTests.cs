@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Text;
 using ASConfiguration;
 using SelnoTix.Domain.Configurations;
-using SelnoTix.Domain.Configurations.Entity.Settings.CSVAdapterSettings;
 using SelnoTix.Domain.Configurations.Entity.Users;
 using SelnoTix.Domain.ManagerFactory;
 using SelnoTix.Foundation.ASCSVUtility;
@@ -103,11 +102,9 @@ namespace SelnoTix.Tests
             File.WriteAllText(Path.Combine(template, "fuel.csv"), "ICAO;FROM;TO;PRICE;CURRENCY;UNIT\n;;;0;USD;USG\n");
             File.WriteAllText(csv, "ICAO;FROM;TO;PRICE;UNIT\nEKCH;20240101;20241231;2.5;LTR\n");
 
-            var check = ASCSVHelper.CheckForValidCSVData(csv, integrity, 6);
-            Assert.Equal(CSVIntegrityEnum.Failed, check.Severity);
-            Assert.Contains("CURRENCY", check.Message);
-
-            IntegrityChecker.Instance.ExecuteCheckAndRepairCvsIntegrity(CSVAdapterType.fuel, Pilot);
+            var settings = EApplication.GenericInstance.ApplicationSettings;
+            Assert.Contains("FUEL: Missing columns: CURRENCY", settings.ExecuteIntegrityCheck(Pilot));
+            Assert.DoesNotContain(settings.ExecuteIntegrityRepairing(Pilot).Split('\n'), line => line.StartsWith("FUEL:"));
             Assert.Equal(CSVIntegrityEnum.Succeeded, ASCSVHelper.CheckForValidCSVData(csv, integrity, 6).Severity);
             Assert.Equal("EKCH;20240101;20241231;2.5;USD;LTR", File.ReadAllLines(csv)[1]);
         }

@@ -121,8 +121,8 @@ namespace SelnoTix.Domain.Configurations
 
                 try
                 {
-                    // Per-file CSV problems are caught inside the sequence; only exceptions of
-                    // other types reach the catch below and become the returned message.
+                    // Per-file CSV problems are gathered inside the sequence and thrown at its end,
+                    // one line per file; they reach the catch below and become the returned message.
                     CsvIntegrityChecksOrRepairing(user, true);
                     var now = DateTime.Now;
 
@@ -272,6 +272,11 @@ namespace SelnoTix.Domain.Configurations
             errorMessages = CheckOrRepairCvsIntegrity(repair, CSVAdapterType.mel, user, errorMessages);
             errorMessages = CheckOrRepairCvsIntegrity(repair, CSVAdapterType.permit, user, errorMessages);
             errorMessages = CheckOrRepairCvsIntegrity(repair, CSVAdapterType.fuelstat, user, errorMessages);
+
+            if (!string.IsNullOrEmpty(errorMessages))
+            {
+                throw new ApplicationException(errorMessages);
+            }
         }
 
         #endregion
@@ -789,9 +794,12 @@ namespace SelnoTix.Domain.Configurations
             }
             else
             {
-                // The returned result is not inspected here; in this path only an exception from
-                // the helper reports a problem.
-                ASCSVHelper.CheckForValidCSVData(csvFile.Name, integrityFile, numberOfColumns);
+                // A file that fails the check is reported like a helper exception.
+                var result = ASCSVHelper.CheckForValidCSVData(csvFile.Name, integrityFile, numberOfColumns);
+                if (result.Severity != CSVIntegrityEnum.Succeeded)
+                {
+                    throw new ASCSVUtilityException(result.Message);
+                }
             }
         }
 
