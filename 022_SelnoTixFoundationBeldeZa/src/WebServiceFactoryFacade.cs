@@ -3,14 +3,14 @@ using SelnoTix.Foundation.BeldeZa.WebServiceFactory;
 using SelnoTix.Legacy;
 using Spec = SelnoTix.Foundation.BeldeZa.WebServiceSpecification.WebServiceSpecification;
 using ProxySpec = SelnoTix.Foundation.BeldeZa.WebServiceSpecification.WebServiceProxySpecification;
-using Unity;
+using System.Collections.Concurrent;
 
 namespace SelnoTix.Foundation.BeldeZa
 {
     /// <summary>
     /// The clients of the back-end services. Every endpoint is the configured HTTP path
-    /// (PPS2CBSettings.HTTPPath) plus the service file; timeout and proxy come from the same
-    /// settings. A factory registered in WebServiceFactoryContainer is used before a new one.
+    /// (PPS2CBSettings.HTTPPath) plus the service file, unless a program registered another URL;
+    /// timeout and proxy come from the same settings, read anew for every client.
     /// </summary>
     public static class WebServiceFactoryFacade
     {
@@ -44,32 +44,28 @@ namespace SelnoTix.Foundation.BeldeZa
             return spec;
         }
 
-        private static Spec CreateSpecificationFor(string path) => CreateSpecification(ServiceUrl(path));
+        private static readonly ConcurrentDictionary<string, string> s_RegisteredUrls = new ConcurrentDictionary<string, string>();
 
-        private static T Registered<T>() where T : class
+        private static Spec CreateSpecificationFor(string path) =>
+            CreateSpecification(s_RegisteredUrls.TryGetValue(path, out string url) ? url : ServiceUrl(path));
+
+        private static void Register(string path, string url)
         {
-            var container = WebServiceFactoryContainer.WebServiceFactories;
-            return container.IsRegistered<T>() ? container.Resolve<T>() : null;
+            if (url == null) s_RegisteredUrls.TryRemove(path, out _);
+            else s_RegisteredUrls[path] = url;
         }
 
-        /// <summary>Registers the control panel factory on the given URL, or on the configured one when null.</summary>
-        public static void RegisterControlPanelService(string url)
-        {
-            WebServiceFactoryContainer.WebServiceFactories.RegisterInstance<IControlPanelServiceFactory>(
-                new ControlPanelServiceFactory(CreateSpecification(url ?? ServiceUrl(ControlPanelPath))));
-        }
+        /// <summary>The control panel is reached on the given URL, or on the configured one when null.</summary>
+        public static void RegisterControlPanelService(string url) => Register(ControlPanelPath, url);
 
-        public static void RegisterBraraFenUserService()
-        {
-            WebServiceFactoryContainer.WebServiceFactories.RegisterInstance<IBraraFenUserServiceFactory>(
-                new BraraFenUserServiceFactory(CreateSpecificationFor(BraraFenUserPath)));
-        }
+        /// <summary>The crew-briefing user service is reached on the configured URL.</summary>
+        public static void RegisterBraraFenUserService() => Register(BraraFenUserPath, null);
 
         public static IControlPanelService GetControlPanelService() =>
-            (Registered<IControlPanelServiceFactory>() ?? new ControlPanelServiceFactory(CreateSpecificationFor(ControlPanelPath))).GetControlPanelService();
+            new ControlPanelServiceFactory(CreateSpecificationFor(ControlPanelPath)).GetControlPanelService();
 
         public static IBraraFenUserService GetBraraFenUserService() =>
-            (Registered<IBraraFenUserServiceFactory>() ?? new BraraFenUserServiceFactory(CreateSpecificationFor(BraraFenUserPath))).GetBraraFenUserService();
+            new BraraFenUserServiceFactory(CreateSpecificationFor(BraraFenUserPath)).GetBraraFenUserService();
 
         public static ICustomerCodeService GetCustomerCodeService() =>
             new CustomerCodeServiceFactory(CreateSpecificationFor(CustomerCodePath)).GetCustomerCodeService();
