@@ -21,7 +21,7 @@ using SelnoTix.Domain.ASNAV.ExtensionMethods;
 using SelnoTix.Domain.ASNAV.Entity.AirportProcedure.Departure;
 using SelnoTix.Domain.ASNAV.Entity.AirportProcedure.Arrival;
 using SelnoTix.Domain.ASRoute;
-using ASConfiguration.EApplication;
+using ASConfiguration;
 using Microsoft.SqlServer.Types;
 
 namespace SelnoTix.Domain.ASNAV
