@@ -11,7 +11,7 @@ using SelnoTix.Legacy.NavItems;
 using SelnoTix.BusinessLogic.PathCalculator;
 using log4net;
 using WebAutorouteGenerator;
-using PPSData;
+using FastroutingData = PPSData.FastroutingData;
 
 namespace WebAutoRouteGenerator
 {

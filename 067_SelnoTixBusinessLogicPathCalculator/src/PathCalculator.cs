@@ -104,9 +104,10 @@ namespace SelnoTix.BusinessLogic.PathCalculator
             stops.Add(sinks);
             var segments = new List<clsAutoRouteSegment>();
             var from = sources;
+            string reached = null;
             foreach (var to in stops)
             {
-                var leg = ShortestPath(from, to, to == sinks && (_forceAUSOTS || _forcePACOTS));
+                var leg = ShortestPath(from, to, to == sinks && (_forceAUSOTS || _forcePACOTS), out reached);
                 if (leg == null)
                 {
                     AutorouteStartData.RouteOptResultCode = "1";
@@ -114,20 +115,23 @@ namespace SelnoTix.BusinessLogic.PathCalculator
                     return null;
                 }
                 segments.AddRange(leg);
-                if (segments.Count > 0) from = new Dictionary<string, double> { { NodeKey(segments.Last().ToPoint), 0 } };
+                from = new Dictionary<string, double> { { reached, 0 } };
             }
 
             var routeStart = AutorouteStartData.StartRoute?.RouteSegments.ToList() ?? new List<clsAutoRouteSegment>();
-            if (segments.Count > 0)
+            // A departure point that is already an arrival point gives a route of the ADEP leg alone.
+            IPoint firstPoint = segments.Count > 0 ? segments[0].FromPoint
+                : AutorouteStartData.DepItem ?? AutorouteStartData.FromItemList.Select(d => d?.Point).FirstOrDefault(pt => pt != null && NodeKey(pt) == reached);
+            if (firstPoint != null)
             {
-                depPoint = segments[0].FromPoint.Identifier;
+                depPoint = firstPoint.Identifier;
                 // The ADEP leg comes first, so the route text names the departure point.
                 if (routeStart.Count == 0 && AutorouteStartData.ADEP?.Position != null && depPoint != AutorouteStartData.ADEP.Id)
                 {
                     var adep = AutorouteStartData.ADEP;
                     var adepPoint = new EPoint(0, adep.Position.Latitude, adep.Position.Longitude, adep.FIR, adep.FIR, adep.Id, adep.Icao, adep.var.ToString(), "", adep.Name);
-                    var first = new clsAutoRouteSegment(adepPoint, segments[0].FromPoint, AutorouteStartData.CalcMethod, AutorouteStartData.Flightlevel, AutorouteStartData.ATCFlightlevel, ASType.DCT);
-                    first.Dist = sources.TryGetValue(NodeKey(segments[0].FromPoint), out double dd) ? dd : 0;
+                    var first = new clsAutoRouteSegment(adepPoint, firstPoint, AutorouteStartData.CalcMethod, AutorouteStartData.Flightlevel, AutorouteStartData.ATCFlightlevel, ASType.DCT);
+                    first.Dist = sources.TryGetValue(NodeKey(firstPoint), out double dd) ? dd : 0;
                     segments.Insert(0, first);
                 }
             }
@@ -146,8 +150,9 @@ namespace SelnoTix.BusinessLogic.PathCalculator
         /// use a forced track segment: the best u->v track segment by (source..u) + track + (v..target),
         /// the second part from a backward search.
         /// </summary>
-        private List<clsAutoRouteSegment> ShortestPath(Dictionary<string, double> sources, Dictionary<string, double> targets, bool forceTrack)
+        private List<clsAutoRouteSegment> ShortestPath(Dictionary<string, double> sources, Dictionary<string, double> targets, bool forceTrack, out string reached)
         {
+            reached = null;
             if (sources.Count == 0 || targets.Count == 0) return null;
             var fwd = Dijkstra(sources, _out, s => NodeKey(s.ToPoint));
             if (!forceTrack)
@@ -155,6 +160,7 @@ namespace SelnoTix.BusinessLogic.PathCalculator
                 string best = null; double bestCost = double.MaxValue;
                 foreach (var t in targets)
                     if (fwd.Item1.TryGetValue(t.Key, out double c) && c + t.Value < bestCost) { bestCost = c + t.Value; best = t.Key; }
+                reached = best;
                 return best == null ? null : Trace(fwd.Item2, best, s => NodeKey(s.FromPoint), false);
             }
             var bwd = Dijkstra(targets, _in, s => NodeKey(s.FromPoint));
@@ -166,6 +172,7 @@ namespace SelnoTix.BusinessLogic.PathCalculator
             var path = Trace(fwd.Item2, NodeKey(bestTrack.FromPoint), s => NodeKey(s.FromPoint), false);
             path.Add(bestTrack);
             path.AddRange(Trace(bwd.Item2, NodeKey(bestTrack.ToPoint), s => NodeKey(s.ToPoint), true));
+            reached = NodeKey(path.Last().ToPoint);
             return path;
         }
 
