@@ -6,7 +6,6 @@ using SelnoTix.Utility.ASIoUtility;
 using System;
 using System.IO;
 using System.Text;
-using SelnoTix.Domain.UserStrategyConfigurations;
 
 namespace PPSData
 {

@@ -120,7 +120,7 @@ namespace PPSData
                 {
                     FPLMessageList = svc.GetMsgsForFlight(User, FPL.Id).ToList();
                 }
-                FPLMessage FPLMessage = new TELREREXServiceReferenceHelper().GetLatestFPLMsgItem(User,FPLMessageList);
+                FPLMessage FPLMessage = new TELREREXServiceReferenceHelper().GetLatestFPLMsgItem(User,FPLMessageList, false, "", false);
                 string strREG = "";
                 // The registration is the text after "REG/" up to the first space, with line
                 // breaks first turned into spaces so a field ending a line is cut there too.
@@ -141,15 +141,15 @@ namespace PPSData
                 string strAcType = "";
                 // The aircraft type is chosen by which .ac6 file exists: the full registration
                 // first, then its last three characters.
-                if (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.AssetsDir, strREG + ".ac6")))
+                if (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.get_AssetsDir(), strREG + ".ac6")))
                 {
                     strAcType = strREG;
                 }
-                else if ((strREG.Length >= 3) && (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.AssetsDir, strREG.Substring(strREG.Length - 3, 3) + ".ac6"))))
+                else if ((strREG.Length >= 3) && (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.get_AssetsDir(), strREG.Substring(strREG.Length - 3, 3) + ".ac6"))))
                 {
                     strAcType = strREG.Substring(strREG.Length - 3, 3);
                 }
-                else if (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.AssetsDir, FPL.ATCId + ".ac6")))
+                else if (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.get_AssetsDir(), FPL.ATCId + ".ac6")))
                 {
                     strAcType = strREG; ;
                 }

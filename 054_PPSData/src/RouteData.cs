@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using SelnoTix.Legacy.Math;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.MapItems;
 using System.Data.SqlTypes;

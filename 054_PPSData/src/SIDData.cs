@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Legacy.Math;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.Legacy.MapItems;

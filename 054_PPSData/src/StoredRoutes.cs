@@ -116,7 +116,7 @@ namespace PPSData
         {
             try
             {
-                return System.IO.Path.Combine(PPS2CBSettings.CompanyDataDir(User.CurrentAccount), PPSRouteFileName + "." + PPSRouteFileExtension);
+                return System.IO.Path.Combine(PPS2CBSettings.get_CompanyDataDir(User.CurrentAccount), PPSRouteFileName + "." + PPSRouteFileExtension);
             }
             catch (Exception exception)
             {

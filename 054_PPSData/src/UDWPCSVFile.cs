@@ -173,7 +173,7 @@ namespace PPSData
                 if ((UDWPData != null) && (UDWPData.Position != null))
                 {
                     clsUDWP PositionItem = new clsUDWP(UDWPData.Position, UDWPData.ID);
-                    PositionItem.Var = UDWPData.Var;
+                    PositionItem.Var = (int)Math.Round(UDWPData.Var);
                     PositionItem.Name = UDWPData.Name;
                     PositionItem.Awy = UDWPData.Awy;
                     Result = new clsMapItem(PositionItem);

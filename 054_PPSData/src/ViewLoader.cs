@@ -23,7 +23,7 @@ namespace PPSData
             {
                 // The assets directory takes precedence; the program directory is the fallback,
                 // and if neither holds the file an empty table is returned.
-                string LegsViewsXMLFile = Path.Combine(PPS2CBSettings.AssetsDir, "FRViews.XML");
+                string LegsViewsXMLFile = Path.Combine(PPS2CBSettings.get_AssetsDir(), "FRViews.XML");
                 if (!File.Exists(LegsViewsXMLFile))
                 {
                     LegsViewsXMLFile = Path.Combine(EApplicationAccessor.GenericInstance.ApplicationSettings.GetProgramFilesDir(PPSPrograms.FlightProfile).Path, "FRViews.XML");

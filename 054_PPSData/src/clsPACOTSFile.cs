@@ -163,7 +163,7 @@ namespace PPSData
                         }
                         catch (Exception ex)
                         {
-                            ErrorHandler.ErrorHandler.CatchError("Error loading PACOTS track", ex);
+                            ErrorHandler.ErrorHandler.CatchError("Error loading PACOTS track" + Environment.NewLine + ex);
                         }
                     }
 

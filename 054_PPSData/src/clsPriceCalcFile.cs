@@ -1,15 +1,10 @@
-using SelnoTix.Aircraft;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Legacy;
-using SelnoTix.NavData;
 using SelnoTix.NavigationDatabase.Interfaces;
-using ASAircraft;
-using ASGeometry;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using ASErrorhandling;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using PPSClasses;

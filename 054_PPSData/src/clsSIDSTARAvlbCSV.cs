@@ -1,5 +1,4 @@
 using System;
-using ASConfigurations;
 using System.Data;
 using SelnoTix.Legacy.NavItems;
 using System.IO;

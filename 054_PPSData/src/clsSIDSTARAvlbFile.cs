@@ -1,5 +1,4 @@
 using System;
-using ASConfigurations;
 using SelnoTix.Legacy.NavItems;
 using ASInterfaces.UserInterfaces;
 

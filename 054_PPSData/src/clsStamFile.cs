@@ -1,14 +1,8 @@
 using SelnoTix.Domain.Aircraft;
-using SelnoTix.Geometry;
 using SelnoTix.Legacy;
-using SelnoTix.MapData;
-using SelnoTix.NavData;
 using SelnoTix.NavigationDatabase.Interfaces;
-using SelnoTix.Navigations;
-using SelnoTix.Navigations.RouteManager;
 using ASInterfaces.UserInterfaces;
 using ConfigurationUtilities;
-using ErrorHandling;
 using Microsoft.VisualBasic.FileIO;
 using System;
 using System.Collections;
@@ -427,7 +421,7 @@ namespace PPSData
 
                 // NewStoredRoutes comes from the NEWROUTE flag only when PPSVersion32Bit is
                 // exactly "NO"; in every other case it is true.
-                if (PPSSettings.PPSVersion32Bit == "NO")
+                if (SelnoTix.Legacy.PPSSettings.PPSVersion32Bit == "NO")
                 {
                     if (strHomepath.IndexOf("NEWROUTE") >= 0)
                     {

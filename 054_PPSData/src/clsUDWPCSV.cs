@@ -1,6 +1,5 @@
 using System;
 using SelnoTix.Legacy.Navigation;
-using ASConfigurations;
 using System.Data;
 using SelnoTix.Legacy.NavItems;
 using System.IO;

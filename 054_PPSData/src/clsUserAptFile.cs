@@ -1,6 +1,5 @@
 using System;
 using SelnoTix.Legacy.Navigation;
-using ASConfigurations;
 using System.Data;
 using SelnoTix.Legacy.NavItems;
 using System.IO;
@@ -75,7 +74,7 @@ namespace PPSData
 							// here raises and aborts the load.
 							if (!string.IsNullOrEmpty(Conversions.ToString(dr[6])))
 							{
-								oNavPoint.Elevation = Conversions.ToDouble(dr[6]);
+								oNavPoint.Elevation = Conversions.ToInteger(dr[6]);
 							}
                             // Id and IATA code are stored in upper case.
                             string pointId = dr[1].ToString().ToUpperInvariant();

@@ -1,10 +1,8 @@
 using PPSClasses;
-using static PPSClasses.clsSQLConnection;
+using static SelnoTix.Legacy.clsSQLConnection;
 using PPSData;
 using PPSData.FastroutingData;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Domain.ASInterfaces.FastRequestInterfaces;
-using SelnoTix.Domain.ASInterfaces.ApplicationParameterInterfaces;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 

@@ -6,7 +6,6 @@ using SelnoTix.Legacy.MapItems;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
 
-using PPSClasses.FastroutingData;
 
 namespace PPSData.FastroutingData {
 	/// <summary>

@@ -1,25 +1,15 @@
 using System;
 using System.Collections.Generic;
 
-using SelnoTix.Domain.OceanicTrackParser.Entities;
 using SelnoTix.Legacy.MapItems;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASGeometry.Coordinates;
-using SelnoTix.Utility.ASGeometry.Geometry;
 
-using PPSInterfaces.AircraftManagement;
-using PPSClasses.FastroutingData;
 
-using SelnoTix.DataProvider.Sql;
-using SelnoTix.Legacy.Tools;
-using SelnoTix.Utility.Serialization;
 
-using SelnoTix.Model;
 
-using Configuration;
-using ErrorHandlerService.ErrorManagement;
 
 using System.Linq;
 

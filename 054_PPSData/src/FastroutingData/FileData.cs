@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Types;
-using SelnoTix.Legacy.Aircraft;
 using SelnoTix.Legacy.MapItems;
 using SelnoTix.Legacy.Navigation;
-using PPS.Classes.UserPreferences;
 using ASInterfaces.UserInterfaces;
-using ASInterfaces.Navigation;
 using SelnoTix.Legacy.NavItems;
 
 

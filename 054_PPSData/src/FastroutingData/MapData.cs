@@ -1,4 +1,3 @@
-using SelnoTix.Legacy.Geometry;
 using SelnoTix.Legacy.Navigation;
 using System;
 using System.Collections.Generic;
@@ -562,7 +561,7 @@ namespace PPSData.FastroutingData
                 if (!NoBuffer)
                 {
                     float Diff;
-                    Diff = EndPos.Latitude - StartPos.Latitude;
+                    Diff = (float)(EndPos.Latitude - StartPos.Latitude);
                     if (Diff < 3.0f)
                         Offset = 1;
                     else if (Diff < 5.0f)
@@ -962,8 +961,8 @@ namespace PPSData.FastroutingData
 
             try
             {
-                xblong = BLPosition.Longitude;
-                xtrlong = TRposition.Longitude;
+                xblong = (float)(BLPosition.Longitude);
+                xtrlong = (float)(TRposition.Longitude);
 
                 LatGrader = TRposition.Latitude + 90f - (BLPosition.Latitude + 90f);
                 if (xblong >= 0.0f & xtrlong >= 0.0f)
@@ -1057,53 +1056,53 @@ namespace PPSData.FastroutingData
                     {
                         if (StartPos.Longitude < EndPos.Longitude)
                         {
-                            LongDiffPos1 = 180.0f + StartPos.Longitude;
-                            LongDiffPos2 = 180.0f - EndPos.Longitude;
+                            LongDiffPos1 = (float)(180.0f + StartPos.Longitude);
+                            LongDiffPos2 = (float)(180.0f - EndPos.Longitude);
                             DiffLong = LongDiffPos1 + LongDiffPos2;
                             if (EndPos.Longitude + DiffLong / 2.0f > 180)
-                                NewLong = -180.0f + (180.0f - (EndPos.Longitude + DiffLong / 2.0f));
+                                NewLong = (float)(-180.0f + (180.0f - (EndPos.Longitude + DiffLong / 2.0f)));
                             else
-                                NewLong = EndPos.Longitude + DiffLong / 2.0f;
+                                NewLong = (float)(EndPos.Longitude + DiffLong / 2.0f);
                         }
                         else
                         {
-                            LongDiffPos1 = Math.Abs(EndPos.Longitude);
-                            LongDiffPos2 = StartPos.Longitude;
+                            LongDiffPos1 = (float)(Math.Abs(EndPos.Longitude));
+                            LongDiffPos2 = (float)(StartPos.Longitude);
                             DiffLong = LongDiffPos1 + LongDiffPos2;
                             if (StartPos.Longitude + DiffLong / 2.0f > 180)
                             {
-                                NewLong = -180.0f + (180.0f - (StartPos.Longitude + DiffLong / 2.0f));
+                                NewLong = (float)(-180.0f + (180.0f - (StartPos.Longitude + DiffLong / 2.0f)));
                                 if (NewLong < -180f)
                                     NewLong = -180.0f - (NewLong + 180f);
                             }
                             else
-                                NewLong = EndPos.Longitude + DiffLong / 2.0f;
+                                NewLong = (float)(EndPos.Longitude + DiffLong / 2.0f);
                         }
                     }
 
                     else if (StartPos.Longitude < EndPos.Longitude)
                     {
-                        LongDiffPos1 = 180.0f + StartPos.Longitude;
-                        LongDiffPos2 = 180.0f - EndPos.Longitude;
+                        LongDiffPos1 = (float)(180.0f + StartPos.Longitude);
+                        LongDiffPos2 = (float)(180.0f - EndPos.Longitude);
                         DiffLong = LongDiffPos1 + LongDiffPos2;
                         if (EndPos.Longitude + DiffLong / 2.0f > 180)
-                            NewLong = -180.0f + (180.0f - (EndPos.Longitude + DiffLong / 2.0f));
+                            NewLong = (float)(-180.0f + (180.0f - (EndPos.Longitude + DiffLong / 2.0f)));
                         else
-                            NewLong = EndPos.Longitude + DiffLong / 2.0f;
+                            NewLong = (float)(EndPos.Longitude + DiffLong / 2.0f);
                     }
                     else
                     {
-                        LongDiffPos1 = 180.0f + EndPos.Longitude;
-                        LongDiffPos2 = 180.0f - StartPos.Longitude;
+                        LongDiffPos1 = (float)(180.0f + EndPos.Longitude);
+                        LongDiffPos2 = (float)(180.0f - StartPos.Longitude);
                         DiffLong = LongDiffPos1 + LongDiffPos2;
                         if (StartPos.Longitude + DiffLong / 2.0f > 180)
                         {
-                            NewLong = -180.0f + (180.0f - (StartPos.Longitude + DiffLong / 2.0f));
+                            NewLong = (float)(-180.0f + (180.0f - (StartPos.Longitude + DiffLong / 2.0f)));
                             if (NewLong < -180f)
                                 NewLong = -180.0f - (NewLong + 180f);
                         }
                         else
-                            NewLong = StartPos.Longitude + DiffLong / 2.0f;
+                            NewLong = (float)(StartPos.Longitude + DiffLong / 2.0f);
                     }
 
                     TempPos = new clsPosition((EndPos.Latitude + StartPos.Latitude) / 2.0f, NewLong);
@@ -1113,7 +1112,7 @@ namespace PPSData.FastroutingData
                 {
                     // For the non-wrapping case, DiffLong is the signed longitude span and the
                     // midpoint is the plain average.
-                    DiffLong = EndPos.Longitude - StartPos.Longitude;
+                    DiffLong = (float)(EndPos.Longitude - StartPos.Longitude);
                     if (StartPos.Latitude < 0.0f & EndPos.Latitude > 0.0f)
                     {
                         // Latitude range different end points

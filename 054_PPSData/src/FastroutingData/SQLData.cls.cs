@@ -1,7 +1,7 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using System;
 using System.Collections.Generic;
-using static PPSClasses.clsSQLConnection;
+using static SelnoTix.Legacy.clsSQLConnection;
 
 namespace PPSData.FastroutingData
 {

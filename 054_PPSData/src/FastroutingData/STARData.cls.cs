@@ -1,8 +1,7 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Legacy.Master;
 using System;
 using System.Collections.Generic;
-using static PPSClasses.clsSQLConnection;
+using static SelnoTix.Legacy.clsSQLConnection;
 
 namespace PPSData.FastroutingData
 {

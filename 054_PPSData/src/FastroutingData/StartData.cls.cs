@@ -1,15 +1,10 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Legacy.Master;
-using SelnoTix.NAVDatabase.Classes;
-using SelnoTix.NAVDatabase.Enums;
-using SelnoTix.NAVDatabase.SQL.LoadFunctions;
-using NAVDatabase.Classes;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
-using static PPSClasses.clsSQLConnection;
+using static SelnoTix.Legacy.clsSQLConnection;
 
 namespace PPSData.FastroutingData
 {
