@@ -123,5 +123,26 @@ namespace SelnoTix.Tests
             Assert.Equal(8, getValue.Invoke(settings, new object[] { SelnoTix.Domain.Configurations.Adapters.PPSPrinterSettingsCodes.LandscapePrinterFontSize }));
             Assert.Equal(new DateTime(2024, 5, 1, 10, 0, 0), type.GetProperty("TimeStamp").GetValue(settings));
         }
+        [Fact]
+        public void ActiveDataVersionIsReadFromTheRegistry()
+        {
+            var keyPath = @"Software\SelnoTixTests\" + Path.GetFileName(m_Installation.Root);
+            var tree = new SelnoTix.Foundation.ConfigurationsFoundation.FSettingsTree { KeyPath = keyPath };
+            var active = new SelnoTix.Foundation.ConfigurationsFoundation.FSettingsLeaf("Active", null, tree);
+            var versioner = new MDataVersioner(active, active, "mutex");
+            active.UpdateValue("B");
+            Assert.Equal(SelnoTix.Domain.Configurations.Adapters.DataVersion.B, versioner.GetActiveVersion());
+            active.UpdateValue("b");
+            Assert.Equal(SelnoTix.Domain.Configurations.Adapters.DataVersion.NotAppliable, versioner.GetActiveVersion());
+        }
+
+        [Theory]
+        [InlineData("8.2.15", "8.2.15.0")]
+        [InlineData("12", "12.0")]
+        [InlineData("beta", "0.0")]
+        public void VersionTextIsParsed(string text, string expected)
+        {
+            Assert.Equal(Version.Parse(expected), ApplicationVersionHelper.ParseVersion(text));
+        }
     }
 }
