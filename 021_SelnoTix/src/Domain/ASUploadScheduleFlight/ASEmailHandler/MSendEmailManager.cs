@@ -30,7 +30,7 @@ namespace SelnoTix.Domain.ASUploadScheduleFlight.ASEmailHandler
                 return;
             }
             using (var client = new SmtpClient(SmtpServer))
-            using (var message = new MailMessage(From ?? To, To, string.Format("[{0}] {1}", type, subject), body))
+            using (var message = new MailMessage(string.IsNullOrEmpty(From) ? To : From, To, string.Format("[{0}] {1}", type, subject), body))
             {
                 client.Send(message);
             }
