@@ -2,7 +2,6 @@ using SelnoTix.Utility.ASUnits.Length;
 
 namespace SelnoTix.Domain.Airport
 {
-    using ASInterfaces.ServiceInterfaces.Entity;
 
     using ServiceInterfaces.Entity;
 

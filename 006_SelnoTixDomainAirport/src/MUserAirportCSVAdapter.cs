@@ -144,6 +144,7 @@ namespace SelnoTix.Domain.Airport
                     // A runway length that does not parse gives 0.
                     int.TryParse(airport.RwyL, out rwyL);
                     var nRunway = new ERunway(new EPoint(-1, lat, lon, airport.Fir, airport.Fir, "RW", "", airport.Var.ToString(), "", "RW"), nAirport, 0, rwyL);
+                    nAirport.AddRunway(nRunway);
 
                     airports.Add(nAirport);
                 }

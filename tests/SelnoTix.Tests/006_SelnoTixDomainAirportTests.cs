@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using SelnoTix.Domain.Airport;
+using SelnoTix.Foundation.Legacy.UserAirports;
+using SelnoTix.Utility.ASUnits.Length;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class DomainAirportTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "userapt_" + Guid.NewGuid().ToString("N"));
+
+        public DomainAirportTests()
+        {
+            Directory.CreateDirectory(_dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_dir, true);
+        }
+
+        private void WriteFile(params string[] lines) =>
+            File.WriteAllLines(Path.Combine(_dir, "userapt.csv"), new[] { "ID;Name;Lat;Lon;Var;Elev;RwyL;Iata;Remark" }.Concat(lines));
+
+        [Fact]
+        public void UserAirportsAreReadFromUserapt()
+        {
+            WriteFile("xa01;Farm strip;55.5;12.25;3;40;2600;xfa;grass", "XA02;Lake field;56;13;-2;10;1800;;");
+            var adapter = new MUserAirportCSVAdapter(_dir);
+            var airport = adapter.GetAirportByIATA("XFA");
+            Assert.Equal("XA01", airport.Identifier);
+            Assert.Equal(55.5, airport.Position.Latitude);
+            Assert.Equal(2600, airport.LongestRunwayLength().In<Feet>(), 3);
+            Assert.Equal("XA02", adapter.GetAirportByNameSearch("Lake").Single().Identifier);
+            Assert.Equal(2, adapter.GetAllAirports().Count);
+            adapter.Clean();
+        }
+
+        [Fact]
+        public void MalformedLineAndMissingFileAreReported()
+        {
+            Assert.Throws<AirportUserAirportFileNotFoundException>(() => new MUserAirportCSVAdapter(_dir));
+            WriteFile("XA01;Farm strip;55.5;12.25;3;40;2600;XFA;", "XA02;Lake field;56");
+            var ex = Assert.Throws<AirportInvalidUserDataException>(() => new MUserAirportCSVAdapter(_dir));
+            Assert.Equal("The user airport file is invalid.", ex.Message);
+            Assert.Contains("line 3", ex.InnerException.Message);
+        }
+    }
+}
