@@ -2937,6 +2937,13 @@ public void AdHocFlt_CreateDataTableRecord_ATC(Hashtable htAllParams)
     oColumn = new System.Data.DataColumn("PDFTemplateFolder", System.Type.GetType("System.String"));
     dataTable.Columns.Add(oColumn);
     oNewDataRow[43] = htAllParams["sPdfTemplateFolder"].ToString();
+    // The FAA form also reads its equipment code and the pilot's telephone number.
+    oColumn = new System.Data.DataColumn("ATCFAAEquip", System.Type.GetType("System.String"));
+    dataTable.Columns.Add(oColumn);
+    oNewDataRow[44] = Conversions.ToString(htAllParams["sATCFAAEquip"]) ?? "";
+    oColumn = new System.Data.DataColumn("ATCPICPhone", System.Type.GetType("System.String"));
+    dataTable.Columns.Add(oColumn);
+    oNewDataRow[45] = Conversions.ToString(htAllParams["sATCPICPhone"]) ?? "";
     dataTable.Rows.Add(oNewDataRow);
     dataTable.AcceptChanges();
 }

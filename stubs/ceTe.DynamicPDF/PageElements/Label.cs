@@ -70,11 +70,11 @@ namespace ceTe.DynamicPDF.PageElements
 
         public bool HasOverflowText() => FittingLines < Lines.Count;
 
-        /// <summary>The text from the first line that does not fit, or null when all fit.</summary>
+        /// <summary>The text from the first line that does not fit, or "" when all fit.</summary>
         public string GetOverflowText()
         {
             int n = FittingLines;
-            return n < Lines.Count ? _text.Substring(Lines[n].Key) : null;
+            return n < Lines.Count ? _text.Substring(Lines[n].Key) : "";
         }
 
         public float GetRequiredHeight() => Lines.Count == 0 ? 0f : (Lines.Count - 1) * Leading + _fontSize;
