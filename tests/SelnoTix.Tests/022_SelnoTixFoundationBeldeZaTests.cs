@@ -50,6 +50,16 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void ControlPanelFollowsTheRegisteredUrlThenTheChangedSettings()
+        {
+            WebServiceFactoryFacade.RegisterControlPanelService("http://127.0.0.1:9/cp/ControlPanel.asmx");
+            Assert.Equal("http://127.0.0.1:9/cp/ControlPanel.asmx", WebServiceFactoryFacade.GetControlPanelService().ControlPanelServiceEndpoint);
+            WebServiceFactoryFacade.RegisterControlPanelService(null);
+            Assert.Equal("http://127.0.0.1:7/ControlPanel.asmx",
+                WithHttpPath("http://127.0.0.1:7", () => WebServiceFactoryFacade.GetControlPanelService().ControlPanelServiceEndpoint));
+        }
+
+        [Fact]
         public void ScheduledFlightUploadCarriesTheCredentialsHeader()
         {
             int port = FreePort();
