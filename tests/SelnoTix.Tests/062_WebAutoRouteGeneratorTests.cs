@@ -66,6 +66,12 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "NAT TRACK A", "NAR N123A", "NAR N125B", "NAT TRACK B" }, tracks.Select(t => t.ID));
             Assert.Equal("RIKAL", tracks[0].NATPoints.Last());
             Assert.Throws<Exception>(() => nat.Load("TRACKE.PPS"));
+
+            File.WriteAllText(Path.Combine(dir, "WX\\AUSOTS.PPS"), "ZCZC\r\n(TDM TRK MY15 240301120001 2403011400 2403012100 YMML TEGOD 20S130E YPDN RTS/YMML ML H119 TEGOD)\r\n" +
+                "(TDM TRK BP02 240301120002 2403011400 2403012100 YBBN 20S140E YPPH RMK/AUSOTS GROUP B)\r\n");
+            var ausots = new clsAUSOTSFile().Load(Path.Combine(dir, "WX\\AUSOTS.PPS"));
+            Assert.Equal(new[] { "AUSOTS TRACK MY15", "AUSOTS TRACK BP02" }, ausots.Select(t => t.ID));
+            Assert.Equal("YPPH", ausots[1].AUSOTSPoints.Last().ID);
             Directory.Delete(dir, true);
         }
     }
