@@ -1,0 +1,306 @@
+// Stands in for the operations of the product's back-end services (TELREREX ATC filing, ETOPS areas
+// and weather, error feedback, control panel, crew-briefing portal, customer codes): keeps what is
+// sent, answers look-ups from the data folder, and computes nothing an operator's engine would.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+
+namespace WebServicesStandIn
+{
+    public class Services
+    {
+        public const string Rejected = "[ Web service rejected user credentials ]";
+        private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        private static readonly XNamespace Xsd = "http://www.w3.org/2001/XMLSchema";
+        public Store Store { get; }
+
+        public Services(Store store) { Store = store; }
+
+        /// <summary>A result typed "object" in the contract: sent with its xsi:type.</summary>
+        public class Typed
+        {
+            public object Value; public string XsdType;
+            public Typed(object value, string xsdType) { Value = value; XsdType = xsdType; }
+        }
+
+        /// <summary>The content of an operation's Result element for a handler's answer.</summary>
+        public static object Content(object result) => result switch
+        {
+            bool b => b ? "true" : "false",
+            DateTime d => XmlConvert.ToString(d, XmlDateTimeSerializationMode.Utc),
+            DataSet ds => DataSetXml(ds),
+            Typed t => new object[] { new XAttribute(XNamespace.Xmlns + "xsi", Xsi), new XAttribute(XNamespace.Xmlns + "xsd", Xsd), new XAttribute(Xsi + "type", "xsd:" + t.XsdType), Content(t.Value) },
+            IEnumerable<string> list => list.Select(s => new XElement("string", s)).ToArray(),
+            _ => result,
+        };
+
+        /// <summary>A DataSet as the XmlSerializer writes it: schema, then diffgram.</summary>
+        private static object DataSetXml(DataSet ds)
+        {
+            var doc = new XDocument();
+            using (var writer = doc.CreateWriter()) new XmlSerializer(typeof(DataSet)).Serialize(writer, ds);
+            return doc.Root.Elements().ToArray();
+        }
+
+        public static DataSet Table(string[] columns, IEnumerable<object[]> rows)
+        {
+            var ds = new DataSet("NewDataSet");
+            var table = ds.Tables.Add("Table");
+            foreach (string c in columns) table.Columns.Add(c, typeof(string));
+            foreach (var row in rows) table.Rows.Add(row);
+            ds.AcceptChanges();
+            return ds;
+        }
+
+        public object Invoke(Call c)
+        {
+            switch (c.Operation)
+            {
+                // Customer codes (licensed modules): always refused, no codes.
+                case "GetCustomerCodes": return new XElement[0];
+                case "isConnected": return true;
+
+                // Credential checks and plain answers (control panel, crew-briefing portal, documents portal).
+                case "TestConnect": return c["InputOutput", "sInputOutput"];
+                case "TestConectivity": return true;
+                case "ValidatePassword": return Store.User(c["Username"], c["Password"])?[2] ?? string.Empty;
+                case "ValidatePasswordAdmin":
+                    var admin = Store.User(c["Username"], c["Password"]);
+                    return admin != null && admin.Length > 3 && admin[3] == "admin" ? admin[2] : string.Empty;
+                case "ValidatePPSName": return Store.Lines("users.txt").Any(l => l.Split(';').ElementAtOrDefault(2)?.Equals(c["PPSName"], StringComparison.OrdinalIgnoreCase) == true);
+                case "GetCBVersion": Check(c); return Store.Lines("cbversion.txt").FirstOrDefault() ?? throw new Fault("No CB version in the data folder (cbversion.txt)");
+                case "GetMetar": return Known(c["ICAO"]) ? Store.Text("metar", c["ICAO"]) ?? string.Empty : null;
+                case "GetTaf": return Known(c["ICAO"]) ? Store.Text("taf", c["ICAO"]) ?? string.Empty : null;
+                case "GetLta": return Known(c["ICAO"]) ? Store.Text("lta", c["ICAO"]) ?? string.Empty : null;
+                case "GetAllMetars": case "GetAllMetarsExcludeInvalidChars": return All("metar");
+                case "GetAllTafs": return All("taf");
+                case "GetAllLtas": return All("lta");
+                case "SpeciaUpload_UploadDocumentPart":
+                    Store.Keep("uploads", c["ID"], Chunk(c["Chunk"]), c["FirstPart"] != "true");
+                    return null;
+
+                // TELREREX ATC flight-plan messages.
+                case "Send": return Send(c, c["Text"], "");
+                case "SendTo": return Send(c, Uri.UnescapeDataString(c["Text"].Replace('+', ' ')), c["Address"]);
+                case "GetMsgsForFlight":
+                    Check(c);
+                    return Store.Read(s => s.Messages.Where(m => m.FPLId == c.Int("FPLId")).OrderBy(m => m.Id).Select(MessageXml).ToArray());
+                case "GetMsgsForArcId":
+                    Check(c);
+                    DateTime from = XmlConvert.ToDateTime(c["FromDate"] is var f && f.Length > 0 ? f : "0001-01-01T00:00:00", XmlDateTimeSerializationMode.Utc);
+                    return Store.Read(s => s.Messages.Where(m => Field(m.Text, 1) == c["ArcId"].ToUpperInvariant() && m.MsgDate >= from).Select(MessageXml).ToArray());
+                case "GetPPSUserFPLListWithInterval":
+                    string ppsName = Check(c)[2];
+                    return Store.Read(s => s.Messages.Where(m => m.PPSName == ppsName && m.Type == "FPL").GroupBy(m => m.FPLId).Select(g => FplItem(g.Last())).ToArray());
+                case "GetAllOutgoingFPLAddressesForFlight":
+                    Check(c);
+                    return Store.Read(s => string.Join(" ", s.Messages.Where(m => m.FPLId == c.Int("FPLId", "Id") && !m.Incoming && m.Addr.Length > 0).Select(m => m.Addr).Distinct()));
+                case "ExistsPendingMessage": return false; // every message goes out when it is sent
+                case "GetEOBTFromFPL": return Latest(c.Int("FPLId", "Id")) is Message eobt ? Tail(Field(eobt.Text, 5), 4) : string.Empty;
+                case "GetDOFFromFPL": return Latest(c.Int("FPLId", "Id")) is Message dof ? Regex.Match(dof.Text, @"DOF/(\d{6})").Groups[1].Value : string.Empty;
+                case "UpdateEOBT": case "RequestATCDLA": case "RequestATCCNL": case "RequestATCFPL": return Request(c);
+                case "GetTELREREXSettings":
+                    string user = Check(c)[0];
+                    return Store.Read(s => s.Settings.TryGetValue(user, out string xml) ? XElement.Parse(xml).Elements().ToArray() : new XElement[0]);
+                case "SetTELREREXSettings":
+                    string setter = Check(c)[0];
+                    var settings = new XElement("s", c.Element("Settings", "TELREREXSettings", "telrerexSettings")?.Elements().Select(Unqualified));
+                    Store.Change(s => s.Settings[setter] = settings.ToString());
+                    return "OK";
+                case "GetTestAddressList": return Store.Lines("telrerex/testaddresses.txt").ToList();
+                case "GetATCUnitAddressList": return Store.Lines("telrerex/atcunitaddresses.txt").ToList();
+                case "GetTELREREXNotifyTypes": Check(c); return Store.Lines("telrerex/notifytypes.txt").ToList();
+                case "GetTELREREXMsgTypeHelp": return Store.Text("telrerex/help", c["Type", "strType"]) ?? string.Empty;
+                case "GetCBFlightLogsNotFiled": Check(c); return new XElement[0];
+                case "SetCBFlightLogNotFiledDisregard": Check(c); return null;
+
+                // ETOPS areas and the weather and NOTAMs of their airports.
+                case "GetEROPSAreaNamesFromDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
+                    return Table(new[] { "AreaName" }, Store.Read(s => Areas(s, c).Keys.OrderBy(k => k).Select(k => new object[] { k }).ToList()));
+                case "GetEROPSAreaAptICAOsFromDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return Rejected;
+                    return Store.Read(s => Areas(s, c).TryGetValue(c["sTheArea"], out string apts) ? apts : string.Empty);
+                case "InsertAreaNameInDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return -99;
+                    return Store.Change(s => Areas(s, c).TryAdd(c["sNewAreaName"], string.Empty) ? 1 : 0);
+                case "UpdateAreaNameInDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return new Typed(-99, "int");
+                    return new Typed(Store.Change(s =>
+                    {
+                        var areas = Areas(s, c);
+                        if (!areas.Remove(c["sOldAreaName"], out string apts) ) return 0;
+                        areas[c["sNewAreaName"]] = apts;
+                        return 1;
+                    }), "int");
+                case "DeleteAreaNameInDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return -99;
+                    return Store.Change(s => Areas(s, c).Remove(c["sAreaName"]) ? 1 : 0);
+                case "UpdateAreaNameAptsInDB":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return -99;
+                    return Store.Change(s => Areas(s, c).ContainsKey(c["sAreaName"]) ? (Areas(s, c)[c["sAreaName"]] = c["sAptICAOsDelimited"]).Length >= 0 ? 1 : 0 : 0);
+                case "LoadAreaAptsCodesAndNames":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
+                    return AirportTable(Codes(c["sEROPSAreaAptICAOsDelimited"]).Select(Store.Airport).Where(a => a != null));
+                case "AptCodeValidationAndLookup":
+                    if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
+                    return AirportTable(new[] { Store.Airport(c["sAptICAOorIATA"]) }.Where(a => a != null));
+                case "LoadWXForAptICAO": return Lookup(c, "metar", "taf");
+                case "LoadNOTAMsForAptICAO": return Lookup(c, "notam");
+                case "LoadWXForAllAptICAOsInAnArea": return AreaLookup(c, "WX", "metar", "taf");
+                case "LoadNOTAMsForAllAptICAOsInAnArea": return AreaLookup(c, "NOTAM", "notam");
+
+                // Error feedback: reports and their files are kept under kept/errors.
+                case "GetErrorId": return Report(c);
+                case "SendError": case "SendErrorDB": case "SendErrorWithApplicationName": case "SendErrorDBWithApplicationName":
+                    Report(c);
+                    return true;
+                case "SendErrorMail":
+                    Store.Keep("mail", DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+                    return string.Empty;
+                case "SendErrorFile":
+                    if (!Store.Read(s => s.ErrorReports.ContainsKey(c.Long("errorId")))) return false;
+                    Store.Keep("errors/" + c.Long("errorId"), "chunks", Encoding.UTF8.GetBytes(c["Chunk"] + "\n"), true);
+                    return true;
+                case "SaveErrorFileToDatabase":
+                    string chunks = Path.Combine(Store.KeptDir, "errors", c.Long("errorId").ToString(), "chunks");
+                    if (!File.Exists(chunks)) return false;
+                    Store.Keep("errors/" + c.Long("errorId"), c["fileName"], File.ReadAllLines(chunks).SelectMany(Chunk).ToArray());
+                    File.Delete(chunks);
+                    return true;
+            }
+            return Answer(c);
+        }
+
+        /// <summary>Any other operation: what the data folder holds for it
+        /// (answers/&lt;Service&gt;/&lt;Operation&gt;/&lt;first argument&gt;.xml, else
+        /// answers/&lt;Service&gt;/&lt;Operation&gt;.xml), kept when it sends something; else a fault.</summary>
+        private object Answer(Call c)
+        {
+            string key = c.Request.Elements().Select(e => e.Value).FirstOrDefault(v => v.Length > 0 && v.IndexOfAny(Path.GetInvalidFileNameChars()) < 0) ?? "";
+            string file = Store.Answer(c.Service, c.Operation + "/" + key) ?? Store.Answer(c.Service, c.Operation);
+            if (file == null)
+                throw new Fault("The stand-in holds no answer for " + c.Service + "." + c.Operation + (key.Length > 0 ? " (" + key + ")" : ""));
+            Store.Keep(c.Service + "/" + c.Operation, DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+            string text = File.ReadAllText(file).Trim();
+            return text.Length == 0 ? null : XElement.Parse("<r>" + text + "</r>").Nodes().ToArray();
+        }
+
+        /// <summary>The user of the request's credentials; a fault when they are not in users.txt.</summary>
+        private string[] Check(Call c) =>
+            Store.User(c["Username", "sUserName", "username"], c["Password", "sPW", "password"]) ?? throw new Fault(Rejected);
+
+        private bool Known(string icao) => Store.Airport(icao) != null ? true : throw new Fault("Unknown airport " + icao);
+
+        private string All(string folder)
+        {
+            string dir = Path.Combine(Store.DataDir, folder);
+            return Directory.Exists(dir) ? string.Join("\n", Directory.GetFiles(dir, "*.txt").OrderBy(f => f).Select(f => File.ReadAllText(f).Trim())) : string.Empty;
+        }
+
+        private string Lookup(Call c, params string[] folders)
+        {
+            if (Store.User(c["sUserName"], c["sPW"]) == null) return Rejected;
+            string icao = c["sAptICAO"];
+            if (Store.Airport(icao) == null) throw new Fault("Unknown airport " + icao);
+            return string.Join("\n", folders.Select(f => Store.Text(f, icao)).Where(t => t != null));
+        }
+
+        /// <summary>Weather or NOTAMs of every airport named in the sent DataSet's rows.</summary>
+        private DataSet AreaLookup(Call c, string column, params string[] folders)
+        {
+            if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
+            var codes = c.Element("dsEROPSAreaAptICAOs")?.Descendants().Where(e => !e.HasElements).Select(e => e.Value.Trim().ToUpperInvariant()).Where(v => Store.Airport(v) != null).Distinct() ?? Enumerable.Empty<string>();
+            return Table(new[] { "ICAO", column }, codes.Select(i => new object[] { i, string.Join("\n", folders.Select(f => Store.Text(f, i)).Where(t => t != null)) }).ToList());
+        }
+
+        private static DataSet AirportTable(IEnumerable<string[]> airports) =>
+            Table(new[] { "ICAO", "IATA", "Name" }, airports.Select(a => new object[] { a[0], a.ElementAtOrDefault(1) ?? "", a.ElementAtOrDefault(2) ?? "" }).ToList());
+
+        private static IEnumerable<string> Codes(string delimited) =>
+            Regex.Split(delimited ?? "", @"[^A-Za-z0-9]+").Where(s => s.Length > 0);
+
+        private static Dictionary<string, string> Areas(State s, Call c)
+        {
+            string ppsName = c["sPPSName"];
+            if (!s.Areas.TryGetValue(ppsName, out var areas)) s.Areas[ppsName] = areas = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            return areas;
+        }
+
+        private bool Send(Call c, string text, string addresses)
+        {
+            string[] user = Check(c);
+            string type = Regex.Match(text ?? "", @"^\s*\(?([A-Z]{3})-").Groups[1].Value;
+            Store.Change(s => { s.Messages.Add(new Message { Id = s.NextId++, FPLId = c.Int("FPLId"), PPSName = user[2], Type = type, Addr = addresses ?? "", MsgDate = DateTime.UtcNow, Text = text }); return 0; });
+            return true;
+        }
+
+        /// <summary>DLA, CNL, a new EOBT or the FPL again for a filed flight plan: the message is
+        /// made from the flight plan's own fields (ICAO short form) and kept as sent.</summary>
+        private object Request(Call c)
+        {
+            string[] user = Check(c);
+            int id = c.Int("Id", "FPLId");
+            var fpl = Latest(id);
+            if (fpl == null) throw new Fault("No flight plan " + id);
+            string dep = Field(fpl.Text, 5), dest = Field(fpl.Text, 7).Split(' ')[0];
+            string dof = Regex.Match(fpl.Text, @"DOF/\d{6}").Value;
+            string eobt = c["NewEobt"];
+            string text = c.Operation switch
+            {
+                "RequestATCCNL" => "(CNL-" + Field(fpl.Text, 1) + "-" + dep + "-" + Head(dest, 4) + (dof.Length > 0 ? "-" + dof : "") + ")",
+                "RequestATCFPL" => fpl.Text,
+                _ => "(DLA-" + Field(fpl.Text, 1) + "-" + Head(dep, 4) + eobt + "-" + Head(dest, 4) + (dof.Length > 0 ? "-" + dof : "") + ")",
+            };
+            Store.Change(s => { s.Messages.Add(new Message { Id = s.NextId++, FPLId = id, PPSName = user[2], Type = text.Substring(1, 3), Addr = fpl.Addr, MsgDate = DateTime.UtcNow, Text = text }); return 0; });
+            if (c.Operation == "UpdateEOBT") return true;
+            return Uri.EscapeDataString(text);
+        }
+
+        private Message Latest(int fplId) => Store.Read(s => s.Messages.LastOrDefault(m => m.FPLId == fplId && m.Type == "FPL"));
+
+        /// <summary>Field n of an ICAO ATS message "(FPL-ARCID-RULES-TYPE-EQPT-ADEPTIME-ROUTE-ADES...-ITEM18)".</summary>
+        private static string Field(string text, int n) =>
+            (text ?? "").Trim().TrimStart('(').TrimEnd(')').Split('-').Select(f => f.Trim()).ElementAtOrDefault(n) ?? string.Empty;
+
+        private static string Head(string s, int n) => s.Length > n ? s.Substring(0, n) : s;
+        private static string Tail(string s, int n) => s.Length > n ? s.Substring(s.Length - n) : s;
+
+        private static XElement MessageXml(Message m) => new XElement("FPLMessage",
+            new XElement("Id", m.Id), new XElement("Type", m.Type), new XElement("OrigType", m.Type), new XElement("Addr", m.Addr),
+            new XElement("Incoming", m.Incoming ? "true" : "false"), new XElement("MsgDate", XmlConvert.ToString(m.MsgDate, XmlDateTimeSerializationMode.Utc)), new XElement("Text", m.Text));
+
+        private static XElement FplItem(Message m)
+        {
+            string dep = Field(m.Text, 5);
+            var dof = Regex.Match(m.Text, @"DOF/(\d{2})(\d{2})(\d{2})");
+            DateTime date = dof.Success ? new DateTime(2000 + int.Parse(dof.Groups[1].Value), int.Parse(dof.Groups[2].Value), int.Parse(dof.Groups[3].Value), 0, 0, 0, DateTimeKind.Utc) : m.MsgDate.Date;
+            return new XElement("FPLListItem", new XElement("Id", m.FPLId), new XElement("ATCId", Field(m.Text, 1)), new XElement("ATCDep", Head(dep, 4)),
+                new XElement("ATCDest", Head(Field(m.Text, 7), 4)), new XElement("ATCTime", Tail(dep, 4)), new XElement("ATCDOF", XmlConvert.ToString(date, XmlDateTimeSerializationMode.Utc)));
+        }
+
+        private long Report(Call c)
+        {
+            long id = Store.Change(s => { long n = s.NextId++; s.ErrorReports[n] = c.Request.ToString(); return n; });
+            Store.Keep("errors/" + id, "report.xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+            return id;
+        }
+
+        /// <summary>A chunk as sent: Base64 when it is, else its text.</summary>
+        private static byte[] Chunk(string chunk)
+        {
+            try { return Convert.FromBase64String(chunk); }
+            catch (FormatException) { return Encoding.UTF8.GetBytes(chunk); }
+        }
+
+        private static XElement Unqualified(XElement e) =>
+            new XElement(e.Name.LocalName, e.Attributes().Where(a => !a.IsNamespaceDeclaration), e.HasElements ? e.Elements().Select(Unqualified) : (object)e.Value);
+    }
+}
