@@ -50,7 +50,7 @@ namespace SelnoTix.Domain.ASRoute
 
         public string ATCRouteWithoutSTAR => JoinRoute(RouteItems(false, true));
 
-        public string ATCRouteWithoutSIDSTAR => JoinRoute(RouteItems(true, true));
+        public string ATCRouteWithoutSIDSTAR => WithoutSIDSTAR(ATCRoute);
 
         public bool IsDirectRoute => string.IsNullOrWhiteSpace(ATCRoute) || ATCRoute.Trim().Equals(DCTString, StringComparison.OrdinalIgnoreCase);
 
@@ -62,6 +62,7 @@ namespace SelnoTix.Domain.ASRoute
 
         public string FMSId { get; set; }
         public string RouteName { get; set; }
+        public string RouteRemarks { get; set; }
         public int RouteNumber { get; set; }
         public int OptimizedRouteId { get; set; }
         public string OldTelrerexRouteKey { get; set; }
@@ -80,6 +81,8 @@ namespace SelnoTix.Domain.ASRoute
         public ISidStarWrapper Approach { get; set; }
         public SidStarSource SidSource { get; private set; }
         public SidStarSource StarSource { get; private set; }
+
+        public List<EStay> ATCStayItems { get; set; }
 
         public ERouteValidationState ValidationState { get; } = new ERouteValidationState();
 
@@ -200,9 +203,19 @@ namespace SelnoTix.Domain.ASRoute
             return distance;
         }
 
+        protected string WithoutSIDSTAR(string route)
+        {
+            return JoinRoute(RouteItems(true, true, route));
+        }
+
         private IEnumerable<string> RouteItems(bool withoutSid, bool withoutStar)
         {
-            var items = (ATCRoute ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            return RouteItems(withoutSid, withoutStar, ATCRoute);
+        }
+
+        private IEnumerable<string> RouteItems(bool withoutSid, bool withoutStar, string route)
+        {
+            var items = (route ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             if (withoutSid && SID != null && items.Count > 0 && items[0].Equals(SID.Identifier, StringComparison.OrdinalIgnoreCase))
                 items.RemoveAt(0);
             if (withoutStar && STAR != null && items.Count > 0 && items[items.Count - 1].Equals(STAR.Identifier, StringComparison.OrdinalIgnoreCase))
