@@ -1,3 +1,4 @@
+using SelnoTix.Foundation.BeldeZa.EROPSAltsSpecifierServiceReference;
 namespace SelnoTix.Foundation.BeldeZa.WXDataServiceReference {
     
     /// <remarks/>
