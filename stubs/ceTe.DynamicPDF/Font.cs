@@ -56,11 +56,17 @@ namespace ceTe.DynamicPDF
         public static Font CourierBold { get; } = new Font("Courier", XFontStyleEx.Bold);
         public static Font ZapfDingbats { get; } = new Font("ZapfDingbats", XFontStyleEx.Regular);
 
+        /// <summary>Courier is fixed-pitch: every character is 0.6 of the font size wide, whatever
+        /// the width of the TrueType face that draws it (Label and TextArea fit its glyphs to that).</summary>
+        internal bool FixedPitch => _family == "Courier";
+
         public float GetTextWidth(string text, float fontSize)
         {
             if (string.IsNullOrEmpty(text)) return 0f;
-            return (float)s_Measure.MeasureString(text, XFont(fontSize)).Width;
+            return FixedPitch ? 0.6f * fontSize * text.Length : DrawnWidth(text, fontSize);
         }
+
+        internal float DrawnWidth(string text, float fontSize) => (float)s_Measure.MeasureString(text, XFont(fontSize)).Width;
 
         internal XFont XFont(float size)
         {

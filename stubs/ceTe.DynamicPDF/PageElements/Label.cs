@@ -96,7 +96,10 @@ namespace ceTe.DynamicPDF.PageElements
             float textWidth = font.GetTextWidth(text, fontSize);
             float left = align == TextAlign.Right ? x + width - textWidth : align == TextAlign.Center ? x + (width - textWidth) / 2f : x;
             var brush = new XSolidBrush(color.ToXColor());
+            XGraphicsState state = w.Gfx.Save();
+            if (font.FixedPitch) w.Gfx.ScaleAtTransform(textWidth / font.DrawnWidth(text, fontSize), 1.0, w.X(left), w.Y(y));
             w.Gfx.DrawString(text, xf, brush, w.X(left), w.Y(y), XStringFormats.TopLeft);
+            w.Gfx.Restore(state);
             if (underline)
             {
                 double baseY = w.Y(y) + fontSize * 1.0;
