@@ -86,6 +86,34 @@ namespace WebServicesStandIn
                     Store.Keep("uploads", c["ID"], Chunk(c["Chunk"]), c["FirstPart"] != "true");
                     return null;
 
+                case "CBGetAcuquickLink":
+                    Check(c);
+                    return new Typed(string.Concat((object[])Answer(c) ?? new object[0]), "string");
+                case "GetCBUser": case "GetIcaoCode": case "CBGetFlightMenuLink": case "CBGetExtraLink": case "Group_GetGroupInfo":
+                    Check(c);
+                    return Answer(c);
+
+                // Crew-briefing portal uploads: kept as sent (kept/<Service>/<Operation>/).
+                case "PPS8UploadFMS": case "UploadFMS":
+                    bool valid = Store.User(c["username"], c["password"]) != null;
+                    if (valid) Store.Keep("fms", c["PPSNAME"] + "-" + DateTime.UtcNow.Ticks + ".txt", Encoding.UTF8.GetBytes(c["Text"]));
+                    if (c.Operation == "UploadFMS") return valid ? "OK" : Rejected;
+                    return new[] { new XElement("Result", valid ? "Success" : "Failure"), new XElement("ResultDescription", valid ? "Uploaded" : Rejected) };
+                case "GetUniqueFspUploadNumberCounter": Check(c); return Store.Change(s => s.NextId++ % short.MaxValue);
+                case "UploadRecalcRoute": case "SendEmail": case "SendEmailWithMachineAndAppName": Check(c); Keep(c); return true;
+                case "UploadTrayLogLine": Keep(c); return true;
+                case "UploadTrayLog": case "SaveUserInfo": case "SetEtopsData": case "DeleteEtopsData": case "SpecialUpload_SaveUploadInfo": Keep(c); return null;
+
+                // NOTAMs of airfields (WCF NOTAM data service) from notam/ICAO.txt, one NOTAM per paragraph.
+                case "GetNonFlightAirfieldNotams":
+                    XNamespace data = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract.Data", item = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract";
+                    return c.Element("AirfieldICAOList")?.Elements().Select(e => e.Value).Where(i => Known(i)).Select(i =>
+                    {
+                        var notams = Regex.Split(Store.Text("notam", i) ?? "", @"\r?\n\s*\r?\n").Where(n => n.Trim().Length > 0).ToList();
+                        return new XElement(data + "NotamCollection", new XElement(data + "LocationIcaoIdentifier", i.ToUpperInvariant()), new XElement(data + "NumberOfItems", notams.Count),
+                            new XElement(data + "NotamItemList", notams.Select(n => new XElement(item + "NotamItem", new XElement(item + "RawText", n.Trim())))));
+                    }).ToArray();
+
                 // TELREREX ATC flight-plan messages.
                 case "Send": return Send(c, c["Text"], "");
                 case "SendTo": return Send(c, Uri.UnescapeDataString(c["Text"].Replace('+', ' ')), c["Address"]);
@@ -180,18 +208,21 @@ namespace WebServicesStandIn
         }
 
         /// <summary>Any other operation: what the data folder holds for it
-        /// (answers/&lt;Service&gt;/&lt;Operation&gt;/&lt;first argument&gt;.xml, else
+        /// (answers/&lt;Service&gt;/&lt;Operation&gt;/&lt;first argument other than the credentials&gt;.xml, else
         /// answers/&lt;Service&gt;/&lt;Operation&gt;.xml), kept when it sends something; else a fault.</summary>
         private object Answer(Call c)
         {
-            string key = c.Request.Elements().Select(e => e.Value).FirstOrDefault(v => v.Length > 0 && v.IndexOfAny(Path.GetInvalidFileNameChars()) < 0) ?? "";
+            string key = c.Request.Elements().Where(e => !Regex.IsMatch(e.Name.LocalName, "user|^s?pw$|password", RegexOptions.IgnoreCase)).Select(e => e.Value)
+                .FirstOrDefault(v => v.Length > 0 && v.IndexOfAny(Path.GetInvalidFileNameChars()) < 0) ?? "";
             string file = Store.Answer(c.Service, c.Operation + "/" + key) ?? Store.Answer(c.Service, c.Operation);
             if (file == null)
                 throw new Fault("The stand-in holds no answer for " + c.Service + "." + c.Operation + (key.Length > 0 ? " (" + key + ")" : ""));
-            Store.Keep(c.Service + "/" + c.Operation, DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+            Keep(c);
             string text = File.ReadAllText(file).Trim();
             return text.Length == 0 ? null : XElement.Parse("<r>" + text + "</r>").Nodes().ToArray();
         }
+
+        private void Keep(Call c) => Store.Keep(c.Service + "/" + c.Operation, DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
 
         /// <summary>The user of the request's credentials; a fault when they are not in users.txt.</summary>
         private string[] Check(Call c) =>
