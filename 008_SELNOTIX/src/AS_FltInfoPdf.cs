@@ -2933,10 +2933,10 @@ public void AdHocFlt_CreateDataTableRecord_ATC(Hashtable htAllParams)
     oNewDataRow[41] = htAllParams["sATCPIC"].ToString();
     oColumn = new System.Data.DataColumn("PDFTemplate", System.Type.GetType("System.String"));
     dataTable.Columns.Add(oColumn);
-    oNewDataRow[42] = htAllParams["sPdfTemplate"].ToString();
+    oNewDataRow[42] = Conversions.ToString(htAllParams["sPdfTemplate"]) ?? "";
     oColumn = new System.Data.DataColumn("PDFTemplateFolder", System.Type.GetType("System.String"));
     dataTable.Columns.Add(oColumn);
-    oNewDataRow[43] = htAllParams["sPdfTemplateFolder"].ToString();
+    oNewDataRow[43] = Conversions.ToString(htAllParams["sPdfTemplateFolder"]) ?? "";
     // The FAA form also reads its equipment code and the pilot's telephone number.
     oColumn = new System.Data.DataColumn("ATCFAAEquip", System.Type.GetType("System.String"));
     dataTable.Columns.Add(oColumn);

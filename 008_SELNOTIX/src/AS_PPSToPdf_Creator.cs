@@ -335,7 +335,7 @@ namespace SELNOTIX
 					try
 					{
 						AS_PPSToPdf oPPStoPdf = new AS_PPSToPdf(htAllParams, sPPSDir);
-						sPfdFileName = oPPStoPdf.CreatePdfFile(htAllParams, Conversions.ToString(htAllParams["sSpecialTargetFolder"]));
+						sPfdFileName = oPPStoPdf.CreatePdfFile(htAllParams, Conversions.ToString(htAllParams["sSpecialTargetFolder"]) ?? "");
 					}
 					catch (Exception ex)
 					{
