@@ -59,6 +59,25 @@ namespace SelnoTix.Tests
                 WithHttpPath("http://127.0.0.1:7", () => WebServiceFactoryFacade.GetControlPanelService().ControlPanelServiceEndpoint));
         }
 
+        [Theory]
+        [InlineData("-EGLL0800 -DOF/240315 RMK/X", "DOF/240315")]
+        [InlineData("-EGLL0800 -dof/2403", "DOF/")]
+        [InlineData("-EGLL0800 -RMK/X", "")]
+        public void DateOfFlightIsTakenFromItem18(string atc, string dof) =>
+            Assert.Equal(dof, new Foundation.BeldeZa.Helpers.TELREREXServiceReferenceHelper().GetDOFFromATCString(atc));
+
+        [Theory]
+        [InlineData("EGLLZPZX  EDDFZQZX ", "EGLLZPZX EDDFZQZX")]
+        [InlineData("EGLLZPZX EDDF", "")]
+        [InlineData("EGLL-PZX EDDFZQZX", "")]
+        public void AddressListKeepsEightCharacterAddresses(string list, string valid) =>
+            Assert.Equal(valid, new Foundation.BeldeZa.Helpers.TELREREXServiceReferenceHelper().CheckValidATCAddrList(list));
+
+        [Fact]
+        public void IcaoCancelDropsTheTimeAndDateOfFlight() =>
+            Assert.Equal("(CNL-SLX123-EGLL-EDDF)",
+                new Foundation.BeldeZa.Helpers.TELREREXServiceReferenceHelper().GetICAOCancelstring("(CNL-SLX123-EGLL0800-EDDF-DOF/240315)"));
+
         [Fact]
         public void ScheduledFlightUploadCarriesTheCredentialsHeader()
         {
