@@ -54,10 +54,15 @@ namespace WebServicesStandIn
         {
             string body = await new StreamReader(context.Request.Body, Encoding.UTF8).ReadToEndAsync();
             string service = Path.GetFileNameWithoutExtension(context.Request.Path.Value.TrimEnd('/').Split('/').Last());
-            XElement operation = null;
+            XElement operation = null, header = null;
             if (body.TrimStart().StartsWith("<"))
             {
-                try { operation = XDocument.Parse(body).Root.Elements().FirstOrDefault(e => e.Name.LocalName == "Body")?.Elements().FirstOrDefault(); }
+                try
+                {
+                    var root = XDocument.Parse(body).Root;
+                    operation = root.Elements().FirstOrDefault(e => e.Name.LocalName == "Body")?.Elements().FirstOrDefault();
+                    header = root.Elements().FirstOrDefault(e => e.Name.LocalName == "Header");
+                }
                 catch (System.Xml.XmlException) { }
             }
             if (operation == null)
@@ -72,7 +77,7 @@ namespace WebServicesStandIn
             XElement envelope;
             try
             {
-                var call = new Call(service, operation);
+                var call = new Call(service, operation, header);
                 var response = new XElement(call.Ns + (call.Operation + "Response"));
                 object result = services.Invoke(call);
                 if (result != null) response.Add(new XElement(call.Ns + (call.Operation + "Result"), Services.Content(result)));
@@ -136,9 +141,12 @@ namespace WebServicesStandIn
         public string Operation { get; }
         public XNamespace Ns { get; }
         public XElement Request { get; }
+        /// <summary>The SOAP header (e.g. the SelnoTixCredentials header of the scheduled-flight upload), or null.</summary>
+        public XElement Header { get; }
 
-        public Call(string service, XElement request)
+        public Call(string service, XElement request, XElement header)
         {
+            Header = header;
             Service = service;
             Request = request;
             Operation = request.Name.LocalName;

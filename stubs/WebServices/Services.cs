@@ -104,6 +104,24 @@ namespace WebServicesStandIn
                 case "UploadTrayLogLine": Keep(c); return true;
                 case "UploadTrayLog": case "SaveUserInfo": case "SetEtopsData": case "DeleteEtopsData": case "SpecialUpload_SaveUploadInfo": Keep(c); return null;
 
+                // Scheduled flights: uploads kept per PPS name, read back by the uploaded-flight lists.
+                case "UploadFlights": case "UploadFlightsInKilogram":
+                    string owner = Check(c)[2];
+                    var flights = c.Element("Flights")?.Elements().Select(e => e.ToString()).ToList() ?? new List<string>();
+                    Store.Change(s => { s.UploadedFlights.AddRange(flights.Select(f => new[] { owner, f })); return 0; });
+                    return new XElement[0];
+                case "GetUploadedFlightList": return Uploaded(Check(c)[2]);
+                case "GetUploadedFlights":
+                    string pps = c["PPSName"];
+                    if (!Store.Lines("users.txt").Select(l => l.Split(';')).Any(u => u.Length >= 3 && u[2].Equals(pps, StringComparison.OrdinalIgnoreCase) && Store.User(u[0], c["Password"]) != null)) throw new Fault(Rejected);
+                    return Uploaded(pps);
+                case "UploadScheduledFlights":
+                    var credentials = c.Header?.Elements().FirstOrDefault(e => e.Name.LocalName == "SelnoTixCredentials");
+                    string Part(string name) => credentials?.Descendants().FirstOrDefault(e => e.Name.LocalName == name)?.Value;
+                    if (Store.User(Part("Username"), Part("Password")) == null) throw new Fault(Rejected);
+                    Store.Keep("scheduledflights/" + Part("Account"), DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+                    return new XElement[0];
+
                 // NOTAMs of airfields (WCF NOTAM data service) from notam/ICAO.txt, one NOTAM per paragraph.
                 case "GetNonFlightAirfieldNotams":
                     XNamespace data = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract.Data", item = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract";
@@ -145,7 +163,7 @@ namespace WebServicesStandIn
                 case "GetTestAddressList": return Store.Lines("telrerex/testaddresses.txt").ToList();
                 case "GetATCUnitAddressList": return Store.Lines("telrerex/atcunitaddresses.txt").ToList();
                 case "GetTELREREXNotifyTypes": Check(c); return Store.Lines("telrerex/notifytypes.txt").ToList();
-                case "GetTELREREXMsgTypeHelp": return Store.Text("telrerex/help", c["Type", "strType"]) ?? string.Empty;
+                case "GetTELREREXMsgTypeHelp": return Store.Text("telrerex/help", c["MsgType", "Type", "strType"]) ?? string.Empty;
                 case "GetCBFlightLogsNotFiled": Check(c); return new XElement[0];
                 case "SetCBFlightLogNotFiledDisregard": Check(c); return null;
 
@@ -221,6 +239,9 @@ namespace WebServicesStandIn
             string text = File.ReadAllText(file).Trim();
             return text.Length == 0 ? null : XElement.Parse("<r>" + text + "</r>").Nodes().ToArray();
         }
+
+        private XElement[] Uploaded(string ppsName) =>
+            Store.Read(s => s.UploadedFlights.Where(f => f[0].Equals(ppsName, StringComparison.OrdinalIgnoreCase)).Select(f => XElement.Parse(f[1])).ToArray());
 
         private void Keep(Call c) => Store.Keep(c.Service + "/" + c.Operation, DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
 

@@ -102,6 +102,8 @@ namespace WebServicesStandIn
         /// <summary>Stored settings XML per user (TELREREX settings).</summary>
         public Dictionary<string, string> Settings { get; set; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<long, string> ErrorReports { get; set; } = new Dictionary<long, string>();
+        /// <summary>Uploaded scheduled flights: PPS name and the flight's XML as sent.</summary>
+        public List<string[]> UploadedFlights { get; set; } = new List<string[]>();
     }
 
     /// <summary>An ATC message of a flight plan, sent out through TELREREX.</summary>
