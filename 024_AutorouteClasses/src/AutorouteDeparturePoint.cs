@@ -2,6 +2,7 @@ namespace AutorouteClasses
 {
     using SelnoTix.Legacy.Navigation;
     using SelnoTix.NavigationDatabase;
+    using Route = SelnoTix.NavigationDatabase.Route;
     using SelnoTix.NavigationDatabase.Interfaces;
 
     /// <summary>

@@ -5,17 +5,11 @@ using System.Collections.Generic;
 using SelnoTix;
 using SelnoTix.Domain.ASInterfaces;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Universal.Data.NavigationDb;
 using SelnoTix.Legacy;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.NavigationDatabase;
-using SelnoTix.Shared.NavigationDatabase;
-using SelnoTix.NavigationDatabase.DataAccess;
 using SelnoTix.NavigationDatabase.Route;
 using SelnoTix.Legacy.Navigation;
-using SelnoTix.NavigationDatabase.Route.Procedure;
-using SelnoTix.Universal;
-using SelnoTix.Universal.DataAccess;
 
 namespace AutorouteClasses
 {

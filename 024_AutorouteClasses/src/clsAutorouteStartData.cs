@@ -4,17 +4,11 @@ using System.Runtime.CompilerServices;
 using System.Linq;
 
 using SelnoTix.NavigationDatabase;
-using SelnoTix.Universal.NavigationDb.ProcIterators.SonarNAV.SidStar;
-using SelnoTix.NavigationDatabase.DataAccess;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Legacy;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.NavigationDatabase.Route;
-using SelnoTix.NavigationDatabase.Route.Procedure;
-using SelnoTix.NavigationDatabase.GeoSpatial;
-using SelnoTix.Universal;
-using SelnoTix.Universal.DataAccess;
 using SelnoTix.Utility;
 using SelnoTix.Utility.ASGeometry.Coordinates;
 using SelnoTix.Utility.ASGeometry.Primitives;

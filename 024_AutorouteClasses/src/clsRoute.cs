@@ -9,8 +9,9 @@ using SelnoTix.Legacy.NavItems;
 using SelnoTix.Legacy.Navigation;
 
 using PPSData;
+using FastroutingData = PPSData.FastroutingData;
 
-using static ErrorHandler.ErrorHandler;
+using static AircraftFoundation.Errorhandler;
 
 namespace AutorouteClasses
 {
