@@ -4,6 +4,7 @@ using System.Linq;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Foundation.Legacy.UserAirports;
 using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Pressure;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -47,6 +48,17 @@ namespace SelnoTix.Tests
             var ex = Assert.Throws<AirportInvalidUserDataException>(() => new MUserAirportCSVAdapter(_dir));
             Assert.Equal("The user airport file is invalid.", ex.Message);
             Assert.Contains("line 3", ex.InnerException.Message);
+        }
+
+        [Theory]
+        [InlineData("EKCH 141020Z 24012KT 9999 FEW020 M05/M10 Q0998", 998, -5)]
+        [InlineData("KJFK 141051Z 31010KT 10SM FEW050 12/08 A2992", 1013.2, 12)]
+        [InlineData("EKCH 141020Z NIL", 0, 0)]
+        public void MetarGivesPressureAndTemperature(string metar, double hPa, double temperature)
+        {
+            var wx = new EAirportWX(metar.Substring(0, 4), metar, "", "");
+            Assert.Equal(hPa, wx.Pressure.In<HectoPascal>(), 1);
+            Assert.Equal(temperature, wx.TemperatureC);
         }
     }
 }
