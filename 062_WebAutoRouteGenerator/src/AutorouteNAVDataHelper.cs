@@ -937,7 +937,7 @@ namespace WebAutorouteGenerator
                     ESIDSTAR star = starList[j];
                     foreach (ERunway runway in star.RunwayConnections)
                     {
-                        var paths = star.GetCompletePaths(runway,false);
+                        var paths = star.GetCompletePathsWithoutEnrouteTransitions(runway.Identifier);
                         if (paths == null || !paths.Any())
                         {
                             continue;
