@@ -12,6 +12,8 @@ using System.Linq;
 using static SelnoTix.Legacy.Navigation.clsPosition;
 using static PPSData.FastroutingData.MapData;
 
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
 

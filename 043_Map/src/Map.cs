@@ -12,6 +12,8 @@ using SelnoTix.Legacy.NavItems;
 using PPSData;
 using SelnoTix.Utility.ASGeometry.Coordinates;
 
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
 
@@ -126,6 +128,21 @@ namespace Map
             public clsMNPSStar(Color Color, clsMapPoint Center, MapItemSize Size) : this(Center, Size)
             {
                 this.Color = Color;
+            }
+        }
+
+        /// <summary>
+        /// A triangle outline centred on a map point, apex up, sized like the star (4, 8 or 15
+        /// pixels for Small, Normal and Big).
+        /// </summary>
+        private class clsTriangle
+        {
+            public Point[] Points { get; private set; }
+
+            public clsTriangle(clsMapPoint Center, MapItemSize Size)
+            {
+                int half = (Size == MapItemSize.Small ? 4 : Size == MapItemSize.Big ? 15 : 8) / 2;
+                this.Points = new[] { new Point(Center.x, Center.y - half), new Point(Center.x + half, Center.y + half), new Point(Center.x - half, Center.y + half) };
             }
         }
 

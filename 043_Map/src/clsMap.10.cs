@@ -1,4 +1,5 @@
 using System;
+using Microsoft.VisualBasic.CompilerServices;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,10 +13,11 @@ using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using SelnoTix.Domain.ASNAV;
 using Grb2Fastrouting;
-using SelnoTix.NavigationDatabase.HelperClasses;
 using SelnoTix.NavigationDataManager;
 using SelnoTix.NavigationDatabase.Interfaces;
 
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {

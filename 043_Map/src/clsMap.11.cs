@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using PPSData.FastroutingData;
-using PPSData.FastroutingData.Enums;
+using static PPSData.FastroutingData.Enums;
 
 using SelnoTix;
 
@@ -16,10 +16,11 @@ using SelnoTix.Legacy.Navigation;
 using SelnoTix.Domain.ASNAV;
 
 
-using SelnoTix.Domain.ASGeometry;
 
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.Legacy.MapItems;
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {

@@ -16,15 +16,17 @@ using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Domain.ASNAV;
 using SelnoTix.NavigationDataManager;
 
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
   public partial class clsMap : IDisposable
   {
-    public NavItems.clsAPT FindAPT(string APTName)
+    public SelnoTix.Legacy.NavItems.clsAPT FindAPT(string APTName)
     {
       List<SelnoTix.Legacy.MapItems.clsMapItem> FoundAirports;
       SelnoTix.Legacy.MapItems.clsMapItem FoundAirport;
-      NavItems.clsAPT FindAPTRet = null;
+      SelnoTix.Legacy.NavItems.clsAPT FindAPTRet = null;
 
       try
       {
@@ -35,7 +37,7 @@ namespace Map
         {
           FoundAirport = FoundAirports[0];
           if (FoundAirport != null)
-            FindAPTRet = (NavItems.clsAPT)FoundAirport.Item;
+            FindAPTRet = (SelnoTix.Legacy.NavItems.clsAPT)FoundAirport.Item;
         }
         return FindAPTRet;
 
@@ -321,7 +323,7 @@ namespace Map
         // caller's value, even when the lookup throws.
         LoadAllApts = true;
 
-        NavItems.clsAPT aTemp;
+        SelnoTix.Legacy.NavItems.clsAPT aTemp;
 
         string Apt;
         foreach (string tStr in AptDataList)
@@ -354,7 +356,7 @@ namespace Map
             if (AptItem == null)
               aTemp = GetAptFromPriceCalcAPTList(Apt, AptDataList);
             else
-              aTemp = (NavItems.clsAPT)AptItem.Item;
+              aTemp = (SelnoTix.Legacy.NavItems.clsAPT)AptItem.Item;
             FastroutingData.DataLists.PriceCalcAptList.Add(aTemp);
           }
         }
@@ -375,9 +377,9 @@ namespace Map
     /// Builds an airport from the first entry whose last field matches AptId. The first three comma
     /// fields are latitude, longitude and name. Returns null when nothing matches.
     /// </summary>
-    private NavItems.clsAPT GetAptFromPriceCalcAPTList(string AptId, List<string> AptDataList)
+    private SelnoTix.Legacy.NavItems.clsAPT GetAptFromPriceCalcAPTList(string AptId, List<string> AptDataList)
     {
-      NavItems.clsAPT Ret = null;
+      SelnoTix.Legacy.NavItems.clsAPT Ret = null;
 
       try
       {
@@ -405,7 +407,7 @@ namespace Map
             SubStr = PriceCalcApt.Substring(Pos, PriceCalcApt.IndexOf(",", Pos) - Pos);
             SubStr = SubStr.Replace("\"", "");
 
-            Ret = new NavItems.clsAPT(AptId, Lat, Long, 0, SubStr, 0, 0, "", "", false, false);
+            Ret = new SelnoTix.Legacy.NavItems.clsAPT(AptId, Lat, Long, 0, SubStr, 0, 0, "", "", false, false);
             break;
           }
         }
@@ -665,7 +667,7 @@ namespace Map
       }
     }
     
-    public static bool ShouldUsePACOTS(NavItems.clsAPT departureAirport, NavItems.clsAPT destinationAirport)
+    public static bool ShouldUsePACOTS(SelnoTix.Legacy.NavItems.clsAPT departureAirport, SelnoTix.Legacy.NavItems.clsAPT destinationAirport)
     {
       try
       {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using SelnoTix.Legacy.MapItems;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.NavItems;
-using ASGeometry;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using SelnoTix.Domain.ASNAV;
@@ -17,6 +16,8 @@ using PPSData;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.NavigationDatabase.Entity;
 using ASInterfaces.UserInterfaces;
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {

@@ -22,17 +22,15 @@ using System.Windows.Forms;
 using PPSData.FastroutingData;
 using PPSData;
 
-using OceanicTrackParser;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Domain.ASNAV;
-using SelnoTix.NavigationDataManager.Interfaces.Interfaces;
 using SelnoTix.NavigationDatabase;
-using SelnoTix.NavigationDatabase.Interfaces.Interfaces;
 using SelnoTix.NavigationDataManager;
 using SelnoTix.NavigationDatabase.Interfaces;
-using SelnoTix.NavigationDatabase.Interfaces.Models;
 
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {
@@ -637,7 +635,7 @@ namespace Map
                     // the view crosses the date line, so the plain average would be wrong.
                     if (PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude < PPSData.FastroutingData.MapData.TopRightPosition.Longitude)
                     {
-                        NewLongitudeRight = (PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude + PPSData.FastroutingData.MapData.TopRightPosition.Longitude) / 2f;
+                        NewLongitudeRight = (float)((PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude + PPSData.FastroutingData.MapData.TopRightPosition.Longitude) / 2f);
                     }
                     else if (PPSData.FastroutingData.MapData.TopRightPosition.Longitude < 0f)
                     {
@@ -645,16 +643,16 @@ namespace Map
                         // span, on whichever side of ±180 holds the larger part.
                         if (180f - PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude > 180f + PPSData.FastroutingData.MapData.TopRightPosition.Longitude)
                         {
-                            NewLongitudeRight = 180f - (180f - PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude - (180f + PPSData.FastroutingData.MapData.TopRightPosition.Longitude)) / 2f;
+                            NewLongitudeRight = (float)(180f - (180f - PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude - (180f + PPSData.FastroutingData.MapData.TopRightPosition.Longitude)) / 2f);
                         }
                         else
                         {
-                            NewLongitudeRight = -(180f - (180f + PPSData.FastroutingData.MapData.TopRightPosition.Longitude - (180f - PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude)) / 2f);
+                            NewLongitudeRight = (float)(-(180f - (180f + PPSData.FastroutingData.MapData.TopRightPosition.Longitude - (180f - PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude)) / 2f));
                         }
                     }
                     else
                     {
-                        NewLongitudeRight = (PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude + PPSData.FastroutingData.MapData.TopRightPosition.Longitude) / 2f;
+                        NewLongitudeRight = (float)((PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude + PPSData.FastroutingData.MapData.TopRightPosition.Longitude) / 2f);
                     }
 
                     NewLatitudeTopRight = (float)(PPSData.FastroutingData.MapData.TopRightPosition.Latitude - (PPSData.FastroutingData.MapData.LatGrader * ((double)ZoomFaktor / 100d / 2d)));

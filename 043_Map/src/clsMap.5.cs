@@ -5,21 +5,18 @@ using System.Windows.Forms;
 
 using System.Data.SqlClient;
 
-using ASNAV;
 
 using SelnoTix.Domain.ASNAV;
 using nav = SelnoTix.Legacy;
-using SelnoTix.Utility.ASGeometryUtil;
 using SelnoTix.Utility.ASErrorHandling;
-using SelnoTix.NavigationDataManager.ExtensionMethods;
 
-using AsGeometry = SelnoTix.Utility.ASGeometryUtil;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.Legacy.MapItems;
 using NavigationDatabase.Route;
-using SelnoTix.NavigationDatabase.Types;
 using SelnoTix.NavigationDatabase.Entity;
-using SelnoTix.NavigationDataManager.NAVInfo;
+using SelnoTix.NavigationDataManager.ExtensionMethods;
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {

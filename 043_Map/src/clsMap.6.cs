@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 
-using ASGeometry;
-using Map.FontFactory;
 
 using SelnoTix.Domain;
 using SelnoTix.Domain.ASNAV;
@@ -18,6 +16,8 @@ using SelnoTix.Legacy.MapItems;
 using NavigationDatabase.Route;
 using SelnoTix.NavigationDatabase.Entity;
 using PPSData;
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {

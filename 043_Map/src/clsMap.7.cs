@@ -3,17 +3,10 @@ using SelnoTix.Legacy;
 using SelnoTix.Legacy.MapItems;
 using SelnoTix.Legacy.NavItems;
 using SelnoTix.Legacy.Navigation;
-using SelnoTix.Legacy.SIDSTAR;
-using SelnoTix.Legacy.Utility.Extensions;
 using SelnoTix.Utility.ASErrorHandling;
-using ASGeometry;
 using ASInterfaces.UserInterfaces;
-using ASNAV;
 using Grb2Fastrouting;
-using Navigation;
-using NavItems;
 using PPSData.FastroutingData;
-using PPSData.SignificantWeatherFeatures;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,7 +14,8 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Utility.ASLogging;
+
+using FastroutingData = PPSData.FastroutingData;
 
 namespace Map
 {
@@ -184,7 +178,7 @@ namespace Map
                 var sMapItem = (clsStarData)MapItem.Item;
                 this.Map_Action?.Invoke("Drawing STAR " + sMapItem.AptId + " - " + sMapItem.ID);
 
-                if (this.IsSTARAvailable(m_CurrentUser, PPSData.FastroutingData.StartData.STDDate, PPSData.FastroutingData.StartData.ADEP, PPSData.FastroutingData.StartData.DEST, sMapItem.ID, sMapItem.FirstPoint().ID, PPSData.FastroutingData.StartData.ACFTType))
+                if (IsSTARAvailable(m_CurrentUser, PPSData.FastroutingData.StartData.STDDate, PPSData.FastroutingData.StartData.ADEP, PPSData.FastroutingData.StartData.DEST, sMapItem.ID, sMapItem.FirstPoint().ID, PPSData.FastroutingData.StartData.ACFTType))
                 {
                     ppi_count = sMapItem.ArrPoints.Count;
                     Points = new Point[ppi_count + 1];

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
-using ASGeometry;
 
 using System.Drawing;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.Legacy.MapItems;
-using ASErrorhandling;
 using SelnoTix.Legacy.NavItems;
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
     public partial class clsMap : IDisposable

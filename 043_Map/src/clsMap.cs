@@ -15,6 +15,8 @@ using NavigationDatabase.Route;
 using SelnoTix.NavigationDataManager;
 using PPSData;
 
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
 
@@ -238,19 +240,11 @@ namespace Map
 		/// <param name="e">Contains the event data.</param>
 		public event Map_ClickedEventHandler Map_Clicked;
 
-		public delegate void Map_ClickedEventHandler(clsPosition Position, MouseEventArgs e);
-
 		/// <summary>
 		/// map drag drop
 		/// </summary>
 		/// <param name="position">The position.</param>
 		public event Map_DragDropEventHandler Map_DragDrop;
-
-		/// <summary>
-		/// Delegate void map drag drop
-		/// </summary>
-		/// <param name="position">The position on the map.</param>
-		public delegate void Map_DragDropEventHandler(clsPosition position);
 
 		/// <summary>
 		/// map mouse move
@@ -259,22 +253,10 @@ namespace Map
 		public event Map_MouseMoveEventHandler Map_MouseMove;
 
 		/// <summary>
-		/// Delegate void map mouse move
-		/// </summary>
-		/// <param name="MapPos">The map position.</param>
-		public delegate void Map_MouseMoveEventHandler(clsMapPoint MapPos);
-
-		/// <summary>
 		/// map position move
 		/// </summary>
 		/// <param name="MapPos">The map position.</param>
 		public event Map_PositionMoveEventHandler Map_PositionMove;
-
-		/// <summary>
-		/// Delegate void map position move
-		/// </summary>
-		/// <param name="MapPos">The map position.</param>
-		public delegate void Map_PositionMoveEventHandler(clsMapPoint MapPos);
 
 		/// <summary>
 		/// Map mouse zoom start
@@ -284,33 +266,15 @@ namespace Map
 		public event Map_MouseZoomStartEventHandler Map_MouseZoomStart;
 
 		/// <summary>
-		/// Delegate void map mouse zoom start
-		/// </summary>
-		/// <param name="Position">The position on the map.</param>
-		/// <param name="e">The e.</param>
-		public delegate void Map_MouseZoomStartEventHandler(clsPosition Position, MouseEventArgs e);
-
-		/// <summary>
 		/// map mouse zoom end
 		/// </summary>
 		/// <param name="e">The e.</param>
 		public event Map_MouseZoomEndEventHandler Map_MouseZoomEnd;
 
 		/// <summary>
-		/// Delegate void map mouse zoom end
-		/// </summary>
-		/// <param name="e">The e.</param>
-		public delegate void Map_MouseZoomEndEventHandler(MouseEventArgs e);
-
-		/// <summary>
 		/// Map route object added
 		/// </summary>
 		public event Map_RouteObjectAddedEventHandler Map_RouteObjectAdded;
-
-		/// <summary>
-		/// Delegate void map route object added
-		/// </summary>
-		public delegate void Map_RouteObjectAddedEventHandler();
 
 		/// <summary>
 		/// Map action
@@ -319,30 +283,14 @@ namespace Map
 		public event Map_ActionEventHandler Map_Action;
 
 		/// <summary>
-		/// Delegate void map action
-		/// </summary>
-		/// <param name="Text">The text.</param>
-		public delegate void Map_ActionEventHandler(string Text);
-
-		/// <summary>
 		/// map updating
 		/// </summary>
 		public event Map_UpdatingEventHandler Map_Updating;
 
 		/// <summary>
-		/// Delegate void map updating
-		/// </summary>
-		public delegate void Map_UpdatingEventHandler();
-
-		/// <summary>
 		/// map refreshed
 		/// </summary>
 		public event Map_RefreshedEventHandler Map_Refreshed;
-
-		/// <summary>
-		/// Delegate void map refreshed
-		/// </summary>
-		public delegate void Map_RefreshedEventHandler();
 
 		/// <summary>
 		/// Map change fl
@@ -506,7 +454,7 @@ namespace Map
 				// example, a bottom latitude of 47.3 with 1 decimal gives 47 - 1 = 46, and with 0
 				// decimals gives 50 - 5 = 45.
 				gridValue = (float)(Math.Round((double)(FastroutingData.MapData.BottomLeftPosition.Latitude / 10f), decimals) * 10d - step);
-				topLatitude = FastroutingData.MapData.TopRightPosition.Latitude;
+				topLatitude = (float)(FastroutingData.MapData.TopRightPosition.Latitude);
 				// A top latitude of exactly 0 is treated as the pole. The limit is then raised by
 				// one degree unless that would pass 90.
 				if (topLatitude == 0f)
@@ -517,8 +465,8 @@ namespace Map
 				{
 					topLatitude++;
 				}
-				leftLongitude = FastroutingData.MapData.BottomLeftPosition.Longitude - 1f;
-				rightLongitude = FastroutingData.MapData.TopRightPosition.Longitude + 1f;
+				leftLongitude = (float)(FastroutingData.MapData.BottomLeftPosition.Longitude - 1f);
+				rightLongitude = (float)(FastroutingData.MapData.TopRightPosition.Longitude + 1f);
 
 				while (gridValue < topLatitude)
 				{
@@ -556,7 +504,7 @@ namespace Map
 				}
 				else
 				{
-					bottomLatitude = FastroutingData.MapData.BottomLeftPosition.Latitude - (int)Math.Round(step);
+					bottomLatitude = (float)(FastroutingData.MapData.BottomLeftPosition.Latitude - (int)Math.Round(step));
 				}
 				if (FastroutingData.MapData.TopRightPosition.Latitude + (int)Math.Round(step) > 90f)
 				{
@@ -568,7 +516,7 @@ namespace Map
 				}
 				else
 				{
-					upperLatitude = FastroutingData.MapData.TopRightPosition.Latitude + (int)Math.Round(step);
+					upperLatitude = (float)(FastroutingData.MapData.TopRightPosition.Latitude + (int)Math.Round(step));
 				}
 				bottomLatitude--;
 				if (upperLatitude <= 89f)
@@ -710,7 +658,7 @@ namespace Map
 				// see it empty until the loops finish.
 				WindPositions.Clear();
 				latitude = (float)(Math.Round((double)(FastroutingData.MapData.BottomLeftPosition.Latitude / 10f), 1) * 10d - step);
-				topLatitude = FastroutingData.MapData.TopRightPosition.Latitude;
+				topLatitude = (float)(FastroutingData.MapData.TopRightPosition.Latitude);
 				if (topLatitude == 0f)
 				{
 					topLatitude = 90f;

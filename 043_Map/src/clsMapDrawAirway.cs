@@ -15,6 +15,8 @@ using SelnoTix.Domain.ASNAV;
 using SelnoTix.NavigationDatabase.Entity;
 using NavigationDatabase.Route;
 
+using FastroutingData = PPSData.FastroutingData;
+
 namespace Map
 {
     public partial class clsMap : IDisposable
@@ -624,7 +626,7 @@ namespace Map
 
                     foreach (clsAirWay airway in ConnectingAwyList)
                     {
-                        DrawAirWay(airway);
+                        DrawAirWay(airway, null);
                     }
 
                     process.Stop("Finished drawing Connecting Airways From List.");
@@ -794,9 +796,9 @@ namespace Map
                         segmentFromPt,
                         segmentFromPosition,
                         segmentIndex,
-                        valid: segmentDraw,
-                        oneway: GetAirwaySegmentOneway(segment),
-                        cdr: Conversions.ToInteger(segmentCDROpen),
+                        segmentDraw,
+                        GetAirwaySegmentOneway(segment),
+                        Conversions.ToInteger(segmentCDROpen),
                         segmentCDRClosed,
                         segmentCDRClosedStatus,
                         segment.Airway.Identifier));
@@ -808,9 +810,9 @@ namespace Map
                     segmentToPt,
                     segmentToPosition,
                     segmentIndex,
-                    valid: segmentDraw,
-                    oneway: GetAirwaySegmentOneway(segment),
-                    cdr: Conversions.ToInteger(segmentCDROpen),
+                    segmentDraw,
+                    GetAirwaySegmentOneway(segment),
+                    Conversions.ToInteger(segmentCDROpen),
                     segmentCDRClosed,
                     segmentCDRClosedStatus,
                     segment.Airway.Identifier));

@@ -15,7 +15,14 @@ namespace PPSData
 	{
 		Normal,
 		ShowAirway,
-		ShowRoute
+		ShowRoute,
+		FastRoute,
+		AR_Flex,
+		PriceCalc,
+		Fastdraw,
+		Airway,
+		Direct,
+		BuildRoute
 	}
 
 
@@ -49,9 +56,9 @@ namespace PPSData
 		/// Members are explicitly numbered from zero; their integer values may be stored or
 		/// compared elsewhere.
 		/// </summary>
-		Min0 = 0,
-		Min1,
-		Min2
+		ETOPSa = 0,
+		ETOPSb,
+		ETOPSc
 	}
 
 

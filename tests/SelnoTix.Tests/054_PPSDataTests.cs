@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using ASInterfaces.UserInterfaces;
+using PPSData;
+using SelnoTix.Domain.ASInterfaces.UserInterfaces;
+using SelnoTix.Domain.Configurations.Entity.Users;
+using SelnoTix.Legacy.Navigation;
+using SelnoTix.Legacy.NavItems;
+using SelnoTix.Utility.ASIoUtility;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class PPSDataTests : IDisposable, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly DomainInstallationFixture m_Installation;
+        public PPSDataTests(DomainInstallationFixture installation) => m_Installation = installation;
+
+        private readonly string m_Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "PPSData_" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public void Dispose() => Directory.Delete(m_Dir, true);
+
+        class User : IUser
+        {
+            public long Id => 1;
+            public IUserName UserName { get; } = new EUserName("ABCPILOT");
+            public string UserNameString => "ABCPILOT";
+            public IUserLicense UserLicense => null;
+            public string Password => "";
+            public string EncodedPassword => "";
+            public IAccount CurrentAccount { get; set; }
+            public bool IsValid => true;
+        }
+
+        // A stored route line is parsed field by field and written back unchanged.
+        [Fact]
+        public void StoredRouteLineReadAndWrittenBack()
+        {
+            string F(string v, int w) => v.PadRight(w);
+            var line = F("EKCH", 5) + F("EGLL", 5) + F("EKCHEGLL01A1", 15) + F("330", 5) + F("EKBI", 5) + F("200", 5) + F("EGSS", 5) + F("150", 5)
+                + F("MAIN ROUTE", 30) + F("250", 5) + F("390", 5) + F("1234567", 10) + F("20240101", 10) + F("20240115", 10) + F("20241231", 10)
+                + F("2402", 10) + F("", 20) + "  812" + "0 " + Guid.NewGuid() + " 0 " + F("LANGO1A", 8) + " " + F("OTMET1H", 8);
+            line = F(line, 320) + F("LANGO UL620 OTMET", 678);
+            var item = new ClsRouteListItem(line);
+            Assert.Equal(("EKCH", "EGLL", "EKCHEGLL01", "A", "1", "330", 812d), (item.Adep, item.Dest, item.RouteName, item.RouteType, item.RouteVariant, item.Flightlevel, item.Dist));
+            Assert.Equal(new DateTime(2024, 1, 15), item.ValidFrom);
+            Assert.Equal("LANGO UL620 OTMET", item.Route);
+            Assert.Equal(line, item.GetStoredRouteFileLine());
+        }
+
+        // UserNav.csv: a user waypoint written from the list and read back with its position.
+        [Fact]
+        public void UserWaypointWrittenAndReadBack()
+        {
+            var file = new FileInfo(Path.Combine(m_Dir, "usernav.csv"));
+            const string columns = "ID;FIR;Freq;Lat;Lon;Var;Type;Name;NotInUse;Remark\r\n";
+            File.WriteAllText(Path.Combine(m_Installation.Root, "ProgramData", "Configuration", "usernav.csc"), columns);
+            File.WriteAllText(file.FullName, columns);
+            var wp = new clsUDWPData("MYWP1", "HOME", 2, 55.5, 12.25, 0, "U", "EKCH", "") { ICAO = "EKDK" };
+            new UDWPCSVFile().saveCSV(file, new[] { wp }.ToList());
+            Assert.Equal("MYWP1;EKDK;0;N55:30.0;E012:15.0;2;U;HOME;;", File.ReadAllLines(file.FullName)[1]);
+            var csv = new UDWPCSVFile();
+            csv.loadCSV(file);
+            // Read back through the table (GetUDWPList's position parse waits for 047's clsPosition to read "N55:30.0").
+            var row = csv.CSVDataset.Tables[0].Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "MYWP1", "EKDK", "0", "N55:30.0", "E012:15.0", "2", "U", "HOME" }, row.ItemArray.Skip(1).Take(8).ToArray());
+        }
+
+        // SIDSTARAvlb.csv: a row added to the semicolon file, saved (a .old copy kept) and read back.
+        [Fact]
+        public void SidStarAvailabilityRowWrittenAndReadBack()
+        {
+            // The schema (.csc) comes from the configuration folder, written from the embedded default.
+            var resources = new System.Resources.ResourceManager("PPSData.Resources", typeof(CSVFile).Assembly);
+            File.WriteAllText(Path.Combine(m_Installation.Root, "ProgramData", "Configuration", "sidstaravlb.csc"), resources.GetString("sidstaravlbcsc"));
+            var path = Path.Combine(m_Dir, "sidstaravlb.csv");
+            File.WriteAllText(path, resources.GetString("sidstaravlbcsv") + "EKCH;ALL;ALL;SID;True;;;;;;\r\n");
+            var csv = new CSVFile();
+            csv.loadCSV(new FileInfo(path));
+            var row = csv.CSVDataset.Tables[0].NewRow();
+            var values = new object[] { 11, "EKCH", "LANGO1A", "LANGO", "SID", "False", "EGLL", "22R", "1234567", "", "", "closed" };
+            row.ItemArray = values;
+            csv.CSVDataset.Tables[0].Rows.Add(row);
+            csv.saveCSV();
+            Assert.True(File.Exists(path + ".old") || Directory.GetFiles(m_Dir, "*.old*").Any());
+            Assert.Equal("EKCH;LANGO1A;LANGO;SID;False;EGLL;22R;1234567;;;closed", File.ReadAllLines(path)[2]);
+            var back = new CSVFile();
+            back.loadCSV(new FileInfo(path));
+            Assert.Equal(2, back.CSVDataset.Tables[0].Rows.Count);
+            Assert.Equal("Point identifier, or ALL", back.CSCDescription[3]);
+            Assert.Equal("LANGO1A", back.CSVDataset.Tables[0].Rows[1][2]);
+        }
+
+        // An aircraft file of 1000-byte records: name and tail from record 1, ident from record 2,
+        // cruise speed from the level table (record 10) and speed table (record 12).
+        [Fact]
+        public void AircraftFileRead()
+        {
+            var data = new byte[12 * 1000];
+            void Text(int record, int start, string s) => System.Text.Encoding.ASCII.GetBytes(s).CopyTo(data, (record - 1) * 1000 + start);
+            void Short(int record, int pos, short v) => BitConverter.GetBytes(v).CopyTo(data, (record - 1) * 1000 + pos);
+            Text(1, 99, "BOEING 737-800");
+            Text(1, 212, "OYABC");
+            Text(2, 0, "B738");
+            short[] levels = { 100, 200, 300, 370 }, speeds = { 280, 400, 450, 460 };
+            for (int i = 0; i < 4; i++) { Short(10, 99 + i * 30, levels[i]); Short(12, 99 + i * 40, speeds[i]); }
+            var file = Path.Combine(m_Dir, "OYABC.ac6");
+            File.WriteAllBytes(file, data);
+
+            var acft = new clsAcftData();
+            var bytes = acft.LoadByteArray(file);
+            for (int i = 1; i <= 12; i++)
+                acft.Configurations.Add(i, new clsAcftConfiguration(bytes.Skip((i - 1) * 1000).Take(1000).ToArray()));
+            Assert.Equal(("BOEING 737-800", "OYABC", "B738"), (acft.GetName(), acft.GetTailnumber(), acft.GetIdent()));
+            Assert.Equal(450, acft.GetCruiseSpeed(250));
+            Assert.Equal(460, acft.GetCruiseSpeed(400));
+        }
+
+        // Fastrouting.ini carries the start data; the argument is its quoted path.
+        [Fact]
+        public void FastroutingIniWrittenWithTheStartData()
+        {
+            var factory = FastroutingIniFactory.Instance();
+            factory.IniFileDir = new ASDirectory(m_Dir);
+            var args = factory.GetFastRoutingArgs(FastroutingIniFactory.StartUpMode.Normal, new User(), Guid.Empty, "EKCH", "EGLL", 350,
+                new DateTime(2024, 3, 15, 14, 5, 0), "OYABC", new ASDirectory(m_Dir), true, "EKBI EGSS", "", "");
+            var ini = Path.Combine(m_Dir, "Fastrouting.ini");
+            Assert.Equal("\"" + ini + "\"", args);
+            var lines = File.ReadAllLines(ini);
+            Assert.Equal(new[] { "UniqueId;" + Guid.Empty, "ADEP;EKCH", "DEST;EGLL", "FLIGHTLEVEL;350", "STD;202403151405", "ACFT;OYABC",
+                "ATCROUTE;NewRoute", "OUTPUTDIR;" + m_Dir, "ISEROPSFLIGHT;True", "EROPSAIRPORTLIST;EKBI EGSS", "USER;ABCPILOT" }, lines);
+        }
+    }
+}
