@@ -122,6 +122,33 @@ namespace WebServicesStandIn
                     Store.Keep("scheduledflights/" + Part("Account"), DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
                     return new XElement[0];
 
+                // Documents portal: chunked uploads assembled under kept/documents/<Guid>/, listed and deleted per PPS name.
+                case "UploadDocumentPart": Store.Keep("documents", c["ID"] + ".part", Chunk(c["Chunk"]), true); return null;
+                case "AssembleUploadedDocument2": case "UploadStandardDocument2": case "AssembleUploadedDocument":
+                    var info = (c.Element("DocumentInfo") ?? c.Request).Elements().ToDictionary(e => e.Name.LocalName, e => e.Value, StringComparer.OrdinalIgnoreCase);
+                    if (c.Operation != "AssembleUploadedDocument" && Store.User(info.GetValueOrDefault("Username"), info.GetValueOrDefault("Password")) == null) return false;
+                    info.Remove("Username"); info.Remove("Password");
+                    // The older operation's arguments under the upload info's names.
+                    var names = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { ["ID"] = "Guid", ["PPSName"] = "ppsname", ["MissionID"] = "MissionIDInt", ["FlightLogID"] = "FlightlogID", ["STD"] = "SchTimeDep" };
+                    info = info.ToDictionary(kv => names.GetValueOrDefault(kv.Key) ?? kv.Key, kv => kv.Value);
+                    string guid = info.GetValueOrDefault("Guid") ?? "", part = Path.Combine(Store.KeptDir, "documents", guid + ".part");
+                    if (c.Operation != "UploadStandardDocument2")
+                    {
+                        if (guid.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || !File.Exists(part)) return c.Operation == "AssembleUploadedDocument" ? null : (object)false;
+                        Store.Keep("documents/" + guid, string.IsNullOrEmpty(info.GetValueOrDefault("FileName")) ? "document" : info["FileName"], File.ReadAllBytes(part));
+                        File.Delete(part);
+                    }
+                    Store.Change(s => { s.Documents.RemoveAll(d => d["Guid"] == guid); s.Documents.Add(info); return 0; });
+                    return c.Operation == "AssembleUploadedDocument" ? null : (object)true;
+                case "GetDocuments":
+                    string docOwner = Check(c)[2];
+                    string[] columns = { "Guid", "Description", "FileName", "FlightlogID", "SchTimeDep", "MissionIDInt", "TailNumber", "AcftType", "AirportICAO", "ExpiresAt" };
+                    return Table(columns, Store.Read(s => s.Documents.Where(d => string.Equals(d.GetValueOrDefault("ppsname"), docOwner, StringComparison.OrdinalIgnoreCase))
+                        .Select(d => columns.Select(k => (object)(d.GetValueOrDefault(k) ?? "")).ToArray()).ToList()));
+                case "DeleteDocument":
+                    string deleter = Check(c)[2];
+                    return Store.Change(s => s.Documents.RemoveAll(d => d["Guid"] == c["DocumentGuid"] && string.Equals(d.GetValueOrDefault("ppsname"), deleter, StringComparison.OrdinalIgnoreCase)) > 0);
+
                 // NOTAMs of airfields (WCF NOTAM data service) from notam/ICAO.txt, one NOTAM per paragraph.
                 case "GetNonFlightAirfieldNotams":
                     XNamespace data = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract.Data", item = "http://schemas.datacontract.org/2004/07/SelnoTix.NotamInformation.DataService.Contract";

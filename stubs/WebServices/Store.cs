@@ -102,6 +102,8 @@ namespace WebServicesStandIn
         /// <summary>Stored settings XML per user (TELREREX settings).</summary>
         public Dictionary<string, string> Settings { get; set; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<long, string> ErrorReports { get; set; } = new Dictionary<long, string>();
+        /// <summary>Uploaded documents: their upload info fields (Guid, ppsname, Description, FileName...).</summary>
+        public List<Dictionary<string, string>> Documents { get; set; } = new List<Dictionary<string, string>>();
         /// <summary>Uploaded scheduled flights: PPS name and the flight's XML as sent.</summary>
         public List<string[]> UploadedFlights { get; set; } = new List<string[]>();
     }
