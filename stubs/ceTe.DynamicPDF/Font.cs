@@ -66,14 +66,25 @@ namespace ceTe.DynamicPDF
             return FixedPitch ? 0.6f * fontSize * text.Length : DrawnWidth(text, fontSize);
         }
 
-        internal float DrawnWidth(string text, float fontSize) => (float)s_Measure.MeasureString(text, XFont(fontSize)).Width;
+        internal float DrawnWidth(string text, float fontSize) => (float)s_Measure.MeasureString(Glyphs(text), XFont(fontSize)).Width;
+
+        /// <summary>ZapfDingbats codes ! to ~ are drawn from Unicode's Dingbats block, which follows
+        /// their order from U+2701 (e.g. "4", the check mark, is U+2714); other faces draw the text as is.</summary>
+        internal string Glyphs(string text)
+        {
+            if (_family != "ZapfDingbats") return text;
+            var chars = text.ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
+                if (chars[i] >= '!' && chars[i] <= '~') chars[i] = (char)(0x2701 + chars[i] - '!');
+            return new string(chars);
+        }
 
         internal XFont XFont(float size)
         {
             lock (_sizes)
             {
                 if (!_sizes.TryGetValue(size, out XFont f))
-                    _sizes[size] = f = new XFont(_family, size, _style, new XPdfFontOptions(PdfFontEncoding.WinAnsi));
+                    _sizes[size] = f = new XFont(_family, size, _style, new XPdfFontOptions(_family == "ZapfDingbats" ? PdfFontEncoding.Unicode : PdfFontEncoding.WinAnsi));
                 return f;
             }
         }

@@ -98,7 +98,7 @@ namespace ceTe.DynamicPDF.PageElements
             var brush = new XSolidBrush(color.ToXColor());
             XGraphicsState state = w.Gfx.Save();
             if (font.FixedPitch) w.Gfx.ScaleAtTransform(textWidth / font.DrawnWidth(text, fontSize), 1.0, w.X(left), w.Y(y));
-            w.Gfx.DrawString(text, xf, brush, w.X(left), w.Y(y), XStringFormats.TopLeft);
+            w.Gfx.DrawString(font.Glyphs(text), xf, brush, w.X(left), w.Y(y), XStringFormats.TopLeft);
             w.Gfx.Restore(state);
             if (underline)
             {
