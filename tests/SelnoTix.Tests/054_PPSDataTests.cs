@@ -133,3 +133,28 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    public class PPSDataRoutesTableTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture m_Sql;
+        public PPSDataRoutesTableTests(SqlServerFixture sql) => m_Sql = sql;
+
+        // A route deleted from the list goes from the TELREREX Routes table by its ID; the others stay.
+        [Fact]
+        public void RouteDeletedFromTheRoutesTable()
+        {
+            string catalog = "telrerex_" + Guid.NewGuid().ToString("N");
+            m_Sql.CreateCatalog(catalog, "054_PPSData/schema/TELREREX_Routes.sql");
+            m_Sql.Execute(catalog, "INSERT INTO Routes (ValidForNavCycle, ValidationError, Dist) VALUES ('2402', '', 81.2)");
+            m_Sql.Execute(catalog, "INSERT INTO Routes (ValidForNavCycle, ValidationError, Dist) VALUES ('2402', '', 50)");
+            SelnoTix.Legacy.SelnoTixSettings.SaveSelnoTixSetting("CONNECT_TELREREX", m_Sql.ConnectionString(catalog));
+
+            new ClsRouteListItem { Id = 1 }.DeleteFromDB();
+
+            Assert.Equal(2, m_Sql.Scalar(catalog, "SELECT MIN(ID) FROM Routes"));
+            Assert.Equal(1, m_Sql.Scalar(catalog, "SELECT COUNT(*) FROM Routes"));
+        }
+    }
+}
