@@ -12,6 +12,7 @@ using SelnoTix.NavigationDatabase.Foundation;
 using SelnoTix.NavigationDatabase.Interfaces;
 using NavigationDatabase.Route;
 using SelnoTix.Utility.ASErrorHandling;
+using SelnoTix.Utility.ASGeometry.Primitives;
 using SelnoTix.Utility.ASUnits.Length;
 
 namespace SelnoTix.Domain.Airport
@@ -146,6 +147,24 @@ namespace SelnoTix.Domain.Airport
             string search = (runwaySearchString ?? "").Trim().ToUpperInvariant();
             return airport.Runways.Where(r => (r.Identifier ?? "").ToUpperInvariant().StartsWith(search)
                                               && (minimumRunwayLength == null || r.Length == null || !(r.Length < minimumRunwayLength))).ToList();
+        }
+        /// <summary>
+        /// Airports (database and user) matching the search text that lie within the radius (nautical
+        /// miles) of the point and whose longest runway is at least the minimum length
+        /// </summary>
+        public IEnumerable<IAirport> GetAirportsFromSpatialSearch(string searchString, ASPoint center, double searchRadius, ASLength minimumRunwayLength)
+        {
+            return GetAirportsFromUserERASearch(GetAirports(searchString, true).Values.ToList(), center, searchRadius, minimumRunwayLength);
+        }
+
+        /// <summary>The airports of the list within the radius (nautical miles) of the point and with a long enough runway</summary>
+        public IEnumerable<IAirport> GetAirportsFromUserERASearch(List<IAirport> airports, ASPoint center, double searchRadius, ASLength minimumRunwayLength)
+        {
+            if (airports == null || center?.Coordinate == null)
+                return new List<IAirport>();
+            return airports.Where(a => a?.Position != null
+                                       && a.Position.CalcDistanceTo(center.Coordinate) <= searchRadius
+                                       && (minimumRunwayLength == null || !(a.LongestRunwayLength() < minimumRunwayLength))).ToList();
         }
     }
 }

@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using SelnoTix.Domain.Airport;
+using SelnoTix.Legacy;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASGeometry.Primitives;
+using SelnoTix.Utility.ASIoUtility;
 using SelnoTix.Foundation.Legacy.UserAirports;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.Pressure;
@@ -9,12 +13,15 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    public class DomainAirportTests : IDisposable
+    public class DomainAirportTests : IDisposable, IClassFixture<SqlServerFixture>
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "userapt_" + Guid.NewGuid().ToString("N"));
 
-        public DomainAirportTests()
+        private readonly SqlServerFixture _sql;
+
+        public DomainAirportTests(SqlServerFixture sql)
         {
+            _sql = sql;
             Directory.CreateDirectory(_dir);
         }
 
@@ -23,8 +30,10 @@ namespace SelnoTix.Tests
             Directory.Delete(_dir, true);
         }
 
-        private void WriteFile(params string[] lines) =>
-            File.WriteAllLines(Path.Combine(_dir, "userapt.csv"), new[] { "ID;Name;Lat;Lon;Var;Elev;RwyL;Iata;Remark" }.Concat(lines));
+        private void WriteFile(params string[] lines) => WriteFileIn(_dir, lines);
+
+        private static void WriteFileIn(string dir, params string[] lines) =>
+            File.WriteAllLines(Path.Combine(dir, "userapt.csv"), new[] { "ID;Name;Lat;Lon;Var;Elev;RwyL;Iata;Remark" }.Concat(lines));
 
         [Fact]
         public void UserAirportsAreReadFromUserapt()
@@ -48,6 +57,30 @@ namespace SelnoTix.Tests
             var ex = Assert.Throws<AirportInvalidUserDataException>(() => new MUserAirportCSVAdapter(_dir));
             Assert.Equal("The user airport file is invalid.", ex.Message);
             Assert.Contains("line 3", ex.InnerException.Message);
+        }
+
+        [Fact]
+        public void AirportManagerJoinsDatabaseAndUserAirports()
+        {
+            string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
+            _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            _sql.Execute(catalog,
+                "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES (1, 55.618, 12.656, 'EKDK', 'EKCH', 'EK', '3', 'KASTRUP'), (2, 55.60, 12.64, 'EKDK', 'RW22R', 'EK', '3', '');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1); INSERT INTO Runway VALUES (1, 1, 2, 11811);");
+            Directory.CreateDirectory(Path.Combine(_dir, "PilotCsvData"));
+            WriteFileIn(Path.Combine(_dir, "PilotCsvData"), "XA01;Farm strip;55.5;12.25;3;40;2600;XFA;");
+            var user = new LegacyPPSUser(1, "pilot", "", new LegacyPPSAccount(1, "ACC", true, Guid.NewGuid().ToString("N"), new ASDirectory(_dir)), true);
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
+            {
+                var manager = AirportManager.GetInstance(DateTime.UtcNow, user);
+                Assert.Equal("CPH", manager.GetAirportByICAO("EKCH").IATA);
+                Assert.Equal("XA01", manager.GetUserAirports().Single().Identifier);
+                Assert.Equal("Farm strip", manager.GetAirportByIATA("XFA").Name);
+                Assert.Equal(new[] { "EKCH" }, manager.GetAirports("", false).Keys);
+                var center = new ASPoint(new ASSphereCoord2D(55.6, 12.5));
+                Assert.Equal(new[] { "EKCH" }, manager.GetAirportsFromSpatialSearch("", center, 30, ASLength.Create<Feet>(3000)).Select(a => a.Identifier));
+                Assert.Equal(2, manager.GetAirportsFromSpatialSearch("", center, 30, ASLength.Zero).Count());
+            }
         }
 
         [Theory]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using SelnoTix.Business.Logic.Aviation.Route.RouteEntities;
@@ -42,20 +43,29 @@ namespace SelnoTix.Tests
             _sql.Execute(catalog,
                 "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES (1, 50, 10, 'EDGG', 'EDAA', 'ED', '2', 'A'), (2, 52, 10, 'EDWW', 'EDBB', 'ED', '4', 'B'), (3, 51, 12, 'EDWW', 'WPTX', 'ED', '3', '');" +
                 "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'AAA', 1), (2, 2, 'BBB', 1); INSERT INTO Waypoint (Id, Point) VALUES (1, 3);");
-            var managers = (Dictionary<string, NavigationManager>)typeof(NavigationDataManagerAccessor).GetField("s_Managers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            string key = new SelnoTix.NavigationDatabase.Foundation.SqlReader().ConnectionString ?? "";
-            lock (managers) managers[key] = new NavigationManager(_sql.ConnectionString(catalog));
-            try
+            using (UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
             {
                 var finder = new MagneticVariationFinder();
                 Assert.Equal("2", finder.GetMagneticVariationFromClosestNavElements(new ResolvedATCRoutePoint { Lat = 50.1, Lon = 10 }));
                 Assert.Equal("E0030", finder.GetMagneticVariationFromClosestNavElements(new ResolvedATCRoutePoint { Lat = 51, Lon = 10 }));
                 Assert.Equal("E0030", finder.GetMagneticVariationFromClosestNavElements(new ResolvedATCRoutePoint { Lat = 51.1, Lon = 10 }));
             }
-            finally
-            {
-                lock (managers) managers.Remove(key);
-            }
+        }
+
+        /// <summary>Makes the catalog the NAV2 database that NavigationDataManagerAccessor.Instance(date) hands out, until disposed.</summary>
+        internal static IDisposable UseAsConfiguredNAV2(string connectionString)
+        {
+            var managers = (Dictionary<string, NavigationManager>)typeof(NavigationDataManagerAccessor).GetField("s_Managers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            string key = new SelnoTix.NavigationDatabase.Foundation.SqlReader().ConnectionString ?? "";
+            lock (managers) managers[key] = new NavigationManager(connectionString);
+            return new Restore(() => { lock (managers) managers.Remove(key); });
+        }
+
+        private sealed class Restore : IDisposable
+        {
+            private readonly Action _action;
+            public Restore(Action action) { _action = action; }
+            public void Dispose() => _action();
         }
     }
 }
