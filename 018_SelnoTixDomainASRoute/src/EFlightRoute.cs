@@ -108,6 +108,7 @@ namespace SelnoTix.Domain.ASRoute
         public ASMoney RouteTotalCost { get; set; }
         public ASMoney RouteTotalFlightCost { get; set; }
         public bool RouteCalculationSucceeded { get; set; }
+        public List<IMainlogWaypoint> RouteWaypoints { get; set; }
 
         public string CalculatedATCRoute
         {
