@@ -117,6 +117,18 @@ namespace SelnoTix.Tests
             Assert.Equal(460, acft.GetCruiseSpeed(400));
         }
 
+        // A NAT track file: one row per track line, the NAR line's routes as rows too and kept on its track.
+        [Fact]
+        public void NatTrackFileLoaded()
+        {
+            var file = Path.Combine(m_Dir, "TRACKE.PPS");
+            File.WriteAllText(file, "A 59/20 60/30 61/40 62/50 PRAWN\r\nNAR N123A N125B-\r\nB 58/20 59/30 60/40 61/50 PIDSO\r\n");
+            var tracks = new clsNATFile().Load(file);
+            Assert.Equal(new[] { "NAT TRACK A", "NAR N123A", "NAR N125B", "NAT TRACK B" }, tracks.Select(t => t.ID));
+            Assert.Equal(new[] { "59/20", "60/30", "61/40", "62/50", "PRAWN" }, tracks[0].NATPoints);
+            Assert.Equal(2, tracks[0].NATNAR.NATList.Count);
+        }
+
         // Fastrouting.ini carries the start data; the argument is its quoted path.
         [Fact]
         public void FastroutingIniWrittenWithTheStartData()
