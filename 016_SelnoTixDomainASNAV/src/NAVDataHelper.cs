@@ -18,8 +18,6 @@ using NavigationDatabase;
 using SelnoTix.NavigationDatabase.Interfaces;
 using NavigationDatabase.Route;
 using SelnoTix.Domain.ASNAV.ExtensionMethods;
-using SelnoTix.Domain.ASNAV.Entity.AirportProcedure.Departure;
-using SelnoTix.Domain.ASNAV.Entity.AirportProcedure.Arrival;
 using SelnoTix.Domain.ASRoute;
 using ASConfiguration;
 using Microsoft.SqlServer.Types;
