@@ -13,6 +13,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
+    [Collection("NAV2 as configured")]
     public class DomainAirportTests : IDisposable, IClassFixture<SqlServerFixture>
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "userapt_" + Guid.NewGuid().ToString("N"));

@@ -11,6 +11,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
+    [Collection("NAV2 as configured")]
     public class ASRouteTests : IClassFixture<SqlServerFixture>
     {
         private readonly SqlServerFixture _sql;
