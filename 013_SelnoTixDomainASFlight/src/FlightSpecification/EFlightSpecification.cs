@@ -35,7 +35,7 @@ using SelnoTix.NavigationDatabase.Interfaces.Data_Management_Interfaces;
 using SelnoTix.Utility.ASUnits.Time;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.ASMass;
-using ASUnits;
+using SelnoTix.Utility.ASUnits;
 using ASFlight.FlightSpecification;
 using System.Globalization;
 using ASConfiguration;

@@ -87,7 +87,6 @@ using ASServiceInterfaces.Web.Interfaces;
 using SelnoTix.Domain.ASCost.Mediator;
 using SelnoTix.Domain.ASFlightPlan.Mediator;
 using SelnoTix.Domain.ASFlightPlan.Entity;
-using HistoryIndex = SelnoTix.LegacyFoundation.LanvaDex.HistoryIndex;
 using System.Data.SqlTypes;
 using SelnoTix.Domain.ASEvent.Entity;
 using SelnoTix.Domain.ASConformance.Mediator;

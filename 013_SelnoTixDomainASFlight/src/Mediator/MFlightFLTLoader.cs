@@ -628,7 +628,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                 // A departure of type MISSED from the destination is a missed approach procedure
                 // on the destination runway. Otherwise a SID is looked up from the same airport
                 // and runway.
-                if (!string.IsNullOrEmpty(FLT.DEPALT1Id) && FLT.DEPTYPEALT1 == FLTFile.DepType.MISSED)
+                if (!string.IsNullOrEmpty(FLT.DEPALT1Id) && FLT.DEPTYPEALT1 == FLTFile.DepType.MAP)
                 {
                     var missedApproach = GetMissedApproach(flightSpecification.DestinationAirport, eta, FLT.DEPALT1Id,FLT.DestinationRunway);
                     var source = missedApproach.GetSIDSource(FLT.DEPALT1Source);
@@ -694,7 +694,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                 var flightRoute = flightSpecification.ALT2FlightRouteController.CreateFlightRoute(
                     EFlightRule.GetFlightRules(SpecificRouteType.SECONDALT,flightSpecification), FLT.ATCA2);
                 flightRoute.RouteSource = ERouteSource.CustomRouteSource;
-                if (!string.IsNullOrEmpty(FLT.DEPALT2Id) && FLT.DEPTYPEALT2 == FLTFile.DepType.MISSED)
+                if (!string.IsNullOrEmpty(FLT.DEPALT2Id) && FLT.DEPTYPEALT2 == FLTFile.DepType.MAP)
                 {
                     var missedApproach = GetMissedApproach(referenceAirport, eta, FLT.DEPALT2Id,referenceRunway);
                     var source = missedApproach.GetSIDSource(FLT.DEPALT2Source);

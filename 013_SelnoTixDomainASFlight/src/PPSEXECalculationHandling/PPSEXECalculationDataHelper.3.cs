@@ -85,9 +85,7 @@ using Utility.MainLog.Reader;
 using ConvertExtensionMethods = SelnoTix.Domain.Airport.ConvertExtensionMethods;
 using ASFlight = SelnoTix.Business.Logic.Entities.Flight.ASFlight;
 using BeldeZa = SelnoTix.LegacyFoundation.PPS.BeldeZa;
-using DPPlanningPointType = SelnoTix.LegacyFoundation.LanvaDex.FLTFile.DPPlanningPointType;
 using FuelDetailsHandler = SelnoTix.Business.Logic.Entities.Fuel.FuelDetailsHandler;
-using PPSCriticalPointType = SelnoTix.LegacyFoundation.LanvaDex.FLTFile.PPSCriticalPointType;
 
 namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
 {
@@ -175,7 +173,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
 
                     if (route.SID is IMissedApproachWrapper)
                     {
-                        fltSidStarRouteData.DepartureProcedureType = SelnoTix.LegacyFoundation.LanvaDex.FLTFile.DepType.Mssd;
+                        fltSidStarRouteData.DepartureProcedureType = SelnoTix.LegacyFoundation.LanvaDex.FLTFile.DepType.MAP;
                     }
                     else
                     {

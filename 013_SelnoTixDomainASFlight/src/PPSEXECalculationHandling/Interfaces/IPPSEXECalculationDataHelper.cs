@@ -12,6 +12,11 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling.Interfaces
     public interface IPPSEXECalculationDataHelper
     {
         /// <summary>
+        /// Builds the FLT file input, tagged with the calculation guid.
+        /// </summary>
+        FLTFile GetFLTFileData(IEFlightSpecification flightSpecfication, EFlightRoute route, EFlightCalculationType flightCalculationType, Guid calcGuid);
+
+        /// <summary>
         /// <para>
         /// Used to 'sanitize' (remove unwanted parts from) FLT file data.
         /// </para>
