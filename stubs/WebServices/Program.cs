@@ -68,7 +68,8 @@ namespace WebServicesStandIn
             if (operation == null)
             {
                 // JSON / REST: answered from answers/rest/<path> in the data folder.
-                string file = services.Store.Answer("rest", context.Request.Path.Value.Trim('/').Replace('/', Path.DirectorySeparatorChar));
+                string path = context.Request.Path.Value.Trim('/');
+                string file = path.Split('/').Contains("..") ? null : services.Store.Answer("rest", path.Replace('/', Path.DirectorySeparatorChar));
                 context.Response.StatusCode = file == null ? 404 : 200;
                 context.Response.ContentType = "application/json";
                 if (file != null) await context.Response.WriteAsync(File.ReadAllText(file));

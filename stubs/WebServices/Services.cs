@@ -119,7 +119,7 @@ namespace WebServicesStandIn
                     var credentials = c.Header?.Elements().FirstOrDefault(e => e.Name.LocalName == "SelnoTixCredentials");
                     string Part(string name) => credentials?.Descendants().FirstOrDefault(e => e.Name.LocalName == name)?.Value;
                     if (Store.User(Part("Username"), Part("Password")) == null) throw new Fault(Rejected);
-                    Store.Keep("scheduledflights/" + Part("Account"), DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
+                    Store.Keep("scheduledflights/" + Path.GetFileName(Part("Account") ?? ""), DateTime.UtcNow.Ticks + ".xml", Encoding.UTF8.GetBytes(c.Request.ToString()));
                     return new XElement[0];
 
                 // Documents portal: chunked uploads assembled under kept/documents/<Guid>/, listed and deleted per PPS name.
@@ -209,7 +209,7 @@ namespace WebServicesStandIn
                     return new Typed(Store.Change(s =>
                     {
                         var areas = Areas(s, c);
-                        if (!areas.Remove(c["sOldAreaName"], out string apts) ) return 0;
+                        if (!areas.Remove(c["sOldAreaName"], out string apts)) return 0;
                         areas[c["sNewAreaName"]] = apts;
                         return 1;
                     }), "int");
@@ -218,7 +218,13 @@ namespace WebServicesStandIn
                     return Store.Change(s => Areas(s, c).Remove(c["sAreaName"]) ? 1 : 0);
                 case "UpdateAreaNameAptsInDB":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return -99;
-                    return Store.Change(s => Areas(s, c).ContainsKey(c["sAreaName"]) ? (Areas(s, c)[c["sAreaName"]] = c["sAptICAOsDelimited"]).Length >= 0 ? 1 : 0 : 0);
+                    return Store.Change(s =>
+                    {
+                        var areas = Areas(s, c);
+                        if (!areas.ContainsKey(c["sAreaName"])) return 0;
+                        areas[c["sAreaName"]] = c["sAptICAOsDelimited"];
+                        return 1;
+                    });
                 case "LoadAreaAptsCodesAndNames":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
                     return AirportTable(Codes(c["sEROPSAreaAptICAOsDelimited"]).Select(Store.Airport).Where(a => a != null));
@@ -340,7 +346,8 @@ namespace WebServicesStandIn
             };
             Store.Change(s => { s.Messages.Add(new Message { Id = s.NextId++, FPLId = id, PPSName = user[2], Type = text.Substring(1, 3), Addr = fpl.Addr, MsgDate = DateTime.UtcNow, Text = text }); return 0; });
             if (c.Operation == "UpdateEOBT") return true;
-            return Uri.EscapeDataString(text);
+            // The DLA and CNL replies come URL-encoded (the wrapper decodes them), the FPL as it is.
+            return c.Operation == "RequestATCFPL" ? text : Uri.EscapeDataString(text);
         }
 
         private Message Latest(int fplId) => Store.Read(s => s.Messages.LastOrDefault(m => m.FPLId == fplId && m.Type == "FPL"));
