@@ -36,6 +36,22 @@ namespace SelnoTix.Tests
             Assert.False(route.IsDirectRoute);
         }
 
+        [Theory]
+        [InlineData(null, null, true, null, "nav")]
+        [InlineData(null, false, true, false, "nav")]
+        [InlineData(false, true, true, false, "nav")]
+        [InlineData(true, null, false, true, "nav")]
+        [InlineData(true, null, true, false, "nav")]
+        [InlineData(true, false, true, false, "nm")]
+        public void RouteValidationStateCombinesNavigationAndNetworkManagerResults(bool? nav, bool? nm, bool subjectToNM, bool? valid, string message)
+        {
+            var state = new ERouteValidationState { IsSubjectToNMValidation = subjectToNM };
+            state.SetStates(nav, nm, "nav", "nm");
+            Assert.Equal(valid, state.IsValid);
+            Assert.Equal(message, state.ValidationMessage);
+            Assert.True(state.HasBeenValidated);
+        }
+
         [Fact]
         public void MagneticVariationFromTheNearestAirportOrTheWeightedAverageAround()
         {
