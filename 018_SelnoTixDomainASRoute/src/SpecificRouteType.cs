@@ -16,13 +16,51 @@ namespace SelnoTix.Domain.ASRoute
     }
 
     /// <summary>
-    /// Where a route comes from
+    /// Where a route comes from: its kind and the short name written to the flight file. Each
+    /// read of a predefined source gives a new instance, so a route may rename its own; sources
+    /// are equal when kind and name are.
     /// </summary>
-    public enum ERouteSource
+    public class ERouteSource
     {
-        CompanyRouteSource,
-        CustomRouteSource,
-        FastroutingRouteSource
+        public ERouteSource(string shortName, RouteTypeFlags routeType)
+        {
+            ShortName = shortName;
+            RouteType = routeType;
+        }
+
+        public static ERouteSource CompanyRouteSource => new ERouteSource("Company", RouteTypeFlags.Default);
+        public static ERouteSource CustomRouteSource => new ERouteSource("Custom", RouteTypeFlags.Custom);
+        public static ERouteSource FastroutingRouteSource => new ERouteSource("Fastrouting", RouteTypeFlags.Fastrouting);
+
+        public string ShortName { get; set; }
+
+        public RouteTypeFlags RouteType { get; }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as ERouteSource;
+            return other != null && other.RouteType == RouteType && other.ShortName == ShortName;
+        }
+
+        public override int GetHashCode()
+        {
+            return RouteType.GetHashCode() ^ (ShortName ?? "").GetHashCode();
+        }
+
+        public static bool operator ==(ERouteSource a, ERouteSource b)
+        {
+            return ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
+        }
+
+        public static bool operator !=(ERouteSource a, ERouteSource b)
+        {
+            return !(a == b);
+        }
+
+        public override string ToString()
+        {
+            return ShortName;
+        }
     }
 
     /// <summary>
