@@ -230,11 +230,19 @@ namespace WebServicesStandIn
                     return AirportTable(Codes(c["sEROPSAreaAptICAOsDelimited"]).Select(Store.Airport).Where(a => a != null));
                 case "AptCodeValidationAndLookup":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
-                    return AirportTable(new[] { Store.Airport(c["sAptICAOorIATA"]) }.Where(a => a != null));
+                    // The airport's row and a row naming the code type that matched; one row naming
+                    // the code type when none did.
+                    string code = c["sAptICAOorIATA"].Trim().ToUpperInvariant();
+                    var found = Store.Airport(code);
+                    string matched = found == null ? (code.Length == 3 ? "IATA code" : "ICAO code") : found[0].ToUpperInvariant() == code ? "ICAO code" : "IATA code";
+                    var lookup = AirportTable(found == null ? new string[0][] : new[] { found });
+                    lookup.Tables[0].Rows.Add(matched, "", "");
+                    lookup.AcceptChanges();
+                    return lookup;
                 case "LoadWXForAptICAO": return Lookup(c, "metar", "taf");
                 case "LoadNOTAMsForAptICAO": return Lookup(c, "notam");
-                case "LoadWXForAllAptICAOsInAnArea": return AreaLookup(c, "WX", "metar", "taf");
-                case "LoadNOTAMsForAllAptICAOsInAnArea": return AreaLookup(c, "NOTAM", "notam");
+                case "LoadWXForAllAptICAOsInAnArea": return AreaLookup(c, "sAllWXForAnApt", "metar", "taf");
+                case "LoadNOTAMsForAllAptICAOsInAnArea": return AreaLookup(c, "sAllNOTAMsForAnApt", "notam");
 
                 // Error feedback: reports and their files are kept under kept/errors.
                 case "GetErrorId": return Report(c);
@@ -302,12 +310,12 @@ namespace WebServicesStandIn
         private DataSet AreaLookup(Call c, string column, params string[] folders)
         {
             if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
-            var codes = c.Element("dsEROPSAreaAptICAOs")?.Descendants().Where(e => !e.HasElements).Select(e => e.Value.Trim().ToUpperInvariant()).Where(v => Store.Airport(v) != null).Distinct() ?? Enumerable.Empty<string>();
-            return Table(new[] { "ICAO", column }, codes.Select(i => new object[] { i, string.Join("\n", folders.Select(f => Store.Text(f, i)).Where(t => t != null)) }).ToList());
+            var codes = c.Element("dsEROPSAreaAptICAOs")?.Descendants().Where(e => !e.HasElements).Select(e => Store.Airport(e.Value)?[0].ToUpperInvariant()).Where(v => v != null).Distinct() ?? Enumerable.Empty<string>();
+            return Table(new[] { "sAptICAO", column }, codes.Select(i => new object[] { i, string.Join("\n", folders.Select(f => Store.Text(f, i)).Where(t => t != null)) }).ToList());
         }
 
         private static DataSet AirportTable(IEnumerable<string[]> airports) =>
-            Table(new[] { "ICAO", "IATA", "Name" }, airports.Select(a => new object[] { a[0], a.ElementAtOrDefault(1) ?? "", a.ElementAtOrDefault(2) ?? "" }).ToList());
+            Table(new[] { "IATA", "ICAO", "Name" }, airports.Select(a => new object[] { a.ElementAtOrDefault(1) ?? "", a[0], a.ElementAtOrDefault(2) ?? "" }).ToList());
 
         private static IEnumerable<string> Codes(string delimited) =>
             Regex.Split(delimited ?? "", @"[^A-Za-z0-9]+").Where(s => s.Length > 0);
