@@ -63,6 +63,9 @@ namespace SelnoTix.Domain.ASRoute
         public string FMSId { get; set; }
         public string RouteName { get; set; }
         public string RouteRemarks { get; set; }
+
+        /// <summary>The route's name as the route grid shows it</summary>
+        public string Name => RouteName;
         public int RouteNumber { get; set; }
         public int OptimizedRouteId { get; set; }
         public string OldTelrerexRouteKey { get; set; }
