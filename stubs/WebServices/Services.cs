@@ -73,7 +73,10 @@ namespace WebServicesStandIn
                 case "ValidatePassword": return Store.User(c["Username"], c["Password"])?[2] ?? string.Empty;
                 case "ValidatePasswordAdmin":
                     var admin = Store.User(c["Username"], c["Password"]);
-                    return admin != null && admin.Length > 3 && admin[3] == "admin" ? admin[2] : string.Empty;
+                    return admin != null && Rights(admin).Contains("admin") ? admin[2] : string.Empty;
+                case "GetCBUser":
+                    var rights = Rights(Check(c));
+                    return new[] { new XElement("UserAdminRights", rights.Contains("admin") ? "true" : "false"), new XElement("CompanySettingsAdminRights", rights.Contains("companysettings") ? "true" : "false") };
                 case "ValidatePPSName": return Store.Lines("users.txt").Any(l => l.Split(';').ElementAtOrDefault(2)?.Equals(c["PPSName"], StringComparison.OrdinalIgnoreCase) == true);
                 case "GetCBVersion": Check(c); return Store.Lines("cbversion.txt").FirstOrDefault() ?? throw new Fault("No CB version in the data folder (cbversion.txt)");
                 case "GetMetar": return Known(c["ICAO"]) ? Store.Text("metar", c["ICAO"]) ?? string.Empty : null;
@@ -89,7 +92,7 @@ namespace WebServicesStandIn
                 case "CBGetAcuquickLink":
                     Check(c);
                     return new Typed(string.Concat((object[])Answer(c) ?? new object[0]), "string");
-                case "GetCBUser": case "GetIcaoCode": case "CBGetFlightMenuLink": case "CBGetExtraLink": case "Group_GetGroupInfo":
+                case "GetIcaoCode": case "CBGetFlightMenuLink": case "CBGetExtraLink": case "Group_GetGroupInfo":
                     Check(c);
                     return Answer(c);
 
@@ -289,6 +292,9 @@ namespace WebServicesStandIn
         /// <summary>The user of the request's credentials; a fault when they are not in users.txt.</summary>
         private string[] Check(Call c) =>
             Store.User(c["Username", "sUserName", "username"], c["Password", "sPW", "password"]) ?? throw new Fault(Rejected);
+
+        /// <summary>The user's rights: the fourth field of users.txt, comma-separated (admin, companysettings).</summary>
+        private static string[] Rights(string[] user) => (user.ElementAtOrDefault(3) ?? "").ToLowerInvariant().Split(',').Select(r => r.Trim()).ToArray();
 
         private bool Known(string icao) => Store.Airport(icao) != null ? true : throw new Fault("Unknown airport " + icao);
 

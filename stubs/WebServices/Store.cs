@@ -53,7 +53,7 @@ namespace WebServicesStandIn
             return name != null && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && File.Exists(path) ? File.ReadAllText(path).Trim() : null;
         }
 
-        /// <summary>users.txt: "username;password;PPSName[;admin]". The user whose name (any case)
+        /// <summary>users.txt: "username;password;PPSName[;rights]". The user whose name (any case)
         /// and password match, or null. The password may come as it is or Base64-encoded (UTF-8), as
         /// the legacy user (005 LegacyPPSUser.Password) sends it.</summary>
         public string[] User(string userName, string password) =>
