@@ -182,7 +182,7 @@ namespace Map
                         ItemSplit = (string[])PrevSplit.Clone();
                         PrevSplit = (string[])swap.Clone();
                     }
-                    foreach (string item in PrevSplit.Reverse())
+                    foreach (string item in Enumerable.Reverse(PrevSplit))
                     {
                         PrevId = item;
                         PrevId = PrevId.Trim();
