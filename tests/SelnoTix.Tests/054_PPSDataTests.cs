@@ -170,3 +170,33 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    [Collection("WebServices")]
+    public class PPSDataTelrerexTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly WebServicesFixture m_Ws;
+        public PPSDataTelrerexTests(WebServicesFixture ws, DomainInstallationFixture installation) => m_Ws = ws;
+
+        // The aircraft of a flight is the REG/ of its latest filed FPL (TELREREX service) that has an .ac6 file.
+        [Fact]
+        public void FlightAircraftFromTheLatestFiledFlightPlan()
+        {
+            var user = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            m_Ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+            SelnoTix.Legacy.MSettingsManager.Instance().SetCurrentAccount(user.CurrentAccount);
+            var assets = Directory.CreateDirectory(SelnoTix.Legacy.PPS2CBSettings.get_AssetsDir()).FullName;
+            File.WriteAllBytes(Path.Combine(assets, "OYABC.ac6"), new byte[1000]);
+            string old = SelnoTix.Legacy.PPS2CBSettings.HTTPPath;
+            SelnoTix.Legacy.PPS2CBSettings.HTTPPath = m_Ws.Url;
+            try
+            {
+                using (var telrerex = SelnoTix.Foundation.BeldeZa.WebServiceFactoryFacade.GetTELREREXService())
+                    Assert.True(telrerex.Send(user, "(FPL-ABC123-IS -B738/M-SDFGRW/S -EKCH1200 -N0450F350 DCT -EGLL0100 -REG/OYABC DOF/261214)", 7));
+                Assert.Equal("OYABC", FlightListMethods.GetFPLAcft(user, new SelnoTix.Foundation.BeldeZa.TELREREXServiceReference.FPLListItem { Id = 7, ATCId = "ABC123" }));
+            }
+            finally { SelnoTix.Legacy.PPS2CBSettings.HTTPPath = old; }
+        }
+    }
+}
