@@ -3,7 +3,6 @@ using SelnoTix.Foundation.BeldeZa.Interfaces;
 using SelnoTix.Legacy;
 using SelnoTix.Utility.ASIoUtility;
 using ASInterfaces.UserInterfaces;
-using ControlPanelShared;
 using Janus.Windows.EditControls;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -745,7 +744,7 @@ namespace LanraBex
                 // Null names compare as empty strings. The environment is rebuilt only when the
                 // edited account is the active one.
                 if ((PPS2CBSettings.GetCurrentAccount().Name ?? "") == (SelectedAccount.Name ?? ""))
-                    MainForm.InitiatePPSEnvironment();
+                    ((Form1)ControlPanelShared.MainForm).InitiatePPSEnvironment();
                 else
                     MessageBox.Show("Settings saved.\r\nPlease be aware that this DOES NOT change your active account. To change your active account, please use the SELNOTIX Control Panel.",
                                     "Settings saved", MessageBoxButtons.OK);

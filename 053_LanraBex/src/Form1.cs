@@ -43,8 +43,10 @@ namespace LanraBex
         // Start logging in PPSTrayLog - Used for debug
 		private static bool LogStartAndTimerActions;
 
+		[STAThread]
 		public static void Main()
 		{
+			Application.Run(new Form1());
 		}
 
 		public Form1()

@@ -10,7 +10,6 @@ using ErrorHandler;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Legacy.Connectivity;
 using Microsoft.VisualBasic;
-using SelnoTix.Legacy.AppSettings;
 namespace LanraBex
 {
 	public class ProxyServer : Form
@@ -749,12 +748,12 @@ namespace LanraBex
 		{
 			try {
 				if (RadioAuto.Checked)
-					MyProxySettings.UseProxy = SelnoTix.Legacy.ProxySettings.ProxyOptions.AUTO.ToString();
+					MyProxySettings.UseProxy = ProxySettings.ProxyOptions.AUTO.ToString();
 				if (RadioNo.Checked)
-					MyProxySettings.UseProxy = SelnoTix.Legacy.ProxySettings.ProxyOptions.NO.ToString();
+					MyProxySettings.UseProxy = ProxySettings.ProxyOptions.NO.ToString();
 				if (RadioYes.Checked)
-					MyProxySettings.UseProxy = SelnoTix.Legacy.ProxySettings.ProxyOptions.YES.ToString();
-				MyProxySettings.AuthProxy = CheckAuth.Checked ? SelnoTix.Legacy.ProxySettings.ProxyAuthOptions.YES.ToString() : SelnoTix.Legacy.ProxySettings.ProxyAuthOptions.NO.ToString();
+					MyProxySettings.UseProxy = ProxySettings.ProxyOptions.YES.ToString();
+				MyProxySettings.AuthProxy = CheckAuth.Checked ? ProxySettings.ProxyAuthOptions.YES.ToString() : ProxySettings.ProxyAuthOptions.NO.ToString();
 				MyProxySettings.ProxyAddress = TextAddress.Text;
 				MyProxySettings.ProxyPort = TextPort.Text;
 				MyProxySettings.ProxyUsername = TextUser.Text;
@@ -764,7 +763,7 @@ namespace LanraBex
 
 				// System-proxy use is YES only when the combo text matches the System enum name
 				// exactly. Any other or typed text gives NO.
-				MyProxySettings.UseSystemProxy = cmbAutoProxyType.Text == SelnoTix.Legacy.ProxySettings.AutoProxySettings.System.ToString() ? ProxySettings.SystemProxyOptions.YES.ToString() : ProxySettings.SystemProxyOptions.NO.ToString();
+				MyProxySettings.UseSystemProxy = cmbAutoProxyType.Text == ProxySettings.AutoProxySettings.System.ToString() ? ProxySettings.SystemProxyOptions.YES.ToString() : ProxySettings.SystemProxyOptions.NO.ToString();
 			} catch {
 			}
 
@@ -773,7 +772,7 @@ namespace LanraBex
 		void InitAutoProxyTypeComboBox()
 		{
 			try {
-				foreach (string s in Enum.GetNames(typeof(SelnoTix.Legacy.ProxySettings.AutoProxySettings)))
+				foreach (string s in Enum.GetNames(typeof(ProxySettings.AutoProxySettings)))
 					cmbAutoProxyType.Items.Add(s);
 				cmbAutoProxyType.SelectedIndex = 0;
 			} catch {
@@ -816,7 +815,7 @@ namespace LanraBex
 			} catch (Exception ex) {
 				ConnectionSucceeded = false;
 				LabelMessage.Text = NotConnectedText;
-				ErrorHandler.ErrorHandler.CatchError(LabelMessage.Text, ex);
+				ErrorHandler.ErrorHandler.CatchError(LabelMessage.Text + "\r\n" + ex.Message);
 				LabelMessage.BackColor = Color.FromArgb(255, 192, 192);
 			}
 			return false;
