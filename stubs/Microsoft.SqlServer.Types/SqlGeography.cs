@@ -32,6 +32,7 @@ namespace Microsoft.SqlServer.Types
 
         public static SqlGeography STLineFromText(SqlChars lineStringTaggedText, int srid) => FromText(lineStringTaggedText, srid);
         public static SqlGeography STPolyFromText(SqlChars polygonTaggedText, int srid) => FromText(polygonTaggedText, srid);
+        public static SqlGeography STGeomFromText(SqlChars geometryTaggedText, int srid) => FromText(geometryTaggedText, srid);
 
         private static SqlGeography FromText(SqlChars text, int srid) => new SqlGeography(new WKTReader().Read(new string(text.Value)), srid);
 
