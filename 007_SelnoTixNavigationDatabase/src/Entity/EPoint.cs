@@ -92,7 +92,7 @@ namespace SelnoTix.NavigationDatabase.Entity
     }
 
     /// <summary>A waypoint of the user's own waypoint file.</summary>
-    public class EUserWaypoint : EWaypoint
+    public class EUserWaypoint : EWaypoint, SelnoTix.Domain.ASInterfaces.EntityInterfaces.IUserWaypoint
     {
         public EUserWaypoint(EPoint point, string waypointType, int usageType) : base(point.PointId, point, waypointType, usageType) { }
     }

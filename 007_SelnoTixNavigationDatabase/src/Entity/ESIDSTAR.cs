@@ -12,13 +12,14 @@ namespace SelnoTix.NavigationDatabase.Entity
     {
         private readonly IPoint m_Point;
 
-        public ESIDSTARPoint(int id, IPoint point, string altitudeType, int altitude, int altitude2)
+        public ESIDSTARPoint(int id, IPoint point, string altitudeType, int altitude, int altitude2, bool byAtcOnly = false)
         {
             this.Id = id;
             this.m_Point = point;
             this.AltitudeType = altitudeType;
             this.Altitude = altitude;
             this.Altitude2 = altitude2;
+            this.ByAtcOnly = byAtcOnly;
         }
 
         public int Id { get; private set; }
@@ -26,6 +27,8 @@ namespace SelnoTix.NavigationDatabase.Entity
         public string AltitudeType { get; private set; }
         public int Altitude { get; private set; }
         public int Altitude2 { get; private set; }
+        /// <summary>The procedure may be joined at this point only when ATC gives it.</summary>
+        public bool ByAtcOnly { get; private set; }
 
         public int PointId { get { return m_Point.PointId; } }
         public string Identifier { get { return m_Point.Identifier; } set { m_Point.Identifier = value; } }
@@ -60,16 +63,20 @@ namespace SelnoTix.NavigationDatabase.Entity
             MissedApproach = 4
         }
 
-        public ESIDSTARPart(int id, PartType type, string runwayIdentifier)
+        public ESIDSTARPart(int id, PartType type, string runwayIdentifier, ByATCType byATCOnly = ByATCType.NotByATC)
         {
             this.Id = id;
             this.Type = type;
             this.RunwayIdentifier = runwayIdentifier;
+            this.ByATCOnly = byATCOnly;
         }
 
         public int Id { get; private set; }
         public PartType Type { get; private set; }
         public string RunwayIdentifier { get; private set; }
+        public ByATCType ByATCOnly { get; private set; }
+        /// <summary>The part's whole path (the first path made for it).</summary>
+        public ESIDSTARPath Path { get; internal set; }
     }
 
     /// <summary>The points of one part, in flown order.</summary>
@@ -79,6 +86,10 @@ namespace SelnoTix.NavigationDatabase.Entity
         {
             this.Part = part;
             this.Points = new List<ESIDSTARPoint>();
+            if (part != null && part.Path == null)
+            {
+                part.Path = this;
+            }
         }
 
         public ESIDSTARPart Part { get; private set; }

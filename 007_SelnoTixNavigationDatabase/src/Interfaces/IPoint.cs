@@ -54,6 +54,14 @@ namespace SelnoTix.NavigationDatabase.Interfaces
         ASLength Length { get; }
     }
 
+    /// <summary>Whether a procedure part may be planned: always, only when ATC gives it, or only under radar vectors.</summary>
+    public enum ByATCType
+    {
+        NotByATC,
+        ByATCOnly,
+        ByRadarOnly
+    }
+
     public enum ApproachTransitionOption
     {
         All,

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Data.SqlTypes;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Microsoft.SqlServer.Types;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Foundation;
 using SelnoTix.NavigationDatabase.Interfaces;
@@ -23,6 +26,11 @@ namespace NavigationDatabase.Route
         private List<EAirway> m_Airways;
         private List<ETerminalPoint> m_TerminalPoints;
         private Dictionary<int, ESRSData> m_SRSDataElements;
+        private List<ERADData> m_RADDataElements;
+        private List<EAirspace> m_Airspaces;
+        private List<ERestrictedAirspace> m_RestrictedAirspaces;
+        private List<EGridMora> m_GridMoraElements;
+        private List<EPaxInfo> m_PaxInfoElements;
         private readonly Dictionary<string, List<ESIDSTAR>> m_Procedures = new Dictionary<string, List<ESIDSTAR>>();
 
         public NavigationRepository(string connectionString)
@@ -69,6 +77,13 @@ namespace NavigationDatabase.Route
         {
             int i = r.GetOrdinal(column);
             return !r.IsDBNull(i) && Convert.ToBoolean(r.GetValue(i));
+        }
+
+        /// <summary>A WKT shape column as geography (SRID 4326); null when empty.</summary>
+        private static SqlGeography Shape(SqlDataReader r, string column)
+        {
+            string wkt = Text(r, column);
+            return wkt.Length == 0 ? null : SqlGeography.STGeomFromText(new SqlChars(wkt), 4326);
         }
 
         private Dictionary<int, EPoint> Points
@@ -143,6 +158,65 @@ namespace NavigationDatabase.Route
                     m_SRSDataElements = srsData.ToDictionary(s => s.Id);
                 }
                 return m_SRSDataElements;
+            }
+        }
+
+        /// <summary>RAD restrictions of airway stretches.</summary>
+        public List<ERADData> RADDataElements
+        {
+            get
+            {
+                return m_RADDataElements ?? (m_RADDataElements = Read("SELECT Id, Airway, FromPoint, ToPoint, Annex, Nummer, FromFl, ToFl, Departure, Destination FROM RAD",
+                    r => new ERADData(Int(r, "Id"), Text(r, "Airway"), Text(r, "FromPoint"), Text(r, "ToPoint"), Text(r, "Annex"), Text(r, "Nummer"),
+                        Int(r, "FromFl"), Int(r, "ToFl"), Text(r, "Departure"), Text(r, "Destination"))));
+            }
+        }
+
+        /// <summary>FIR and UIR airspaces (EFirUir) with their shapes.</summary>
+        public List<EAirspace> Airspaces
+        {
+            get
+            {
+                return m_Airspaces ?? (m_Airspaces = Read("SELECT Id, Identifier, Name, Address, FirUirType, LowerLimit, UpperLimit, UirUpperLimit, Shape FROM FirUir",
+                    r => (EAirspace)new EFirUir(Int(r, "Id"), Text(r, "Identifier"), Text(r, "Name"), Int(r, "UpperLimit"), Int(r, "LowerLimit"), Text(r, "Address"),
+                        Shape(r, "Shape"), (FirUirType)Int(r, "FirUirType"), Int(r, "UirUpperLimit"))));
+            }
+        }
+
+        public List<ERestrictedAirspace> RestrictedAirspaces
+        {
+            get
+            {
+                return m_RestrictedAirspaces ?? (m_RestrictedAirspaces = Read("SELECT Id, Identifier, Name, Type, LowerLimit, UpperLimit, Shape FROM RestrictedAirspace",
+                    r => new ERestrictedAirspace(Int(r, "Id"), Text(r, "Identifier"), Text(r, "Name"), Int(r, "UpperLimit"), Int(r, "LowerLimit"), Shape(r, "Shape"),
+                        (RestrictedAirspaceType)Int(r, "Type"))));
+            }
+        }
+
+        public List<EGridMora> GridMoraElements
+        {
+            get
+            {
+                return m_GridMoraElements ?? (m_GridMoraElements = Read("SELECT [Index], Height FROM GridMora", r => new EGridMora(Int(r, "Index"), Text(r, "Height"))));
+            }
+        }
+
+        public List<EPaxInfo> PaxInfoElements
+        {
+            get
+            {
+                return m_PaxInfoElements ?? (m_PaxInfoElements = Read("SELECT Id, Type, Text1, Text2, Latitude, Longitude FROM PaxInfo",
+                    r => new EPaxInfo(Text(r, "Id"), Text(r, "Type"), Text(r, "Text1"), Text(r, "Text2"), Convert.ToDouble(r["Latitude"]), Convert.ToDouble(r["Longitude"]))));
+            }
+        }
+
+        /// <summary>Waypoints named like coordinates ("5520N", "55N20", "N5520", "5N520"), by point id.</summary>
+        public Dictionary<int, EWaypoint> PseudoNamedWaypoints
+        {
+            get
+            {
+                return Waypoints.Values.Where(w => Regex.IsMatch(w.Identifier ?? "", @"^(\d{4}[NEWS]|\d{2}[NEWS]\d{2}|[NEWS]\d{4}|\d[NEWS]\d{3})$", RegexOptions.IgnoreCase))
+                    .ToDictionary(w => w.PointId);
             }
         }
 
@@ -267,15 +341,15 @@ namespace NavigationDatabase.Route
                     r => new ESIDSTAR(Int(r, "Id"), Text(r, "Identifier"), airport, (ESIDSTAR.SIDSTARType)Int(r, "Type")), new SqlParameter("@airport", airport.Id))
                     .ToDictionary(s => s.Id);
                 var parts = new Dictionary<int, ESIDSTARPath>();
-                var rows = Read("SELECT SIDSTARComposite.SIDSTAR, SIDSTARPart.Id AS PartId, SIDSTARPart.PartType, SIDSTARPart.Runway, SIDSTARPoint.Id AS SidStarPointId, " +
-                    "SIDSTARPoint.Point, SIDSTARPoint.AltitudeType, SIDSTARPoint.Altitude, SIDSTARPoint.Altitude2 " +
+                var rows = Read("SELECT SIDSTARComposite.SIDSTAR, SIDSTARPart.Id AS PartId, SIDSTARPart.PartType, SIDSTARPart.Runway, SIDSTARPart.ByATCOnly, SIDSTARPoint.Id AS SidStarPointId, " +
+                    "SIDSTARPoint.Point, SIDSTARPoint.AltitudeType, SIDSTARPoint.Altitude, SIDSTARPoint.Altitude2, SIDSTARPoint.ByAtcOnly AS PointByAtcOnly " +
                     "FROM SidStar INNER JOIN SIDSTARComposite ON SidStar.Id = SIDSTARComposite.SIDSTAR " +
                     "INNER JOIN SIDSTARPart ON SIDSTARComposite.SIDSTARPart = SIDSTARPart.Id " +
                     "INNER JOIN SIDSTARPartPathComposite ON SIDSTARPart.Id = SIDSTARPartPathComposite.SIDSTARPart " +
                     "INNER JOIN SIDSTARPoint ON SIDSTARPartPathComposite.SIDSTARPoint = SIDSTARPoint.Id " +
                     "WHERE SidStar.Airport = @airport ORDER BY SIDSTARComposite.SIDSTAR, SIDSTARPart.Id, SIDSTARPartPathComposite.[Order]",
-                    r => new { SidStar = Int(r, "SIDSTAR"), Part = Int(r, "PartId"), PartType = Int(r, "PartType"), Runway = Text(r, "Runway"), Id = Int(r, "SidStarPointId"),
-                        Point = Int(r, "Point"), AltitudeType = Text(r, "AltitudeType"), Altitude = Int(r, "Altitude"), Altitude2 = Int(r, "Altitude2") },
+                    r => new { SidStar = Int(r, "SIDSTAR"), Part = Int(r, "PartId"), PartType = Int(r, "PartType"), Runway = Text(r, "Runway"), ByATCOnly = Int(r, "ByATCOnly"), Id = Int(r, "SidStarPointId"),
+                        Point = Int(r, "Point"), AltitudeType = Text(r, "AltitudeType"), Altitude = Int(r, "Altitude"), Altitude2 = Int(r, "Altitude2"), PointByAtcOnly = Bool(r, "PointByAtcOnly") },
                     new SqlParameter("@airport", airport.Id));
                 foreach (var row in rows)
                 {
@@ -287,7 +361,7 @@ namespace NavigationDatabase.Route
                     ESIDSTARPath part;
                     if (!parts.TryGetValue(row.Part, out part))
                     {
-                        part = new ESIDSTARPath(new ESIDSTARPart(row.Part, (ESIDSTARPart.PartType)row.PartType, string.IsNullOrEmpty(row.Runway) ? null : row.Runway));
+                        part = new ESIDSTARPath(new ESIDSTARPart(row.Part, (ESIDSTARPart.PartType)row.PartType, string.IsNullOrEmpty(row.Runway) ? null : row.Runway, (ByATCType)row.ByATCOnly));
                         parts.Add(row.Part, part);
                         sidStar.Parts.Add(part);
                         var runway = airport.Runways.FirstOrDefault(rw => rw.Identifier == part.Part.RunwayIdentifier);
@@ -296,7 +370,7 @@ namespace NavigationDatabase.Route
                             sidStar.RunwayConnections.Add(runway);
                         }
                     }
-                    part.Points.Add(new ESIDSTARPoint(row.Id, PointById(row.Point), row.AltitudeType, row.Altitude, row.Altitude2));
+                    part.Points.Add(new ESIDSTARPoint(row.Id, PointById(row.Point), row.AltitudeType, row.Altitude, row.Altitude2, row.PointByAtcOnly));
                 }
                 procedures = byId.Values.ToList();
             }

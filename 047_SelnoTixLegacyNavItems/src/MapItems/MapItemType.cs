@@ -22,11 +22,6 @@ namespace SelnoTix.Legacy.MapItems
         Empty, Up, Down, Left, Right, Closed
     }
 
-    public enum RestrictedAirspaceType
-    {
-        ADIZ, CLOSE, DANGER, MINIMUM, NOFLY, PROHIB, RESTRICTED, TRA, TSA, WARNING
-    }
-
     /// <summary>The colours the map draws its item kinds in.</summary>
     public static class Colors
     {

@@ -214,6 +214,39 @@ namespace SelnoTix.NavigationDataManager
                 string.IsNullOrEmpty(segment.MinFlightLevelReverse) ? segment.MinFlightLevel : segment.MinFlightLevelReverse, segment.MaxFlightLevel, segment.MinFlightLevel, segment.CruiseTable);
         }
 
+        /// <summary>TACAN routes: identifiers starting with TA, TB, TG, TH, TL or TR (any case).</summary>
+        public static bool IsTacanRoute(string airwayId)
+        {
+            string id = (airwayId ?? "").ToUpperInvariant();
+            return new[] { "TA", "TB", "TG", "TH", "TL", "TR" }.Any(id.StartsWith);
+        }
+
+        /// <summary>
+        /// True when a RAD restriction of the segment's airway covers the segment as flown (From to To; To to From
+        /// when isReverse): its stretch starts at or before the segment and ends at or after it in that direction,
+        /// the flight level lies in its band (ToFl 0: no upper limit) and it applies to the departure and destination
+        /// (its airport or ICAO prefix; empty for all).
+        /// </summary>
+        public bool IsAirwaySegmentClosedByRAD(EAirwaySegment airwaySegment, clsAPT adep, clsAPT dest, int flightlevel, bool isReverse = false)
+        {
+            if (airwaySegment == null || airwaySegment.Airway == null)
+                return false;
+            var segments = isReverse ? airwaySegment.Airway.Segments.Select(ConvertToReverseAirwaySegment).Reverse().ToList() : airwaySegment.Airway.Segments.ToList();
+            int index = segments.FindIndex(s => s.Id == airwaySegment.Id);
+            if (index < 0)
+                return false;
+            return NavRepo.RADDataElements.Any(rad => rad.Airway == airwaySegment.Airway.Identifier
+                && flightlevel >= rad.FromFl && (rad.ToFl == 0 || flightlevel <= rad.ToFl)
+                && IsRADFor(rad.Departure, adep) && IsRADFor(rad.Destination, dest)
+                && segments.Take(index + 1).Any(s => s.FromIdentifier == rad.FromPoint)
+                && segments.Skip(index).Any(s => s.ToIdentifier == rad.ToPoint));
+        }
+
+        private static bool IsRADFor(string airportOrArea, clsAPT airport)
+        {
+            return string.IsNullOrEmpty(airportOrArea) || (airport != null && (airport.Id ?? "").StartsWith(airportOrArea, StringComparison.OrdinalIgnoreCase));
+        }
+
         /// <summary>The airway as its points in order: the start of the first segment, then each segment's end.</summary>
         public static clsAirWay ConvertToClsAirway(EAirway airway)
         {

@@ -13,6 +13,9 @@ namespace SelnoTix.Utility.ASGeometry.Primitives
 
         public ISphericalCoordinate SpherePos2D { get; }
         public ICoordinate Coordinate => SpherePos2D;
+
+        /// <summary>Great-circle distance in nautical miles between the 2D positions.</summary>
+        public double Calculate2DDistance(ASPoint other) => SpherePos2D.CalcDistanceTo(other.SpherePos2D);
     }
 
     /// <summary>A latitude/longitude box. Left is the west edge and Right the east edge; the box crosses the

@@ -1,7 +1,0 @@
-namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
-{
-    public interface IUserWaypoint
-    {
-        string Identifier { get; }
-    }
-}
