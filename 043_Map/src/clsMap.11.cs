@@ -21,6 +21,7 @@ using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.Legacy.MapItems;
 
 using FastroutingData = PPSData.FastroutingData;
+using RestrictedAirspaceType = SelnoTix.NavigationDatabase.Entity.RestrictedAirspaceType;
 
 namespace Map
 {

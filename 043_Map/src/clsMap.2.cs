@@ -285,6 +285,23 @@ namespace Map
     }
     public void Print()
     {
+      try
+      {
+        // The map image goes to the default printer, scaled to fit inside the page margins.
+        using (var Doc = new System.Drawing.Printing.PrintDocument())
+        {
+          Doc.PrintPage += (sender, e) =>
+          {
+            float Scale = Math.Min((float)e.MarginBounds.Width / Image.Width, (float)e.MarginBounds.Height / Image.Height);
+            e.Graphics.DrawImage(Image, e.MarginBounds.Left, e.MarginBounds.Top, Image.Width * Scale, Image.Height * Scale);
+          };
+          Doc.Print();
+        }
+      }
+      catch (Exception ex)
+      {
+        throw new Exception("Map - clsMap", ex);
+      }
     }
 
     public void LoadAllData()
