@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelnoTix.Domain.ASFlight.Entity.AdditionalProcedureDistance;
 using SelnoTix.NavigationDatabase.Interfaces;
 
 namespace SelnoTix.Domain.ASFlight.Mediator.Adapters.AdditionalProcedureDistance
