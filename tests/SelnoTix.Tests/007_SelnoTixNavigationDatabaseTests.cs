@@ -21,8 +21,8 @@ namespace SelnoTix.Tests
                 " (6, 55.59, 12.61, 'EKDK', '', 'KAS', 'EK', '3', '112.3', 'KASTRUP VOR'), (7, 55.57, 12.63, 'EKDK', '', 'KAS', 'EK', '3', '355', 'KASTRUP NDB'), (8, 56.00, 13.00, 'ESAA', '', 'ALS', 'ES', '4', '', '');" +
                 "INSERT INTO Airport VALUES (1, 1, 'CPH', 1, 11811, 0, 17, 1); INSERT INTO Runway VALUES (1, 1, 2, 11811);" +
                 "INSERT INTO VHFNavaid VALUES (1, 6, 1); INSERT INTO NDBNavaid VALUES (1, 7); INSERT INTO Waypoint VALUES (1, 3, 'C', 0), (2, 4, 'C', 0), (3, 5, 'C', 0), (4, 8, 'V', 0);" +
-                "INSERT INTO SidStar VALUES (1, 1, 'LANGO1A', 1); INSERT INTO SIDSTARPart VALUES (1, 1, 'RW22R'), (2, 2, NULL); INSERT INTO SIDSTARComposite VALUES (1, 1), (1, 2);" +
-                "INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, 'A', 5000, 0), (3, 5, '', 0, 0);" +
+                "INSERT INTO SidStar VALUES (1, 1, 'LANGO1A', 1); INSERT INTO SIDSTARPart (Id, PartType, Runway) VALUES (1, 1, 'RW22R'), (2, 2, NULL); INSERT INTO SIDSTARComposite VALUES (1, 1), (1, 2);" +
+                "INSERT INTO SIDSTARPoint (Id, Point, AltitudeType, Altitude, Altitude2) VALUES (1, 3, '', 0, 0), (2, 4, 'A', 5000, 0), (3, 5, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 2, 2), (1, 1, 1), (2, 2, 1), (2, 3, 2);" +
                 "INSERT INTO Airway VALUES (1, 'UL7'); INSERT INTO AirwaySegment VALUES (2, 1, 2, 5, 8, 0, 'FL245', 'FL460', 'FL245', 'E'), (1, 1, 1, 4, 5, 1, 'FL245', 'FL460', '', 'E');" +
                 "INSERT INTO SRS VALUES (1, 'EKCH-ALS', 'APTAPT', 0, 0, '', 0); INSERT INTO SRS_RouteItems VALUES (1, 1, 2, 8), (2, 1, 1, 5);" +

@@ -31,8 +31,8 @@ namespace SelnoTix.Tests
                 "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 8, 'ARN', 1); INSERT INTO Runway VALUES (1, 1, 2, 11811), (2, 2, 9, 10830);" +
                 "INSERT INTO Waypoint (Id, Point) VALUES (1, 3), (2, 4), (3, 5), (4, 6), (5, 7);" +
                 "INSERT INTO Airway VALUES (1, 'M611'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction, CruiseTable) VALUES (1, 1, 1, 4, 5, 0, 'E'), (2, 1, 2, 5, 6, 1, 'E');" +
-                "INSERT INTO SidStar VALUES (1, 1, 'TUDLO1A', 1), (2, 2, 'NOSLI1S', 2); INSERT INTO SIDSTARPart VALUES (1, 1, 'RW22R'), (2, 1, 'RW01L');" +
-                "INSERT INTO SIDSTARComposite VALUES (1, 1), (2, 2); INSERT INTO SIDSTARPoint VALUES (1, 3, '', 0, 0), (2, 4, '', 0, 0), (3, 6, '', 0, 0), (4, 7, '', 0, 0);" +
+                "INSERT INTO SidStar VALUES (1, 1, 'TUDLO1A', 1), (2, 2, 'NOSLI1S', 2); INSERT INTO SIDSTARPart (Id, PartType, Runway) VALUES (1, 1, 'RW22R'), (2, 1, 'RW01L');" +
+                "INSERT INTO SIDSTARComposite VALUES (1, 1), (2, 2); INSERT INTO SIDSTARPoint (Id, Point, AltitudeType, Altitude, Altitude2) VALUES (1, 3, '', 0, 0), (2, 4, '', 0, 0), (3, 6, '', 0, 0), (4, 7, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 3, 1), (2, 4, 2);");
             return new NavLookupService(new NavigationRepository(sql.ConnectionString(catalog)), null);
         }
