@@ -28,6 +28,15 @@ namespace UsableEROPSAlternatesSpecifier
         /// </summary>
         private static string c_sWSConnectionLostErrMsg = "Your connection to Contoso Aviation Services via internet has been lost." + "\r\n" + "Please use 'OK' button to close the " + ProductName + "." + "\r\n" + "You may wish to re-launch " + ProductName + " and select offline mode.";
 
+        /// <summary>
+        /// Mono's WCF raises a client's Completed events on a pool thread, where .NET posts them to
+        /// the thread that started the call; this hands the handler on to the form's UI thread.
+        /// </summary>
+        public static EventHandler<T> OnUIThread<T>(Control form, EventHandler<T> handler)
+        {
+            return (sender, e) => form.BeginInvoke(handler, sender, e);
+        }
+
         public static void MsgConnectionViaInternetLost()
         {
             MessageBox.Show(c_sWSConnectionLostErrMsg, string.Format("Connection Via Internet Lost - {0}", ProductName), MessageBoxButtons.OK, MessageBoxIcon.Hand);

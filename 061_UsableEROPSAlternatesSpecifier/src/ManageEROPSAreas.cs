@@ -183,13 +183,13 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Loading ETOPS area names from database - please wait...");
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test")== "test")
                     {
-                        svc.Client.GetEROPSAreaNamesFromDBCompleted += oWS_GetEROPSAreaNamesFromDBCompleted;
+                        svc.Client.GetEROPSAreaNamesFromDBCompleted += Main.OnUIThread<GetEROPSAreaNamesFromDBCompletedEventArgs>(this, oWS_GetEROPSAreaNamesFromDBCompleted);
                         svc.GetEROPSAreaNamesFromDBAsync(false, c_User);
                     }
                 }
@@ -331,13 +331,13 @@ namespace UsableEROPSAlternatesSpecifier
             DisplayInfoLabel("Loading ETOPS area airport ICAO codes from database - please wait...");
 
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.GetEROPSAreaAptICAOsFromDBCompleted += oWS_GetEROPSAreaAptICAOsFromDBCompleted;
+                        svc.Client.GetEROPSAreaAptICAOsFromDBCompleted += Main.OnUIThread<GetEROPSAreaAptICAOsFromDBCompletedEventArgs>(this, oWS_GetEROPSAreaAptICAOsFromDBCompleted);
                         svc.GetEROPSAreaAptICAOsFromDBAsync(sTheArea, c_User);
                     }
                 }
@@ -391,13 +391,13 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 DisplayInfoLabel("Loading area airports from database - please wait...");
 
-                using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+                var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
                 {
                     try
                     {
                         if (svc.TestConnect("test") == "test")
                         {
-                            svc.Client.LoadAreaAptsCodesAndNamesCompleted += oWS_LoadAreaAptsCodesAndNamesCompleted;
+                            svc.Client.LoadAreaAptsCodesAndNamesCompleted += Main.OnUIThread<LoadAreaAptsCodesAndNamesCompletedEventArgs>(this, oWS_LoadAreaAptsCodesAndNamesCompleted);
                             svc.LoadAreaAptsCodesAndNamesAsync(sEROPSAreaAptICAOsDelimited, boForm_SpecifyApts, c_User);
                         }
                     }
@@ -455,13 +455,13 @@ namespace UsableEROPSAlternatesSpecifier
             c_sNewAreaName_DBChangeAttemptValue = sNewAreaName;
             c_boNewAreaName_DBChangeAttemptSuccessfullyCompleted = false;
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.InsertAreaNameInDBCompleted += oWS_InsertAreaNameInDBCompleted;
+                        svc.Client.InsertAreaNameInDBCompleted += Main.OnUIThread<InsertAreaNameInDBCompletedEventArgs>(this, oWS_InsertAreaNameInDBCompleted);
                         svc.InsertAreaNameInDBAsync(sNewAreaName, c_User);
                     }
                 }
@@ -506,13 +506,13 @@ namespace UsableEROPSAlternatesSpecifier
             c_sNewAreaName_DBChangeAttemptValue = sNewAreaName;
             c_boNewAreaName_DBChangeAttemptSuccessfullyCompleted = false;
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.UpdateAreaNameInDBCompleted += oWS_UpdateAreaNameInDBCompleted;
+                        svc.Client.UpdateAreaNameInDBCompleted += Main.OnUIThread<UpdateAreaNameInDBCompletedEventArgs>(this, oWS_UpdateAreaNameInDBCompleted);
                         svc.UpdateAreaNameInDBAsync(sOldAreaName, sNewAreaName, c_User);
                     }
                 }
@@ -558,13 +558,13 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Deleting area name from database - please wait...");
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.DeleteAreaNameInDBCompleted += oWS_DeleteAreaNameInDBCompleted;
+                        svc.Client.DeleteAreaNameInDBCompleted += Main.OnUIThread<DeleteAreaNameInDBCompletedEventArgs>(this, oWS_DeleteAreaNameInDBCompleted);
                         svc.DeleteAreaNameInDBAsync(sAreaName, c_User);
                     }
                 }
@@ -617,13 +617,13 @@ namespace UsableEROPSAlternatesSpecifier
             string sTheAreaName = Conversions.ToString(ddlEROPSArea.SelectedValue);
             DisplayInfoLabel("Updating area name airports in database - please wait...");
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.UpdateAreaNameAptsInDBCompleted += oWS_UpdateAreaNameAptsInDBCompleted;
+                        svc.Client.UpdateAreaNameAptsInDBCompleted += Main.OnUIThread<UpdateAreaNameAptsInDBCompletedEventArgs>(this, oWS_UpdateAreaNameAptsInDBCompleted);
                         svc.UpdateAreaNameAptsInDBAsync(sTheAreaName, sAptICAOsDelimited, c_User);
                     }
                 }
@@ -675,13 +675,13 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Validating airport code - please wait...");
 
-            using (var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            var svc = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     if (svc.TestConnect("test") == "test")
                     {
-                        svc.Client.AptCodeValidationAndLookupCompleted += oWS_AptCodeValidationAndLookupCompleted_btnAddApt_ActionOf;
+                        svc.Client.AptCodeValidationAndLookupCompleted += Main.OnUIThread<AptCodeValidationAndLookupCompletedEventArgs>(this, oWS_AptCodeValidationAndLookupCompleted_btnAddApt_ActionOf);
                         svc.AptCodeValidationAndLookupAsync(sAptICAOorIATA, c_User);
                     }
                 }

@@ -118,10 +118,10 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 if (string.IsNullOrEmpty(value)) 
                     return false;
-                // The path must contain ":\" and, case-insensitively, ".ini". For example,
-                // "C:\Data\flight.ini" passes if the file exists, while a relative path does not.
-                // Any exception counts as false.
-                if ((value.IndexOf(":\\") < 0) || (value.ToLower().IndexOf(".ini") < 0)) 
+                // The path must be absolute (contain ":\", or start with "/" on Unix) and contain,
+                // case-insensitively, ".ini". For example, "C:\Data\flight.ini" passes if the file
+                // exists, while a relative path does not. Any exception counts as false.
+                if ((value.IndexOf(":\\") < 0 && !value.StartsWith("/")) || (value.ToLower().IndexOf(".ini") < 0)) 
                     return false;
 
                 System.IO.FileInfo fi = new System.IO.FileInfo(value);
@@ -383,7 +383,7 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Loading ETOPS area names from database - please wait...");
 
-            using (IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
@@ -394,7 +394,7 @@ namespace UsableEROPSAlternatesSpecifier
                     if (connTest == "test")
                     {
                         this.lblWSConnectionAchievedAtLeastOnce.Text = "1";
-                        proxy.Client.GetEROPSAreaNamesFromDBCompleted += this.oWS_GetEROPSAreaNamesFromDBCompleted;
+                        proxy.Client.GetEROPSAreaNamesFromDBCompleted += Main.OnUIThread<GetEROPSAreaNamesFromDBCompletedEventArgs>(this, this.oWS_GetEROPSAreaNamesFromDBCompleted);
                         proxy.GetEROPSAreaNamesFromDBAsync(true, c_User);
                     }
                 }
@@ -522,7 +522,7 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Loading ETOPS area airport ICAO codes from database - please wait...");
 
-            using (IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
 
                 try
@@ -530,7 +530,7 @@ namespace UsableEROPSAlternatesSpecifier
                     var connTest = proxy.TestConnect("test");
                     if (connTest == "test")
                     {
-                        proxy.Client.GetEROPSAreaAptICAOsFromDBCompleted += this.oWS_GetEROPSAreaAptICAOsFromDBCompleted;
+                        proxy.Client.GetEROPSAreaAptICAOsFromDBCompleted += Main.OnUIThread<GetEROPSAreaAptICAOsFromDBCompletedEventArgs>(this, this.oWS_GetEROPSAreaAptICAOsFromDBCompleted);
                         proxy.GetEROPSAreaAptICAOsFromDBAsync(sTheArea, c_User);
                     }
                 }
@@ -577,14 +577,14 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 DisplayInfoLabel("Loading area airports from database - please wait...");
 
-                using (IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+                IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
                 {
                     try
                     {
                         var connTest = proxy.TestConnect("test");
                         if (connTest == "test")
                         {
-                            proxy.Client.LoadAreaAptsCodesAndNamesCompleted += this.oWS_LoadAreaAptsCodesAndNamesCompleted;
+                            proxy.Client.LoadAreaAptsCodesAndNamesCompleted += Main.OnUIThread<LoadAreaAptsCodesAndNamesCompletedEventArgs>(this, this.oWS_LoadAreaAptsCodesAndNamesCompleted);
                             proxy.LoadAreaAptsCodesAndNamesAsync(sEROPSAreaAptICAOsDelimited, boForm_SpecifyApts, c_User);
                         }
                     }
@@ -666,14 +666,14 @@ namespace UsableEROPSAlternatesSpecifier
         {
             DisplayInfoLabel("Validating airport code - please wait...");
 
-            using (IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+            IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
             {
                 try
                 {
                     var connTest = proxy.TestConnect("test");
                     if (connTest == "test")
                     {
-                        proxy.Client.AptCodeValidationAndLookupCompleted += this.oWS_AptCodeValidationAndLookupCompleted_btnAddApt_ActionOf;
+                        proxy.Client.AptCodeValidationAndLookupCompleted += Main.OnUIThread<AptCodeValidationAndLookupCompletedEventArgs>(this, this.oWS_AptCodeValidationAndLookupCompleted_btnAddApt_ActionOf);
                         proxy.AptCodeValidationAndLookupAsync(sAptICAOorIATA, c_User);
                     }
                 }
@@ -833,7 +833,7 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 var oWSAdmin = WebServiceFactoryFacade.GetBraraFenUserService();
                 // Despite the method name, this call is made synchronously.
-                CBUser CBUserResult = oWSAdmin.GetCBUser(c_UserName, c_sPW);
+                SelnoTix.Foundation.BeldeZa.BraraFenUserServiceReference.CBUser CBUserResult = oWSAdmin.GetCBUser(c_UserName, c_sPW);
                 // Manage Areas is available only to users with company settings admin rights.
                 if ((CBUserResult.CompanySettingsAdminRights))
                     btnManageAreas.Enabled = true;
@@ -853,14 +853,14 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 DisplayInfoLabel("Loading WX from database - please wait...");
 
-                using (IWXDataService proxy = WebServiceFactoryFacade.GetWXDataService())
+                IWXDataService proxy = WebServiceFactoryFacade.GetWXDataService(); // left open: closing it at once (Mono) would cut off the async call below
                 {
                     try
                     {
                         var connTest = proxy.TestConnect("test");
                         if (connTest == "test")
                         {
-                            proxy.Client.LoadWXForAllAptICAOsInAnAreaCompleted += this.oWS_LoadWXForAllAptICAOsInAnAreaCompleted;
+                            proxy.Client.LoadWXForAllAptICAOsInAnAreaCompleted += Main.OnUIThread<LoadWXForAllAptICAOsInAnAreaCompletedEventArgs>(this, this.oWS_LoadWXForAllAptICAOsInAnAreaCompleted);
                             proxy.LoadWXForAllAptICAOsInAnAreaAsync(dsAllAptICAOsOfCurrentArea, c_User);
                         }
                     }
@@ -925,14 +925,14 @@ namespace UsableEROPSAlternatesSpecifier
             {
                 DisplayInfoLabel("Loading NOTAMs from database - please wait...");
 
-                using (IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService())
+                IEROPSAltsSpecifierService proxy = WebServiceFactoryFacade.GetEROPSAltsSpecifierService(); // left open: closing it at once (Mono) would cut off the async call below
                 {
                     try
                     {
                         var connTest = proxy.TestConnect("test");
                         if (connTest == "test")
                         {
-                            proxy.Client.LoadNOTAMsForAllAptICAOsInAnAreaCompleted += this.oWS_LoadNOTAMsForAllAptICAOsInAnAreaCompleted;
+                            proxy.Client.LoadNOTAMsForAllAptICAOsInAnAreaCompleted += Main.OnUIThread<LoadNOTAMsForAllAptICAOsInAnAreaCompletedEventArgs>(this, this.oWS_LoadNOTAMsForAllAptICAOsInAnAreaCompleted);
                             proxy.LoadNOTAMsForAllAptICAOsInAnAreaAsync(dsAllAptICAOsOfCurrentArea, c_User);
                         }
                     }
