@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Xml.Serialization;
@@ -23,11 +22,14 @@ namespace SelnoTix.Tests
     /// <summary>The module-licence check against the back-end stand-in, whose customer-code service
     /// always refuses.</summary>
     [Collection("WebServices")]
-    public class PPSCodeVerifyTests : IClassFixture<WebServicesFixture>
+    public class PPSCodeVerifyTests : IClassFixture<WebServicesFixture>, IDisposable
     {
         private static readonly string Home = Path.Combine(Path.GetTempPath(), "selnotix-052-" + Guid.NewGuid().ToString("N"));
         private static readonly IAccount Acme = new LegacyPPSAccount(1, "ACM", true, "ACME", null);
+        private static readonly FieldInfo FileLocations = typeof(MFileLocationsManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly WebServicesFixture _ws;
+        private readonly IASApplication _previous;
+        private readonly object _previousFileLocations = FileLocations.GetValue(null);
 
         /// <summary>An interface answered by name from a dictionary, the rest by the object it wraps.</summary>
         private class Over<T> : RealProxy
@@ -39,28 +41,35 @@ namespace SelnoTix.Tests
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
-                object answer = _answers.TryGetValue(call.MethodName, out var f) ? f(call.Args) : call.MethodBase.Invoke(_inner, call.Args);
+                object answer = _answers.TryGetValue(call.MethodName, out var f) ? f(call.Args)
+                    : _inner != null ? call.MethodBase.Invoke(_inner, call.Args) : throw new NotSupportedException(call.MethodName);
                 return new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
             }
         }
 
-        static PPSCodeVerifyTests()
+        /// <summary>The running application (if any) with the installed account and its profile
+        /// folders added; the previous one and its file-locations manager come back on Dispose.</summary>
+        public PPSCodeVerifyTests(WebServicesFixture ws)
         {
-            // The application of the 005 tests, with the installed account and its profile folders added.
-            RuntimeHelpers.RunClassConstructor(typeof(SelnoTixLegacyTests).TypeHandle);
-            var app = EApplicationAccessor.ApplicationInstance;
-            var settings = Over<IDomainSettings>.Of(app.GenericManagerRepository.ApplicationSettings, new Dictionary<string, Func<object[], object>>
+            _ws = ws;
+            try { _previous = EApplicationAccessor.ApplicationInstance; } catch (Exception) { _previous = null; }
+            var generic = _previous?.GenericManagerRepository;
+            var settings = Over<IDomainSettings>.Of(generic?.ApplicationSettings, new Dictionary<string, Func<object[], object>>
             {
                 ["GetInstalledAccounts"] = a => new List<IAccount> { Acme },
                 ["GetLocalProfileDataDir"] = a => new ASDirectory(Path.Combine(Home, ((IAccount)a[a.Length - 1]).Name, a.Length > 1 ? a[0].ToString() : "")),
             });
-            var generic = Over<IGenericManagersRepository>.Of(app.GenericManagerRepository, new Dictionary<string, Func<object[], object>> { ["get_ApplicationSettings"] = a => settings });
-            EApplicationAccessor.SetApplicationInstance(Over<IASApplication>.Of(app, new Dictionary<string, Func<object[], object>> { ["get_GenericManagerRepository"] = a => generic }));
+            var repository = Over<IGenericManagersRepository>.Of(generic, new Dictionary<string, Func<object[], object>> { ["get_ApplicationSettings"] = a => settings });
+            EApplicationAccessor.SetApplicationInstance(Over<IASApplication>.Of(_previous, new Dictionary<string, Func<object[], object>> { ["get_GenericManagerRepository"] = a => repository }));
             // The file-locations manager keeps the settings it was made with: make it again on these.
-            typeof(MFileLocationsManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FileLocations.SetValue(null, null);
         }
 
-        public PPSCodeVerifyTests(WebServicesFixture ws) { _ws = ws; }
+        public void Dispose()
+        {
+            EApplicationAccessor.SetApplicationInstance(_previous);
+            FileLocations.SetValue(null, _previousFileLocations);
+        }
 
         private static void AssertNoModule(ILicensedModules modules)
         {
