@@ -299,7 +299,7 @@ namespace SelnoTix.Domain.ASNAV
             var matchingNAVs = GetAllWaypointsByIdentifier(navId).Where(
                 n =>
                 {
-                    var airways = GetAirwaysFromPointId(n.PointId);
+                    var airways = "/" + GetAirwaysFromPointId(n.PointId) + "/";
                     return airways.IndexOf("/" + airwayId + "/", StringComparison.Ordinal) >= 0;
                 }
                 ).ToList();
@@ -339,7 +339,7 @@ namespace SelnoTix.Domain.ASNAV
                 GetAllWaypoints(false, false, null).Where(n => n.Identifier == navId).Where(
                     n =>
                     {
-                        var airways = GetAirwaysFromPointId(n.PointId);
+                        var airways = "/" + GetAirwaysFromPointId(n.PointId) + "/";
                         return airways.IndexOf("/" + airwayId + "/", StringComparison.Ordinal) >= 0;
                     }
                     ).OrderBy(x => x.Position.CalcDistanceTo(refPoint)).FirstOrDefault();
