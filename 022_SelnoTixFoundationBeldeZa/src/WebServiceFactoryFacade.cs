@@ -24,6 +24,7 @@ namespace SelnoTix.Foundation.BeldeZa
         public const string PPSToBraraFenPath = "PPS2CB.asmx";
         public const string ScheduledFlightPath = "ScheduledFlightService.svc";
         public const string TELREREXPath = "TELREREXService.asmx";
+        public const string NotamDataPath = "NotamDataService.svc";
 
         public static string ServiceUrl(string path)
         {
@@ -93,5 +94,8 @@ namespace SelnoTix.Foundation.BeldeZa
 
         public static IAMEXSYService GetTELREREXService() =>
             new TELREREXServiceFactory(CreateSpecificationFor(TELREREXPath)).GetTELREREXService();
+
+        public static INotamDataService GetNotamDataService() =>
+            new NotamDataServiceFactory(CreateSpecificationFor(NotamDataPath)).GetNotamDataService();
     }
 }
