@@ -102,6 +102,11 @@ namespace LanraBex
 		{
 			try
 			{
+				// A connection string in the settings (LocalSQLConnectString: master with a SQL
+				// login, e.g. on 127.0.0.1,port) takes the place of the local instance.
+				string setting = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(SelnoTix.Legacy.MSettingsManager.Instance().GetSetting("PPS", "PPS2CB", "LocalSQLConnectString", ""));
+				if (!string.IsNullOrEmpty(setting))
+					return setting;
 				// This connects to master on the local instance named in the text box, using
 				// Windows authentication.
 				return @"server=.\" + txtPPSServerInstanceName.Text + ";database=master;" + "Integrated Security=True";

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LanraBex;
+using SelnoTix.Foundation.BeldeZa;
+using SelnoTix.Legacy;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>053 LanraBex under Xvfb: a page from the command line, the proxy test, the database manager.</summary>
+    [Collection("WebServices")]
+    public class LanraBexTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>, IClassFixture<SqlServerFixture>
+    {
+        private readonly WebServicesFixture _ws;
+        private readonly SqlServerFixture _sql;
+
+        public LanraBexTests(DomainInstallationFixture installation, WebServicesFixture ws, SqlServerFixture sql)
+        {
+            _ws = ws;
+            _sql = sql;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+        }
+
+        internal static object Member(object o, string name) =>
+            (object)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(o)
+            ?? o.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        internal static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+
+        /// <summary>Runs the action, closing each message box it opens.</summary>
+        internal static void Dismissing(Action action)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.Close(); };
+                timer.Start();
+                action();
+            }
+        }
+
+        [Fact]
+        public void ProgramSettingsPageOpensFromItsArgumentWithTheStoredSettingsAndSavesThemBack()
+        {
+            var user = PPS2CBSettings.GetCurrentUser();
+            new clsPPSSettings(user) { AvoidFIR = "EGTT LFFF" }.Save();
+            var app = typeof(Form1).Assembly.GetType("LanraBex.My.MyProject").GetField("Application", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            typeof(Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase).GetProperty("InternalCommandLine", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(app, new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { "ppsProgramSettings" }));
+            using (var form = new Form1())
+            {
+                Dismissing(form.Show);
+                var page = Assert.IsType<PPSProgramSettings>(Assert.Single(form.MdiChildren));
+                var settings = (clsPPSSettings)((PropertyGrid)Member(page, "PropertyGrid1")).SelectedObject;
+                Assert.Equal("EGTT LFFF", settings.AvoidFIR);
+                settings.AvoidFIR = "EDGG";
+                Dismissing(() => Call(page, "btnSavePPSSettings_Click", null, EventArgs.Empty));
+            }
+            var saved = new clsPPSSettings(user);
+            saved.Load();
+            Assert.Equal("EDGG", saved.AvoidFIR);
+        }
+
+        [Fact]
+        public void ProxyPageTestReachesTheControlPanelServiceOnlyWhereItListens()
+        {
+            foreach (var (url, reached) in new[] { (_ws.Url, true), ("http://127.0.0.1:9", false) })
+            {
+                PPS2CBSettings.HTTPPath = url;
+                WebServiceFactoryFacade.RegisterControlPanelService(null);
+                using (var page = new ProxyServer())
+                {
+                    Dismissing(() => Call(page, "TestConnect"));
+                    Assert.Equal(reached, (bool)Member(page, "ConnectionSucceeded"));
+                }
+            }
+        }
+
+        [Fact]
+        public void DatabaseManagerListsAPpsCatalogDropsItAndDeletesItsFiles()
+        {
+            _sql.CreateCatalog("pn0042");
+            MSettingsManager.Instance().SaveSetting("PPS", "PPS2CB", "LocalSQLConnectString", _sql.ConnectionString("master"));
+            var temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lanrabex-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(temp, "pn0042.mdf"), "");
+            try
+            {
+                using (var manager = new frmDbMngr())
+                {
+                    ((TextBox)Member(manager, "txtPPSTempDir")).Text = temp;
+                    var databases = (ListBox)Member(manager, "lstDatabases");
+                    Dismissing(() => { Call(manager, "ShowFiles"); Call(manager, "ShowDatabases"); });
+                    Assert.Contains("pn0042", databases.Items.Cast<string>());
+                    Dismissing(() => { Call(manager, "DropDatabases"); Call(manager, "DeleteDBFiles"); Call(manager, "ShowDatabases"); });
+                    Assert.DoesNotContain("pn0042", databases.Items.Cast<string>());
+                    Assert.False(File.Exists(Path.Combine(temp, "pn0042.mdf")));
+                }
+            }
+            finally
+            {
+                MSettingsManager.Instance().SaveSetting("PPS", "PPS2CB", "LocalSQLConnectString", "");
+                Directory.Delete(temp, true);
+            }
+        }
+    }
+}
