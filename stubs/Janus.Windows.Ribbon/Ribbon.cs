@@ -107,7 +107,7 @@ namespace Janus.Windows.Ribbon
 		}
 
 		public CommandCollection LeftPanelCommands { get; }
-		public new Size ImageSize { get => ImageScalingSize; set => ImageScalingSize = value; }
+		public Size ImageSize { get => ImageScalingSize; set => ImageScalingSize = value; }
 		public Color Office2007CustomColor { get; set; }
 		public bool ShowToolTips { get => ShowItemToolTips; set => ShowItemToolTips = value; }
 		public SuperTipComponent SuperTipComponent { get; } = new SuperTipComponent();
