@@ -27,7 +27,9 @@ namespace SelnoTix.Tests
                 " (4, 49.0, -50.0, 'PRAWN', 'CZ'), (5, 10.0, 100.0, 'PRAWN', 'VT');" +
                 "INSERT INTO Waypoint (Id, Point) VALUES (1, 1), (2, 2), (3, 3), (4, 4), (5, 5);" +
                 "INSERT INTO Airway VALUES (1, 'UN872'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction) VALUES (1, 1, 1, 1, 2, 0), (2, 1, 2, 2, 3, 0);" +
-                "INSERT INTO RAD VALUES (1, 'UN872', 'ODN', 'KAS', '2B', '0012', 245, 0, '', 'ES');");
+                "INSERT INTO RAD VALUES (1, 'UN872', 'ODN', 'KAS', '2B', '0012', 245, 0, '', 'ES');" +
+                "INSERT INTO FirUir VALUES (1, 'EKDK', 'KOBENHAVN', 'ZQZX', 0, 0, 195, 660, 'MULTIPOLYGON(((8 54, 16 54, 16 58, 8 58, 8 54)), ((14 55, 15 55, 15 55.5, 14 55)))');" +
+                "INSERT INTO GridMora VALUES (2, 'UNK'), (1, '045');");
         }
 
         [Fact]
@@ -90,6 +92,20 @@ namespace SelnoTix.Tests
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
             {
                 Assert.False(new MEastboundNATTrackParser(DateTime.UtcNow).Parse("NAT-1/1 TRACKS FLS 310/390\nJUN 12/0100Z\nPART ONE OF ONE PART-\nA 57/20 58/30", out var parts));
+            }
+        }
+
+        [Fact]
+        public void FirShapeAndGridMoraFromNAV2()
+        {
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var helper = NAVDataHelper.Instance(new ENAVDataSet("016", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "016", _catalog));
+                var fir = helper.GetFIRUIRList().Single();
+                Assert.Equal(5, fir.Positions.Count);
+                Assert.Equal(new[] { "0", "660" }, new[] { fir.LowerLimit, fir.UpperLimit });
+                Assert.Equal(new[] { 1, 2 }, helper.LoadGridMoraFromSQL().Keys);
+                Assert.Equal(new[] { 45, 0 }, helper.LoadGridMoraFromSQL().Values);
             }
         }
 
