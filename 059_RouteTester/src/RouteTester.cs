@@ -17,6 +17,7 @@ using Janus.Windows.GridEX;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using PPSData;
+using FastroutingData = PPSData.FastroutingData;
 
 namespace RouteTester
 {

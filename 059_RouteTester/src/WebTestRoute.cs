@@ -12,7 +12,7 @@ using SelnoTix.Domain.ASInterfaces;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
-using CFMUTestShared;
+using static RouteTester.CFMUTestShared;
 
 namespace RouteTester
 {
