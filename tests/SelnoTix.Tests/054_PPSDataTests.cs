@@ -129,6 +129,19 @@ namespace SelnoTix.Tests
             Assert.Equal(2, tracks[0].NATNAR.NATList.Count);
         }
 
+        // A restricted airspace of two parts is drawn as its larger part; an implausibly large one is not drawn.
+        [Fact]
+        public void RestrictedAirspaceDrawnAsItsLargestPart()
+        {
+            SelnoTix.NavigationDatabase.Entity.ERestrictedAirspace Airspace(string wkt) => new SelnoTix.NavigationDatabase.Entity.ERestrictedAirspace(1, "EKR1", "R1", 100, 0,
+                Microsoft.SqlServer.Types.SqlGeography.STGeomFromText(new System.Data.SqlTypes.SqlChars(wkt), 4326), SelnoTix.NavigationDatabase.Entity.RestrictedAirspaceType.RESTRICTED);
+            var two = Airspace("MULTIPOLYGON(((12 55, 12.1 55, 12.1 55.1, 12 55.1, 12 55)), ((10 55, 11 55, 11 56, 10 56, 10 55)))");
+            var shape = PPSData.FastroutingData.RestrAreaData.GetMapShape(two);
+            Assert.Equal(("R1", 5, 10d, 11d), (shape.LabelText, shape.Positions.Count, shape.Positions.Min(p => p.Longitude), shape.Positions.Max(p => p.Longitude)));
+            Assert.True(PPSData.FastroutingData.RestrAreaData.IsValidShape(two));
+            Assert.False(PPSData.FastroutingData.RestrAreaData.IsValidShape(Airspace("POLYGON((-60 -40, 60 -40, 60 40, -60 40, -60 -40))")));
+        }
+
         // Fastrouting.ini carries the start data; the argument is its quoted path.
         [Fact]
         public void FastroutingIniWrittenWithTheStartData()
