@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ASConfiguration;
+using SelnoTix.Legacy;
+using UsableEROPSAlternatesSpecifier;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>061 ETOPS alternates specifier (under Xvfb), signed in as the installation's pilot, against the web-service stand-in.</summary>
+    [Collection("WebServices")]
+    public class UsableEROPSAlternatesSpecifierTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        public UsableEROPSAlternatesSpecifierTests(DomainInstallationFixture installation, WebServicesFixture ws)
+        {
+            _ws = ws;
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            _ws.Put("airports.txt", "EGLL;LHR;London Heathrow\nBIKF;KEF;Keflavik\n");
+            var settings = EApplication.GenericInstance.ApplicationSettings;
+            settings.CurrentUser = settings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            PPS2CBSettings.HTTPPath = _ws.Url;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>Pumps the form's messages until done, closing each message box and keeping its caption.</summary>
+        private static List<string> Pump(Func<List<string>, bool> done)
+        {
+            var captions = new List<string>();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    {
+                        captions.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                var watch = Stopwatch.StartNew();
+                while (!done(captions) && watch.Elapsed < TimeSpan.FromSeconds(30)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            }
+            return captions;
+        }
+
+        [Fact]
+        public void IniSeedsTheCurrentListAndTheTickedAlternatesAreWrittenToEropsAltTxt()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "eropsalt-" + Guid.NewGuid().ToString("N"))).FullName;
+            var ini = Path.Combine(dir, "flight.ini");
+            File.WriteAllText(ini, "OUTPUTDIR;" + dir + "\r\nCURRENTAPTLIST;EGLL,BIKF\r\n");
+            using (var form = new SpecifyApts())
+            {
+                form.InitializeCommDir(ini);
+                Assert.Equal("EGLL,BIKF", File.ReadAllText(Path.Combine(dir, "EROPSAlt.txt")));
+                form.LoadAptICAOsFromFile(true);
+                var grid = Find<DataGridView>(form, "dgrApts");
+                var rows = grid.Rows.Cast<DataGridViewRow>().ToDictionary(r => (string)r.Cells["ICAO"].Value);
+                Assert.Equal(new[] { "BIKF", "EGLL" }, rows.Keys.OrderBy(k => k));
+                rows["BIKF"].Cells["Usable"].Value = true;
+                Assert.True(form.WriteSpecifiedEROPSAlternatesToFile(form.GetUsableAlternatesSpecified()));
+            }
+            Assert.Equal("BIKF", File.ReadAllText(Path.Combine(dir, "EROPSAlt.txt")));
+        }
+
+        [Fact]
+        public void UnknownAirportCodeIsRefused()
+        {
+            using (var form = new SpecifyApts())
+            {
+                form.Show();
+                var grid = Find<DataGridView>(form, "dgrApts");
+                // Signed in, the area names load from the service (none yet: "[ None ]").
+                Pump(c => Find<Label>(form, "lblLoadingData").Visible == false || c.Count > 0);
+                var code = Find<TextBox>(form, "txtNewAptIATAorICAO");
+                code.Text = "ZZZZ";
+                form.btnAddApt_ActionOf();
+                Assert.Contains("ICAO Code Not Found", Pump(c => c.Contains("ICAO Code Not Found")));
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => grid.Columns.Contains("ICAO") && (r.Cells["ICAO"].Value as string) == "ZZZZ");
+            }
+        }
+    }
+}
