@@ -301,7 +301,8 @@ namespace WebServicesStandIn
         private string All(string folder)
         {
             string dir = Path.Combine(Store.DataDir, folder);
-            return Directory.Exists(dir) ? string.Join("\n", Directory.GetFiles(dir, "*.txt").OrderBy(f => f).Select(f => File.ReadAllText(f).Trim())) : string.Empty;
+            return Directory.Exists(dir) ? string.Join("\n", Directory.GetFiles(dir, "*.txt").OrderBy(f => f)
+                .Select(f => Path.GetFileNameWithoutExtension(f).ToUpperInvariant() + ";" + Regex.Replace(File.ReadAllText(f).Trim(), @"\s*\r?\n\s*", " "))) : string.Empty;
         }
 
         private string Lookup(Call c, params string[] folders)

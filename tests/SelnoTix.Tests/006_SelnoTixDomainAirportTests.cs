@@ -95,4 +95,46 @@ namespace SelnoTix.Tests
             Assert.Equal(temperature, wx.TemperatureC);
         }
     }
+
+    [Collection("WebServices")]
+    public class AirportWeatherTests : IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        public AirportWeatherTests(WebServicesFixture ws)
+        {
+            _ws = ws;
+        }
+
+        [Fact]
+        public void AirportWeatherAndNotamsFromTheBackEnd()
+        {
+            _ws.Put("users.txt", "pilot;secret;ACME\n");
+            _ws.Put("metar/EKCH.txt", "EKCH 141020Z 24012KT 9999 FEW020 M05/M10 Q0998");
+            _ws.Put("taf/EKCH.txt", "TAF EKCH 140800Z 1409/1515 24012KT\n9999 FEW020");
+            _ws.Put("lta/ESSA.txt", "ESSA LTA TEXT");
+            _ws.Put("notam/EKCH.txt", "A0001/26 RWY 04L CLSD\n\nA0002/26 TWY A CLSD");
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try
+            {
+                var manager = AirportWeatherManager.GetInstance();
+                manager.UpdateAirportWXList();
+                for (int i = 0; i < 300 && manager.GetWXForAirportICAO("ESSA") == null; i++)
+                    System.Threading.Thread.Sleep(100);
+                var ekch = manager.GetWXForAirportICAO("EKCH");
+                Assert.Equal(998, ekch.Pressure.In<HectoPascal>(), 1);
+                Assert.Equal("TAF EKCH 140800Z 1409/1515 24012KT 9999 FEW020", ekch.TafText);
+                Assert.Equal("ESSA LTA TEXT", manager.GetWXForAirportICAO("ESSA").LtaText);
+                var user = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true);
+                string notams = manager.GetNotamForAirport(user, "EKCH");
+                Assert.Contains("A0001/26 RWY 04L CLSD", notams);
+                Assert.Contains("A0002/26 TWY A CLSD", notams);
+            }
+            finally
+            {
+                PPS2CBSettings.HTTPPath = old;
+            }
+        }
+    }
 }
