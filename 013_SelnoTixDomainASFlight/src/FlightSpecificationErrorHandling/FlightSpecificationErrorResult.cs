@@ -10,11 +10,5 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling
         public FlightSpecificationErrorCode ErrorCode { get; set; }
         public string ErrorString { get; set; }
         public bool ErrorOccurred { get; set; }
-
-        public static void SetErrorResultErrorCodeAndErrorString(ref FlightSpecificationErrorResult errorResult, FlightSpecificationErrorCode errorCode, string errorString)
-        {
-            errorResult.ErrorCode = errorCode;
-            errorResult.ErrorString = errorString;
-        }
     }
 }
