@@ -6,6 +6,9 @@ CREATE TABLE Runway (Id INT PRIMARY KEY, Airport INT, Point INT, Length INT);
 -- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC, 5 military TACAN, 6 ILS
 CREATE TABLE VHFNavaid (Id INT PRIMARY KEY, Point INT, Type INT);
 CREATE TABLE NDBNavaid (Id INT PRIMARY KEY, Point INT);
+-- The terminal (airport area) navaids, same columns as the en-route ones.
+CREATE TABLE TerminalVHFNavaid (Id INT PRIMARY KEY, Point INT, Type INT);
+CREATE TABLE TerminalNDBNavaid (Id INT PRIMARY KEY, Point INT);
 -- WaypointType: ARINC 424 type letters ("V" first: VFR waypoint)
 CREATE TABLE Waypoint (Id INT PRIMARY KEY, Point INT, WaypointType NVARCHAR(3), UsageType INT);
 CREATE TABLE TerminalPoint (Id INT PRIMARY KEY, Point INT, Airport INT, PointType NVARCHAR(3));

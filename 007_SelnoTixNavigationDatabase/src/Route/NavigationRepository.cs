@@ -15,7 +15,7 @@ namespace NavigationDatabase.Route
     /// The navigation data of one NAV2 database held in memory: airports with runways, navaids,
     /// waypoints and airways are read on first use; procedures are read per airport.
     /// </summary>
-    public class NavigationRepository
+    public partial class NavigationRepository
     {
         private readonly SqlReader m_Reader;
         private Dictionary<int, EPoint> m_Points;
