@@ -8,6 +8,7 @@ using SelnoTix.Domain.ASNAV.Entity.OrganizedTracks;
 using SelnoTix.Domain.ASNAV.Entity.OrganizedTracks.NATTrack;
 using SelnoTix.Domain.ASNAV.Mediator.Parsers;
 using SelnoTix.Legacy.NavItems;
+using SelnoTix.NavigationDataManager;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -95,12 +96,20 @@ namespace SelnoTix.Tests
             }
         }
 
+        /// <summary>The helper of a data set in the test's catalog (its NavigationDataHelper as the settings would give it).</summary>
+        private NAVDataHelper Helper()
+        {
+            var helper = NAVDataHelper.Instance(new ENAVDataSet(_catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "016", _catalog));
+            helper.NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(_catalog));
+            return helper;
+        }
+
         [Fact]
         public void FirShapeAndGridMoraFromNAV2()
         {
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
             {
-                var helper = NAVDataHelper.Instance(new ENAVDataSet("016", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "016", _catalog));
+                var helper = Helper();
                 var fir = helper.GetFIRUIRList().Single();
                 Assert.Equal(5, fir.Positions.Count);
                 Assert.Equal(new[] { "0", "660" }, new[] { fir.LowerLimit, fir.UpperLimit });
@@ -114,7 +123,7 @@ namespace SelnoTix.Tests
         {
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
             {
-                var helper = NAVDataHelper.Instance(new ENAVDataSet("016", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "016", _catalog));
+                var helper = Helper();
                 Assert.Equal("KAS", helper.FindNavOnAirwayFromNAV2("KAS", "UN872").Identifier);
                 Assert.Null(helper.FindNavOnAirwayFromNAV2("PRAWN", "UN872"));
                 var segments = helper.GetAllNAVAirways().Single(a => a.Identifier == "UN872").Segments;
