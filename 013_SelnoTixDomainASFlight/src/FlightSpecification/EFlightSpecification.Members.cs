@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Selnotix.Domain.Item18;
 using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASEnrouteTerrainAnalysis;
 using SelnoTix.Domain.ASFlight.Entity;
-using SelnoTix.Domain.ASFlight.Entity.EnrouteTerrainAnalysis;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Entity.FlightFuelRules;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification;
@@ -233,34 +233,34 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
             set { SetProperty(ref m_IsExOPSFlight, value, nameof(IsExOPSFlight)); }
         }
 
-        public ERunway DepartureRunway
+        public IRunway DepartureRunway
         {
             get { return m_DepartureRunway; }
-            set { SetProperty(ref m_DepartureRunway, value, nameof(DepartureRunway)); }
+            set { SetProperty(ref m_DepartureRunway, (ERunway)value, nameof(DepartureRunway)); }
         }
 
-        public ERunway DestinationRunway
+        public IRunway DestinationRunway
         {
             get { return m_DestinationRunway; }
-            set { SetProperty(ref m_DestinationRunway, value, nameof(DestinationRunway)); }
+            set { SetProperty(ref m_DestinationRunway, (ERunway)value, nameof(DestinationRunway)); }
         }
 
-        public ERunway ALT1Runway
+        public IRunway ALT1Runway
         {
             get { return m_ALT1Runway; }
-            set { SetProperty(ref m_ALT1Runway, value, nameof(ALT1Runway)); }
+            set { SetProperty(ref m_ALT1Runway, (ERunway)value, nameof(ALT1Runway)); }
         }
 
-        public ERunway ALT2Runway
+        public IRunway ALT2Runway
         {
             get { return m_ALT2Runway; }
-            set { SetProperty(ref m_ALT2Runway, value, nameof(ALT2Runway)); }
+            set { SetProperty(ref m_ALT2Runway, (ERunway)value, nameof(ALT2Runway)); }
         }
 
-        public ERunway DALTRunway
+        public IRunway DALTRunway
         {
             get { return m_DALTRunway; }
-            set { SetProperty(ref m_DALTRunway, value, nameof(DALTRunway)); }
+            set { SetProperty(ref m_DALTRunway, (ERunway)value, nameof(DALTRunway)); }
         }
 
         public bool ShouldUploadFMS
@@ -787,6 +787,8 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         }
 
         public EContingencyFuelSpecification ContigencySpecification { get; set; }
+        public ContingencyFuelSettings ContingencyFuelSettings { get; set; }
+        public EFLTNextLegFlightSpecification NextLegSpecification { get; set; }
 
         public AFTNAddressesCollection UserSpecifiedAFTNAdresses { get; set; }
 

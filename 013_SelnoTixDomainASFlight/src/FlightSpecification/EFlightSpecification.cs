@@ -15,7 +15,6 @@ using ConfigurationUtilities;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using SelnoTix.Domain.ASFlight.Entity.EnrouteTerrainAnalysis;
 using SelnoTix.Domain.ASInterfaces.ClimbDataAdjustments;
 using Selnotix.Domain.Item18;
 using SelnoTix.Domain.ASEnrouteTerrainAnalysis;

@@ -857,7 +857,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
             // Scheduled flights in a non-NORMAL calculation mode keep the SID/STAR filing flags
             // from the file. All other flights take them from user settings and from the
             // per-procedure rules.
-            if (parsedFlightListSource == FlightListSource.Scheduled_Flights && GetCalculationMode(FLT)!=EPPSCalculationMode.NORMAL)
+            if (parsedFlightListSource == FlightListSource.Scheduled_Flights && GetCalculationMode(FLT)!=PPSCalculationMode.Other)
             {
                 flightSpecification.IncludeSIDSTARInATCRoute = FLT.IncludeSIDSTARInATCRoute;
                 flightSpecification.IncludeSIDInATCRoute = FLT.IncludeSIDInATCRoute;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace SelnoTix.Domain.ASFlight.Entity.EnrouteTerrainAnalysis
+namespace SelnoTix.Domain.ASEnrouteTerrainAnalysis
 {
     public enum EnrouteTerrainAnalysisResultStateTypes
     {
