@@ -52,7 +52,11 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
             set { m_subject = value; }
         }
 
-        public global::ASInterfaces.UserInterfaces.IUser User => m_user;
+        public global::ASInterfaces.UserInterfaces.IUser User
+        {
+            get { return m_user; }
+            set { m_user = value; }
+        }
 
         public IEAircraft Aircraft => m_AircraftState?.Aircraft;
 

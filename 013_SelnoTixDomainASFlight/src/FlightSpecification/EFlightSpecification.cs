@@ -8,9 +8,7 @@ using SelnoTix.Domain.ASRoute.FlightRouteController;
 using SelnoTix.Domain.ASRoute.Route_entities;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
-using ASFlight.Entity;
 using ASInterfaces.ManagerInterfaces;
-using ASInterfaces.Utilities.TelemetryHelper;
 using ConfigurationUtilities;
 using System;
 using System.Collections.Generic;
@@ -28,19 +26,15 @@ using SelnoTix.Domain.ASFlight.Entity.FlightLoad;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Entity.GoogleLocalTime;
 using SelnoTix.Business.Configuration.Model;
-using SelnoTix.NavigationDatabase.Interfaces.Data_Management_Interfaces;
 using SelnoTix.Utility.ASUnits.Time;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits;
-using ASFlight.FlightSpecification;
 using System.Globalization;
 using ASConfiguration;
 using SelnoTix.Domain.Crew;
 using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
-using SelnoTix.Domain.ASRuleEngine;
 using ASInterfaces.UserInterfaces;
-using ASFlight.Entity.FlightLoad;
 
 namespace SelnoTix.Domain.ASFlight.FlightSpecification
 {
