@@ -4,7 +4,7 @@ using System.IO;
 using System.Xml.Serialization;
 using RouteImportExportUtility.Converters;
 using RouteImportExportUtility.LegacyTypes;
-using ASConfiguration.EApplication;
+using static ASConfiguration.EApplication;
 using SelnoTix.UIUtilities.ASMessageBox;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Utility.ASErrorHandling;

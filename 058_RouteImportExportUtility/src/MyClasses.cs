@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Text;
 using System.Xml.Serialization;
 using RouteImportExportUtility;
+using PPSData;
 using SelnoTix.UIUtilities.ASMessageBox;
 using ASInterfaces.UserInterfaces;
 using System.Windows;
