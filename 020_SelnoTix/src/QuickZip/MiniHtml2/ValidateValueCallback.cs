@@ -4,3 +4,11 @@ namespace QuickZip.MiniHtml2 {
     /// </summary>
     public delegate void ValidateValueCallback(object sender, ValidateValueEventArgs e);
 }
+
+namespace QuickZip.MiniHtml2 {
+    /// <summary>
+    /// Passed to a ValidateValueCallback when a resource is validated.
+    /// </summary>
+    public class ValidateValueEventArgs : System.EventArgs {
+    }
+}

@@ -5,3 +5,13 @@ namespace SelnoTix.UIUtilities
 	/// </summary>
 	public delegate void IntegerUpDownTextChangedEventHandler(object sender, IntegerUpDownTextChangedEventArgs e);
 }
+
+namespace SelnoTix.UIUtilities
+{
+	/// <summary>
+	/// Raised when the text of an integer up-down box changes.
+	/// </summary>
+	public class IntegerUpDownTextChangedEventArgs : System.EventArgs
+	{
+	}
+}

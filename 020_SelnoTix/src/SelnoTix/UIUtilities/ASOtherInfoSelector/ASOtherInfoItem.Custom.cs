@@ -274,9 +274,9 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                 Longitude = otherAirport.Position.Longitude.ToString() ?? "";
                 // Elevation is restored only for 3D positions, otherwise the old typed value
                 // stays.
-                if (otherAirport.Position is ASSphereCoord3D)
+                if (otherAirport.Position is ASSphereCoord3D position3D)
                 {
-                    Elevation = otherAirport.Position.Elevation.ToString() ?? "";
+                    Elevation = position3D.Elevation.ToString() ?? "";
                 }
             }
             else

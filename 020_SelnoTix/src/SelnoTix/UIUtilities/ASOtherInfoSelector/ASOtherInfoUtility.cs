@@ -5,7 +5,6 @@ using System.Reflection;
 
 using Selnotix.Domain.Item18;
 using Selnotix.Domain.Item18.Entries;
-using SelnoTix.Utilities.EnumUtilities;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -60,14 +59,14 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
 
             foreach (var remarkItem in remarkItems)
             {
-                if (remarkItem.Source == Item18Sources.USER)
+                if (remarkItem.Source == Item18Sources.User)
                 {
                     // User remarks are cleared on every user item, so only the last user remark
                     // item decides the result.
-                    item18clone.Remarks.Clear(Item18Sources.USER);
+                    item18clone.Remarks.Clear(Item18Sources.User);
                     if (remarkItem.IsSelected && remarkItem.HasValue)
                     {
-                        item18clone.Remarks.AddEntry(new RMK(remarkItem.ItemValue, Item18Sources.USER));
+                        item18clone.Remarks.AddEntry(new RMK(remarkItem.ItemValue, Item18Sources.User));
                     }
                 }
                 else
@@ -93,15 +92,15 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             switch (item.ItemIndicator)
             {
                 case "STS":
-                    return Selnotix.Domain.Item18.Entries.STS.Create(item.ItemValue, Item18Sources.USER);
+                    return Selnotix.Domain.Item18.Entries.STS.Create(item.ItemValue, Item18Sources.User);
                 case "PBN":
-                    return Selnotix.Domain.Item18.Entries.PBN.Create(item.ItemValue, Item18Sources.USER);
+                    return Selnotix.Domain.Item18.Entries.PBN.Create(item.ItemValue, Item18Sources.User);
                 case "DOF":
                     // DOF values must be exactly six digits in yyMMdd form. Anything else throws a
                     // FormatException.
-                    return new Selnotix.Domain.Item18.Entries.DOF(DateTime.ParseExact(item.ItemValue, "yyMMdd", System.Globalization.CultureInfo.InvariantCulture), Item18Sources.USER);
+                    return new Selnotix.Domain.Item18.Entries.DOF(DateTime.ParseExact(item.ItemValue, "yyMMdd", System.Globalization.CultureInfo.InvariantCulture), Item18Sources.User);
                 case "EUR":
-                    return Selnotix.Domain.Item18.Entries.EUR.Create(item.ItemValue, Item18Sources.USER);
+                    return Selnotix.Domain.Item18.Entries.EUR.Create(item.ItemValue, Item18Sources.User);
                 default:
                     // Other indicators are resolved by type and built by reflection. The type
                     // needs a constructor that takes the value and the source.
@@ -112,7 +111,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                         throw new InvalidOperationException("Cannot convert item of type: " + item.ItemIndicator + " to Item18Entry");
                     }
 
-                    var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.USER);
+                    var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User);
                     Item18Entry returnVal = obj as Item18Entry;
 
                     if (returnVal == null)
@@ -133,7 +132,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                 throw new InvalidOperationException("Cannot convert item of type: " + item.ItemIndicator + " to Item18Entry");
             }
 
-            var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.USER);
+            var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User);
             Item18Entry returnVal = obj as Item18Entry;
 
             if (returnVal == null)
@@ -150,70 +149,70 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             switch (itemIndicator)
             {
                 case "STS":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.STS>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.STS>(Item18Sources.User);
                     break;
                 case "PBN":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.PBN>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.PBN>(Item18Sources.User);
                     break;
                 case "NAV":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.NAV>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.NAV>(Item18Sources.User);
                     break;
                 case "COM":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.COM>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.COM>(Item18Sources.User);
                     break;
                 case "DAT":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DAT>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DAT>(Item18Sources.User);
                     break;
                 case "SUR":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.SUR>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.SUR>(Item18Sources.User);
                     break;
                 case "DOF":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DOF>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DOF>(Item18Sources.User);
                     break;
                 case "REG":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.REG>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.REG>(Item18Sources.User);
                     break;
                 case "EET":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.EET>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.EET>(Item18Sources.User);
                     break;
                 case "SEL":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.SEL>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.SEL>(Item18Sources.User);
                     break;
                 case "TYP":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.TYP>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.TYP>(Item18Sources.User);
                     break;
                 case "CODE":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.CODE>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.CODE>(Item18Sources.User);
                     break;
                 case "DLE":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DLE>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.DLE>(Item18Sources.User);
                     break;
                 case "OPR":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.OPR>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.OPR>(Item18Sources.User);
                     break;
                 case "ORGN":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.ORGN>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.ORGN>(Item18Sources.User);
                     break;
                 case "PER":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.PER>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.PER>(Item18Sources.User);
                     break;
                 case "RALT":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RALT>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RALT>(Item18Sources.User);
                     break;
                 case "TALT":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.TALT>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.TALT>(Item18Sources.User);
                     break;
                 case "RIF":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RIF>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RIF>(Item18Sources.User);
                     break;
                 case "RVR":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RVR>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RVR>(Item18Sources.User);
                     break;
                 case "RFP":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RFP>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.RFP>(Item18Sources.User);
                     break;
                 case "EUR":
-                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.EUR>(Item18Sources.USER);
+                    item18.ClearEntry<Selnotix.Domain.Item18.Entries.EUR>(Item18Sources.User);
                     return;
             }
         }

@@ -42,7 +42,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                 
                 // The guard applies only when the first item of the source is NoSTS. The source
                 // must therefore list NoSTS first and must not be empty, or indexing [0] throws.
-                if (itembasecickk[0].Code == STSCodes.NoSTS.ToString())
+                if (itembasecickk[0].Code == STSCodes.None.ToString())
                 {
 
                     OtherInfoCodeSelector s = sender as OtherInfoCodeSelector;
@@ -53,7 +53,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                         // The confirmation runs only when the NoSTS code was not already in
                         // CodeText, or when something else is selected alongside it. Reselecting a
                         // sole NoSTS that is already stored passes through without asking.
-                        if (CodeText == null || !CodeText.Contains(STSCodes.NoSTS.ToString()) || s.SelectedItems.Count > 1)
+                        if (CodeText == null || !CodeText.Contains(STSCodes.None.ToString()) || s.SelectedItems.Count > 1)
                         {
 
                             if (e.AddedItems.Contains(itembasecickk[0]))

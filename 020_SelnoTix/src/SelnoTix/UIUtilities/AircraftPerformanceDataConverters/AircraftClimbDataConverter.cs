@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ASUnits;
+using SelnoTix.Utility.ASUnits;
 
 namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
 {

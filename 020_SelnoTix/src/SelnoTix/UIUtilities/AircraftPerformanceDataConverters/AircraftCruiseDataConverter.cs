@@ -5,18 +5,11 @@ using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.UIUtilities.AircraftViewer;
 using SelnoTix.UIUtilities.AircraftViewer.CruiseProfiles;
-using SelnoTix.UIUtilities.AircraftViewer.MinimumFuelOnBoardProfiles;
-using SelnoTix.UIUtilities.AircraftViewer.QuebecBrestProfiles;
-using SelnoTix.UIUtilities.AircraftViewer.ReserveFuelProfiles;
-using SelnoTix.UIUtilities.AircraftViewer.TakeOffProfiles;
-using SelnoTix.UIUtilities.AircraftViewer.TripFuelProfiles;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
-using SelnoTix.UIUtilities.AircraftViewer.VolumeProfiles;
 using SelnoTix.UIUtilities.AircraftViewer.WeightLimits;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Pressure;
-using ASUnits;
 
 namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
 {

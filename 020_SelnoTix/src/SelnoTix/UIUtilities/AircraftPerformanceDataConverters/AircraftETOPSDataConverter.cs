@@ -9,7 +9,6 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.ASMass;
-using Route.Entities.Servicinginformation;
 using SelnoTix.UIUtilities.AircraftViewer.WeightLimits;
 using SelnoTix.UIUtilities.AircraftViewer.ETOPSProfiles;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;

@@ -6,6 +6,7 @@ using SelnoTix.Domain;
 using SelnoTix.UIUtilities.AircraftViewer.HoldingProfiles;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
 using SelnoTix.Utility.ASUnits;
+using SelnoTix.Utility.ASUnits.ASMass;
 
 namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
 {

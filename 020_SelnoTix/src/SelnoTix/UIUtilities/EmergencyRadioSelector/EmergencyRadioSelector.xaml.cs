@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SelnoTix.UIUtilities.AircraftViewer;
 using SelnoTix.UIUtilities.AircraftViewer.AircraftData;
-using ASAircraft_v_0_5.EmergencyRadioClasses;
 
 namespace SelnoTix.UIUtilities.EmergencyRadioSelector
 {

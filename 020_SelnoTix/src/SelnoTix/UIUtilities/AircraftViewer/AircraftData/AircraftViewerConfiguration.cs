@@ -1,5 +1,4 @@
 using SelnoTix.UIUtilities.AircraftViewer.MassAndBalance;
-using SelnoTix.UIUtilities.AircraftViewer.MassAndBalance.Analysis;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using System.Collections.Generic;

@@ -11,6 +11,10 @@ namespace SelnoTix.UIUtilities.AircraftViewer.AircraftData {
 
         public bool IsPriorityVisible { get; set; }
 
+        public void ChangePaxLoadStrategy(AircraftViewerPaxLoadStrategy paxLoadStrategy) {
+            IsPriorityVisible = ShouldPaxPriorityBeVisible(paxLoadStrategy);
+        }
+
         /// <summary>
         /// Priority is hidden only for the BestCG strategy; every other strategy shows it.
         /// </summary>

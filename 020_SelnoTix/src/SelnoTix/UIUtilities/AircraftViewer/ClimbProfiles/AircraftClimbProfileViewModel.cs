@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using GalaSoft.MvvmLight;
-using ASConfigurations;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
 
 namespace SelnoTix.UIUtilities.AircraftViewer.ClimbProfiles

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
 using SelnoTix.Utility.ASUnits.ASMass;
-using ASConfigurations;
 using GalaSoft.MvvmLight;
 
 namespace SelnoTix.UIUtilities.AircraftViewer.ClimbProfiles

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using GalaSoft.MvvmLight;
-using ASConfigurations;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
 using SelnoTix.Utility.ASUnits.ASMass;
 

@@ -1,7 +1,5 @@
-using ASConfigurations;
 using System.Collections.Generic;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
-using Configuration;
 
 namespace SelnoTix.UIUtilities.AircraftViewer.ClimbProfiles
 {

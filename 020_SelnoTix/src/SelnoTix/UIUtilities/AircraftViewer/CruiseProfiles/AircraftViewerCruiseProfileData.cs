@@ -1,4 +1,3 @@
-using ASConfigurations;
 using System.Collections.Generic;
 using SelnoTix.UIUtilities.AircraftViewer.Utilities;
 using SelnoTix.UIUtilities.AircraftViewer.WeightLimits;
