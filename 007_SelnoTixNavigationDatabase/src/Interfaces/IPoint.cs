@@ -29,7 +29,8 @@ namespace SelnoTix.NavigationDatabase.Interfaces
     public enum AirportTypeEnum
     {
         AD,
-        Civil
+        Civil,
+        Intl
     }
 
     public interface IAirport : IPoint, Identifiable<string>
