@@ -86,13 +86,31 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         public bool IsLocalFlight => DepartureAirport != null && DestinationAirport != null
             && DepartureAirport.Identifier == DestinationAirport.Identifier;
 
+        /// <summary>A local flight can only be planned along a route of its own.</summary>
+        public bool IsLocalFlightValid => !IsLocalFlight || FlightRoute != null;
+
+        /// <summary>The error text for a local flight without a route, empty otherwise.</summary>
+        public string ValidateLocalFlightMissingRoute()
+        {
+            return IsLocalFlightValid ? string.Empty
+                : string.Format("Local flight {0} has no route: a flight back to its departure airport needs one", MagicString);
+        }
+
         /// <summary>Short text naming the flight in logs and mails: flight number and airport pair.</summary>
         public string MagicString => string.Format("{0} {1}-{2}", FLTNumber,
             DepartureAirport != null ? DepartureAirport.Identifier : "DEP", DestinationAirport != null ? DestinationAirport.Identifier : "DEST");
 
         public string MagicStringWithTime => MagicString + " " + DepartureTime.ToString("yyyyMMddHHmm", System.Globalization.CultureInfo.InvariantCulture);
 
-        public void SetFlightLevel(int flightLevel, EFlightLevelSource source) { Flightlevel = flightLevel; }
+        /// <summary>Where the main route's flight level last came from.</summary>
+        public EFlightLevelSource LatestFlightLevelSource { get; private set; }
+
+        public void SetFlightLevel(int flightLevel, EFlightLevelSource source)
+        {
+            Flightlevel = flightLevel;
+            LatestFlightLevelSource = source;
+        }
+
         public void SetFlightLevelAlt1(int flightLevel, EFlightLevelSource source) { FlightlevelAlt1 = flightLevel; }
         public void SetFlightLevelAlt2(int flightLevel, EFlightLevelSource source) { FlightlevelAlt2 = flightLevel; }
         public void SetFlightLevelDAlt(int flightLevel, EFlightLevelSource source) { FlightlevelDAlt = flightLevel; }
