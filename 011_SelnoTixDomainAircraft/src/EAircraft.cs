@@ -11,7 +11,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// One aircraft of the user: its type, fuel figures and operating data.
 	/// </summary>
-	public class EAircraft : IEAircraft
+	public partial class EAircraft : IEAircraft
 	{
 		public string Name { get; set; }
 		public string TailNumber { get; set; }
@@ -119,7 +119,7 @@ namespace SelnoTix.Domain.Aircraft
 		public string Information { get; }
 	}
 
-	public class EAircraftType : IEAircraftType
+	public partial class EAircraftType : IEAircraftType
 	{
 		public EAircraftType()
 		{
@@ -173,14 +173,14 @@ namespace SelnoTix.Domain.Aircraft
 		public EStructureSpecification StructureSpecification { get; }
 	}
 
-	public class EAircraftStructureProfileList : List<EAircraftStructureProfile>
+	public partial class EAircraftStructureProfileList : List<EAircraftStructureProfile>
 	{
 	}
 
 	/// <summary>
 	/// The aircraft as loaded for one flight.
 	/// </summary>
-	public class EAircraftState : IEAircraftState
+	public partial class EAircraftState : IEAircraftState
 	{
 		public EAircraftState(IEAircraft aircraft, EStructure structure)
 		{
@@ -221,19 +221,19 @@ namespace SelnoTix.Domain.Aircraft
 		public EPaxCompartmentList PaxCompartmentList { get; }
 	}
 
-	public class ECargoCompartmentList : List<ECargoCompartment>
+	public partial class ECargoCompartmentList : List<ECargoCompartment>
 	{
 	}
 
-	public class ECrewCompartmentList : List<ECrewCompartment>, IECrewCompartmentList
+	public partial class ECrewCompartmentList : List<ECrewCompartment>, IECrewCompartmentList
 	{
 	}
 
-	public class EFuelTankList : List<EFuelTank>
+	public partial class EFuelTankList : List<EFuelTank>
 	{
 	}
 
-	public class EPaxCompartmentList : List<EPaxCompartment>
+	public partial class EPaxCompartmentList : List<EPaxCompartment>
 	{
 	}
 }

@@ -33,6 +33,7 @@ namespace ConfigurationUtilities
                 RiskAssessment = Read<SelnoTix.Domain.Configurations.Entity.Settings.ERiskAssessmentSettings>(user, "RiskAssessmentSettings.json"),
                 FuelPrices = Read<FuelPricesSettings>(user, "FuelPriceSettings.json"),
                 DocumentLayouts = Read<DocumentLayoutsSettings>(user, "DocumentLayoutSettings.json"),
+                StamData = Read<StamDataSettings>(user, "StamDataSettings.json"),
             };
         }
 

@@ -10,6 +10,14 @@ namespace SelnoTix.Business.Configuration.Model
         public ERiskAssessmentSettings RiskAssessment { get; set; }
         public FuelPricesSettings FuelPrices { get; set; }
         public DocumentLayoutsSettings DocumentLayouts { get; set; }
+        public StamDataSettings StamData { get; set; }
+    }
+
+    /// <summary>The account's base (stam) data flags a new flight starts from.</summary>
+    public class StamDataSettings
+    {
+        public bool IncludeSIDSTARInATC { get; set; }
+        public bool UseEuroAsDefaultCurrency { get; set; }
     }
 
     /// <summary>The feature settings with the flags under the *Bool names the callers read.</summary>

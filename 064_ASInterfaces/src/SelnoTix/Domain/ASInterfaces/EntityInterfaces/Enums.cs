@@ -57,12 +57,12 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 
     public enum ELoadTypes
     {
-        Cargo,
-        PAYLOAD,
-        Payload,
-        ZFM,
-        ZeroFuelMass,
-        ZeroFuelWeight
+        Cargo = 1,
+        PAYLOAD = 2,
+        Payload = 2,
+        ZFM = 3,
+        ZeroFuelMass = 3,
+        ZeroFuelWeight = 3
     }
 
     public enum FlightStage
@@ -72,18 +72,18 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 
     public enum FuelLoadPolicyType
     {
-        Combination,
-        Computed,
-        Manual,
-        ManuallySpecifiedPolicy,
-        MaxFuel,
-        MinFuel,
-        MinISA,
-        MinRequired,
-        MinWithoutNextLeg,
-        NextLeg,
-        NotDefined,
-        Value
+        Combination = 5,
+        Computed = 3,
+        Manual = 2,
+        ManuallySpecifiedPolicy = 8,
+        MaxFuel = 7,
+        MinFuel = 0,
+        MinISA = 1,
+        MinRequired = 9,
+        MinWithoutNextLeg = 4,
+        NextLeg = 10,
+        NotDefined = 11,
+        Value = 12
     }
 
     public enum NavPointSource

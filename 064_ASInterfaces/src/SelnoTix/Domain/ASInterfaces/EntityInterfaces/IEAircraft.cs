@@ -17,6 +17,9 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         ASMass DestApproachFuel { get; }
         ASMass MinAlternateFuel { get; }
         double OperationalCost { get; }
+        double SpeedDeviation { get; }
+        double FuelBurnDeviation { get; }
+        IEAircraftFMS FMS { get; }
         bool ShouldPrintSingleEngineOpsReport { get; }
         bool UseEnRouteAlternate { get; }
         bool DisableAutomaticETOPSAddFuel { get; }

@@ -7,5 +7,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         IEAircraft GetAircraft(string aircraftName);
         IEAircraft GetAircraftByTailNumber(string tailNumber);
         IEnumerable<IEAircraft> GetAllAircrafts();
+        void Clean();
     }
 }

@@ -1,0 +1,66 @@
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SelnoTix.Domain.Aircraft
+{
+	/// <summary>
+	/// What a flight reads from its aircraft beyond the AC6 data: FMS set-up and calculation flags.
+	/// </summary>
+	public partial class EAircraft
+	{
+		public IEAircraftFMS FMS { get; set; }
+		public List<IFMSProvider> FMSProviders { get; } = new List<IFMSProvider>();
+		public bool UseNJARCalculation { get; set; }
+		public bool HasCustomDataSet => !string.IsNullOrEmpty(CustomDataSetFolder);
+	}
+
+	/// <summary>
+	/// The default configuration is the AC6 file's first configuration block (id 0).
+	/// </summary>
+	public partial class EAircraftStructureProfileList
+	{
+		public bool ContainsDefault()
+		{
+			return GetDefault() != null;
+		}
+
+		public EAircraftStructureProfile GetDefault()
+		{
+			return this.FirstOrDefault(p => p != null && p.Id == 0);
+		}
+
+		public new IEnumerator<EAircraftStructureProfile> GetEnumerator()
+		{
+			return base.GetEnumerator();
+		}
+	}
+
+	/// <summary>
+	/// ATC type of flight (ICAO item 8: S scheduled, N non-scheduled, G general aviation, M military, X other).
+	/// </summary>
+	public class EATCTypeOfFlight : IEATCTypeOfFlight
+	{
+		public EATCTypeOfFlight(IEATCTypeOfFlightEnum type)
+		{
+			Type = type;
+		}
+
+		/// <summary>An unknown letter gives the enum's first value (S).</summary>
+		public EATCTypeOfFlight(string shortDescription)
+		{
+			System.Enum.TryParse((shortDescription ?? "").Trim().ToUpperInvariant(), out IEATCTypeOfFlightEnum type);
+			Type = type;
+		}
+
+		public IEATCTypeOfFlightEnum Type { get; }
+
+		public string ShortDescription => Type.ToString();
+
+		public static List<EATCTypeOfFlight> GetAllTypes()
+		{
+			return new[] { IEATCTypeOfFlightEnum.S, IEATCTypeOfFlightEnum.N, IEATCTypeOfFlightEnum.G, IEATCTypeOfFlightEnum.M, IEATCTypeOfFlightEnum.X }
+				.Select(t => new EATCTypeOfFlight(t)).ToList();
+		}
+	}
+}
