@@ -10,10 +10,10 @@ using SelnoTix.UIInfrastructure.ViewModels;
 using GalaSoft.MvvmLight.Command;
 using SelnoTix.Domain.Configurations.Entity.Users;
 using ConfigurationUtilities;
-using SelnoTix.SelnoTixBusinessConfigModel;
 using SelnoTix.Domain.Users;
 using SelnoTix.Business.Configuration.Model;
 using SelnoTix.Domain.Configurations.Mediator.User;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 
 namespace SelnoTix.UIUtilities.LogIn
 {
