@@ -5,6 +5,15 @@ using SelnoTix.Domain.ASFlight.FlightPhase;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASFlight.PPSEXECalculationHandling;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using ASConfiguration;
+using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASInterfaces.DependencyInjection;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
+using Unity;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -61,6 +70,47 @@ namespace SelnoTix.Tests
 
             Assert.Equal(new[] { "AJ", "AK" }, settings.Select(s => s.CodeName));
             Assert.Equal(true, settings.First().Value);
+        }
+    }
+
+    public class PPSSettingsBuilderTests : IClassFixture<DomainInstallationFixture>
+    {
+        // The user's settings: the named values, every other member its type's default.
+        private class UserSettingsProxy : RealProxy
+        {
+            private readonly Dictionary<string, object> m_Values;
+            public UserSettingsProxy(Dictionary<string, object> values) : base(typeof(IUserSettings)) { m_Values = values; }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var method = (MethodInfo)call.MethodBase;
+                if (!m_Values.TryGetValue(method.Name.Replace("get_", ""), out var value) && method.ReturnType.IsValueType)
+                    value = Activator.CreateInstance(method.ReturnType);
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        // User preferences under their two-letter codes, an aircraft's code-42 list switching one on,
+        // and the account's printer page layout.
+        [Fact]
+        public void UserSettingsWithAircraftOverrideAndPrinterLayout()
+        {
+            var settings = new Dictionary<string, object> { { "AutoPax", false }, { "UseDYNA", true }, { "DisableAdditionalFuel", false } };
+            ASServiceLocator.Services.RegisterInstance(typeof(IUserSettings), new UserSettingsProxy(settings).GetTransparentProxy());
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var dir = EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.CompanySettings, user.CurrentAccount).Path;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "PrinterSettings.json"), "{\"Portrait\":{\"PageWidthChar\":96,\"FontSize\":9}}");
+
+            var all = new PPSSettingsBuilder(user, new EAircraft { AircraftCode42Settings = "AJ BL" }).GetAllSettings().ToDictionary(s => s.CodeName, s => s.Value);
+
+            Assert.Equal(true, all["AJ"]);
+            Assert.Equal(true, all["AQ"]);
+            Assert.Equal(false, all["AM"]);
+            Assert.Equal(true, all["BL"]);
+            Assert.Equal(96, all["PortraitPageWidth"]);
+            Assert.Equal(9, all["PortraitFontSize"]);
+            Assert.Equal(0, all["LandscapePageWidth"]);
         }
     }
 }

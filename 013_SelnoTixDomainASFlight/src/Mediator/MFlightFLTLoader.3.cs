@@ -9,32 +9,23 @@ using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.Entity;
 using SelnoTix.Domain.ASFlight.Entity.GoogleLocalTime;
 using SelnoTix.Domain.ASFlight.Entity.StandardAlternate;
-using SelnoTix.Domain.ASFlight.Entity.Holding;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling;
-using SelnoTix.Domain.ASFlight.Mediator.Abstract.Loaders;
 using SelnoTix.Domain.ASFlight.Mediator.Adapters;
-using SelnoTix.Domain.ASFlight.Simulator.Entity.AircraftPerformance;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.Enums;
 using SelnoTix.Domain.ASRoute.Entity;
 using SelnoTix.Domain.ASRoute.ExtentionMethods;
-using SelnoTix.Infrastructure.Utility;
-using SelnoTix.Infrastructure.Utility.Unsorted;
 
 using SelnoTix.LegacyFoundation.LanvaDex;
 
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
 
-using SelnoTix.Utility.ASACDataFileFoundation;
 using SelnoTix.Utility.ASErrorHandling;
-using SelnoTix.Utility.ASFoundation.Utilities;
 using SelnoTix.Utility.TalnoRex;
 using SelnoTix.Utility.ASStringUtility;
-using SelnoTix.Utility.ASUnits.Force;
 using SelnoTix.Utility.ASUnits.Length;
-using SelnoTix.Utility.ASUnits.Weight;
 
 using ConfigurationUtilities;
 

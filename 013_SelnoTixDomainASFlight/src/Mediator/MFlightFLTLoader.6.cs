@@ -9,7 +9,6 @@ using SelnoTix.Domain.ASLocation;
 using SelnoTix.Domain.Crew;
 using SelnoTix.LegacyFoundation.LanvaDex;
 using SelnoTix.Utility.ASErrorHandling;
-using ASConfigurations;
 using SelnoTix.Utility.ASUnits.ASMass;
 
 

@@ -1,3 +1,5 @@
+using System;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Domain.Configurations.Entity.Settings;
 
 namespace SelnoTix.Business.Configuration.Model
@@ -11,6 +13,23 @@ namespace SelnoTix.Business.Configuration.Model
         public FuelPricesSettings FuelPrices { get; set; }
         public DocumentLayoutsSettings DocumentLayouts { get; set; }
         public StamDataSettings StamData { get; set; }
+        public PrintingSettings Printing { get; set; }
+    }
+
+    /// <summary>The page layout of the flight log printouts (portrait, landscape) and of the price offer.</summary>
+    public class PrintingSettings
+    {
+        public PrinterPageSettings Portrait { get; set; } = new PrinterPageSettings();
+        public PrinterPageSettings Landscape { get; set; } = new PrinterPageSettings();
+        public PrinterPageSettings PriceOffer { get; set; } = new PrinterPageSettings();
+    }
+
+    public class PrinterPageSettings
+    {
+        public int PageWidthChar { get; set; }
+        public int PageLengthLines { get; set; }
+        public int FontSize { get; set; }
+        public int MarginLeft { get; set; }
     }
 
     /// <summary>The account's base (stam) data flags a new flight starts from.</summary>
