@@ -33,7 +33,6 @@ namespace ConfigurationUtilities
                 RiskAssessment = Read<SelnoTix.Domain.Configurations.Entity.Settings.ERiskAssessmentSettings>(user, "RiskAssessmentSettings.json"),
                 FuelPrices = Read<FuelPricesSettings>(user, "FuelPriceSettings.json"),
                 DocumentLayouts = Read<DocumentLayoutsSettings>(user, "DocumentLayoutSettings.json"),
-                StamDataSource = () => ASConfiguration.EApplication.UserInstance(user).UserSettings,
                 StamData = Read<StamDataSettings>(user, "StamDataSettings.json"),
                 Printing = Read<PrintingSettings>(user, "PrinterSettings.json"),
             };
