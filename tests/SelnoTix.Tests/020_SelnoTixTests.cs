@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using ASConfiguration;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
+using SelnoTix.Domain.Configurations.Entity.Users;
+using SelnoTix.Domain.Configurations.Mediator.User;
+using SelnoTix.UIUtilities.LogIn;
+using Selnotix.Domain.Item18;
+using SelnoTix.UIUtilities.AircraftViewer;
+using SelnoTix.UIUtilities.ASEquipmentsSelector;
+using SelnoTix.UIUtilities.ASOtherInfoSelector;
+using SelnoTix.UIUtilities.Converters;
+using SelnoTix.Utility.ASUnits.ASMass;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    public class UIUtilitiesTests : IClassFixture<DomainInstallationFixture>
+    {
+        // Checked against the installed user ABCPILOT (password "secret") through the offline cache;
+        // the account's FeaturesSettings.json asks to keep the log-in over a restart.
+        [Fact]
+        public void LogInRefusesAWrongPasswordAndAcceptsTheRightOne()
+        {
+            var settings = EApplication.GenericInstance.ApplicationSettings;
+            var pilot = settings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            settings.OfflineModeEnabled = true;
+            new UserCaching().CacheUserLocally(pilot);
+            var companySettings = Directory.CreateDirectory(settings.GetSharedDataDir(PPSDataType.CompanySettings, pilot.CurrentAccount).Path).FullName;
+            File.WriteAllText(Path.Combine(companySettings, "FeaturesSettings.json"),
+                "{\"AutoLogInSettings\": \"WithoutPurgeOnRestart\"}");
+            int successes = 0;
+            var login = new LogInViewModel { AfterSuccessfullLogIn = () => successes++ };
+            login.PerformLogIn(pilot);
+            Assert.True(login.ShowLogIn);
+            Assert.Equal("ABCPILOT", login.UserName);
+
+            login.Password = "wrong";
+            login.CloseCommand.Execute(null);
+            Assert.Equal("Invalid username or password. Please try again.", login.LogInError);
+            Assert.Null(login.AssociatedUser);
+
+            login.Password = "secret";
+            login.CloseCommand.Execute(null);
+            Assert.Null(login.LogInError);
+            Assert.Same(pilot, login.AssociatedUser);
+            Assert.False(login.ShowLogIn);
+            Assert.True(MLoginManager.Instance().LoggedInUsers.ContainsKey(pilot));
+
+            login.PerformLogIn(pilot);
+            Assert.False(login.ShowLogIn);
+            Assert.Equal(2, successes);
+        }
+
+        private static ObservableCollection<ASEquipSelectorItem> Item10A(params string[] ticked)
+        {
+            var items = new ObservableCollection<ASEquipSelectorItem>(ASEquipSelectorItem.GetAvailableEquipment10ASelectorItems());
+            foreach (var item in items.Where(i => ticked.Contains(i.Code)))
+                item.IsSelected = true;
+            return items;
+        }
+
+        // The selector writes the ticked codes in ICAO order (S first); "N" wins over any tick.
+        [Fact]
+        public void EquipmentCodeIsWrittenInIcaoOrderFromTheTickedItems()
+        {
+            Assert.Equal("SDE2GY", ASEquipmentsUtility.Instance.GenerateEquipmentsCode(Item10A("Y", "G", "E2", "D", "S"), false));
+            Assert.Equal("N", ASEquipmentsUtility.Instance.GenerateEquipmentsCode(Item10A("S"), true));
+        }
+
+        // A code out of order is refused when read back, but can be reordered.
+        [Fact]
+        public void EquipmentCodeIsParsedBackAndReordered()
+        {
+            var items = Item10A();
+            bool none = false;
+            Assert.True(ASEquipmentsUtility.Instance.TryParseEquipmentsCode("SE2J1", items, ref none));
+            Assert.Equal(new[] { "S", "E2", "J1" }, items.Where(i => i.IsSelected).Select(i => i.Code));
+            Assert.False(ASEquipmentsUtility.Instance.TryParseEquipmentsCode("GS", items, ref none));
+            Assert.Equal("SG", ASEquipmentsUtility.Instance.TryReorderingEquipmentsCode("GS", Item10A()).EquipmentsCode);
+        }
+
+        // Each item shows its item 18 part: the other sources' value until the user selects his own.
+        // (The whole container, ASOtherInfoUtility.CreateUpdatedItem18Container, also tests for the
+        // airport item, whose Visibility field needs PresentationCore, which Mono lacks.)
+        [Fact]
+        public void OtherInfoItemsGiveTheirItem18Text()
+        {
+            var item18 = new Item18Container();
+            item18.TryAddFromString("REG/OYABC", Item18Sources.Aircraft, out _);
+            var items = OtherInfoItemFactory.CreateOtherInfoItems(item18, new List<string> { "DOF" });
+            var reg = (ASOtherInfoItem)items.First(i => i.ItemIndicator == "REG");
+            Assert.Equal("REG/OYABC", reg.ToString());
+            reg.ItemValue = "OYXYZ";
+            reg.IsSelected = true;
+            Assert.Equal("REG/OYXYZ", reg.ToString());
+            Assert.Equal("", items.First(i => i.ItemIndicator == "STS").ToString());
+            Assert.False(items.First(i => i.ItemIndicator == "DOF").IsEnabled);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AircraftWeightConvertsToAMassAndBack(bool inKilograms)
+        {
+            IMassUnit unit = inKilograms ? new Kilogram() : (IMassUnit)new Pound();
+            var weight = WeightHelper.ConvertWeight(ASMass.Create(22046.2, new Pound()), unit);
+            Assert.Equal(inKilograms ? AircraftdataWeightUnit.Kg : AircraftdataWeightUnit.Lbs, weight.Unit);
+            Assert.Equal(inKilograms ? 10000 : 22046.2, weight.Value, 0);
+            Assert.Equal(22046.2, AircraftViewerASMassConverter.ConvertToASMass(weight).In(new Pound()), 3);
+        }
+    }
+}
