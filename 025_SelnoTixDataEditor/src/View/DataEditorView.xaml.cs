@@ -48,7 +48,7 @@ namespace SelnoTix.DataEditor.View
         private void Grid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             var item = ItemOf(sender);
-            if (item != null && e.EditAction == DataGridEditAction.Commit)
+            if (item != null && e.EditAction == DataGridEditAction.Commit && !e.Cancel)
             {
                 item.IsDirty = true;
             }
