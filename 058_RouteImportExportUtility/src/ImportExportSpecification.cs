@@ -138,9 +138,9 @@ namespace RouteImportExportUtility
     public class ImportSpecification : ImportExportSpecificationBase
     {
         /// <summary>
-        /// Takes the delimiter from the file's first line (tab, semicolon or comma, in that order;
-        /// none means fixed width is not describable, so comma is used) and one string field per
-        /// importable route field, in the order of StoredRouteImportFields.
+        /// Reads the file as delimited: the delimiter is the first of tab, semicolon and comma that
+        /// the first line holds (comma if none), and the columns are the importable route fields
+        /// as strings, in the order of StoredRouteImportFields.
         /// </summary>
         public void InitializeSpecificationFromDataFile(string fileName)
         {
