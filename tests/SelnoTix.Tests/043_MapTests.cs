@@ -27,7 +27,8 @@ namespace SelnoTix.Tests
             sql.CreateCatalog(_catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
             sql.Execute(_catalog,
                 "INSERT INTO Point (Id, Latitude, Longitude, Identifier, ICAO) VALUES (1, 55.5, 9.5, 'SKR', 'EK'), (2, 56.5, 14.5, 'HMS', 'ES');" +
-                "INSERT INTO VHFNavaid VALUES (1, 1, 1), (2, 2, 1);" +
+                "INSERT INTO Point (Id, Latitude, Longitude, Identifier, ICAO) VALUES (3, 57.5, 11.0, 'IGO', 'EK'), (4, 55.0, 13.0, 'TVO', 'EK');" +
+                "INSERT INTO VHFNavaid VALUES (1, 1, 1), (2, 2, 1), (3, 3, 6); INSERT INTO TerminalVHFNavaid VALUES (1, 4, 0);" +
                 "INSERT INTO Airway VALUES (1, 'N872'); INSERT INTO AirwaySegment (Id, Airway, [Order], FromPoint, ToPoint, Direction) VALUES (1, 1, 1, 1, 2, 0);");
         }
 
@@ -36,28 +37,37 @@ namespace SelnoTix.Tests
 
         private static bool Near(Color a, Color b) => Math.Abs(a.R - b.R) < 24 && Math.Abs(a.G - b.G) < 24 && Math.Abs(a.B - b.B) < 24;
 
+        /// <summary>The start data of a route from EKBI to ESMS at FL300 and a 600x400 map of 54N008E-58N016E.</summary>
+        private clsMap NewMap()
+        {
+            var navDataSet = new ENAVDataSet(_catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "043", _catalog);
+            NAVDataHelper.Instance(navDataSet).NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(_catalog));
+            ViewHandler.CurrentView = new clsView();
+            StartData.NAVDataSet = navDataSet;
+            StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "043", _sql.ConnectionString(_catalog));
+            StartData.STDDate = DateTime.UtcNow;
+            StartData.ADEP = new clsAPT(new clsPosition(55.6, 9.0), "EKBI");
+            StartData.DEST = new clsAPT(new clsPosition(56.3, 15.0), "ESMS");
+            StartData.ADEPAirwayRefPosition = StartData.ADEP.Position;
+            StartData.DESTAirwayRefPosition = StartData.DEST.Position;
+            StartData.DepDestAirwayDist = 60;
+            StartData.GCRouteDistanceBuffer = 20;
+            StartData.FlightLevel = 300;
+            StartData.StartUpMode = FastroutingMode.BuildRoute;
+            var map = new clsMap(null);
+            map.PBox.Size = new Size(600, 400);
+            map.Initialize(new clsPosition(54, 8), new clsPosition(58, 16));
+            return map;
+        }
+
         [Fact]
         public void AirwayBetweenTwoNavaidsDrawnWhereTheProjectionPutsThemAndSavedToFile()
         {
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
             {
-                var navDataSet = new ENAVDataSet(_catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "043", _catalog);
-                NAVDataHelper.Instance(navDataSet).NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(_catalog));
-                ViewHandler.CurrentView = new clsView();
-                StartData.NAVDataSet = navDataSet;
-                StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "043", _sql.ConnectionString(_catalog));
-                StartData.STDDate = DateTime.UtcNow;
-                StartData.ADEP = new clsAPT(new clsPosition(55.6, 9.0), "EKBI");
-                StartData.DEST = new clsAPT(new clsPosition(56.3, 15.0), "ESMS");
-                StartData.GCRouteDistanceBuffer = 20;
-                StartData.FlightLevel = 300;
-                StartData.StartUpMode = FastroutingMode.BuildRoute;
-
+                var map = NewMap();
                 var from = new clsPosition(55.5, 9.5);
                 var to = new clsPosition(56.5, 14.5);
-                var map = new clsMap(null);
-                map.PBox.Size = new Size(600, 400);
-                map.Initialize(new clsPosition(54, 8), new clsPosition(58, 16));
                 var airway = new clsAirWay("N872", new List<clsAirWaySegment> { Segment(1, "SKR", from), Segment(2, "HMS", to) });
                 Assert.True(map.DrawAirWay(airway, null));
 
@@ -81,6 +91,29 @@ namespace SelnoTix.Tests
                 {
                     File.Delete(file);
                 }
+            }
+        }
+
+        [Fact]
+        public void EnrouteAndTerminalVHFNavaidsDrawnAndILSLeftOut()
+        {
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var map = NewMap();
+                ViewHandler.DrawTerminalVOR = true;
+                typeof(clsMap).GetMethod("DrawNAVFromSQL", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(map, new object[] { new clsRouteObjects() });
+                // A VOR is a small circle around its point.
+                bool Drawn(double lat, double lon)
+                {
+                    var p = MapData.NewMapPoint(new clsPosition(lat, lon));
+                    for (int dx = -4; dx <= 4; dx++)
+                        for (int dy = -4; dy <= 4; dy++)
+                            if (map.Image.GetPixel(p.x + dx, p.y + dy).ToArgb() != Colors.WaterColor.ToArgb()) return true;
+                    return false;
+                }
+                Assert.True(Drawn(55.5, 9.5));
+                Assert.True(Drawn(55.0, 13.0));
+                Assert.False(Drawn(57.5, 11.0));
             }
         }
     }
