@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Utility.ASUnits.ASMass;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,6 +14,37 @@ namespace SelnoTix.Domain.Aircraft
 		public List<IFMSProvider> FMSProviders { get; } = new List<IFMSProvider>();
 		public bool UseNJARCalculation { get; set; }
 		public bool HasCustomDataSet => !string.IsNullOrEmpty(CustomDataSetFolder);
+	}
+
+	public partial class EAircraftATCInfo
+	{
+		public IEATCTypeOfFlight DefaultTypeOfFlight { get; set; }
+	}
+
+	public partial class ECargoCompartmentList
+	{
+		public ASMass TotalCargoLuggageWeight()
+		{
+			ASMass total = ASMass.Create();
+			foreach (ECargoCompartment compartment in this)
+			{
+				total += compartment.CargoWeight;
+			}
+			return total;
+		}
+	}
+
+	public partial class EFuelTankList
+	{
+		public ASMass TotalFuelCapacity()
+		{
+			ASMass total = ASMass.Create();
+			foreach (EFuelTank tank in this)
+			{
+				total += tank.FuelTankSpecification.MaxCapacity;
+			}
+			return total;
+		}
 	}
 
 	/// <summary>

@@ -83,7 +83,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// The ATC flight plan data of an aircraft.
 	/// </summary>
-	public class EAircraftATCInfo : IEAircraftATCInfo
+	public partial class EAircraftATCInfo : IEAircraftATCInfo
 	{
 		public string Ident { get; set; }
 		public string Rules { get; set; }

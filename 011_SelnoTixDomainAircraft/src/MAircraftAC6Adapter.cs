@@ -205,6 +205,9 @@ namespace SelnoTix.Domain.Aircraft
 				SSR = Str(b, 1400, 20),
 				Equipment = Str(b, 1420, 60)
 			};
+			// Item 8 of the ATC flight plan: the flight rules, then the type of flight.
+			string typeOfFlight = Str(b, 1008, 1);
+			info.DefaultTypeOfFlight = typeOfFlight.Length > 0 ? new EATCTypeOfFlight(typeOfFlight) : null;
 			foreach (int index in new[] { 1074, 1182, 1128, 1480 })
 			{
 				string line = Str(b, index, 54);

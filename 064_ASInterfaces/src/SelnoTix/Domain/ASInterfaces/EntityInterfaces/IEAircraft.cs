@@ -16,7 +16,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         ASMass AlternateApproachFuel { get; }
         ASMass DestApproachFuel { get; }
         ASMass MinAlternateFuel { get; }
-        double OperationalCost { get; }
+        double OperationalCost { get; set; }
         double SpeedDeviation { get; }
         double FuelBurnDeviation { get; }
         IEAircraftFMS FMS { get; }

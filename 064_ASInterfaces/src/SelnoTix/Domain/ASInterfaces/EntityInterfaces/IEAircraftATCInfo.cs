@@ -8,6 +8,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     public interface IEAircraftATCInfo
     {
         string Ident { get; }
+        string Rules { get; }
+        IEATCTypeOfFlight DefaultTypeOfFlight { get; }
         string Equipment { get; }
         string SSR { get; }
         string WakeTurbulenceCategory { get; }
