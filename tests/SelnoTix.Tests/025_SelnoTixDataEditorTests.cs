@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using SelnoTix.DataEditor.DataReader;
 using SelnoTix.DataEditor.DataSaver;
+using SelnoTix.DataEditor.ViewModel.Validation;
 using SelnoTix.Utility.ASIoUtility;
 using Xunit;
 
@@ -33,6 +34,15 @@ namespace SelnoTix.Tests
             new CsvFileSaver().SaveData(dataSet, new ASFileName(csv));
 
             Assert.Equal(new[] { "ICAO;PRICE", "ESSA;1.3", "EKCH;1.2" }, File.ReadAllLines(csv));
+        }
+
+        [Theory]
+        [InlineData("1-7", "5", true)]
+        [InlineData("1-7", "1,8", false)]
+        [InlineData("1-7", "x", false)]
+        public void RangeRuleFromTheSchemaFailsACellOutsideIt(string rule, string cell, bool valid)
+        {
+            Assert.Equal(valid, new ValidationRulesFactory(null, null).GetValidationRules(rule).All(r => r.Validate(cell).IsSuccess));
         }
     }
 }
