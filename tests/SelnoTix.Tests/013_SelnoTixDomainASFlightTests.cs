@@ -113,4 +113,35 @@ namespace SelnoTix.Tests
             Assert.Equal(0, all["LandscapePageWidth"]);
         }
     }
+
+    public class FlightSpecificationTests : IClassFixture<DomainInstallationFixture>
+    {
+        private class Fms : IEAircraftFMS, IFMSProvider
+        {
+            public bool UploadFlightsToFMSAsDefault => true;
+            public FMSProviderType FMSType => FMSProviderType.HoneyWell;
+        }
+
+        // A new flight starts from the account's stam data; choosing an aircraft brings its
+        // defaults: FMS upload (one provider), structural mass limits, speed deviation.
+        [Fact]
+        public void NewFlightTakesAccountAndAircraftDefaults()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var dir = EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.CompanySettings, user.CurrentAccount).Path;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "StamDataSettings.json"), "{\"IncludeSIDSTARInATC\":true}");
+            var spec = new EFlightSpecification(user, Guid.Empty);
+            Assert.True(spec.IncludeSIDInATCRoute && spec.IncludeSTARInATCRoute);
+
+            var type = new EAircraftType { MaxTakeOffMass = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Pound>(12500) };
+            var aircraft = new EAircraft { Type = type, SpeedDeviation = 2, FMS = new Fms() };
+            aircraft.FMSProviders.Add(new Fms());
+            spec.AircraftState = (EAircraftState)aircraft.CreateStateObject();
+
+            Assert.True(spec.IsUploadFMSEnabled && spec.ShouldUploadFMS);
+            Assert.Equal(12500, spec.TakeOffMassLimitStructural.In<SelnoTix.Utility.ASUnits.ASMass.Pound>());
+            Assert.Equal(2, spec.AircraftSpeedDeviation);
+        }
+    }
 }

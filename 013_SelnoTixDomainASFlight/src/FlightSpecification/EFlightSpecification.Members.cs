@@ -126,7 +126,12 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         public EAircraftState AircraftState
         {
             get { return m_AircraftState; }
-            set { SetProperty(ref m_AircraftState, value, nameof(AircraftState)); }
+            set
+            {
+                SetProperty(ref m_AircraftState, value, nameof(AircraftState));
+                // A new aircraft brings its defaults: FMS upload, mass limits, deviations, ETOPS.
+                initialiseDefaultValuesFromAircraft();
+            }
         }
 
         public EFlightRoute FlightRoute
