@@ -16,6 +16,25 @@ namespace SelnoTix.Domain.Aircraft
 		public bool HasCustomDataSet => !string.IsNullOrEmpty(CustomDataSetFolder);
 	}
 
+	public partial class EAircraftState
+	{
+		private EAircraftStructureProfile m_CurrentConfiguration;
+
+		/// <summary>The mass-and-balance configuration chosen for the flight; choosing one loads its structure empty.</summary>
+		public EAircraftStructureProfile CurrentConfiguration
+		{
+			get { return m_CurrentConfiguration; }
+			set
+			{
+				m_CurrentConfiguration = value;
+				Structure = value == null ? new EStructure() : new EStructure(value);
+			}
+		}
+
+		public IEAircraftCruiseProfile CurrentCruiseProfile { get; set; }
+		public IEAircraftCruiseProfile CurrentAlternateCruiseProfile { get; set; }
+	}
+
 	public partial class EAircraftATCInfo
 	{
 		public IEATCTypeOfFlight DefaultTypeOfFlight { get; set; }

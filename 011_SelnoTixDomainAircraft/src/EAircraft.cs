@@ -190,7 +190,7 @@ namespace SelnoTix.Domain.Aircraft
 
 		public IEAircraft Aircraft { get; }
 
-		public EStructure Structure { get; }
+		public EStructure Structure { get; private set; }
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Utility.ASUnits.Length;
 
 namespace SelnoTix.Domain.ASRoute
 {
@@ -14,5 +15,8 @@ namespace SelnoTix.Domain.ASRoute
         public bool ShouldAddApproachEnrouteTransitionsToSTARList { get; set; }
         public bool ShouldAlwaysConnectApproachesToStars { get; set; }
         public bool ShouldUseMissedApproachForAlternateRoutes { get; set; }
+        /// <summary>Distances assumed for a SID and a STAR that the route does not name.</summary>
+        public ASLength DefaultSIDDistance { get; set; }
+        public ASLength DefaultSTARDistance { get; set; }
     }
 }
