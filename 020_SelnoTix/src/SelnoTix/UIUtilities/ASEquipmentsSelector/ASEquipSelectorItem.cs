@@ -12,16 +12,14 @@ namespace SelnoTix.UIUtilities.ASEquipmentsSelector
     {
         private bool m_IsSelected;
 
-        public ASEquipSelectorItem(string code, int codeOrder, string description = null)
+        public ASEquipSelectorItem(string code, int codeOrder)
         {
             Code = code;
             CodeOrder = codeOrder;
-            Description = description;
         }
 
         public string Code { get; }
         public int CodeOrder { get; }
-        public string Description { get; }
 
         public bool IsSelected
         {
@@ -31,7 +29,7 @@ namespace SelnoTix.UIUtilities.ASEquipmentsSelector
 
         public virtual ASEquipSelectorItem Clone()
         {
-            return new ASEquipSelectorItem(Code, CodeOrder, Description) { IsSelected = IsSelected };
+            return new ASEquipSelectorItem(Code, CodeOrder) { IsSelected = IsSelected };
         }
 
         /// <summary>Item 10a, radio communication, navigation and approach aid equipment (S first, then A to Z).</summary>
@@ -60,8 +58,8 @@ namespace SelnoTix.UIUtilities.ASEquipmentsSelector
     /// </summary>
     public class ASEquipMultipleChoiceItem : ASEquipSelectorItem
     {
-        public ASEquipMultipleChoiceItem(string code, int codeOrder, IEnumerable<ASEquipSelectorItem> choices, string description = null)
-            : base(code, codeOrder, description)
+        public ASEquipMultipleChoiceItem(string code, int codeOrder, IEnumerable<ASEquipSelectorItem> choices)
+            : base(code, codeOrder)
         {
             RadioButtonChoices = new ObservableCollection<ASEquipSelectorItem>(choices);
         }
@@ -70,7 +68,7 @@ namespace SelnoTix.UIUtilities.ASEquipmentsSelector
 
         public override ASEquipSelectorItem Clone()
         {
-            return new ASEquipMultipleChoiceItem(Code, CodeOrder, RadioButtonChoices.Select(c => c.Clone()), Description) { IsSelected = IsSelected };
+            return new ASEquipMultipleChoiceItem(Code, CodeOrder, RadioButtonChoices.Select(c => c.Clone())) { IsSelected = IsSelected };
         }
     }
 
