@@ -1,5 +1,6 @@
 using System;
 using Microsoft.VisualBasic;
+using SelnoTix.Foundation.BeldeZa;
 
 public class MainlogHelperClass
 {

@@ -51,7 +51,7 @@ namespace SelnoTix.Foundation.BeldeZa
 
                 ASLogManager.Instance.GetLogger(GetType()).Debug("UploadFMS process completed");
 
-                if (uploadFMSResult.Result == PPSToBraraFenServiceReference.CBUploadResult.Success)
+                if (uploadFMSResult.Result == CBUploadResult.Success)
                 {
                     ASLogManager.Instance.GetLogger(GetType()).Warning("UploadFMS process completed successfully");
                     result.Result = CBUploadResult.Success;
