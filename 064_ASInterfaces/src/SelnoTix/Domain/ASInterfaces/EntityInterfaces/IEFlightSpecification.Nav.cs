@@ -15,7 +15,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         IAirport ALT1 { get; }
         IAirport ALT2 { get; }
         IAirport DALT { get; }
-        IFlightRouteController GetFlightRouteController(IAirport departureAirport, IAirport destinationAirport);
         IAirport GetAlt2RouteDepartureAirport();
     }
 }

@@ -41,13 +41,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         int AdditionalDEPTOALTDistance { get; set; }
         IEnumerable<IEStandardAlternateAirport> StandardAlternateAirportList { get; }
         IETaxiSpecification TaxiSpecification { get; set; }
-        IFlightRouteController DestinationFlightRouteController { get; }
-        IFlightRouteController ALT1FlightRouteController { get; }
-        IFlightRouteController ALT2FlightRouteController { get; }
-        IFlightRouteController DALTFlightRouteController { get; }
-        IFlightRouteController PDPFlightRouteController { get; }
-        IFlightRouteController RCFFlightRouteController { get; }
-        IFlightRouteController RCFAlternateFlightRouteController { get; }
         string CreateDefaultFilename();
     }
 }

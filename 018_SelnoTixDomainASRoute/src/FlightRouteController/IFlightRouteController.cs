@@ -1,0 +1,22 @@
+using SelnoTix.Domain.ASRoute;
+using SelnoTix.NavigationDatabase.Interfaces;
+
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    /// <summary>
+    /// Builds the routes of one leg of a flight (from its ATC route text, as a custom, company,
+    /// PDP or RCF route) and puts SIDs and STARs into a route's ATC items.
+    /// </summary>
+    public interface IFlightRouteController
+    {
+        EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute);
+        EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, bool includeSidStar);
+        EFlightRoute CreateCustomFlightRoute(EFlightRoute flightRoute, string atcRoute, bool shouldRouteBeResolved);
+        EFlightRoute CreateCustomFlightRoute(IEFlightRules flightRules, string atcRoute, bool shouldRouteBeResolved);
+        EFlightRoute CreateCompanyFlightRoute(EFlightRoute flightRoute, string routeId, string routeName, string routeDescription, string routeRemark, bool shouldRouteBeResolved);
+        EPDPRoute CreatePDPRoute(IEFlightRules flightRules, string atcRoute, string pdpPoint);
+        ERCFRoute CreateRCFRoute(IEFlightRules flightRules, string atcRoute, string rcfWaypoint);
+        void UpdateATCRouteItemsWithDepartureProcedure(EFlightRoute flightRoute, ISidStarWrapper sid, SidStarSource source);
+        void UpdateATCRouteItemsWithArrivalProcedure(EFlightRoute flightRoute, ISidStarWrapper star, SidStarSource source);
+    }
+}
