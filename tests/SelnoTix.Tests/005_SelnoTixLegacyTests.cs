@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using ASInterfaces;
@@ -20,9 +19,10 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    public class SelnoTixLegacyTests : IClassFixture<SqlServerFixture>
+    public class SelnoTixLegacyTests : IClassFixture<SqlServerFixture>, IDisposable
     {
         private readonly SqlServerFixture _sql;
+        private readonly GlobalState _state = Install();
         private static readonly string Home = Path.Combine(Path.GetTempPath(), "selnotix-005-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>The registry adapter, with the local-machine AppVars (the SQL connection strings)
@@ -47,7 +47,8 @@ namespace SelnoTix.Tests
             }
         }
 
-        static SelnoTixLegacyTests()
+        /// <summary>A fake application on the home folder and the test settings adapter, until Dispose.</summary>
+        internal static GlobalState Install()
         {
             Directory.CreateDirectory(Home);
             var settings = Fake<IDomainSettings>.Of(new Dictionary<string, object>
@@ -57,13 +58,14 @@ namespace SelnoTix.Tests
                 ["GetSharedDataDir"] = (Func<object[], object>)(a => new ASDirectory(Path.Combine(Home, "Shared", a[0].ToString()))),
             });
             var generic = Fake<IGenericManagersRepository>.Of(new Dictionary<string, object> { ["get_ApplicationSettings"] = settings });
-            EApplicationAccessor.SetApplicationInstance(Fake<IASApplication>.Of(new Dictionary<string, object> { ["get_GenericManagerRepository"] = generic }));
+            var state = new GlobalState(Fake<IASApplication>.Of(new Dictionary<string, object> { ["get_GenericManagerRepository"] = generic }));
             ASServiceLocator.Services.RegisterType<ISettingsAdapter, TestSettingsAdapter>();
-            // The manager fixes its adapter when first made: make it again with the one registered here.
-            typeof(MSettingsManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            return state;
         }
 
         public SelnoTixLegacyTests(SqlServerFixture sql) { _sql = sql; }
+
+        public void Dispose() => _state.Dispose();
 
         [Theory]
         [InlineData("200", SettingsLegacyTypes.PPS8)]

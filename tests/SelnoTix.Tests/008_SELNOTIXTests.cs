@@ -17,15 +17,16 @@ using TestSettings = SelnoTix.Tests.SelnoTixLegacyTests.TestSettingsAdapter;
 
 namespace SelnoTix.Tests
 {
-    public class SELNOTIXTests : IClassFixture<SqlServerFixture>
+    public class SELNOTIXTests : IClassFixture<SqlServerFixture>, IDisposable
     {
         private readonly SqlServerFixture _sql;
         private readonly string _suffix = Guid.NewGuid().ToString("N");
-
         // 005's test set-up: a temp communications folder and connection strings from the test.
-        static SELNOTIXTests() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(SelnoTixLegacyTests).TypeHandle);
+        private readonly GlobalState _state = SelnoTixLegacyTests.Install();
 
         public SELNOTIXTests(SqlServerFixture sql) { _sql = sql; }
+
+        public void Dispose() => _state.Dispose();
 
         /// <summary>All text shown on the pages, and the drawing operators used.</summary>
         private static (string Text, List<string> Ops) Read(byte[] pdf)

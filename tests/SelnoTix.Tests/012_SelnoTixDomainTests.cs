@@ -19,9 +19,10 @@ namespace SelnoTix.Tests
     /// An installation in a temp directory (program files, program data with Users.xml and
     /// InstalledData.xml, an account ABC with user ABCPILOT), the application started on it.
     /// </summary>
-    public class DomainInstallationFixture
+    public class DomainInstallationFixture : IDisposable
     {
         public readonly string Root = Path.Combine(Path.GetTempPath(), "SelnoTixDomain_" + Guid.NewGuid().ToString("N"));
+        private readonly GlobalState m_State = new GlobalState();
 
         public DomainInstallationFixture()
         {
@@ -39,6 +40,8 @@ namespace SelnoTix.Tests
             }
             EApplication.StartApplication(MManagerFactory.Instance);
         }
+
+        public void Dispose() => m_State.Dispose();
     }
 
     public class SelnoTixDomainTests : IClassFixture<DomainInstallationFixture>
