@@ -20,6 +20,12 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft
         holding90kts,
         holdingBelow140,
         noholding80orHigher,
-        noholdingOver75knAbove4895kg
+        noholdingOver75knAbove4895kg,
+        Jet,
+        Turboprop,
+        Turbine,
+        Fighter,
+        Seaplane,
+        Propeller
     }
 }
