@@ -1,15 +1,72 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
+using SelnoTix.Domain.ASLocation;
 using SelnoTix.Utility.ASErrorHandling.Log;
 using SelnoTix.Utility.ASUnits.ASMass;
+using SelnoTix.Utility.ASUnits.Length;
 using Xunit;
 
 namespace SelnoTix.Tests
 {
     public class DomainAircraftTests
     {
+        /// <summary>An AC6 file in the aircraft editor's layout: masses in pounds, blocks of 1000 bytes.</summary>
+        internal static string WriteAC6(string name)
+        {
+            var b = new byte[20000];
+            void S(int i, string t) => Encoding.ASCII.GetBytes(t).CopyTo(b, i);
+            void F(int i, float v) => BitConverter.GetBytes(v).CopyTo(b, i);
+            S(99, "B737-800"); S(129, "J"); S(130, "A"); S(131, "K"); S(212, "OY-ABC"); S(257, "CFM56");
+            S(1000, "OYABC"); S(1074, "RMK/TEST"); S(394, "120"); S(398, "800"); S(448, "Y");
+            F(2004, 174200f); F(2012, 146300f);
+            S(2040, "2");
+            S(2099, "LEFT"); F(2109, 10000f); F(2113, 650f);
+            S(2129, "CENTER"); F(2139, 20000f); F(2143, 700f);
+            S(3036, "STANDARD"); F(3000, 90000f); F(3004, 640f);
+            S(3114, "FWD"); F(3119, 8000f); F(3123, 300f);
+            S(3158, "AFT"); F(3163, 6000f); F(3167, 900f);
+            S(3559, "CPT"); F(3127, 190f); F(3131, 100f);
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(Path.Combine(dir, name + ".AC6"), b);
+            return dir;
+        }
+
+        [Fact]
+        public void LoadsAnAC6FileWithItsWeightsTanksAndCompartments()
+        {
+            string dir = WriteAC6("OYABC");
+            var aircraft = (EAC6Aircraft)MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir)).GetData("oyabc");
+            var type = (EAircraftType)aircraft.Type;
+
+            Assert.Equal(("OYABC", "OY-ABC", "B737-800"), (aircraft.Name, aircraft.TailNumber, type.Model));
+            Assert.IsType<Kilogram>(type.WeightUnit);
+            Assert.Equal(AircraftHoldingRules.Jet, type.HoldingRule);
+            Assert.IsType<EJetEnginge>(type.Engine);
+            Assert.Equal(174200, type.MaxTakeOffMass.In(new Pound()), 3);
+            Assert.Equal("TEST", ((EAircraftATCInfo)aircraft.ATCInfo).OtherInfo.Single().Information);
+            var etops = aircraft.GetEtopsCertificates().Single();
+            Assert.Equal((800.0, 120.0, true), (etops.EmergencyFlightDistance.In(new NauticalMile()), etops.EmergencyFlightTime.TimeSpan.TotalMinutes, etops.DrawCircleOnCB));
+
+            EAircraftStructureProfile profile = type.ConfigurationList.Single();
+            Assert.Equal("STANDARD", profile.Name);
+            Assert.Equal(new[] { "FWD", "AFT" }, profile.StructureSpecification.CargoCompartmentSpecifications.Select(c => c.Identifier));
+            Assert.Equal(14000, profile.StructureSpecification.MaximumCargoCapacity().In(new Pound()), 3);
+            Assert.Equal(30000, profile.StructureSpecification.MaximumFuelCapacity().In(new Pound()), 3);
+            Assert.Equal(new[] { false, true }, profile.StructureSpecification.FuelTankSpecifications.Select(t => t.BallastTank));
+            var crew = profile.StructureSpecification.CrewCompartmentSpecifications.Single();
+            Assert.Equal(("CPT", 190.0, 100.0), (crew.Identifier, crew.Weight.In(new Pound(), 3), crew.Station.BaseValue));
+
+            var state = (EAircraftState)aircraft.CreateStateObject();
+            Assert.Equal(2, state.Structure.FuelTankList.Count);
+        }
+
         private class RecordingLog : IASLog
         {
             public List<string> Messages = new List<string>();
@@ -25,6 +82,16 @@ namespace SelnoTix.Tests
             var log = new RecordingLog();
             Assert.IsType(unit, MAircraftAC6WeightUnitParser.ParseWeightUnit(code, "OYABC", log));
             Assert.Equal(logged, log.Messages.Count(m => m.Contains("OYABC")));
+        }
+
+        [Fact]
+        public void MissingFileDirectoryOrUnsupportedAddressRaiseTheAdaptersExceptions()
+        {
+            string dir = WriteAC6("OYABC");
+            var adapter = MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir));
+            Assert.Throws<ASAircraftDataLoadException>(() => adapter.GetData("OYXYZ"));
+            Assert.Throws<ASAircraftAC6AdapterException>(() => MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir + "_none")).GetAllData());
+            Assert.Throws<ASAircraftException>(() => MACAdapterFactory.Instance.GetAdapter(null));
         }
     }
 }
