@@ -6,6 +6,7 @@ namespace FastRouting
         {
             base.InitializeParser();
             AddKey(IniFileParser.IniFileKeys.SHOWAIRWAY);
+            AddKey(IniFileParser.IniFileKeys.STD);
             AddKey(IniFileParser.IniFileKeys.USER);
         }
 
@@ -14,7 +15,7 @@ namespace FastRouting
             if (!ReadIniFileContent(IniFilePath)) return false;
             ParseIniFileLines();
 
-            // Only a SHOWAIRWAY line makes the file an airway request; only SHOWAIRWAY and USER
+            // Only a SHOWAIRWAY line makes the file an airway request; only SHOWAIRWAY, STD and USER
             // are copied.
             if (IniFileLines.ContainsKey(IniFileParser.IniFileKeys.SHOWAIRWAY.ToString()))
             {

@@ -80,7 +80,7 @@ namespace FastRouting
                 SelnoTix.Domain.ASRoute.NavigationDataManagerAccessor.Instance(PPSData.FastroutingData.StartData.STDDate, false);
 
                 SelnoTix.Utility.ASErrorHandling.ASLogManager.Instance.GetLogger(new clsMain().GetType()).Debug("Starting Fastrouting");
-                if (PPSData.FastroutingData.StartData.StartUpMode == PPSData.FastroutingMode.normal)
+                if (PPSData.FastroutingData.StartData.StartUpMode == PPSData.FastroutingMode.Normal)
                 {
                     StartFastRouting();
                 }
@@ -233,7 +233,7 @@ namespace FastRouting
         private static void SetStartupmode()
         {
             string S = null;
-            PPSData.FastroutingMode StartupMode = PPSData.FastroutingMode.normal;
+            PPSData.FastroutingMode StartupMode = PPSData.FastroutingMode.Normal;
             try
             {
                 string[] Args = Environment.GetCommandLineArgs();
@@ -371,7 +371,7 @@ namespace FastRouting
 
             // Always returns normal mode, so this form of argument never selects ShowRoute by
             // itself.
-            return PPSData.FastroutingMode.normal;
+            return PPSData.FastroutingMode.Normal;
         }
 
         private static bool LoadStartupDataFromIniFile(string iniFile)

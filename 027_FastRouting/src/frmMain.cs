@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Map;
+using PPSData;
+using SelnoTix.Domain.ASNAV;
+using SelnoTix.Legacy.MapItems;
+using SelnoTix.Legacy.Navigation;
+using SelnoTix.Legacy.NavItems;
+using FastroutingData = PPSData.FastroutingData;
+
+namespace FastRouting
+{
+    /// <summary>
+    /// The FastRouting map window: 043's clsMap drawing in a PictureBox, the start data's route drawn
+    /// on it, menus opening the dialogs. Closing it ends the program.
+    /// </summary>
+    public class frmMain : Form
+    {
+        public delegate void MapActionEventHandler(string Action);
+        public event MapActionEventHandler MapAction;
+
+        public clsMap Map { get; private set; }
+        /// <summary>The actions of this session, as the action log dialog shows them.</summary>
+        public List<string> Actions { get; } = new List<string>();
+
+        private readonly MenuStrip mnuMain = new MenuStrip();
+        private readonly StatusStrip stsMain = new StatusStrip();
+        private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
+        private Rectangle m_Bounds = Rectangle.Empty;
+        private bool m_Maximized;
+
+        public frmMain()
+        {
+            Icon = My.Resources.Resources.FastRouting;
+            Size = new Size(1000, 700);
+            stsMain.Items.Add(lblStatus);
+            ToolStripMenuItem mnuFile = new ToolStripMenuItem("&File");
+            mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
+            ToolStripMenuItem mnuView = new ToolStripMenuItem("&View");
+            mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowDialogOf(new frmShowActions()));
+            ToolStripMenuItem mnuNav = new ToolStripMenuItem("&Navigation");
+            mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => ShowDialogOf(new frmFindNAV()));
+            mnuNav.DropDownItems.Add("&Select NAV...", null, (s, e) => ShowDialogOf(new frmSelectNav()));
+            mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
+            mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
+            ToolStripMenuItem mnuRoute = new ToolStripMenuItem("&Route");
+            mnuRoute.DropDownItems.Add("&Flight level...", null, (s, e) => ShowDialogOf(new frmSelectFlightLevel()));
+            mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => ShowDialogOf(new frmSelectRouteItems()));
+            mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuView, mnuNav, mnuRoute });
+            Controls.Add(stsMain);
+            Controls.Add(mnuMain);
+            MainMenuStrip = mnuMain;
+            FormClosing += (s, e) => SaveSizeAndLocation();
+            // Main runs the message loop without a main form: closing this window ends it.
+            FormClosed += (s, e) => Application.Exit();
+        }
+
+        private void ShowDialogOf(Form Frm)
+        {
+            try
+            {
+                Frm.ShowDialog(this);
+            }
+            catch (Exception ex)
+            {
+                ErrorHandler.ErrorHandler.CatchError(ex);
+            }
+        }
+
+        #region Size and location
+        /// <summary>Reads the window's last bounds from the user settings.</summary>
+        public void ReadSizeAndLocation()
+        {
+            m_Bounds = My.MySettingsProperty.Settings.MainBounds;
+            m_Maximized = My.MySettingsProperty.Settings.MainMaximized;
+        }
+
+        /// <summary>Puts the window where it was, if that is still on a screen.</summary>
+        public void SetLocation()
+        {
+            if (!m_Bounds.IsEmpty && Screen.AllScreens.Any(s => s.WorkingArea.IntersectsWith(m_Bounds)))
+            {
+                StartPosition = FormStartPosition.Manual;
+                Bounds = m_Bounds;
+            }
+            if (m_Maximized) WindowState = FormWindowState.Maximized;
+        }
+
+        private void SaveSizeAndLocation()
+        {
+            My.MySettingsProperty.Settings.MainMaximized = WindowState == FormWindowState.Maximized;
+            My.MySettingsProperty.Settings.MainBounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
+            My.MySettingsProperty.Settings.Save();
+        }
+        #endregion
+
+        #region Loading
+        /// <summary>Creates the map in the window and loads the departure and destination airports.</summary>
+        public void LoadForm()
+        {
+            Map = new clsMap(FastroutingData.StartData.CurrentUser, this);
+            Map.Map_Action += Fastrouting_Action;
+            Map.PBox.Dock = DockStyle.Fill;
+            Map.PBox.BringToFront();
+            if (FastroutingData.StartData.ADEP == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrAdep))
+                FastroutingData.StartData.ADEP = Map.FindAPT(FastroutingData.StartData.StrAdep);
+            if (FastroutingData.StartData.DEST == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrDest))
+                FastroutingData.StartData.DEST = Map.FindAPT(FastroutingData.StartData.StrDest);
+            if (FastroutingData.StartData.ADEP != null)
+                FastroutingData.StartData.ADEPAirwayRefPosition = FastroutingData.StartData.ADEP.Position;
+            if (FastroutingData.StartData.DEST != null)
+                FastroutingData.StartData.DESTAirwayRefPosition = FastroutingData.StartData.DEST.Position;
+        }
+
+        /// <summary>Shows the window and draws the start data's route on the map.</summary>
+        public void Start()
+        {
+            Text = My.MySettingsProperty.Settings.FastroutingApplicationTitle + " " + FastroutingData.StartData.StrAdep + " - " + FastroutingData.StartData.StrDest;
+            Visible = true;
+            Application.DoEvents();
+            clsRouteObjects Route = StartRoute();
+            List<clsPosition> Positions = Route.Items.Select(i => i.Position).Where(p => p != null).ToList();
+            if (Positions.Count == 0) Positions.Add(new clsPosition(50, 10));
+            Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
+            FastroutingData.StartData.RouteObjects = Route;
+            Map.DrawRouteItems(Route);
+            Map.Refresh();
+        }
+
+        /// <summary>
+        /// The start route as map items: ADEP, each ATC route word that names a navaid (the one
+        /// nearest the point before it; airways and DCT are left out), DEST.
+        /// </summary>
+        private clsRouteObjects StartRoute()
+        {
+            clsRouteObjects Route = new clsRouteObjects();
+            clsPosition Last = FastroutingData.StartData.ADEP?.Position;
+            if (FastroutingData.StartData.ADEP != null) Route.Add(new clsMapItem(FastroutingData.StartData.ADEP));
+            string ATCRoute = FastroutingData.StartData.ATCRoute ?? "";
+            if (FastroutingData.StartData.NAVDataSet != null && Last != null && ATCRoute != "NEWROUTE")
+            {
+                NAVDataHelper Helper = NAVDataHelper.Instance(FastroutingData.StartData.NAVDataSet);
+                foreach (string Word in ATCRoute.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var Point = Helper.LoadAllNavaidsByIdentifier(Word.Trim().ToUpperInvariant())
+                        .Select(p => new clsPosition(p.Position.Latitude, p.Position.Longitude))
+                        .OrderBy(p => Last.GCDistanceTo(p)).FirstOrDefault();
+                    if (Point == null) continue;
+                    Route.Add(new clsMapItem(new clsRouteLine(Last, Point, Word)));
+                    Last = Point;
+                }
+            }
+            if (FastroutingData.StartData.DEST != null) Route.Add(new clsMapItem(FastroutingData.StartData.DEST));
+            return Route;
+        }
+
+        /// <summary>Draws a route the autoroute found: ADEP, the end of each segment, DEST.</summary>
+        public void DrawRoute(AutorouteClasses.clsRoute Route)
+        {
+            clsRouteObjects Objects = new clsRouteObjects();
+            clsPosition Last = Route.Adep?.Position ?? FastroutingData.StartData.ADEP?.Position;
+            if (Route.Adep != null) Objects.Add(new clsMapItem(Route.Adep));
+            foreach (AutorouteClasses.clsAutoRouteSegment Segment in Route.RouteSegments)
+            {
+                Objects.Add(new clsMapItem(new clsRouteLine(Last, Segment.SlutPos, Segment.Id)));
+                Last = Segment.SlutPos;
+            }
+            if (Route.Dest != null) Objects.Add(new clsMapItem(Route.Dest));
+            FastroutingData.StartData.RouteObjects = Objects;
+            Map.DrawRouteItems(Objects);
+            Map.Refresh();
+        }
+        #endregion
+
+        /// <summary>Logs a map action, shows it in the status bar and passes it on.</summary>
+        public void Fastrouting_Action(string Action)
+        {
+            Actions.Add(Action);
+            lblStatus.Text = Action;
+            MapAction?.Invoke(Action);
+        }
+
+        public void ClearActions()
+        {
+            Actions.Clear();
+        }
+    }
+}
