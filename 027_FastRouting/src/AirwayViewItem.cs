@@ -1,4 +1,3 @@
-using SelnoTix.NavigationDatabase.Contract;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ namespace FastRouting
     using SelnoTix.Legacy.Navigation;
     using SelnoTix.Legacy.NavItems;
     using PPSData;
+    using FastroutingData = PPSData.FastroutingData;
 
     [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class frmChooseObject : frmBase
@@ -198,8 +199,8 @@ namespace FastRouting
                         else
                         {
                             clsMapItem oldt = fresList[res.Id];
-                            string awysOldt = GetAwysFromNavItem(oldt);
-                            string awysRes = GetAwysFromNavItem(res);
+                            string awysOldt = ((frmMain)clsMain.MainForm).Map.GetAwysFromNavItem(oldt);
+                            string awysRes = ((frmMain)clsMain.MainForm).Map.GetAwysFromNavItem(res);
                             if ((awysOldt ?? "") == (awysRes ?? ""))
                             {
                                 if (oldt.Position.GCDistanceTo(res.Position) > 5)

@@ -41,7 +41,10 @@ namespace FastRouting
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
             ToolStripMenuItem mnuView = new ToolStripMenuItem("&View");
             mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowDialogOf(new frmShowActions()));
+            mnuView.DropDownItems.Add("&Items...", null, (s, e) => ShowDialogOf(new frmShowItems()));
+            mnuView.DropDownItems.Add("&Restricted area types...", null, (s, e) => ShowDialogOf(new frmShowRestrAreaTypes()));
             ToolStripMenuItem mnuNav = new ToolStripMenuItem("&Navigation");
+            mnuNav.DropDownItems.Add("&Airway info...", null, (s, e) => new frmAirwayInfo().Show(this));
             mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => ShowDialogOf(new frmFindNAV()));
             mnuNav.DropDownItems.Add("&Select NAV...", null, (s, e) => ShowDialogOf(new frmSelectNav()));
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
@@ -127,6 +130,28 @@ namespace FastRouting
             Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
             FastroutingData.StartData.RouteObjects = Route;
             Map.DrawRouteItems(Route);
+            if (FastroutingData.StartData.StartUpMode == FastroutingMode.ShowAirway)
+            {
+                if (FastroutingData.StartData.AirwayMainId > 0)
+                    Map.DrawAWYByMainIdFromSQL(FastroutingData.StartData.AirwayMainId);
+                else if (!string.IsNullOrEmpty(FastroutingData.StartData.AirwayId))
+                    Map.DrawAWYFromSQL(FastroutingData.StartData.AirwayId);
+            }
+            Map.Refresh();
+        }
+
+        /// <summary>Draws one airway (the airway info dialog's choice).</summary>
+        public void DrawAirway(clsAirWay Airway)
+        {
+            if (Airway == null) return;
+            Map.DrawAirWay(Airway, null);
+            Map.Refresh();
+        }
+
+        /// <summary>Marks an item on the map with a cross.</summary>
+        public void ShowItemOnMap(clsMapItem Item)
+        {
+            Map.NewZoomCross(Item.Position, Item.Id);
             Map.Refresh();
         }
 

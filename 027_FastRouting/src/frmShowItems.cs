@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic.CompilerServices;
-using MapItems;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -48,7 +48,7 @@ namespace FastRouting
 		[DebuggerStepThrough()]
 		private void InitializeComponent()
 		{
-			var resources = new System.Resources.ComponentResourceManager(typeof(frmShowRestrAreaTypes));
+			var resources = new System.ComponentModel.ComponentResourceManager(typeof(frmShowRestrAreaTypes));
 			TabControl1 = new TabControl();
 			tabGeneral = new TabPage();
 			TableLayoutPanel1 = new TableLayoutPanel();
