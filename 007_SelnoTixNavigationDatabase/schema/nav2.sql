@@ -3,7 +3,7 @@ CREATE TABLE Point (Id INT PRIMARY KEY, Latitude FLOAT, Longitude FLOAT, FIR NVA
 CREATE TABLE Airport (Id INT PRIMARY KEY, Point INT, IATA NVARCHAR(3), IFR BIT, LongestRunwayLength INT, AirportType INT, Elevation INT, AirportOfEntry BIT);
 -- Length in feet; the runway's Point carries its identifier (e.g. "RW22L") and threshold.
 CREATE TABLE Runway (Id INT PRIMARY KEY, Airport INT, Point INT, Length INT);
--- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC, 5 military TACAN, 6 ILS
+-- Type: 0 VOR, 1 VORDME, 2 DME, 3 TACAN, 4 VORTAC, 5 military TACAN, 6 ILS, 7 high-power VOR, 8 high-power VOR with DME
 CREATE TABLE VHFNavaid (Id INT PRIMARY KEY, Point INT, Type INT);
 CREATE TABLE NDBNavaid (Id INT PRIMARY KEY, Point INT);
 -- The terminal (airport area) navaids, same columns as the en-route ones.
@@ -39,3 +39,8 @@ CREATE TABLE RestrictedAirspace (Id INT PRIMARY KEY, Identifier NVARCHAR(20), Na
 CREATE TABLE GridMora ([Index] INT PRIMARY KEY, Height NVARCHAR(5));
 CREATE TABLE PaxInfo (Id NVARCHAR(20), Type NVARCHAR(10), Text1 NVARCHAR(100), Text2 NVARCHAR(100), Latitude FLOAT, Longitude FLOAT);
 CREATE TABLE MetaInformation (ProductionVersion NVARCHAR(50));
+-- Direct segments: types grouped by category (NAT, APT, FIR, VOR, AREA), FIRList comma-separated; a segment's
+-- FromAirport/ToAirport (Airport.Id, 0 none) mark airport DCTs
+CREATE TABLE DCTSegmentCategory (Id INT PRIMARY KEY, Name NVARCHAR(20));
+CREATE TABLE DCTSegmentType (Id INT PRIMARY KEY, TypeName NVARCHAR(20), Description NVARCHAR(100), Category INT, LowerFlightlevel INT, UpperFlightlevel INT, FIRList NVARCHAR(200));
+CREATE TABLE DCTSegment (Id INT PRIMARY KEY, Type INT, FromPoint INT, ToPoint INT, LowerFl INT, UpperFl INT, FromAirport INT, ToAirport INT);

@@ -123,6 +123,8 @@ namespace SelnoTix.NavigationDatabase.Entity
             VORTAC = 4,
             MilitairyTacanNavaid = 5,
             ILSNavaid = 6,
+            HighPowerBeacon = 7,
+            HighPowerWithDME = 8,
             VORNavaid = VOR,
             VORDMENavaid = VORDME,
             TacanNavaid = TACAN
