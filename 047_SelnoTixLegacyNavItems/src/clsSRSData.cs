@@ -98,6 +98,17 @@ namespace SelnoTix.Legacy.NavItems
             return offset <= width;
         }
 
+        /// <summary>True when the leg crosses one of the route's legs between consecutive points.</summary>
+        public bool PointsIntersects(SelnoTix.Line Line)
+        {
+            for (int i = 1; i < SRSPoints.Count; i++)
+            {
+                if (SRSPoints[i - 1].Position != null && SRSPoints[i].Position != null && Line.Intersects(new SelnoTix.Line(SRSPoints[i - 1].Position, SRSPoints[i].Position)))
+                    return true;
+            }
+            return false;
+        }
+
         public string FirstPointId()
         {
             return FirstPoint()?.ID;
