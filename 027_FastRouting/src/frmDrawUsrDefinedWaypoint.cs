@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SelnoTix.Geography.Core;
 using SelnoTix.Legacy.MapItems;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;

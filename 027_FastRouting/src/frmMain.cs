@@ -148,6 +148,27 @@ namespace FastRouting
             Map.Refresh();
         }
 
+        /// <summary>Shows where a waypoint at Radial/Distance (NM) from RefPos would lie.</summary>
+        public void DrawUserDefinedWaypoint(clsPosition RefPos, float Radial, float Distance)
+        {
+            clsPosition Pos = RefPos.DistanceCourse(Distance, Radial);
+            Map.NewRubberbandLine(RefPos, Pos, "UDWP");
+            Map.NewZoomCross(Pos, "UDWP");
+            Map.Refresh();
+        }
+
+        /// <summary>Puts a user-defined waypoint at Radial/Distance (NM) from RefPos into the route before DEST.</summary>
+        public void CreateUserDefinedWaypoint(clsPosition RefPos, float Radial, float Distance)
+        {
+            clsPosition Pos = RefPos.DistanceCourse(Distance, Radial);
+            clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
+            int Index = Route.Count() > 0 && Route.Items[Route.Count() - 1].Type == MapItemType.APT ? Route.Count() - 1 : Route.Count();
+            Route.Insert(Index, new clsMapItem(new clsUDWP(Pos, string.Format("R{0:000}D{1:000}", Radial, Distance))));
+            Fastrouting_Action("User defined waypoint " + Route.Items[Index].Id + " created");
+            Map.DrawRouteItems(Route);
+            Map.Refresh();
+        }
+
         /// <summary>Marks an item on the map with a cross.</summary>
         public void ShowItemOnMap(clsMapItem Item)
         {
