@@ -1,8 +1,7 @@
 namespace SelnoTix.AcuKwikViewer
 {
     using System.Windows.Media;
-    using ASUICommonResources.StringRessources;
-    using ASUIUtilities.HelperClasses;
+    using SelnoTix.FlightPlanningViewBaseClasses;
     using Infrastructure.BaseClasses;
     using UIInfrastructure.Interfaces;
     using SelnoTix.Foundation.BeldeZa;
