@@ -53,8 +53,8 @@ namespace SelnoTix.Tests
             string text = "FF CZQXZQZX\r\n(NAT-1/2 TRACKS FLS 310/390 INCLUSIVE\r\n" + date + "/0100Z TO " + date + "/0800Z\r\n" +
                 "PART ONE OF TWO PARTS-\r\nA 57/10 58/20 59/30 60/40 61/50 RIKAL\r\nEAST LVLS NIL\r\nNAR N123A N125B-\r\nB 56/10 57/20 58/30 59/40 60/50 NETKI\r\n";
             string dir = Path.Combine(Path.GetTempPath(), "nat" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            // the loader wants a Windows full path: on Linux the backslash is part of the file name
+            Directory.CreateDirectory(Path.Combine(dir, "WX"));
+            // the loader wants a Windows full path: on Linux the backslash is part of the file name (under MONO_IOMAP, a folder)
             string file = Path.Combine(dir, "WX\\TRACKE.PPS");
             File.WriteAllText(file, text);
 
@@ -73,6 +73,44 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "AUSOTS TRACK MY15", "AUSOTS TRACK BP02" }, ausots.Select(t => t.ID));
             Assert.Equal("YPPH", ausots[1].AUSOTSPoints.Last().ID);
             Directory.Delete(dir, true);
+        }
+    }
+
+    public class WebAutoRouteTests : IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture _sql;
+        public WebAutoRouteTests(SqlServerFixture sql) { _sql = sql; }
+
+        private WebAutoRouteGenerator.WebAutoRouteGenerator Run(string catalog, bool cdr2Closed, params string[] notVia)
+        {
+            var cs = _sql.ConnectionString(catalog);
+            var helper = SelnoTix.NavigationDataManager.NavigationDataHelper.Instance(cs);
+            var start = new clsAutorouteStartData(cs, helper.FindApt("EKCH"), helper.FindApt("ESSA"), AutorouteCalcMethod.Distance, 450, false, false)
+            { Flightlevel = 350, ATCFlightlevel = 350, STD = DateTime.UtcNow, CDR2Closed = cdr2Closed };
+            foreach (var id in notVia) start.NotViaList.AddRange(helper.GetAllWaypointsByIdentifier(id));
+            var generator = new WebAutoRouteGenerator.WebAutoRouteGenerator(start);
+            generator.WebAutoRoute(start);
+            return generator;
+        }
+
+        [Fact]
+        public void ShortestAirwayRouteAvoidingNotViaAndClosedCdr()
+        {
+            _sql.CreateCatalog("NAV2_062", "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            string closed = new string('2', 96);
+            _sql.Execute("NAV2_062", "INSERT INTO Point VALUES (1,55.618,12.656,'EKDK','','EKCH','EK','3','','KASTRUP'),(2,59.652,17.919,'ESAA','','ESSA','ES','5','','ARLANDA')," +
+                "(10,55.9,13.2,'EKDK','','DEPPO','EK','3','',''),(11,57.5,15.3,'ESAA','','NEARO','ES','4','',''),(12,56.4,17.6,'ESAA','','FARRO','ES','4','',''),(13,59.3,17.5,'ESAA','','ARRPO','ES','5','','')," +
+                "(14,55.8,13.4,'ESAA','','ALPHA','ES','3','',''),(15,56.0,13.0,'ESAA','','BRAVO','ES','3','','');" +
+                "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(12,12,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0);" +
+                "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');" +
+                "INSERT INTO CDR VALUES ('UN1','DEPPO','NEARO',245,460,'','2','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','2020-01-01','2099-01-01','/DEPPO/NEARO/');");
+
+            Assert.Equal("DEPPO, NEARO, ARRPO", Run("NAV2_062", false).ATCRoute);
+            Assert.Equal("DEPPO, FARRO, ARRPO", Run("NAV2_062", false, "NEARO").ATCRoute);
+            Assert.Equal("DEPPO, FARRO, ARRPO", Run("NAV2_062", true).ATCRoute);
+            var none = Run("NAV2_062", true, "FARRO");
+            Assert.Null(none.ATCRoute);
+            Assert.Equal("No route found", none.ErrorString);
         }
     }
 }
