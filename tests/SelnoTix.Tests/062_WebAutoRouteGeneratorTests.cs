@@ -93,24 +93,37 @@ namespace SelnoTix.Tests
             return generator;
         }
 
-        [Fact]
-        public void ShortestAirwayRouteAvoidingNotViaAndClosedCdr()
+        private void CreateNav(string catalog)
         {
-            _sql.CreateCatalog("NAV2_062", "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
             string closed = new string('2', 96);
-            _sql.Execute("NAV2_062", "INSERT INTO Point VALUES (1,55.618,12.656,'EKDK','','EKCH','EK','3','','KASTRUP'),(2,59.652,17.919,'ESAA','','ESSA','ES','5','','ARLANDA')," +
+            _sql.Execute(catalog, "INSERT INTO Point VALUES (1,55.618,12.656,'EKDK','','EKCH','EK','3','','KASTRUP'),(2,59.652,17.919,'ESAA','','ESSA','ES','5','','ARLANDA')," +
                 "(10,55.9,13.2,'EKDK','','DEPPO','EK','3','',''),(11,57.5,15.3,'ESAA','','NEARO','ES','4','',''),(12,56.4,17.6,'ESAA','','FARRO','ES','4','',''),(13,59.3,17.5,'ESAA','','ARRPO','ES','5','','')," +
                 "(14,55.8,13.4,'ESAA','','ALPHA','ES','3','',''),(15,56.0,13.0,'ESAA','','BRAVO','ES','3','','');" +
                 "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(12,12,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0);" +
                 "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');" +
                 "INSERT INTO CDR VALUES ('UN1','DEPPO','NEARO',245,460,'','2','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','" + closed + "','2020-01-01','2099-01-01','/DEPPO/NEARO/');");
+        }
 
+        [Fact]
+        public void ShortestAirwayRouteAvoidingNotViaAndClosedCdr()
+        {
+            CreateNav("NAV2_062");
             Assert.Equal("DEPPO, NEARO, ARRPO", Run("NAV2_062", false).ATCRoute);
             Assert.Equal("DEPPO, FARRO, ARRPO", Run("NAV2_062", false, "NEARO").ATCRoute);
             Assert.Equal("DEPPO, FARRO, ARRPO", Run("NAV2_062", true).ATCRoute);
             var none = Run("NAV2_062", true, "FARRO");
             Assert.Null(none.ATCRoute);
             Assert.Equal("No route found", none.ErrorString);
+        }
+
+        [Fact]
+        public void DirectSegmentOfAFirDctTypeIsRouted()
+        {
+            CreateNav("NAV2_062DCT");
+            _sql.Execute("NAV2_062DCT", "INSERT INTO DCTSegmentCategory VALUES (1,'FIR'); INSERT INTO DCTSegmentType VALUES (1,'ESAA','',1,245,460,'ESAA');" +
+                "INSERT INTO DCTSegment VALUES (1,1,10,13,245,460,0,0);");
+            Assert.Equal("DEPPO, ARRPO", Run("NAV2_062DCT", false).ATCRoute);
         }
     }
 }
