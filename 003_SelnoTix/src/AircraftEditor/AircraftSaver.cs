@@ -6,7 +6,7 @@ namespace AircraftEditor
     using System.IO;
     using System.Linq;
     using System.Text;
-    using ASUnits;
+    using CustomSettingsSelector = SelnoTix.UIUtilities.CustomSettingsSelector;
     using SelnoTix.AircraftEditor;
     using SelnoTix.Domain.Aircraft;
     using SelnoTix.UIUtilities;

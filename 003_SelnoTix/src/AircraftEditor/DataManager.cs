@@ -1,45 +1,15 @@
 using System.Collections.Generic;
 using ASInterfaces;
-using ASInterfaces.Units;
-using ASUnits;
-using ASUIUtilities.Configuration;
-using ASInterfaces.GeometricData;
-using ASGeometry;
 using System.Windows;
-using ASInterfaces.AircraftConfiguration;
-using ASAircraft;
-using ASUIUtilities.Utilities;
 using ASInterfaces.UserInterfaces;
 using AircraftConfiguration;
 using AircraftConfiguration.Converters;
-using ASErrorLog;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.AircraftEditor;
 
 namespace AircraftEditor
 {
-    /// <summary>
-    /// A class holding a byte section in an aircraft configuration file. The structure is
-    /// AircraftByteSection
-    ///     startPos    - The position in the file where this section begins
-    ///     Bytes       - The data contained within the configuration
-    /// </summary>
-    class AircraftByteSection {
-        /// <summary>
-        /// The array is stored by reference, so later changes to the caller's array show through
-        /// Bytes.
-        /// </summary>
-        public AircraftByteSection(int startpos, byte[] configurationBytes)
-        {
-            Startpos = startpos;
-            Bytes = configurationBytes;
-        }
-
-        public int Startpos { get; }
-        public byte[] Bytes { get; }
-    }
-
     /// <summary>
     /// Class responsible for loading the aircraft data for the aircraft editor
     /// </summary>

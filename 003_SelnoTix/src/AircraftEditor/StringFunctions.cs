@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
-using ASInterfaces.AircraftConfiguration;
 using System.Windows;
-using ASInterfaces.GeometricData;
 
 namespace AircraftEditor
 {

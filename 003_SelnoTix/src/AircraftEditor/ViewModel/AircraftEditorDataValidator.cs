@@ -8,7 +8,6 @@ using SelnoTix.UIUtilities.AircraftViewer;
 using SelnoTix.UIUtilities.AircraftViewer.MassAndBalance;
 using CErrorController;
 using AircraftEditor.Helpers;
-using SelnoTix.Errorhandling;
 
 namespace AircraftEditor.ViewModel
 {

@@ -1,6 +1,6 @@
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.Time;
-using ASUnits;
+using SelnoTix.Utility.ASUnits;
 using GalaSoft.MvvmLight;
 
 namespace SelnoTix.AircraftEditor
