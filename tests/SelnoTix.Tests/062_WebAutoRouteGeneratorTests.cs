@@ -45,6 +45,19 @@ namespace SelnoTix.Tests
             Assert.Null(solver.CreateRouteOptSolution(start));
         }
 
+        [Theory]
+        [InlineData(52, -32, 58, -28, true)]     // crosses the track
+        [InlineData(55.5, -35, 57, -25, false)]  // overlaps the track's box, north of it
+        public void DctSegmentCrossingAnOppositeNatTrackIsFound(double lat1, double lon1, double lat2, double lon2, bool crosses)
+        {
+            var start = new clsAutorouteStartData("nav", new clsAPT(new clsPosition(52, -10), "EINN"), new clsAPT(new clsPosition(50, -60), "CYQX"), AutorouteCalcMethod.Distance, 450, false, false);
+            var track = new clsSRSData { IsMNPSTrack = true };
+            track.SRSPoints.AddRange(new[] { new clsSRSData.clsSRSPoint("A", new clsPosition(55, -40)), new clsSRSData.clsSRSPoint("B", new clsPosition(56, -20)) });
+            start.NATOppositeSRSList.Add(track);
+            var leg = new clsAutoRouteSegment(Pt("P", lat1, lon1), Pt("Q", lat2, lon2), AutorouteCalcMethod.Distance, 350, 350, ASType.DCT);
+            Assert.Equal(crosses, AutorouteSegmentsFactory.DoesOppositeNATTrackIntersectWithDCTSegment(start, leg));
+        }
+
         [Fact]
         public void NatTrackFileParsesTracksAndValidityTimes()
         {
