@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
-using ASConfigurationsFoundation.ViewModel.CSVPictures;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Domain.Configurations.Entity.Users;
 using SelnoTix.Domain.Users;
-using SelnoTix.Foundation.ASConfigurations;
 using SelnoTix.Foundation.BeldeZa;
 using MVVMWizard;
 
@@ -389,7 +387,7 @@ namespace PPS8Wizards.ViewModel.WizardPages
                         {
                             Name = _PPSName,
                             ICAO_ID = prefix,
-                            Path = System.IO.Path.Combine(UserAccountContext.Instance.SharedDataFolder, prefix),
+                            Path = new SelnoTix.Utility.ASIoUtility.ASDirectory(System.IO.Path.Combine(UserAccountContext.Instance.SharedDataFolder, prefix)),
                             EnableAlternateFilingAccount = false
                         };
                     }

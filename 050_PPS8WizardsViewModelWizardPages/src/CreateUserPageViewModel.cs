@@ -382,7 +382,7 @@ namespace PPS8Wizards.ViewModel.WizardPages
                         "Username/Password OK!",
                         "Username/Password Test",
                         MessageBoxButton.OK,
-                        MessageBoxImage.Asterisk
+                        MessageBoxImage.Information
                     );
 
                     currentUser.HasBeenValidated = true;
