@@ -1,5 +1,6 @@
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Legacy;
 using SelnoTix.Utility.ASErrorHandling;
 using ASInterfaces.UserInterfaces;

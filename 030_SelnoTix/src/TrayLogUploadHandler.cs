@@ -1,6 +1,7 @@
 using System;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.RemoteLogging.Manager;
+using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.Interfaces;
 using SelnoTix.Utility.ASAssemblyInfoHelper;
 using SelnoTix.Utility.ASErrorHandling;
