@@ -1,18 +1,31 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using FastRouting;
+using Map;
 using PPSData.FastroutingData;
+using SelnoTix.Domain.ASNAV;
+using SelnoTix.Domain.Configurations.Entity.Settings.Install_meta_data;
+using SelnoTix.Legacy.Navigation;
+using SelnoTix.NavigationDataManager;
 using Xunit;
 
 namespace SelnoTix.Tests
 {
     [Collection("NAV2 as configured")] // the start data is static, as 043's map tests use it
-    public class FastRoutingTests : IDisposable
+    public class FastRoutingTests : IDisposable, IClassFixture<SqlServerFixture>
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "fr-" + Guid.NewGuid().ToString("N"));
+        private readonly SqlServerFixture _sql;
 
-        public FastRoutingTests() => Directory.CreateDirectory(_dir);
+        public FastRoutingTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+            Directory.CreateDirectory(_dir);
+        }
         public void Dispose() => Directory.Delete(_dir, true);
 
         /// <summary>
@@ -95,6 +108,50 @@ namespace SelnoTix.Tests
             Assert.True(MainParses(Ini("SHOWROUTE;", "ATCROUTE;DCT HMS/", "ADEP;EKCH")));
             Assert.Equal(PPSData.FastroutingMode.ShowRoute, StartData.StartUpMode);
             Assert.Equal("DCT HMS", StartData.ATCRoute);
+        }
+    
+        /// <summary>
+        /// The main path (under Xvfb): a Normal INI EKCH-ESSA over HMS and NOR, the main window opened as
+        /// clsMain does it, the route drawn through the navaids.
+        /// </summary>
+        [Fact]
+        public void NormalIniOpensTheMapWithTheRouteDrawn()
+        {
+            string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
+            _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            _sql.Execute(catalog, "INSERT INTO Point (Id, Latitude, Longitude, Identifier, ICAO, Name) VALUES (1, 55.618, 12.656, 'EKCH', 'EK', 'KASTRUP'), (2, 59.652, 17.919, 'ESSA', 'ES', 'ARLANDA')," +
+                " (3, 56.5, 14.5, 'HMS', 'ES', ''), (4, 58.4, 16.0, 'NOR', 'ES', '');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 2, 'ARN', 1); INSERT INTO VHFNavaid VALUES (1, 3, 1), (2, 4, 1);");
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
+            {
+                var navDataSet = new ENAVDataSet(catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", catalog);
+                NAVDataHelper.Instance(navDataSet).NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(catalog));
+                ViewHandler.CurrentView = new PPSData.clsView();
+                StartData.ADEP = null;
+                StartData.DEST = null;
+                Assert.True(MainParses(Ini("ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;350", "ATCROUTE;DCT HMS DCT NOR DCT")));
+                StartData.NAVDataSet = navDataSet;
+                StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));
+                clsMain.Splash = new frmSplash();
+                string errors = "";
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                    timer.Start();
+                    typeof(clsMain).GetMethod("StartFastRouting", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                var main = (frmMain)clsMain.MainForm;
+                Assert.Equal("", errors);
+                Assert.Equal(new[] { "EKCH", "HMS", "NOR", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                foreach (var (lat, lon) in new[] { (56.5, 14.5), (58.4, 16.0), ((56.5 + 58.4) / 2, (14.5 + 16.0) / 2) })
+                {
+                    var p = MapData.NewMapPoint(new clsPosition(lat, lon));
+                    Assert.NotEqual(SelnoTix.Legacy.MapItems.Colors.WaterColor.ToArgb(), main.Map.Image.GetPixel(p.x, p.y).ToArgb());
+                }
+                // Dispose, not Close: closing ends the program (Application.Exit), which would close other tests' forms.
+                main.Dispose();
+                clsMain.Splash.Dispose();
+            }
         }
     }
 }
