@@ -72,13 +72,23 @@ namespace SelnoTix.Tests
         [InlineData("100", SettingsLegacyTypes.PrePPS8)]
         public void SettingIsWrittenAndReadBackInEachMode(string registryMode, SettingsLegacyTypes mode)
         {
-            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SELNOTIX"))
-                key.SetValue("SettingsLegacyType", registryMode);
-            Assert.Equal(mode, MSettingsManager.Instance().GetSettingsLegacyType());
+            var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\SELNOTIX");
+            object previous = key.GetValue("SettingsLegacyType");
+            key.SetValue("SettingsLegacyType", registryMode);
+            try
+            {
+                Assert.Equal(mode, MSettingsManager.Instance().GetSettingsLegacyType());
 
-            MSettingsManager.Instance().SaveSetting("PPS", "Test" + registryMode, "Key", "Value " + mode);
-            Assert.Equal("Value " + mode, MSettingsManager.Instance().GetSetting("PPS", "TEST" + registryMode, "key", "none"));
-            Assert.Equal("none", MSettingsManager.Instance().GetSetting("PPS", "Test" + registryMode, "Missing", "none"));
+                MSettingsManager.Instance().SaveSetting("PPS", "Test" + registryMode, "Key", "Value " + mode);
+                Assert.Equal("Value " + mode, MSettingsManager.Instance().GetSetting("PPS", "TEST" + registryMode, "key", "none"));
+                Assert.Equal("none", MSettingsManager.Instance().GetSetting("PPS", "Test" + registryMode, "Missing", "none"));
+            }
+            finally
+            {
+                // The mode is machine-wide: the next tests run in the one they found.
+                if (previous == null) key.DeleteValue("SettingsLegacyType", false); else key.SetValue("SettingsLegacyType", previous);
+                key.Dispose();
+            }
         }
 
         [Fact]
