@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using AircraftEditor;
 using AircraftEditor.Helpers;
+using AircraftEditor.ViewModel;
+using SelnoTix.AircraftEditor;
+using SelnoTix.Utility.ASUnits.ASMass;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -35,6 +38,24 @@ namespace SelnoTix.Tests
             var notes = string.Join(Environment.NewLine, Enumerable.Repeat(new string('x', lineLength), lines));
             Assert.Equal(valid, AircraftNotesValidator.IsNotesValid(notes, out var errors));
             Assert.Equal(valid, errors == "");
+        }
+
+        [Theory]
+        [InlineData("", false)]
+        [InlineData("STD", false)]
+        [InlineData("OLD", false)]
+        [InlineData("ABCDEFGHIJKLMNOPQRSTU", false)]
+        [InlineData(" NEW ", true)]
+        public void MassAndBalanceConfigurationRename(string newName, bool allowed)
+        {
+            var configurations = new[] { new AircraftEditorConfiguration(1, new Kilogram()) { Name = "STD" } };
+            var dialog = new RenameMassAndBalanceConfigurationDialogViewModel("OLD", configurations) { NewConfigurationName = newName };
+            string renamedTo = null;
+            dialog.ConfigurationRenamed += (s, a) => renamedTo = a.NewName;
+            Assert.Equal(allowed, dialog.SaveRenameConfigurationCommand.CanExecute(null));
+            Assert.Equal(allowed, dialog.ValidationErrorMessage == null);
+            dialog.SaveRenameConfigurationCommand.Execute(null);
+            Assert.Equal(allowed ? "NEW" : null, renamedTo);
         }
     }
 }
