@@ -40,7 +40,7 @@ namespace FastRouting
             ToolStripMenuItem mnuFile = new ToolStripMenuItem("&File");
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
             ToolStripMenuItem mnuView = new ToolStripMenuItem("&View");
-            mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowDialogOf(new frmShowActions()));
+            mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowActions());
             mnuView.DropDownItems.Add("&Items...", null, (s, e) => ShowDialogOf(new frmShowItems()));
             mnuView.DropDownItems.Add("&Restricted area types...", null, (s, e) => ShowDialogOf(new frmShowRestrAreaTypes()));
             ToolStripMenuItem mnuNav = new ToolStripMenuItem("&Navigation");
@@ -59,6 +59,14 @@ namespace FastRouting
             FormClosing += (s, e) => SaveSizeAndLocation();
             // Main runs the message loop without a main form: closing this window ends it.
             FormClosed += (s, e) => Application.Exit();
+        }
+
+        /// <summary>Shows the session's action log, which the dialog prints, copies or clears.</summary>
+        private void ShowActions()
+        {
+            frmShowActions Frm = new frmShowActions();
+            Frm.lstActions.DataSource = new List<string>(Actions);
+            ShowDialogOf(Frm);
         }
 
         private void ShowDialogOf(Form Frm)
