@@ -18,6 +18,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using W = SelnoTix.UIUtilities.AircraftViewer;
 using D = SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
+using Currency = SelnoTix.AircraftEditor.Currency;
 
 namespace AircraftConfiguration.Converters
 {
