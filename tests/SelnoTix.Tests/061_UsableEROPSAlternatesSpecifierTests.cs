@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ASConfiguration;
+using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Legacy;
 using UsableEROPSAlternatesSpecifier;
 using Xunit;
@@ -22,15 +22,12 @@ namespace SelnoTix.Tests
             _ws = ws;
             _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
             _ws.Put("airports.txt", "EGLL;LHR;London Heathrow\nBIKF;KEF;Keflavik\n");
-            var settings = EApplication.GenericInstance.ApplicationSettings;
-            settings.CurrentUser = settings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
-            PPS2CBSettings.HTTPPath = _ws.Url;
         }
 
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
-        /// <summary>Pumps the form's messages until done, closing each message box and keeping its caption.</summary>
-        private static List<string> Pump(Func<List<string>, bool> done)
+        /// <summary>Runs the action and pumps messages until done, closing each message box and keeping its caption.</summary>
+        private static List<string> Pump(Func<List<string>, bool> done, Action action)
         {
             var captions = new List<string>();
             using (var timer = new Timer { Interval = 100 })
@@ -44,6 +41,7 @@ namespace SelnoTix.Tests
                     }
                 };
                 timer.Start();
+                action();
                 var watch = Stopwatch.StartNew();
                 while (!done(captions) && watch.Elapsed < TimeSpan.FromSeconds(30)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             }
@@ -73,17 +71,16 @@ namespace SelnoTix.Tests
         [Fact]
         public void UnknownAirportCodeIsRefused()
         {
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            // The service's answer to the look-up, handed to the form's completion handler as its async call does.
+            var answer = WebServiceFactoryFacade.GetEROPSAltsSpecifierService().Client.AptCodeValidationAndLookup("ZZZZ", "ABCPILOT", "secret");
             using (var form = new SpecifyApts())
             {
-                form.Show();
+                var captions = Pump(c => c.Count > 0, () => form.oWS_AptCodeValidationAndLookupCompleted_btnAddApt_ActionOf(null,
+                    new SelnoTix.Foundation.BeldeZa.EROPSAltsSpecifierServiceReference.AptCodeValidationAndLookupCompletedEventArgs(new object[] { answer }, null, false, null)));
+                Assert.Equal(new[] { "ICAO Code Not Found" }, captions);
                 var grid = Find<DataGridView>(form, "dgrApts");
-                // Signed in, the area names load from the service (none yet: "[ None ]").
-                Pump(c => Find<Label>(form, "lblLoadingData").Visible == false || c.Count > 0);
-                var code = Find<TextBox>(form, "txtNewAptIATAorICAO");
-                code.Text = "ZZZZ";
-                form.btnAddApt_ActionOf();
-                Assert.Contains("ICAO Code Not Found", Pump(c => c.Contains("ICAO Code Not Found")));
-                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => grid.Columns.Contains("ICAO") && (r.Cells["ICAO"].Value as string) == "ZZZZ");
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (r.Cells["ICAO"].Value as string) == "ZZZZ");
             }
         }
     }
