@@ -35,8 +35,8 @@ namespace SelnoTix.Tests
         private string Ini(params string[] lines)
         {
             string path = Path.Combine(_dir, @"C:\start.ini");
-            File.WriteAllLines(path, lines);
             Directory.CreateDirectory(Path.Combine(_dir, "C:"));
+            File.WriteAllLines(path, lines);
             File.WriteAllLines(Path.Combine(_dir, "C:", "start.ini"), lines);
             return path;
         }
