@@ -25,6 +25,7 @@ namespace SelnoTix.Tests
         {
             _sql = sql;
             Directory.CreateDirectory(_dir);
+            StartData.StartUpMode = PPSData.FastroutingMode.Normal; // as the program starts (043's map tests leave BuildRoute)
         }
         public void Dispose() => Directory.Delete(_dir, true);
 
