@@ -75,7 +75,14 @@ namespace SelnoTix.Tests
             var managers = (Dictionary<string, NavigationManager>)typeof(NavigationDataManagerAccessor).GetField("s_Managers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             string key = new SelnoTix.NavigationDatabase.Foundation.SqlReader().ConnectionString ?? "";
             lock (managers) managers[key] = new NavigationManager(connectionString);
-            return new Restore(() => { lock (managers) managers.Remove(key); });
+            // The legacy helpers made meanwhile keep this catalog's repository: they go too.
+            var helpers = (Dictionary<string, SelnoTix.NavigationDataManager.NavigationDataHelper>)typeof(SelnoTix.NavigationDataManager.NavigationDataHelper).GetField("s_Instances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var before = new HashSet<string>(helpers.Keys);
+            return new Restore(() =>
+            {
+                lock (managers) managers.Remove(key);
+                lock (helpers) foreach (var k in new List<string>(helpers.Keys)) if (!before.Contains(k)) helpers.Remove(k);
+            });
         }
 
         private sealed class Restore : IDisposable
