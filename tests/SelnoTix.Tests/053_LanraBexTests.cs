@@ -46,6 +46,8 @@ namespace SelnoTix.Tests
         [Fact]
         public void ProgramSettingsPageOpensFromItsArgumentWithTheStoredSettingsAndSavesThemBack()
         {
+            var domain = ASConfiguration.EApplication.GenericInstance.ApplicationSettings;
+            domain.CurrentUser = domain.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT"); // signed in, as a program run is
             var user = PPS2CBSettings.GetCurrentUser();
             new clsPPSSettings(user) { AvoidFIR = "EGTT LFFF" }.Save();
             var app = typeof(Form1).Assembly.GetType("LanraBex.My.MyProject").GetField("Application", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);

@@ -198,6 +198,7 @@ namespace SelnoTix.Tests
         {
             var user = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
             m_Ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+            ASConfiguration.EApplication.GenericInstance.ApplicationSettings.CurrentUser = user; // signed in, as a program run is
             SelnoTix.Legacy.MSettingsManager.Instance().SetCurrentAccount(user.CurrentAccount);
             var assets = Directory.CreateDirectory(SelnoTix.Legacy.PPS2CBSettings.get_AssetsDir()).FullName;
             File.WriteAllBytes(Path.Combine(assets, "OYABC.ac6"), new byte[1000]);
