@@ -121,7 +121,7 @@ namespace UsableEROPSAlternatesSpecifier
                 // The path must be absolute (contain ":\", or start with "/" on Unix) and contain,
                 // case-insensitively, ".ini". For example, "C:\Data\flight.ini" passes if the file
                 // exists, while a relative path does not. Any exception counts as false.
-                if ((value.IndexOf(":\\") < 0 && !value.StartsWith("/")) || (value.ToLower().IndexOf(".ini") < 0)) 
+                if ((value.IndexOf(":\\") < 0) || (value.ToLower().IndexOf(".ini") < 0)) 
                     return false;
 
                 System.IO.FileInfo fi = new System.IO.FileInfo(value);

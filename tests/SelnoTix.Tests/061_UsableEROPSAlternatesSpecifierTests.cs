@@ -52,7 +52,8 @@ namespace SelnoTix.Tests
         public void IniSeedsTheCurrentListAndTheTickedAlternatesAreWrittenToEropsAltTxt()
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "eropsalt-" + Guid.NewGuid().ToString("N"))).FullName;
-            var ini = Path.Combine(dir, "flight.ini");
+            Directory.CreateDirectory(Path.Combine(dir, "C:"));
+            var ini = Path.Combine(dir, @"C:\flight.ini");
             File.WriteAllText(ini, "OUTPUTDIR;" + dir + "\r\nCURRENTAPTLIST;EGLL,BIKF\r\n");
             using (var form = new SpecifyApts())
             {
