@@ -750,5 +750,217 @@ namespace SelnoTix.FlightPlanningViewBaseClasses {
                 return ResourceManager.GetString("Ribbon_OptionsPage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to BraraFen.
+        /// </summary>
+        public static string Ribbon_BraraFenPage_BraraFenGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_BraraFenPage_BraraFenGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_BraraFenPage_BraraFenGroup_OpenCBItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_BraraFenPage_BraraFenGroup_OpenCBItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open Extra for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_BraraFenPage_BraraFenGroup_OpenCBXItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_BraraFenPage_BraraFenGroup_OpenCBXItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data.
+        /// </summary>
+        public static string Ribbon_DataPage {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Airport Info.
+        /// </summary>
+        public static string Ribbon_DataPage_AirportInfoGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_AirportInfoGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit Aircraft
+        ///Configurations.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup_EditAcftConfigurationsItem {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup_EditAcftConfigurationsItem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup_EditAcftConfigurationsItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup_EditAcftConfigurationsItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit Flight
+        ///Log Layout.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup_EditFlightLogLayoutItem {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup_EditFlightLogLayoutItem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup_EditFlightLogLayoutItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup_EditFlightLogLayoutItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_DataPage_EditGroup_EditRWY2RWYConfigurationsItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_EditGroup_EditRWY2RWYConfigurationsItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Nav Data.
+        /// </summary>
+        public static string Ribbon_DataPage_NavDataGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_NavDataGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ETOPS Areas.
+        /// </summary>
+        public static string Ribbon_DataPage_NavDataGroup_EtopsAreas {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_NavDataGroup_EtopsAreas", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_DataPage_NavDataGroup_EtopsAreas_User {
+            get {
+                return ResourceManager.GetString("Ribbon_DataPage_NavDataGroup_EtopsAreas_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open Draft Flight.
+        /// </summary>
+        public static string Ribbon_DraftFlight_OpenDialogTitle {
+            get {
+                return ResourceManager.GetString("Ribbon_DraftFlight_OpenDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Home.
+        /// </summary>
+        public static string Ribbon_HomePage {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flight Planning.
+        /// </summary>
+        public static string Ribbon_HomePage_FlightPlanningGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_FlightPlanningGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open
+        ///Flight Plan.
+        /// </summary>
+        public static string Ribbon_HomePage_FlightPlanningGroup_OpenFlightPlanItem {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_FlightPlanningGroup_OpenFlightPlanItem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open
+        ///Telrerex.
+        /// </summary>
+        public static string Ribbon_HomePage_FlightPlanningGroup_TelrerexItem {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_FlightPlanningGroup_TelrerexItem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open for &lt;USER&gt;.
+        /// </summary>
+        public static string Ribbon_HomePage_FlightPlanningGroup_TelrerexItem_User {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_FlightPlanningGroup_TelrerexItem_User", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ops Control.
+        /// </summary>
+        public static string Ribbon_HomePage_OpsControlGroup {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_OpsControlGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Google Earth
+        ///Today's Flights.
+        /// </summary>
+        public static string Ribbon_HomePage_OtherInformationGroup_GETodaysFlights {
+            get {
+                return ResourceManager.GetString("Ribbon_HomePage_OtherInformationGroup_GETodaysFlights", resourceCulture);
+            }
+        }
     }
 }
