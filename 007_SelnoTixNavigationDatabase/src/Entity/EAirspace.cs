@@ -96,6 +96,15 @@ namespace SelnoTix.NavigationDatabase.Entity {
 
         public string AirspaceIdentifier { get; set; }
 
+        /// <summary>The airspace's ICAO identifier (the same as AirspaceIdentifier), e.g. "EKDK"</summary>
+        public string Identifier => AirspaceIdentifier;
+
+        /// <summary>The ICAO region of the airspace: the first two letters of its identifier</summary>
+        public string RegionCode => AirspaceIdentifier != null && AirspaceIdentifier.Length >= 2 ? AirspaceIdentifier.Substring(0, 2) : string.Empty;
+
+        /// <summary>The kind of airspace, by its code (FIR, UIR, or the restricted area's type)</summary>
+        public virtual EAirspaceType Type => new EAirspaceType(string.Empty);
+
         public int Id { get; set; }
         public string Name { get; set; }
 

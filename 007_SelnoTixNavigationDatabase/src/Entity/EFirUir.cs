@@ -19,6 +19,7 @@ namespace SelnoTix.NavigationDatabase.Entity
         }
 
         public FirUirType FirUirType { get; private set; }
+        public override EAirspaceType Type => new EAirspaceType(FirUirType.ToString());
         public int UirUpperLimit { get; private set; }
     }
 
@@ -37,6 +38,7 @@ namespace SelnoTix.NavigationDatabase.Entity
         }
 
         public RestrictedAirspaceType RestrictedAirspaceType { get; private set; }
+        public override EAirspaceType Type => new EAirspaceType(RestrictedAirspaceType.ToString());
     }
 
     /// <summary>

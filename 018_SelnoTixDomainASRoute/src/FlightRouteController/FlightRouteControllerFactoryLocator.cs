@@ -18,6 +18,6 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
     /// </summary>
     public static class FlightRouteControllerFactoryLocator
     {
-        public static IFlightRouteControllerFactory ControllerFactory { get; set; }
+        public static IFlightRouteControllerFactory ControllerFactory { get; set; } = new FlightRouteControllerFactory();
     }
 }

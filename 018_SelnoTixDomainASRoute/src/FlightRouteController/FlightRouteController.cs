@@ -1,0 +1,169 @@
+using System;
+using System.Linq;
+using ASInterfaces.UserInterfaces;
+using NavLookup;
+using SelnoTix.Business.Logic.Aviation.Route.ATCRouteResolver;
+using SelnoTix.Business.Logic.Aviation.Route.RouteEntities;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.NavigationDatabase.Interfaces;
+
+namespace SelnoTix.Domain.ASRoute.FlightRouteController
+{
+    /// <summary>The program's route controller factory: one controller per leg.</summary>
+    public class FlightRouteControllerFactory : IFlightRouteControllerFactory
+    {
+        public IFlightRouteController CreateFlightRouteController(IUser user, DateTime departureTime, IAirport departureAirport, IAirport destinationAirport)
+        {
+            return new FlightRouteController(user, departureTime, departureAirport, destinationAirport);
+        }
+    }
+
+    /// <summary>
+    /// Builds the routes of one leg (departure to destination airport at the departure time) from
+    /// their ATC route text, and keeps the SID first and the STAR last in a route's ATC items.
+    /// </summary>
+    public class FlightRouteController : IFlightRouteController
+    {
+        private readonly IUser m_User;
+        private readonly DateTime m_DepartureTime;
+        private readonly IAirport m_DepartureAirport;
+        private readonly IAirport m_DestinationAirport;
+
+        public FlightRouteController(IUser user, DateTime departureTime, IAirport departureAirport, IAirport destinationAirport)
+        {
+            m_User = user;
+            m_DepartureTime = departureTime;
+            m_DepartureAirport = departureAirport;
+            m_DestinationAirport = destinationAirport;
+        }
+
+        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute)
+        {
+            return CreateFlightRoute(flightRules, atcRoute, true);
+        }
+
+        /// <summary>With includeSidStar, a first item that is a SID of the departure and a last item that is a STAR of the destination become the route's SID and STAR.</summary>
+        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, bool includeSidStar)
+        {
+            var route = new EFlightRoute(m_DepartureAirport, m_DestinationAirport, atcRoute) { FlightRules = flightRules };
+            if (includeSidStar)
+            {
+                var items = Items(route.ATCRoute);
+                var sid = m_DepartureAirport?.GetSID(m_DepartureTime, route, items.First(), null);
+                if (sid != null)
+                {
+                    route.SetSID(sid, new SidStarSource(ProcedureSourceType.User));
+                }
+                var star = m_DestinationAirport?.GetSTAR(m_DepartureTime, route, items.Last(), null);
+                if (star != null)
+                {
+                    route.SetSTAR(star, new SidStarSource(ProcedureSourceType.User));
+                }
+            }
+            return route;
+        }
+
+        public EFlightRoute CreateCustomFlightRoute(EFlightRoute flightRoute, string atcRoute, bool shouldRouteBeResolved)
+        {
+            var route = new ECustomFlightRoute(m_DepartureAirport, m_DestinationAirport, atcRoute, flightRoute);
+            CopyFrom(route, flightRoute);
+            return Resolved(route, shouldRouteBeResolved);
+        }
+
+        public EFlightRoute CreateCustomFlightRoute(IEFlightRules flightRules, string atcRoute, bool shouldRouteBeResolved)
+        {
+            return Resolved(new ECustomFlightRoute(m_DepartureAirport, m_DestinationAirport, atcRoute) { FlightRules = flightRules }, shouldRouteBeResolved);
+        }
+
+        public EFlightRoute CreateCompanyFlightRoute(EFlightRoute flightRoute, string routeId, string routeName, string routeDescription, string routeRemark, bool shouldRouteBeResolved)
+        {
+            var route = new ECompanyFlightRoute(m_DepartureAirport, m_DestinationAirport, flightRoute?.ATCRoute);
+            CopyFrom(route, flightRoute);
+            route.FMSId = routeId;
+            route.RouteName = routeName;
+            route.RouteRemarks = routeRemark;
+            return Resolved(route, shouldRouteBeResolved);
+        }
+
+        /// <summary>The route up to and including the PDP point; it keeps the whole route as its original.</summary>
+        public EPDPRoute CreatePDPRoute(IEFlightRules flightRules, string atcRoute, string pdpPoint)
+        {
+            return new EPDPRoute(m_DepartureAirport, m_DestinationAirport, CutAt(atcRoute, pdpPoint), atcRoute) { FlightRules = flightRules };
+        }
+
+        /// <summary>The route up to and including the RCF waypoint; it keeps the whole route as its original.</summary>
+        public ERCFRoute CreateRCFRoute(IEFlightRules flightRules, string atcRoute, string rcfWaypoint)
+        {
+            return new ERCFRoute(m_DepartureAirport, m_DestinationAirport, CutAt(atcRoute, rcfWaypoint), atcRoute) { FlightRules = flightRules };
+        }
+
+        /// <summary>The SID becomes the route's first ATC item, in place of the SID it had.</summary>
+        public void UpdateATCRouteItemsWithDepartureProcedure(EFlightRoute flightRoute, ISidStarWrapper sid, SidStarSource source)
+        {
+            var items = Items(flightRoute.ATCRouteWithoutSID).Where(i => i != EFlightRoute.DCTString || flightRoute.IsDirectRoute).ToList();
+            flightRoute.SetSID(sid, source);
+            if (sid != null)
+            {
+                items.Insert(0, sid.Identifier);
+            }
+            flightRoute.ATCRoute = string.Join(" ", items);
+        }
+
+        /// <summary>The STAR becomes the route's last ATC item, in place of the STAR it had.</summary>
+        public void UpdateATCRouteItemsWithArrivalProcedure(EFlightRoute flightRoute, ISidStarWrapper star, SidStarSource source)
+        {
+            var items = Items(flightRoute.ATCRouteWithoutSTAR).Where(i => i != EFlightRoute.DCTString || flightRoute.IsDirectRoute).ToList();
+            flightRoute.SetSTAR(star, source);
+            if (star != null)
+            {
+                items.Add(star.Identifier);
+            }
+            flightRoute.ATCRoute = string.Join(" ", items);
+        }
+
+        private static void CopyFrom(EFlightRoute route, EFlightRoute original)
+        {
+            if (original == null)
+            {
+                return;
+            }
+            route.FlightRules = original.FlightRules;
+            route.FlightLevel = original.FlightLevel;
+            route.RouteSource = original.RouteSource;
+            route.ATCStayItems = original.ATCStayItems;
+            route.SetSID(original.SID, original.SidSource);
+            route.SetSTAR(original.STAR, original.StarSource);
+            route.Approach = original.Approach;
+        }
+
+        /// <summary>Resolves the route between its SID and STAR over the navigation lookup of the departure time; a route that does not resolve stays unresolved.</summary>
+        private EFlightRoute Resolved(EFlightRoute route, bool shouldRouteBeResolved)
+        {
+            if (!shouldRouteBeResolved || m_DepartureAirport == null || m_DestinationAirport == null)
+            {
+                return route;
+            }
+            var manager = new ATCRouteResolverManager(NavLookupService.Instance(m_DepartureTime, m_User));
+            var result = manager.ResolveAtcRoute(m_DepartureAirport.Identifier, m_DestinationAirport.Identifier, route.ATCRouteWithoutSIDSTAR, route.FlightLevel,
+                new SidStarInfo { SidStrategy = SidStarStrategyType.None, StarStrategy = SidStarStrategyType.None });
+            if (result.ResolvedRoute != null)
+            {
+                route.SetResolvedAtcRoute(result.ResolvedRoute, manager.GetFirListFromResolvedRoute(m_DepartureTime, result));
+            }
+            return route;
+        }
+
+        private static string[] Items(string atcRoute)
+        {
+            var items = (atcRoute ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return items.Length == 0 ? new[] { EFlightRoute.DCTString } : items;
+        }
+
+        private static string CutAt(string atcRoute, string point)
+        {
+            var items = Items(atcRoute).ToList();
+            var index = items.FindIndex(i => i.Split('/')[0] == point);
+            return index < 0 ? atcRoute : string.Join(" ", items.Take(index + 1));
+        }
+    }
+}
