@@ -24,5 +24,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         string RCFALTAirport { get; }
         string RCFALTRoute { get; }
         string RCFWaypoint { get; }
+        System.Collections.Generic.IEnumerable<IERecalcCrewMember> CrewMembers { get; }
     }
 }

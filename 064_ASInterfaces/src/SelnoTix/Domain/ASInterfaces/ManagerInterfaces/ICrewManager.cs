@@ -2,5 +2,6 @@ namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
 {
     public interface ICrewManager
     {
+        EntityInterfaces.IECrewRepository GetRepository(EntityInterfaces.ILocation location);
     }
 }
