@@ -3,20 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SelnoTix.Domain.ASFlight.FlightCalculation;
-using SelnoTix.Domain.ASFlight.FlightEvent;
 using SelnoTix.Domain.ASFlight.Entity.FlightEvent;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.Utility.ASConfigurations;
-using SelnoTix.Domain.ASFlight.FlightPhaseProfile;
-using SelnoTix.Utility.ASMathUtilities;
-using SelnoTix.Utility.ASUnits.Altitude.Enums;
-using SelnoTix.Domain.ASFlight.Ressources;
-using SelnoTix.Utility.ASGeometry;
-using SelnoTix.Domain.ASFlight.ValueType.FlightCalculation;
-using SelnoTix.Utility.ASGeometry.Degree;
-using SelnoTix.Utility.ASGeometry.Radius;
-using SelnoTix.Utility.ASLocation;
-using SelnoTix.Utility.ASRouteGeneration;
 
 namespace SelnoTix.Domain.ASFlight
 {

@@ -21,6 +21,16 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         /// Simulate offloading Cargo
         /// </summary>
         [Description("The calculated zero fuel weight + calculated take off fuel is heavier than the MTOW.\r\nSimulate offloading Cargo")]
-        CargoOffLoad
+        CargoOffLoad,
+
+        /// <summary>
+        /// Fewer passengers were planned by the calculation than were booked.
+        /// </summary>
+        PaxAutoOffloaded,
+
+        /// <summary>
+        /// Less load was planned by the calculation than was booked.
+        /// </summary>
+        LoadAutoOffloaded
     }
 }

@@ -17,5 +17,13 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         string DepartureAlternateWaypoints { get; }
         DirectoryInfo MainLogPath { get; set; }
         List<IEWarning> WarningMessages { get; set; }
+        IEFlightLogFileContent MainLogContent { get; set; }
+        IEPDFFlightLogSpecification PDFSpecficiation { get; set; }
+        IEFlightSequence Alternate1Sequence { get; set; }
+        IEFlightSequence Alternate2Sequence { get; set; }
+        IEFlightSequence DepartureAlternateSequence { get; set; }
+        IEFlightSequence DPPSequence { get; set; }
+        IEFlightSequence DPPAlternateSequence { get; set; }
+        IEFlightSequence PDPSequence { get; set; }
     }
 }

@@ -1,6 +1,0 @@
-namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
-{
-    public interface IMFlightLogParser
-    {
-    }
-}
