@@ -41,13 +41,13 @@ namespace SelnoTix.Domain.Aircraft
 	/// Its roles start as copies of the specification's, so a flight's crew weights leave the
 	/// aircraft unchanged.
 	/// </summary>
-	public class ECrewCompartment : EStructuralItem, IECrewCompartment
+	public partial class ECrewCompartment : EStructuralItem, IECrewCompartment
 	{
 		private readonly List<ECrew> crew = new List<ECrew>();
 
 		public ECrewCompartment(ECrewCompartmentSpecification specification) : base(specification)
 		{
-			CrewRoles = specification.CrewRoles.Select(r => new ECrewRole(r.Name, r.Weight)).ToList();
+			CrewRoles = specification.CrewRoles.Select(r => new ECrewRole(r.Name, r.Weight) { Type = r.Type }).ToList();
 		}
 
 		public List<ECrewRole> CrewRoles { get; }
@@ -68,7 +68,7 @@ namespace SelnoTix.Domain.Aircraft
 		}
 	}
 
-	public class EPaxCompartment : EStructuralItem
+	public partial class EPaxCompartment : EStructuralItem
 	{
 		public EPaxCompartment(EPaxCompartmentSpecification specification) : base(specification)
 		{

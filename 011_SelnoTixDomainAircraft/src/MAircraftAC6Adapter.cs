@@ -23,7 +23,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// and fuel figures, 3..8 the mass-and-balance configurations, notes at 19000). Masses are
 	/// stored in pounds.
 	/// </summary>
-	public class MAircraftAC6Adapter : IMGenericAdapter<string, IEAircraft>
+	public partial class MAircraftAC6Adapter : IMGenericAdapter<string, IEAircraft>
 	{
 		private const int BlockSize = 1000;
 		private const int MaxConfigurations = 6;
@@ -34,6 +34,10 @@ namespace SelnoTix.Domain.Aircraft
 
 		// Slot of each crew compartment (by zero-based id) in the 44-byte stride of a configuration.
 		private static readonly int[] CrewSlots = { 0, 1, 2, 3, 6, 7, 8, 4, 9, 5 };
+
+		// Role of each crew compartment by zero-based id, in the order of the FLT crew slots
+		// (captain, co-pilot, five cabin attendants, two additional crew), then catering.
+		private static readonly CrewType[] CrewTypes = { CrewType.Captain, CrewType.CoPilot, CrewType.CabinAttendant, CrewType.CabinAttendant, CrewType.CabinAttendant, CrewType.CabinAttendant, CrewType.CabinAttendant, CrewType.ACM, CrewType.ACM, CrewType.Catering };
 
 		private readonly string path;
 
@@ -109,6 +113,7 @@ namespace SelnoTix.Domain.Aircraft
 				TaxiBurnRatePerMin = Lb(Sht(b, 17036) / 10.0)
 			};
 			type.Engine = CreateEngine(type.HoldingRule, type.EngineName);
+			ReadProfiles(b, type);
 
 			for (int id = 1; id <= MaxConfigurations; id++)
 			{
@@ -261,7 +266,7 @@ namespace SelnoTix.Domain.Aircraft
 				{
 					int p = s + CrewSlots[n] * 44;
 					ECrewCompartmentSpecification crewSpec = new ECrewCompartmentSpecification(Arm(b, p + 131), Lb(Flt(b, p + 127))) { Id = n + 1, Identifier = crew };
-					crewSpec.CrewRoles.Add(new ECrewRole(crew, crewSpec.Weight));
+					crewSpec.CrewRoles.Add(new ECrewRole(crew, crewSpec.Weight) { Type = CrewTypes[n] });
 					spec.AddCrewCompartmentSpecification(crewSpec);
 				}
 			}

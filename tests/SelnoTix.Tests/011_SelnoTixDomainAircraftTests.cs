@@ -93,5 +93,60 @@ namespace SelnoTix.Tests
             Assert.Throws<ASAircraftAC6AdapterException>(() => MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir + "_none")).GetAllData());
             Assert.Throws<ASAircraftException>(() => MACAdapterFactory.Instance.GetAdapter(null));
         }
+
+        private static EAircraftType LoadPatched(Action<byte[]> patch)
+        {
+            string dir = WriteAC6("OYABC"), file = Path.Combine(dir, "OYABC.AC6");
+            var b = File.ReadAllBytes(file);
+            patch(b);
+            File.WriteAllBytes(file, b);
+            return (EAircraftType)MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir)).GetData("OYABC").Type;
+        }
+
+        [Fact]
+        public void CruiseProfilesReadOnTheClimbFlightLevelsAndAMachIndexInterpolatesBetweenThem()
+        {
+            var type = LoadPatched(b =>
+            {
+                void S(int i, string t) => Encoding.ASCII.GetBytes(t).CopyTo(b, i);
+                void H(int i, short v) => BitConverter.GetBytes(v).CopyTo(b, i);
+                void F(int i, float v) => BitConverter.GetBytes(v).CopyTo(b, i);
+                H(9099, 100); H(9129, 300); S(9008, "CLIMB");
+                S(11012, "LRC"); S(11039, "74"); H(11099, 400); H(11139, 440); F(11113, 5000f); F(11153, 4000f);
+                S(12012, "HSC"); S(12039, "80"); H(12099, 420); H(12139, 480); F(12113, 6000f); F(12153, 5000f);
+            });
+            Assert.Equal(new[] { "LRC", "HSC" }, type.CruiseProfileList.Select(p => p.Name));
+            Assert.Equal(new[] { 100, 300 }, type.ClimbProfileList.Single().GetDefinedFlightLevels().Select(l => l.Level));
+
+            var profile = type.CruiseProfileList.CreateInterpolatedProfile(77);
+            var weight = profile.GetWeights().Single();
+            var fl300 = profile.GetPerformanceData(weight, new SelnoTix.Utility.ASUnits.ASISAPoint(new SelnoTix.Utility.ASUnits.Pressure.ASFeetFlightLevel(300), 0));
+            var fl200 = profile.GetPerformanceData(weight, new SelnoTix.Utility.ASUnits.ASISAPoint(new SelnoTix.Utility.ASUnits.Pressure.ASFeetFlightLevel(200), 0));
+            Assert.Equal((77, 460.0, 4500.0), (profile.Index, fl300.Speed.In(new NauticalMile(), 3), fl300.FuelBurnPrHour.In(new Pound(), 3)));
+            Assert.Equal(435.0, fl200.Speed.In(new NauticalMile(), 3));
+            Assert.Null(type.CruiseProfileList.CreateInterpolatedProfile(90));
+        }
+
+        [Fact]
+        public void CrewTakeTheRolesOfTheirTypeAndPassengersAreSeatedByCompartment()
+        {
+            var type = LoadPatched(b =>
+            {
+                Encoding.ASCII.GetBytes("ROW1-5").CopyTo(b, 3099); BitConverter.GetBytes((short)10).CopyTo(b, 3107);
+                Encoding.ASCII.GetBytes("ROW6-9").CopyTo(b, 3143); BitConverter.GetBytes((short)20).CopyTo(b, 3151);
+            });
+            var structure = new EStructure(type.ConfigurationList.Single());
+            structure.CrewCompartmentList.AddCrewByType(new SelnoTix.Domain.Crew.ECrewMember { CrewMemberID = "JD" }, CrewType.Captain);
+            Assert.Equal("JD", structure.CrewCompartmentList.GetCrewByType(CrewType.eCaptain).Single().CrewMember.CrewMemberID);
+            Assert.False(structure.CrewCompartmentList.HasRoomFor(CrewType.Captain));
+
+            var pax = structure.PaxCompartmentList;
+            pax.SetPax(25, PaxTypes.Adult, true);
+            Assert.Equal(new[] { 10, 15 }, pax.Select(c => ((EAdultPaxLoad)c.PaxLoad).AdultPax));
+            pax.ChangePaxCompartmentsToStandardLoad(true);
+            pax.AddPax(12, PaxTypes.Male);
+            pax.AddPax(2, PaxTypes.Infant);
+            Assert.Equal((12, 0, 14), (pax.TotalNumberOf(PaxTypes.MaleAdult), pax.TotalNumberOf(PaxTypes.Adult), pax.TotalNumberOfPax()));
+        }
     }
 }

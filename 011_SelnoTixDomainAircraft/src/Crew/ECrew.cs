@@ -33,5 +33,7 @@ namespace SelnoTix.Domain.Crew
 		public string Name { get; }
 
 		public ASMass Weight { get; set; }
+
+		public CrewType Type { get; set; }
 	}
 }

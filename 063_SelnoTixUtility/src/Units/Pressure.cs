@@ -23,13 +23,15 @@ namespace SelnoTix.Utility.ASUnits.Pressure
     }
 
     /// <summary>A pressure altitude in hundreds of feet.</summary>
-    public class ASFlightLevel
+    public class ASFlightLevel : System.IComparable
     {
         protected ASFlightLevel(int level) { Level = level; }
 
         public int Level { get; }
 
         public override string ToString() => "FL" + Level.ToString("000");
+
+        public int CompareTo(object obj) => obj is ASFlightLevel other ? Level.CompareTo(other.Level) : 1;
     }
 
     public class ASFeetFlightLevel : ASFlightLevel

@@ -6,5 +6,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     {
         string Name { get; }
         ASMass Weight { get; }
+        CrewType Type { get; }
     }
 }

@@ -1,12 +1,13 @@
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft
 {
+    /// <summary>Two fuels; the upper-case and short names callers use stand for the same two values.</summary>
     public enum AircraftFuelType
     {
-        AVGAS,
         AvGas,
-        JA1,
-        Jet,
-        JetFuel
+        JetFuel,
+        AVGAS = AvGas,
+        JA1 = JetFuel,
+        Jet = JetFuel
     }
 
     public enum AircraftHoldingRules
