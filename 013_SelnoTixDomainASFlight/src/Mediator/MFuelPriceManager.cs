@@ -7,7 +7,6 @@ using SelnoTix.Domain.ASLocation;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.Utility.ASUnits.Weight;
 using SelnoTix.Domain.ASFlight.Mediator.Adapters.FuelPrices;
 using SelnoTix.Domain.ASFlight.Entity.FuelPrice;
 using ASInterfaces.ManagerInterfaces;
@@ -131,13 +130,13 @@ namespace SelnoTix.Domain.ASFlight.Mediator
             }
             // Defaults to jet fuel; an AVGAS aircraft type switches both the price and the
             // density.
-            var fuelPrice = ASConfiguration.EApplication.UserInstance(flightSpec.User).UserSettings.JetFuelPrice;
+            var fuelPrice = ASMoney.Create(new Dollar(), ASConfiguration.EApplication.UserInstance(flightSpec.User).UserSettings.JetFuelPrice);
             var fuelPriceDensity = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.JetFuelDensityLbsPerUsGallon;
             if (flightSpec.AircraftType != null)
             {
                 if (flightSpec.AircraftType.FuelType.Equals(Domain.ASInterfaces.EntityInterfaces.Aircraft.AircraftFuelType.AVGAS))
                 {
-                    fuelPrice = ASConfiguration.EApplication.UserInstance(flightSpec.User).UserSettings.AvGasPrice;
+                    fuelPrice = ASMoney.Create(new Dollar(), ASConfiguration.EApplication.UserInstance(flightSpec.User).UserSettings.AvGasPrice);
                     fuelPriceDensity = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.AvGasDensityLbsPerUsGallon;
                 }
             }

@@ -17,5 +17,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         ASMass MaxZeroFuelMass { get; }
         ASMass MaxRampMass { get; }
         ASLength MinRunwayLength { get; }
+        Aircraft.AircraftFuelType FuelType { get; }
     }
 }
