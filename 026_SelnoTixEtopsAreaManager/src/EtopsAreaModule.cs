@@ -13,14 +13,14 @@ namespace SelnoTix.EtopsAreaManager
         {
             // The view model gets this module so it can reach the module from its own code.
             var viewModel = new EtopsAreaViewModel(this);
-            viewModel.Title = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas;
+            viewModel.Title = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas;
             Content = new EtopsAreaView();
             Content.DataContext = viewModel;
             // The ribbon shows the view model's items, so ribbon commands act on the same instance
             // as the view.
             RibbonContent = viewModel.RibbonItems;
 
-            RibbonContextTitle = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas;
+            RibbonContextTitle = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas;
         }
 
         #region properties

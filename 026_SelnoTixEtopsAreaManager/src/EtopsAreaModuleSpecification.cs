@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
 using SelnoTix.UIInfrastructure.Interfaces;
-using Infrastructure.Enums;
 using ASInterfaces.UserInterfaces;
 using Infrastructure.BaseClasses;
 
@@ -47,10 +46,10 @@ namespace SelnoTix.EtopsAreaManager
                 var retVal = new RibbonLaunchDefinition()
                     {
                         ButtonTitle = "Open\nETOPS Areas",
-                        GroupName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup,
+                        GroupName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup,
                         Image = buttonImageSource,
-                        PageName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage,
-                        UserChildTemplate = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas_User
+                        PageName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage,
+                        UserChildTemplate = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas_User
                     };
                 return retVal;               
             }

@@ -6,12 +6,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Domain.Domain;
-using SelnoTix.Domain.Domain.Helpers;
 using SelnoTix.Domain.EtopsAreas.Entity;
-using SelnoTix.Domain.EtopsAreas.Helpers;
 using SelnoTix.Domain.EtopsAreas.Mediator;
-using SelnoTix.Domain.EtopsAreas.SubMediators;
 using SelnoTix.FlightPlanning;
 using SelnoTix.FlightPlanning.ViewModel;
 using SelnoTix.NavigationDatabase.Interfaces;
@@ -547,12 +543,12 @@ namespace SelnoTix.EtopsAreaManager
         private void CreateRibbon()
         {
             m_ribbonGroup = new ASRibbonContextPageGroup
-             { Header = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas,
+             { Header = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas,
                ContextColor = System.Windows.Media.Colors.Yellow,
                Visibility = Visibility.Visible };
-            ARibbonPage m_FPRibbonPage = new ARibbonPage(ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas, true);
+            ARibbonPage m_FPRibbonPage = new ARibbonPage(SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas, true);
 
-            ARibbonGroup etopsRibbonGroup = new ARibbonGroup(ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas);
+            ARibbonGroup etopsRibbonGroup = new ARibbonGroup(SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas);
 
             ARibbonBigButtonItem etopsApplyGridChangesButton = new ARibbonBigButtonItem
             {
