@@ -7,5 +7,10 @@ namespace SelnoTix.Utility.ASErrorHandling
             : base(severity, message)
         {
         }
+
+        public ASFlightException(string message, SeverityLevel severity, System.Exception innerException)
+            : base(severity, message, innerException)
+        {
+        }
     }
 }

@@ -43,6 +43,8 @@ namespace SelnoTix.Utility.ASIoUtility
         }
 
         public override bool Exists => Directory.Exists(Path);
+
+        public DirectoryInfo DirectoryInfo => new DirectoryInfo(Path);
     }
 
     public class ASFileName : ASPath
