@@ -11,7 +11,7 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
     /// <summary>
     /// Writes an FLT file: the engine's calculation input, in the layout FLTFileReader reads (one
     /// "KEY;value" line per setting, blocks between START...; and END...; lines), followed by the
-    /// route point blocks of the destination and alternate routes (ROUTEPATH, ROUTEPATHALT1,
+    /// FBO aircraft lines and the route point blocks of the destination and alternate routes (ROUTEPATH, ROUTEPATHALT1,
     /// ROUTEPATHALT2, ROUTEPATHDALT; one point a line: id;type;ident;latitude;longitude;flight
     /// level;airway;FIR).
     /// </summary>
@@ -316,6 +316,9 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
             Line(sb, "ADDITIONALSTARDISTRCFDEST2;", f.AdditionalSTARRCFDest2Distance);
             Line(sb, "ADDITIONALSTARDISTRCFDEST2ALT;", f.AdditionalSTARRCFDest2AltDistance);
             Line(sb, "DRAWSEOPSAPTS;", f.DrawSingleEngineOpsAirports.ToString());
+            Line(sb, "FBOTYPEOFAIRCRAFT;", f.FBOTypeOfAircraft);
+            Line(sb, "FBOAIRCRAFTTAILNUMBER;", f.FBOAircraftTailnumber);
+            Line(sb, "FBOTRUEAIRSPEED;", f.FBOTrueAirSpeed);
             Block(sb, "ETOPS", f.ExOPSAirportList?.Select(a => a.ToFLTLine()));
             Block(sb, "ETOPSCIRCLES", f.ETOPSCirclesList?.Select(c => c.ToFLTLine()));
             Block(sb, "PASSTHROUGHDATA", f.PassThroughDataList);

@@ -1,0 +1,296 @@
+// Stands in for PPS.EXE, the flight calculation engine, which is not in the repository. It does the
+// engine's file conversation with 013's PPSFlightCalculatorAdapter: started with its communication
+// folder (Input, Output, Temp), the weather folder and the NAV data folder, it waits for signal.win
+// in Input, reads action.win (UTF-16 "prefix;value" lines) and the FLT or route-compare file it
+// names, and writes the result files into the output folder it names, then signal.win there; on
+// input it cannot calculate it writes Temp\PPS_ERR.txt instead. The calculation is plain: leg
+// distances along the great circle between the route points, times from the cruise speed, fuel
+// from the burn per hour. Speed and burn come from aircraft.txt beside the program (one
+// "aircraft;true airspeed kt;burn per hour;LB or KG" line per aircraft, standing in for the
+// engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed.
+// Points of a compared route are coordinates (5530N01245E) or idents from Input\sesion_apt.csv and
+// <NAV data folder>\navpoints.txt ("ident;latitude;longitude").
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace PPSStandIn
+{
+    public static class Program
+    {
+        private const double EarthRadiusNM = 3440.0647948164146;
+        private static readonly CultureInfo Ic = CultureInfo.InvariantCulture;
+        private static string s_Input, s_Temp, s_NavData;
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: pps <communication folder> [weather folder] [NAV data folder]");
+                return 2;
+            }
+            string comm = args[0];
+            s_NavData = args.Length > 2 ? args[2] : "";
+            s_Input = Path.Combine(comm, "Input");
+            s_Temp = Path.Combine(comm, "Temp");
+            Directory.CreateDirectory(s_Input);
+            Directory.CreateDirectory(s_Temp);
+            string signal = Path.Combine(s_Input, "signal.win");
+            while (Directory.Exists(comm))
+            {
+                if (File.Exists(signal))
+                {
+                    File.Delete(signal);
+                    Handle();
+                }
+                Thread.Sleep(50);
+            }
+            return 0;
+        }
+
+        private sealed class EngineException : Exception
+        {
+            public EngineException(string message) : base(message) { }
+        }
+
+        private static void Handle()
+        {
+            try
+            {
+                Dictionary<string, string> action = ReadPairs(File.ReadAllLines(Path.Combine(s_Input, "action.win"), Encoding.Unicode));
+                string output = Need(action, "OUTPUTDIR", "action.win");
+                string input = Need(action, "INPUTFILE", "action.win");
+                if (!File.Exists(input))
+                    throw new EngineException("Input file " + input + " not found");
+                Directory.CreateDirectory(output);
+                string todo = Need(action, "ACTION", "action.win");
+                if (todo == "CALCULATEROUTES")
+                    CompareRoutes(input, output, action);
+                else if (todo == "CALCULATEFLIGHT" || todo == "RECALCULATEFLIGHT")
+                    CalculateFlight(input, output, action);
+                else
+                    throw new EngineException("Unknown action " + todo);
+                File.WriteAllText(Path.Combine(output, "signal.win"), DateTime.UtcNow.ToString("o", Ic));
+            }
+            catch (Exception e)
+            {
+                File.WriteAllText(Path.Combine(s_Temp, "PPS_ERR.txt"), e is EngineException ? e.Message : e.ToString());
+            }
+        }
+
+        private static Dictionary<string, string> ReadPairs(IEnumerable<string> lines)
+        {
+            var pairs = new Dictionary<string, string>();
+            foreach (string line in lines)
+            {
+                int i = line.IndexOf(';');
+                if (i > 0 && !pairs.ContainsKey(line.Substring(0, i)))
+                    pairs[line.Substring(0, i)] = line.Substring(i + 1).Trim();
+            }
+            return pairs;
+        }
+
+        private static string Need(Dictionary<string, string> pairs, string key, string where)
+        {
+            if (!pairs.TryGetValue(key, out string value) || value.Length == 0)
+                throw new EngineException(where + " holds no " + key);
+            return value;
+        }
+
+        private static double Number(Dictionary<string, string> pairs, string key, double fallback = 0) =>
+            pairs.TryGetValue(key, out string v) && double.TryParse(v, NumberStyles.Float, Ic, out double d) ? d : fallback;
+
+        /// <summary>Cruise speed (kt), burn per hour and weight unit (LB or KG) of the aircraft.</summary>
+        private static (double tas, double burn, string unit) Performance(string aircraft, double fboSpeed)
+        {
+            string table = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "aircraft.txt");
+            string[] row = File.Exists(table)
+                ? File.ReadAllLines(table).Select(l => l.Split(';')).FirstOrDefault(f => f.Length >= 4 && f[0].Trim().Equals(aircraft, StringComparison.OrdinalIgnoreCase))
+                : null;
+            if (row == null)
+                throw new EngineException("Aircraft " + aircraft + " not found in the aircraft database");
+            double tas = fboSpeed > 0 ? fboSpeed : double.Parse(row[1], Ic);
+            return (tas, double.Parse(row[2], Ic), row[3].Trim().ToUpperInvariant() == "KG" ? "KG" : "LB");
+        }
+
+        private static double Distance(double lat1, double lon1, double lat2, double lon2)
+        {
+            double r = Math.PI / 180, dLat = (lat2 - lat1) * r, dLon = (lon2 - lon1) * r;
+            double a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(lat1 * r) * Math.Cos(lat2 * r) * Math.Pow(Math.Sin(dLon / 2), 2);
+            return EarthRadiusNM * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
+        }
+
+        private sealed class Point
+        {
+            public string Ident, Type, Fir, Procedure;
+            public double Lat, Lon;
+            public int FlightLevel;
+        }
+
+        private sealed class Leg
+        {
+            public readonly StringBuilder Log = new StringBuilder("IDENT;PHASE;LAT;LON;FL;LEGDIST;ACCDIST;LEGTIME;ACCTIME;LEGFUEL;ACCFUEL;REMFUEL;TRACK;GS;WIND;PROC\r\n");
+            public double Distance, Time, Fuel;
+            public readonly List<string> FirEntries = new List<string>();
+        }
+
+        /// <summary>One log line per point: takeoff at the first, landing at the last, climb and descent next to them, cruise between.</summary>
+        private static Leg Fly(List<Point> points, double tas, double burn, double fuelOnBoard)
+        {
+            var leg = new Leg();
+            string fir = null;
+            for (int i = 0; i < points.Count; i++)
+            {
+                Point p = points[i];
+                double d = i == 0 ? 0 : Distance(points[i - 1].Lat, points[i - 1].Lon, p.Lat, p.Lon);
+                double t = d / tas * 60, f = burn * t / 60;
+                leg.Distance += d; leg.Time += t; leg.Fuel += f;
+                int phase = i == 0 ? 0 : i == points.Count - 1 ? 8 : points.Count >= 4 && i == 1 ? 2 : points.Count >= 4 && i == points.Count - 2 ? 6 : 4;
+                leg.Log.Append(string.Join(";", p.Ident, phase, F(p.Lat, "0.######"), F(p.Lon, "0.######"), p.FlightLevel, F(d), F(leg.Distance), F(t), F(leg.Time),
+                    F(f), F(leg.Fuel), F(fuelOnBoard - leg.Fuel), 0, F(tas, "0"), 0, p.Procedure)).Append("\r\n");
+                if (!string.IsNullOrEmpty(p.Fir) && p.Fir != fir)
+                {
+                    fir = p.Fir;
+                    leg.FirEntries.Add(fir + TimeSpan.FromMinutes(Math.Round(leg.Time)).ToString("hhmm", Ic));
+                }
+            }
+            return leg;
+        }
+
+        private static string F(double v, string format = "0.0") => v.ToString(format, Ic);
+
+        private static List<Point> RoutePath(List<string> fltLines, string block, int defaultLevel)
+        {
+            var points = new List<Point>();
+            int start = fltLines.IndexOf("START" + block + ";"), end = fltLines.IndexOf("END" + block + ";");
+            if (start < 0 || end < start)
+                return points;
+            foreach (string line in fltLines.Skip(start + 1).Take(end - start - 1))
+            {
+                string[] f = line.Split(';');
+                if (f.Length < 8 || !double.TryParse(f[3], NumberStyles.Float, Ic, out double lat) || !double.TryParse(f[4], NumberStyles.Float, Ic, out double lon))
+                    throw new EngineException("Route point '" + line + "' of " + block + " has no position");
+                points.Add(new Point
+                {
+                    Ident = f[2], Type = f[1], Lat = lat, Lon = lon, Fir = f[7],
+                    FlightLevel = int.TryParse(f[5], out int fl) ? fl : defaultLevel,
+                    Procedure = f[1] == "SID" || f[1] == "STAR" ? f[1] : ""
+                });
+            }
+            return points;
+        }
+
+        private static void CalculateFlight(string fltPath, string output, Dictionary<string, string> action)
+        {
+            List<string> lines = File.ReadAllLines(fltPath).ToList();
+            Dictionary<string, string> flt = ReadPairs(lines);
+            string dep = Need(flt, "DEP", "The flight file"), dest = Need(flt, "DEST", "The flight file");
+            var (tas, burn, unit) = Performance(Need(flt, "ACFT", "The flight file"), Number(flt, "FBOTRUEAIRSPEED"));
+            tas *= 1 + Number(flt, "AIRCRAFTSPEEDDEV") / 100;
+            burn *= 1 + Number(flt, "AIRCRAFTFUELDEVPCT") / 100;
+            int level = (int)Number(flt, "FL");
+            List<Point> route = RoutePath(lines, "ROUTEPATH", level);
+            if (route.Count < 2)
+                throw new EngineException("The flight file holds no route path from " + dep + " to " + dest);
+
+            double taxiFuel = Number(flt, "TAXIFUEL"), taxiTime = Number(flt, "TAXITIME");
+            Leg trip = Fly(route, tas, burn, 0);
+            double fuel = Number(flt, "FUEL", trip.Fuel + taxiFuel);
+            trip = Fly(route, tas, burn, fuel - taxiFuel);
+
+            var log = new StringBuilder();
+            void Code(string code, object value) => log.Append("@@").Append(code).Append(' ').Append(Convert.ToString(value, Ic)).Append("\r\n");
+            Code("FLTID", flt.TryGetValue("FLT", out string ident) ? ident : "");
+            Code("DEP", dep);
+            Code("DEST", dest);
+            Code("ACFT", flt["ACFT"]);
+            Code("WU", unit);
+            Code("ROUTE", flt.TryGetValue("ATC", out string atc) ? atc : "");
+            Code("DISTDEST", F(trip.Distance));
+            Code("DISTGC", F(Distance(route[0].Lat, route[0].Lon, route[route.Count - 1].Lat, route[route.Count - 1].Lon)));
+            Code("TIMEDEST", F(trip.Time));
+            Code("FUELDEST", F(trip.Fuel));
+            Code("TIMETAXI", F(taxiTime));
+            Code("FUELTAXI", F(taxiFuel));
+            Code("ACTFUEL", F(fuel));
+            Code("TIMEACT", F((fuel - taxiFuel) / burn * 60));
+            Code("FUELEXTRA", F(fuel - taxiFuel - trip.Fuel));
+            Code("EETFIR", string.Join(" ", trip.FirEntries));
+            Code("PAX", flt.TryGetValue("PAX", out string pax) ? pax : "0");
+            if (flt.ContainsKey("ZEROFUELMASS"))
+            {
+                double zfm = Number(flt, "ZEROFUELMASS");
+                Code("LOAD", F(Number(flt, "CARGO")));
+                Code("ARAMP", F(zfm + fuel));
+                Code("ATOW", F(zfm + fuel - taxiFuel));
+                Code("ELW", F(zfm + fuel - taxiFuel - trip.Fuel));
+            }
+            foreach (var alt in new[] { ("ALT1", "ROUTEPATHALT1", "FLA1"), ("ALT2", "ROUTEPATHALT2", "FLA2"), ("DALT", "ROUTEPATHDALT", "FLATO") })
+            {
+                List<Point> path = RoutePath(lines, alt.Item2, (int)Number(flt, alt.Item3, level));
+                if (path.Count < 2)
+                    continue;
+                Leg leg = Fly(path, tas, burn, fuel - taxiFuel - trip.Fuel);
+                Code("DIST" + alt.Item1, F(leg.Distance));
+                Code("TIME" + alt.Item1, F(leg.Time));
+                Code("FUEL" + alt.Item1, F(leg.Fuel));
+                log.Append("@@START").Append(alt.Item1).Append("LOG\r\n").Append(leg.Log).Append("@@END\r\n");
+            }
+
+            File.WriteAllText(Path.Combine(output, Need(action, "MAINLOG", "action.win")), log.ToString());
+            File.WriteAllText(Path.Combine(output, Need(action, "FLTLOGDEST", "action.win")), trip.Log.ToString());
+        }
+
+        /// <summary>Position of a route-compare token: a coordinate, or an ident of the session airports or the NAV data points.</summary>
+        private static Point Resolve(string token)
+        {
+            Match m = Regex.Match(token, @"^(\d{2})(\d{2})?([NS])(\d{3})(\d{2})?([EW])$");
+            if (m.Success)
+            {
+                double lat = int.Parse(m.Groups[1].Value) + (m.Groups[2].Success ? int.Parse(m.Groups[2].Value) / 60.0 : 0);
+                double lon = int.Parse(m.Groups[4].Value) + (m.Groups[5].Success ? int.Parse(m.Groups[5].Value) / 60.0 : 0);
+                return new Point { Ident = token, Lat = m.Groups[3].Value == "S" ? -lat : lat, Lon = m.Groups[6].Value == "W" ? -lon : lon };
+            }
+            var files = new[] { (Path.Combine(s_Input, "sesion_apt.csv"), 2), (Path.Combine(s_NavData ?? "", "navpoints.txt"), 1) };
+            foreach (var (file, latField) in files)
+            {
+                if (!File.Exists(file))
+                    continue;
+                string[] f = File.ReadAllLines(file).Select(l => l.Split(';')).FirstOrDefault(x => x.Length > latField + 1 && x[0] == token);
+                if (f != null)
+                    return new Point { Ident = token, Lat = double.Parse(f[latField], Ic), Lon = double.Parse(f[latField + 1], Ic) };
+            }
+            throw new EngineException("Route point " + token + " not found");
+        }
+
+        private static void CompareRoutes(string comparePath, string output, Dictionary<string, string> action)
+        {
+            List<string> lines = File.ReadAllLines(comparePath).ToList();
+            Dictionary<string, string> file = ReadPairs(lines.TakeWhile(l => !l.StartsWith("ROUTES;")));
+            string dep = Need(file, "DEP", "The route compare file"), dest = Need(file, "DEST", "The route compare file");
+            var (tas, burn, unit) = Performance(Need(file, "ACFT", "The route compare file"), 0);
+            List<string> routes = lines.SkipWhile(l => !l.StartsWith("ROUTES;")).Skip(1).Where(l => l.Trim().Length > 0).ToList();
+            if (routes.Count == 0)
+                throw new EngineException("The route compare file holds no routes");
+
+            var results = new List<string>();
+            foreach (string route in routes)
+            {
+                string[] f = route.Split(new[] { ';' }, 3);
+                if (f.Length < 3)
+                    throw new EngineException("Route line '" + route + "' is not index;flight level;route");
+                var tokens = f[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Where(t => t != "DCT" && t != dep && t != dest);
+                var points = new[] { dep }.Concat(tokens).Concat(new[] { dest }).Select(Resolve).ToList();
+                Leg leg = Fly(points, tas, burn, 0);
+                results.Add(string.Join(";", f[0], F(leg.Fuel), F(leg.Time), 0, 0, 0));
+            }
+            File.WriteAllText(Path.Combine(output, Need(action, "ROUTECMPRESULT", "action.win")),
+                "FUELUNIT;" + (unit == "KG" ? "Kg" : "lbs") + "\r\nCURRENCY;EUR\r\nRESULTS;\r\n" + string.Join("\r\n", results));
+        }
+    }
+}
