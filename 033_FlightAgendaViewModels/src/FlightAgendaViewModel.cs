@@ -31,7 +31,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using ASConfiguration = ConfigurationUtilities.ASConfiguration;
 using MessageBoxImage = SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage;
 using ConfigurationUtilities;
 using GalaSoft.MvvmLight.Command;

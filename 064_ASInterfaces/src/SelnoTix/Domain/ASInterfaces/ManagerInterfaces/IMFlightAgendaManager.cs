@@ -5,5 +5,6 @@ namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
     public interface IMFlightAgendaManager
     {
         IMRPLRepository GetRPLRepository();
+        IMFlightAgendaRepository GetFlightAgendaRepository();
     }
 }
