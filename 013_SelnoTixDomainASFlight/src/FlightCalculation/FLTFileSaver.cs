@@ -24,7 +24,7 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
                 return SaveFileResult.error;
             try
             {
-                File.WriteAllText(path, GetFLTFileContent(fltFile));
+                File.WriteAllText(path, GetFLTText(fltFile));
                 return SaveFileResult.OK;
             }
             catch (Exception)
@@ -33,7 +33,7 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
             }
         }
 
-        public string GetFLTFileContent(FLTFile f)
+        public string GetFLTText(FLTFile f)
         {
             StringBuilder sb = new StringBuilder();
             Line(sb, "TDCFORCE;", f.ForceTOCTOD.ToString());
