@@ -106,7 +106,7 @@ namespace SelnoTix.Domain.Aircraft
 
 		public IEATCTypeOfFlightEnum Type { get; }
 
-		public string ShortDescription => Type.ToString();
+		public string ShortDescription => "SNGMX".Substring((int)Type, 1);
 
 		public static List<EATCTypeOfFlight> GetAllTypes()
 		{

@@ -120,7 +120,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
 
         private List<AircraftViewerCruisePerformanceData> ConvertETOPSPerformanceData(EAircraftCruiseProfile etopsProfile, IMassUnit aircraftWeightUnit)
         {
-            string convertedAircraftWeightunit = ConvertAircraftWeightUnit(aircraftWeightUnit);
+            var convertedAircraftWeightunit = ConvertAircraftWeightUnit(aircraftWeightUnit);
             List<AircraftViewerCruisePerformanceData> convertedData = new List<AircraftViewerCruisePerformanceData>();
             // Produces one row for every weight and ISA point pair. For example, 4 weights and 6
             // points give 24 rows.

@@ -9,6 +9,17 @@ namespace SelnoTix.UIUtilities.AircraftViewer.Enums
         NonScheduledTransport,
         GeneralAviation,
         Military,
-        Other
+        Other,
+        // ICAO item 8 letters and the names the converters use for the same five types.
+        S = ScheduledTransport,
+        SCHEDULED = ScheduledTransport,
+        N = NonScheduledTransport,
+        NON_SCHEDULED = NonScheduledTransport,
+        G = GeneralAviation,
+        STANDARD = GeneralAviation,
+        M = Military,
+        MILITARY = Military,
+        X = Other,
+        OTHER = Other
     }
 }

@@ -12,6 +12,8 @@ namespace SelnoTix.UIUtilities.AircraftViewer.Enums
         /// <summary>
         /// Aviation gasoline
         /// </summary>
-        AvGas
+        AvGas,
+        JA1 = Jet,
+        AVGAS = AvGas
     }
 }

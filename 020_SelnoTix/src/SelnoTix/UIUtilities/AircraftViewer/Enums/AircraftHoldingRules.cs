@@ -10,6 +10,21 @@ namespace SelnoTix.UIUtilities.AircraftViewer.Enums
         Normal,
         VFR,
         Zero,
-        FAA
+        FAA,
+        // The rule names the converters and the AC6 writer use: AC6 holding type J, V, Z, F, S.
+        ICAO_C_D = Jet,
+        holding80kts = Jet,
+        ICAO = Jet,
+        ICAO_AB = Normal,
+        holding90kts = Normal,
+        ICAO_Extended = Normal,
+        STD = Standard,
+        noholding80orHigher = Standard,
+        ASS_Generic = Standard,
+        noholdingOver75knAbove4895kg = FAA,
+        ASS_Canada = FAA,
+        BK17 = VFR,
+        holdingBelow140 = VFR,
+        TP_Portugal = VFR
     }
 }

@@ -6,6 +6,12 @@ namespace SelnoTix.UIUtilities.AircraftViewer.MassAndBalance
     public enum AircraftViewerCargoLoadStrategy
     {
         Sequential,
-        BestCG
+        BestCG,
+        // The names the converters and the AC6 writer use for the same two strategies.
+        Manual = Sequential,
+        FORWARD = Sequential,
+        Forward = Sequential,
+        Automatic = BestCG,
+        BACKWARD = BestCG
     }
 }

@@ -7,6 +7,14 @@ namespace SelnoTix.UIUtilities.AircraftViewer.MassAndBalance
     {
         Sequential,
         BestCG,
-        EvenlySpread
+        EvenlySpread,
+        // The names the converters and the AC6 writer use for the same three strategies.
+        Ordered = Sequential,
+        FORWARD = Sequential,
+        Forward = Sequential,
+        Automatic = BestCG,
+        BACKWARD = BestCG,
+        Random = EvenlySpread,
+        SORTED = EvenlySpread
     }
 }

@@ -6,12 +6,13 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         Done
     }
 
+    /// <summary>The AC6 flag: forward (Y) or not; manual and automatic name the same two values.</summary>
     public enum CargoStrategyType
     {
-        AUTOMATIC,
-        Backward,
         Forward,
-        MANUAL
+        Backward,
+        MANUAL = Forward,
+        AUTOMATIC = Backward
     }
 
     public enum CargoType
@@ -157,14 +158,15 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         RNPApproachBAROVNAV
     }
 
+    /// <summary>Three strategies; the ordered/automatic/random names stand for forward/backward/sorted.</summary>
     public enum PaxLoadStrategyType
     {
-        AUTOMATIC,
-        BACKWARD,
         FORWARD,
-        ORDERED,
-        RANDOM,
-        SORTED
+        BACKWARD,
+        SORTED,
+        ORDERED = FORWARD,
+        AUTOMATIC = BACKWARD,
+        RANDOM = SORTED
     }
 
     public enum PaxTypes

@@ -10,23 +10,27 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft
         Jet = JetFuel
     }
 
+    /// <summary>
+    /// The AC6 holding types J, V, Z, F, S and none; the rule names other callers use stand for
+    /// the same six values, in the order their switches list them.
+    /// </summary>
     public enum AircraftHoldingRules
     {
-        ICAO,
-        ICAO_Extended,
-        NAV_CANADA,
-        PROLOGUE,
-        TP_PORTUGAL,
-        holding80kts,
-        holding90kts,
-        holdingBelow140,
-        noholding80orHigher,
-        noholdingOver75knAbove4895kg,
         Jet,
         Turboprop,
         Turbine,
         Fighter,
         Seaplane,
-        Propeller
+        Propeller,
+        ICAO = Jet,
+        holding80kts = Jet,
+        ICAO_Extended = Turboprop,
+        holding90kts = Turboprop,
+        PROLOGUE = Turbine,
+        noholding80orHigher = Turbine,
+        NAV_CANADA = Fighter,
+        noholdingOver75knAbove4895kg = Fighter,
+        TP_PORTUGAL = Seaplane,
+        holdingBelow140 = Seaplane
     }
 }
