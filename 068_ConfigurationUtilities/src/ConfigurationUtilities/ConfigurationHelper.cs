@@ -35,6 +35,7 @@ namespace ConfigurationUtilities
                 DocumentLayouts = Read<DocumentLayoutsSettings>(user, "DocumentLayoutSettings.json"),
                 StamData = Read<StamDataSettings>(user, "StamDataSettings.json"),
                 Printing = Read<PrintingSettings>(user, "PrinterSettings.json"),
+                ScheduledFlightPlanning = Read<ScheduledFlightPlanningSettings>(user, "ScheduledFlightPlanningSettings.json"),
             };
         }
 

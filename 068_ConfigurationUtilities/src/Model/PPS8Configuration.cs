@@ -14,6 +14,7 @@ namespace SelnoTix.Business.Configuration.Model
         public DocumentLayoutsSettings DocumentLayouts { get; set; }
         public StamDataSettings StamData { get; set; }
         public PrintingSettings Printing { get; set; }
+        public ScheduledFlightPlanningSettings ScheduledFlightPlanning { get; set; }
     }
 
     /// <summary>The page layout of the flight log printouts (portrait, landscape) and of the price offer.</summary>

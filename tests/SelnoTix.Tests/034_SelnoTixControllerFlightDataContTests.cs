@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ASConfiguration;
+using SelnoTix.Controller.FlightDataController;
+using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.NavigationDatabase.Entity;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>034: the flight data controller's states (idle, applying defaults, awaiting the result).</summary>
+    public class FlightDataControllerTests : IClassFixture<DomainInstallationFixture>
+    {
+        private sealed class Controller : IFlightDataController
+        {
+            public readonly List<string> Calls = new List<string>();
+            public EFlightSpecification FlightSpec { get; set; }
+            public FlightDataControllerState State { get; set; }
+            public void RaiseFlightSpecChangedEvent() => Calls.Add("spec");
+            public void RaiseFlightLogChangedEvent() => Calls.Add("log");
+            public void ApplyDefaultValues() => Calls.Add("defaults:" + State.GetType().Name);
+            public void PerformCalculation() => Calls.Add("calc");
+        }
+
+        private static EAirport Airport(int id, string icao) =>
+            new EAirport(id, new EPoint(id, 55, 12, "", "", icao, icao.Substring(0, 2), "0", "", icao));
+
+        // A change of a complete flight applies defaults in the applying state and marks an
+        // initialised flight modified; a new flight log while awaiting the result returns to idle;
+        // an incomplete flight is only announced.
+        [Fact]
+        public void FlightChangesCycleThroughTheStates()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty);
+            var controller = new Controller { FlightSpec = spec };
+            var factory = new DefaultFlightDataControllerStateFactory(controller);
+            controller.State = factory.GetIdleState();
+
+            controller.State.HandleFlightSpecificationChanged(EventArgs.Empty);
+            Assert.Equal(new[] { "spec" }, controller.Calls);
+            Assert.IsType<FlightDataControllerIdleState>(controller.State);
+
+            spec.AircraftState = (EAircraftState)new EAircraft { Type = new EAircraftType() }.CreateStateObject();
+            spec.DepartureAirport = Airport(1, "EKCH");
+            spec.DestinationAirport = Airport(2, "ESSA");
+            spec.State.IsInitialized = true;
+            controller.Calls.Clear();
+            controller.State.HandleFlightSpecificationChanged(EventArgs.Empty);
+            Assert.Equal(new[] { "spec", "defaults:ApplyingDefaultValuesState" }, controller.Calls);
+            Assert.True(spec.State.IsModifiedFlight);
+
+            controller.State = factory.GetNextState();
+            Assert.IsType<AwaitingResultState>(controller.State);
+            controller.Calls.Clear();
+            controller.State.HandleFlightLogChanged();
+            Assert.Equal(new[] { "log" }, controller.Calls);
+            Assert.IsType<FlightDataControllerIdleState>(controller.State);
+        }
+    }
+}
