@@ -17,7 +17,9 @@ namespace SelnoTix.Tests
         }
 
         // EKCH with SID TUDLO1A (CH001 TUDLO), airway M611 (TUDLO ABENA both ways, ABENA NOSLI forward only), ESSA with STAR NOSLI1S (NOSLI AS002).
-        internal static NavLookupService CreateService(SqlServerFixture sql)
+        internal static NavLookupService CreateService(SqlServerFixture sql) => new NavLookupService(new NavigationRepository(CreateCatalog(sql)), null);
+
+        internal static string CreateCatalog(SqlServerFixture sql)
         {
             string catalog = "NAV2_" + System.Guid.NewGuid().ToString("N");
             sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
@@ -34,7 +36,7 @@ namespace SelnoTix.Tests
                 "INSERT INTO SidStar VALUES (1, 1, 'TUDLO1A', 1), (2, 2, 'NOSLI1S', 2); INSERT INTO SIDSTARPart (Id, PartType, Runway) VALUES (1, 1, 'RW22R'), (2, 1, 'RW01L');" +
                 "INSERT INTO SIDSTARComposite VALUES (1, 1), (2, 2); INSERT INTO SIDSTARPoint (Id, Point, AltitudeType, Altitude, Altitude2) VALUES (1, 3, '', 0, 0), (2, 4, '', 0, 0), (3, 6, '', 0, 0), (4, 7, '', 0, 0);" +
                 "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 3, 1), (2, 4, 2);");
-            return new NavLookupService(new NavigationRepository(sql.ConnectionString(catalog)), null);
+            return sql.ConnectionString(catalog);
         }
 
         [Fact]
@@ -61,6 +63,31 @@ namespace SelnoTix.Tests
         {
             var failure = Assert.IsType<ResolveFailure>(new RouteResolver(_service).ResolveAtcRoute("EKCH", "ESSA", "TUDLO DCT XYZZY DCT ABENA"));
             Assert.Equal("XYZZY", Assert.Single(failure.Errors).Token);
+        }
+    }
+
+    [Collection("NAV2 as configured")]
+    public class NavLookupUserWaypointTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly SqlServerFixture _sql;
+
+        public NavLookupUserWaypointTests(SqlServerFixture sql, DomainInstallationFixture installation) => _sql = sql;
+
+        [Fact]
+        public void UserWaypointFromUsernavCsvJoinsTheRoute()
+        {
+            string dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "usernav_" + System.Guid.NewGuid().ToString("N"), "UserData")).Parent.FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "UserData", "usernav.csv"), "Ident;ICAO;Freq;Lat;Lon;Var;Type;Name;;Remark\r\nMYWPT;EK;0;N5630.0;E01400.0;3;W;My point;;farm\r\n");
+            var account = new SelnoTix.Legacy.LegacyPPSAccount(1, "ACC", true, System.Guid.NewGuid().ToString("N"), new SelnoTix.Utility.ASIoUtility.ASDirectory(dir));
+            string catalog = NavLookupTests.CreateCatalog(_sql);
+            using (ASRouteTests.UseAsConfiguredNAV2(catalog))
+            {
+                var service = new NavLookupService(new NavigationRepository(catalog), new SelnoTix.Legacy.LegacyPPSUser(1, "pilot", "", account, true));
+                var point = Assert.Single(service.GetUserDefinedWaypoint("*MYWPT"));
+                Assert.Equal(56.5, point.Latitude, 6);
+                var result = Assert.IsType<ResolveSuccess>(new RouteResolver(service).ResolveAtcRoute("EKCH", "ESSA", "TUDLO DCT *MYWPT DCT ABENA"));
+                Assert.Contains(result.Route, p => p.Identifier == "MYWPT" && p.Type == PointType.UserDefined);
+            }
         }
     }
 }
