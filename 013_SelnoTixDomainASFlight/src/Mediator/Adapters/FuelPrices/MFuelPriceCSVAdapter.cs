@@ -39,7 +39,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator.Adapters.FuelPrices
                 }
                 ICurrencyUnit currency = r[2].Trim().ToUpperInvariant() == "EUR" ? (ICurrencyUnit)new Euro() : new Dollar();
                 return GenericCSVConverters.GetAirportList(r[0], airportManager, true)
-                    .Select(a => new EFuelPrice { Airport = a, Price = ASMoney.Create(currency, price), AircraftTypes = MFlightRuleCSVReader.List(r[3]) });
+                    .Select(a => new EFuelPrice { Airport = a, Price = ASMoney.Create(currency, price), AircraftTypes = MFlightRuleCSVReader.List(r[3]) }).ToList();
             }).SelectMany(p => p).ToList();
         }
     }
