@@ -4,6 +4,7 @@ using ASInterfaces.UserInterfaces;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 
 namespace SelnoTix.Domain.ASFlight.Mediator
 {
@@ -22,6 +23,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
         {
             m_user = user;
             m_aircraftRepository = ASConfiguration.EApplication.UserInstance(user).AircraftManager.GetAircraftRepository();
+            m_ATCCallsignManager = (IMATCCallsignManager)ASConfiguration.EApplication.UserInstance(user).ResolveManager(typeof(IMATCCallsignManager));
         }
 
         /// <summary>Names the step about to run, so a failure reports that step.</summary>

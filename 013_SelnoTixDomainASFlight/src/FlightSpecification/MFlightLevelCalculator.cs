@@ -1,0 +1,41 @@
+using System;
+using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+
+namespace SelnoTix.Domain.ASFlight.FlightSpecification
+{
+    /// <summary>
+    /// The flight level a leg starts with before it is calculated: one flight level per nautical
+    /// mile of great-circle distance, at most FL350 (FL250 to an alternate) and at least FL30, on the
+    /// semicircular rule (odd thousands of feet eastbound, even westbound).
+    /// </summary>
+    public static class MFlightLevelCalculator
+    {
+        private const int MaxFlightlevel = 350;
+        private const int MaxAlternateFlightlevel = 250;
+        private const int MinFlightlevel = 30;
+
+        public static int GetInitialFlightlevel(EFlightSpecification flightSpec, IAirport from, IAirport to, bool isAlternate)
+        {
+            var fromPosition = new ASSphereCoord2D(from.Position.Latitude, from.Position.Longitude);
+            var distance = fromPosition.CalcDistanceTo(to.Position);
+            var level = (int)Math.Min(distance, isAlternate ? MaxAlternateFlightlevel : MaxFlightlevel);
+            var eastbound = Course(from.Position, to.Position) < 180;
+            // Levels in thousands of feet: odd eastbound (FL30, 50, ... 350), even westbound (FL40, 60, ... 340).
+            var thousands = Math.Max(MinFlightlevel, level) / 10;
+            if ((thousands % 2 == 1) != eastbound)
+            {
+                thousands--;
+            }
+            return Math.Max(thousands, eastbound ? 3 : 4) * 10;
+        }
+
+        /// <summary>Initial great-circle course in degrees (0-360).</summary>
+        private static double Course(ISphericalCoordinate from, ISphericalCoordinate to)
+        {
+            double lat1 = from.Latitude * Math.PI / 180, lat2 = to.Latitude * Math.PI / 180, dLon = (to.Longitude - from.Longitude) * Math.PI / 180;
+            var course = Math.Atan2(Math.Sin(dLon) * Math.Cos(lat2), Math.Cos(lat1) * Math.Sin(lat2) - Math.Sin(lat1) * Math.Cos(lat2) * Math.Cos(dLon));
+            return (course * 180 / Math.PI + 360) % 360;
+        }
+    }
+}
