@@ -105,7 +105,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.Runtime.Serialization.DataContractAttribute(Name="EDTOATCOtherItemFieldList", Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class EDTOATCOtherItemFieldList {
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
-        public EDTOATCOtherItemField[] ATCOtherItemFields { get; set; }
+        public EDTOATCOtherItemFieldCollection ATCOtherItemFields { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -286,6 +286,9 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="EDTOWindType", Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public enum EDTOWindType {
+        // the value a flight log holds when no wind type is chosen (the ICAO FPL lite form's logs)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NotSpecified = 0,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

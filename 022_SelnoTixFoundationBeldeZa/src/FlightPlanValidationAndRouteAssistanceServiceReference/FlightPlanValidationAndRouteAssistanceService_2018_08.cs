@@ -338,7 +338,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name = "EDTORadioAndNavigationEquipment", Namespace = "http://SelnoTix/TrayWS/NMService/201312")]
-    public class EDTORadioAndNavigationEquipment : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged
+    public partial class EDTORadioAndNavigationEquipment : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged
     {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
@@ -831,7 +831,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name = "EDTOSSREquipment", Namespace = "http://SelnoTix/TrayWS/NMService/201312")]
-    public class EDTOSSREquipment : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged
+    public partial class EDTOSSREquipment : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged
     {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;

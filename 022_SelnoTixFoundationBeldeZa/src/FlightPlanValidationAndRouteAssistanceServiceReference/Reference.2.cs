@@ -77,6 +77,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         VFR_THEN_IFR = 3,
         // names used by the route tester (059)
         InstrumentFlightRules = IFR, VFRFlight = VFR, GeneralAviation = IFR_THEN_VFR, ModifiedInstrumentFlightRules = VFR_THEN_IFR,
+        // names used by ICAO FPL lite (040)
+        ChangingIFRtoVFR = IFR_THEN_VFR, ChangingVFRtoIFR = VFR_THEN_IFR, EDTOATCFlightRules_Instrumental = IFR, EDTOATCFlightRules_Visual = VFR, EDTOATCFlightRules_Y = IFR_THEN_VFR, EDTOATCFlightRules_Z = VFR_THEN_IFR,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -99,6 +101,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         Other = 4,
         // names used by the route tester (059)
         ScheduledAirTransport = Scheduled, NonScheduledAirTransport = NonScheduled,
+        // names used by ICAO FPL lite (040)
+        NotScheduledCommercialAirTransport = NonScheduled, NotScheduledAircraft = Other,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -185,6 +189,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         PlaintAltitude_M = 4,
+        // names used by ICAO FPL lite (040)
+        Flight_Level = FlightLevel, VFR = VisualFlightRules, Altitude = PlainAltitude, Standard_Metric_Level = StandardMetricLevel, Meters = PlaintAltitude_M, EDTOFlightLevelUnitTensMetres = PlaintAltitude_M,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -230,6 +236,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         KilometersHour = 2,
         // names used by the route tester (059)
         KM_H = KilometersHour,
+        // names used by ICAO FPL lite (040)
+        MachNumber = Mach, KilometersPerHour = KilometersHour,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

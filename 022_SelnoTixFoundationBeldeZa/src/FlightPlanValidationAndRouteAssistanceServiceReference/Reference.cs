@@ -128,7 +128,7 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name="EDTOFlightSpecification", Namespace="http://SelnoTix/TrayWS/NMService/201312")]
-    public class EDTOFlightSpecification : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+    public partial class EDTOFlightSpecification : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         [System.NonSerializedAttribute()]
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
 

@@ -449,7 +449,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
 			}
 		}
 
-		private EDTOAircraftEquipment GetAircraftEquipment(string equipmentString)
+		internal EDTOAircraftEquipment GetAircraftEquipment(string equipmentString)
 		{
 			EDTOAircraftEquipment edtoAircraftEquipment = new EDTOAircraftEquipment();
 
@@ -666,7 +666,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
 			return SSREquipment;
 		}
 
-		private EDTOSSREquipment GetSurveillanceEquipment(string ssrString)
+		internal EDTOSSREquipment GetSurveillanceEquipment(string ssrString)
 		{
 			EDTOSSREquipment SSREquipment = new EDTOSSREquipment();
 

@@ -1,6 +1,6 @@
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
-using SelnoTix.Domain.ServiceInterfaces.Entity;
+using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.FlightPlanningViewBaseClasses.Utility;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.UIUtilities.PDFViewer.TelerikPdfViewer;

@@ -17,7 +17,7 @@ using System.ComponentModel;
 using SelnoTix.UIInfrastructure.Interfaces;
 using SelnoTix.UIInfrastructure.Ribbon;
 using SelnoTix.UIInfrastructure.ViewModels;
-using SelnoTix.Domain.ServiceInterfaces.Entity;
+using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using System.IO;
 using Telerik.Windows.Controls;

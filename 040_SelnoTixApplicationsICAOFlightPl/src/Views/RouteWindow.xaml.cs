@@ -7,7 +7,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.Views
     public partial class RouteWindow : UserControl
     {
         public static readonly DependencyProperty RouteWindowVisibilityProperty =
-        DependencyProperty.Register("RouteWindowVisibility", typeof(Visibility), typeof(RouteWindow), new FrameworkPropertyMetadata(null));
+        DependencyProperty.Register("RouteWindowVisibility", typeof(Visibility), typeof(RouteWindow), new FrameworkPropertyMetadata(Visibility.Visible));
 
         public RouteWindow()
         {
