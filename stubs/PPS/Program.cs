@@ -162,7 +162,7 @@ namespace PPSStandIn
             return leg;
         }
 
-        private static string F(double v, string format = "0.0") => v.ToString(format, Ic);
+        private static string F(double v, string format = "0.###") => v.ToString(format, Ic);
 
         private static List<Point> RoutePath(List<string> fltLines, string block, int defaultLevel)
         {

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using ASConfiguration;
+using SelnoTix.Domain.ASFlight;
+using SelnoTix.Domain.ASFlight.FlightCalculation;
+using SelnoTix.Domain.ASFlight.FlightLog;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.PPSEXECalculationHandling;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Domain.ASRoute;
+using SelnoTix.LegacyFoundation.LanvaDex;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASUnits.ASMass;
+using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Time;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>
+    /// The PPS.EXE bridge of 013 on the engine stand-in: the FLT input, the engine conversation
+    /// (action.win, signal.win, PPS_ERR.txt), the main-log, flight-sequence and route comparison
+    /// parsers, and the calculation queue.
+    /// </summary>
+    public class SelnoTixDomainASFlightCalculationTests : IClassFixture<PPSEngineFixture>
+    {
+        private static readonly (string Ident, double Lat, double Lon)[] Route =
+            { ("EKCH", 55.618, 12.656), ("NOR", 56.1, 13.2), ("XYZ", 58.0, 16.0), ("ESSA", 59.652, 17.918) };
+
+        private readonly PPSEngineFixture m_Engine;
+
+        public SelnoTixDomainASFlightCalculationTests(PPSEngineFixture engine)
+        {
+            m_Engine = engine;
+        }
+
+        private static FLTFile Flight(string aircraft) => new FLTFile
+        {
+            ADEP = "EKCH", DEST = "ESSA", AircraftId = aircraft, FL = "350", ActualFuel = "6000", ZeroFuelMass = "50000",
+            CompleteRoutePath = Route.Select((p, i) => new FLTRoutePoint { Id = i + 1, PointType = "WPT", Identifier = p.Ident,
+                Latitude = p.Lat.ToString(System.Globalization.CultureInfo.InvariantCulture), Longitude = p.Lon.ToString(System.Globalization.CultureInfo.InvariantCulture) }).ToList()
+        };
+
+        /// <summary>Writes the input and action.win as the adapter does, signals the engine and waits.</summary>
+        private static bool Run(FPPSProcess engine, string action, string inputFile, Guid calculation, string results)
+        {
+            string input = Path.Combine(engine.GetInputDataDir().Path, inputFile);
+            string output = engine.GetOutputDataDirName(calculation.ToString()).Path;
+            File.WriteAllText(Path.Combine(engine.GetInputDataDir().Path, "action.win"),
+                $"ACTION;{action}\r\nINPUTFILE;{input}\r\nOUTPUTDIR;{output}\r\n{results}", Encoding.Unicode);
+            return engine.SendSignal() && engine.WaitForSignal(30, calculation);
+        }
+
+        [Fact]
+        public void DraftFlightLogHasTheLegDistancesOfTheRoute()
+        {
+            using (FPPSProcess engine = m_Engine.Start(EFlightCalculationType.Main))
+            {
+                var calculation = Guid.NewGuid();
+                Assert.Equal(SaveFileResult.OK, new FLTFileSaver().SaveFLTFile(Path.Combine(engine.GetInputDataDir().Path, "PPSCALC.FLT"), Flight("A320")));
+                Assert.True(Run(engine, "CALCULATEFLIGHT", "PPSCALC.FLT", calculation, "MAINLOG;MAINLOG.TXT\r\nFLTLOGDEST;FLTLOG_DEST.TXT\r\n"));
+                engine.Kill();
+
+                var output = engine.GetOutputDataDirName(calculation.ToString());
+                IEFlightLogFileContent content = new MFlightFileContentLoader().GetFlightFileContent(output);
+                Assert.True(new MFlightLogParser().DoParse(content.MainlogFileContent, null, null, out IFlightLog iLog));
+                var log = (EFlightLog)iLog;
+                string destination = File.ReadAllText(Path.Combine(output.Path, "FLTLOG_DEST.TXT"));
+                Assert.True(MFlightSequenceParserFactory.Instance.CreateParser(destination, null, log).DoParse(destination, out EFlightSequence sequence, PPSCalcFlightLogType.Destination));
+                log.SetFlightSequence((EBasicFlightSequence)sequence, log.TripPackage.TimePackage);
+
+                double[] expected = Route.Zip(Route.Skip(1), (a, b) => new ASSphereCoord2D(a.Lat, a.Lon).CalcDistanceTo(new ASSphereCoord2D(b.Lat, b.Lon), true)).ToArray();
+                double[] legs = log.DestinationSequence.Events.Skip(1).Select(e => e.LegDistance.In<NauticalMile>()).ToArray();
+                Assert.Equal(expected.Length, legs.Length);
+                for (int i = 0; i < legs.Length; i++)
+                    Assert.Equal(expected[i], legs[i], 1);
+                Assert.Equal(expected.Sum(), log.DestinationDistance.In<NauticalMile>(), 1);
+                Assert.True(log.IsFlightLogDestinationWaypointDistancesValid(false));
+                // 450 kt and 5500 kg/h: time and burn of the distance; masses from ZFM 50000 + fuel 6000.
+                Assert.Equal(expected.Sum() / 450 * 60, log.FlightDestinationTime.In<Minute>(), 1);
+                Assert.Equal(expected.Sum() / 450 * 5500, log.TripPackage.FuelPackage.TripFuel.In<Kilogram>(), 1);
+                Assert.Equal(56000, log.TakeOffMass.In<Kilogram>(), 0);
+                Assert.Equal(56000 - log.TripPackage.FuelPackage.TripFuel.In<Kilogram>(), log.LandingMass.In<Kilogram>(), 0);
+            }
+        }
+
+        [Fact]
+        public void InputTheEngineRejectsComesBackAsItsErrorText()
+        {
+            using (FPPSProcess engine = m_Engine.Start(EFlightCalculationType.Main))
+            {
+                var calculation = Guid.NewGuid();
+                new FLTFileSaver().SaveFLTFile(Path.Combine(engine.GetInputDataDir().Path, "PPSCALC.FLT"), Flight("B747"));
+                Assert.False(Run(engine, "CALCULATEFLIGHT", "PPSCALC.FLT", calculation, "MAINLOG;MAINLOG.TXT\r\nFLTLOGDEST;FLTLOG_DEST.TXT\r\n"));
+                engine.Kill();
+                Assert.Contains("Aircraft B747 not found", File.ReadAllText(Path.Combine(engine.GetPPSTempDataDir().Path, "PPS_ERR.txt")));
+                Assert.Null(new MFlightFileContentLoader().GetFlightFileContent(engine.GetOutputDataDirName(calculation.ToString())));
+            }
+        }
+
+        [Fact]
+        public void ComparedRoutesGetTheirFuelAndTimeShorterFirst()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty);
+            var detour = new EFlightRoute(null, null, "NOR 5000N01000E");
+            var direct = new EFlightRoute(null, null, "NOR");
+            var routes = new List<EFlightRoute> { detour, direct };
+            using (FPPSProcess engine = m_Engine.Start(EFlightCalculationType.RouteCompareSimple))
+            {
+                var calculation = Guid.NewGuid();
+                var file = new RouteCompareFile { DOFSTD = "202402011000", DEP = "EKCH", DEST = "ESSA", ACFT = "A320",
+                    ROUTES = string.Join("\r\n", routes.Select((r, i) => $"{i + 1};350;{r.ATCRoute}")) + "\r\n" };
+                new RouteCompareFileSaver().SaveRouteCompareFile(Path.Combine(engine.GetInputDataDir().Path, "ROUTECMP.TXT"), file);
+                Assert.True(Run(engine, "CALCULATEROUTES", "ROUTECMP.TXT", calculation, "ROUTECMPRESULT;ROUTECMP_RESULT.TXT\r\n"));
+                engine.Kill();
+                string result = File.ReadAllText(Path.Combine(engine.GetOutputDataDirName(calculation.ToString()).Path, "ROUTECMP_RESULT.TXT"));
+                Assert.True(MRouteCalculationParser.Instance.DoParse(result, spec, routes));
+            }
+            Assert.All(routes, r => Assert.True(r.RouteCalculationSucceeded));
+            Assert.Equal(new[] { direct, detour }, routes.OrderBy(r => r.RouteAircraftFuel.In<Kilogram>()));
+            Assert.Equal(new[] { direct, detour }, routes.OrderBy(r => r.RouteTime.In<Minute>()));
+        }
+
+        [Fact]
+        public void QueuedRequestsAreServedInPriorityOrder()
+        {
+            var served = new List<EFlightCalculationType>();
+            var done = new CountdownEvent(2);
+            Func<IEFlightSpecification, EFlightRoute, EFlightCalculationType, IFlightLog> calculate = (s, r, type) => { lock (served) served.Add(type); return null; };
+            var queue = new PPSEXECalculationPrioritizedQueue();
+            var module = Guid.NewGuid();
+            Assert.True(queue.PushCalculation(new PPSEXECalculation(module, DateTime.Now, null, null, EFlightCalculationType.RouteCompareSimple, calculate, c => done.Signal())));
+            Assert.True(queue.PushCalculation(new PPSEXECalculation(module, DateTime.Now, null, null, EFlightCalculationType.Main, calculate, c => done.Signal())));
+
+            new PPSEXECalculationConsumer().Start(queue, new PPSEXECalculationPerformer());
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Equal(new[] { EFlightCalculationType.Main, EFlightCalculationType.RouteCompareSimple }, served.ToArray());
+        }
+    }
+}
