@@ -151,5 +151,37 @@ namespace SelnoTix.Tests
             Assert.Single(new MFlightAutoUploadManager(m_User).GetFlightAutoUploads(spec));
             Assert.Empty(new MFlightAutoUploadManager(m_User).GetFlightAutoUploads(Flight("ESSA", "EKCH", "C525")));
         }
+
+        private class OtherInfo : IEATCOtherInfo
+        {
+            public string Title => "OPR";
+            public string Information => "OPR/ABC AIR";
+        }
+
+        // The account's remarks for the flight go into item 18 after the aircraft's entries and the
+        // flight's date; a remark marked ONLY replaces the others; a remark with characters ATC
+        // refuses fails the lookup but leaves the item 18 without dispatch remarks.
+        [Fact]
+        public void ATCRemarksCombinedWithItem18()
+        {
+            const string header = "Reg;Type;Dep;Dest;TypeOfFlight;Remark;Only;8;9;10;11;12;13";
+            WriteCsv("Crew", "rmk18.csv", header, ";;EKCH;;;PERMIT ABC123;;;;;;;", "OYXYZ;;;;;OTHER TAIL;;;;;;;", ";;;ESSA;N;DEST PERMIT;;;;;;;");
+            var spec = Flight("EKCH", "ESSA", "C525");
+            var atcInfo = new EAircraftATCInfo();
+            atcInfo.OtherInfo.Add(new OtherInfo());
+            ((EAircraft)spec.Aircraft).ATCInfo = atcInfo;
+            spec.DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0);
+            var manager = (MATCRemarksManager)Manager<ASInterfaces.ManagerInterfaces.IMATCRemarksManager>();
+
+            Assert.Equal("DOF/240201 OPR/ABC AIR RMK/PERMIT ABC123 DEST PERMIT", manager.CreateCombinedATCRemarks(spec).ToString());
+            Assert.Equal("N", ((EATCTypeOfFlight)manager.GetATCTypeOfFlight(spec)).ShortDescription);
+
+            WriteCsv("Crew", "rmk18.csv", header, ";;EKCH;;;PERMIT ABC123;;;;;;;", ";;;ESSA;;DEST ONLY;only;;;;;;");
+            Assert.Equal("DOF/240201 OPR/ABC AIR RMK/DEST ONLY", manager.CreateCombinedATCRemarks(spec).ToString());
+
+            WriteCsv("Crew", "rmk18.csv", header, ";;EKCH;;;PERMIT-ABC;;;;;;;");
+            Assert.Throws<InvalidDataException>(() => manager.GetATCRemarks(spec));
+            Assert.Equal("DOF/240201 OPR/ABC AIR", manager.CreateCombinedATCRemarks(spec).ToString());
+        }
     }
 }
