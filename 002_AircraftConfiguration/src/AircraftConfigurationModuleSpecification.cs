@@ -3,7 +3,7 @@ using ASInterfaces.UserInterfaces;
 using System.Windows;
 using System.Windows.Media;
 using Infrastructure.BaseClasses;
-using ASUICommonResources;
+using StringRessources = SelnoTix.FlightPlanningViewBaseClasses;
 
 namespace AircraftConfiguration
 {

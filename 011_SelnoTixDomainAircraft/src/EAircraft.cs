@@ -100,7 +100,7 @@ namespace SelnoTix.Domain.Aircraft
 		public string Cover { get; set; }
 		public string DinghyColor { get; set; }
 		public string Remarks { get; set; }
-		public IList<IEATCOtherInfo> OtherInfo { get; } = new List<IEATCOtherInfo>();
+		public List<IEATCOtherInfo> OtherInfo { get; } = new List<IEATCOtherInfo>();
 	}
 
 	/// <summary>
@@ -153,7 +153,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// One mass-and-balance configuration: the basic mass and the compartments and tanks.
 	/// </summary>
-	public class EAircraftStructureProfile
+	public partial class EAircraftStructureProfile
 	{
 		public EAircraftStructureProfile(int id, string name)
 		{
@@ -166,7 +166,7 @@ namespace SelnoTix.Domain.Aircraft
 		public string Name { get; set; }
 		public ASMass BasicMass { get; set; }
 		public Measurement<IUnit> DryArm { get; set; }
-		public int NumberOfCrew { get; set; }
+		public short NumberOfCrew { get; set; }
 		public PaxLoadStrategyType PaxLoadStrategy { get; set; }
 		public CargoStrategyType CargoStrategy { get; set; }
 		public string Remark18 { get; set; }

@@ -113,6 +113,7 @@ namespace SelnoTix.Domain.Aircraft
 				TaxiBurnRatePerMin = Lb(Sht(b, 17036) / 10.0)
 			};
 			type.Engine = CreateEngine(type.HoldingRule, type.EngineName);
+			type.Envelope = ReadEnvelope(b);
 			ReadProfiles(b, type);
 
 			for (int id = 1; id <= MaxConfigurations; id++)
@@ -239,10 +240,12 @@ namespace SelnoTix.Domain.Aircraft
 			{
 				BasicMass = Lb(Flt(b, s)),
 				DryArm = ASGenericMeasurement.CreateWithNoUnit(Flt(b, s + 4)),
-				NumberOfCrew = Int(Str(b, s + 34, 2)),
+				NumberOfCrew = (short)Int(Str(b, s + 34, 2)),
 				PaxLoadStrategy = Str(b, s + 72, 1) == "Y" ? PaxLoadStrategyType.FORWARD : PaxLoadStrategyType.BACKWARD,
 				CargoStrategy = Str(b, s + 73, 1) == "Y" ? CargoStrategyType.Forward : CargoStrategyType.Backward,
-				Remark18 = Str(b, s + 74, 25)
+				Remark18 = Str(b, s + 74, 25),
+				NameParameters = new ENameParameters { MalePaxTypeName = Str(b, s + 56, 8), FemalePaxTypeName = Str(b, s + 64, 8) },
+				WeightParameters = new EWeightParameters { Male = Lb(Flt(b, s + 10)), Female = Lb(Flt(b, s + 14)), Child = Lb(Flt(b, s + 18)), Infant = Lb(Flt(b, s + 22)), Adult = Lb(Flt(b, s + 26)), StandardLuggage = Lb(Flt(b, s + 30)) }
 			};
 			EStructureSpecification spec = profile.StructureSpecification;
 			for (int n = 0; n < MaxCompartments; n++)

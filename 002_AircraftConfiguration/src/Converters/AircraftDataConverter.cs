@@ -145,7 +145,7 @@ namespace AircraftConfiguration.Converters
         {
           NumberOfDinghies = ConvertToInteger(aircraft.ATCInfo.NumberOfDinggues),
           DinghiesCapacity = ConvertToInteger(aircraft.ATCInfo.Capacity),
-          DoesDinghiesHaveCover = aircraft.ATCInfo.Cover,
+          DoesDinghiesHaveCover = aircraft.ATCInfo.Cover == "Y",
           DinghiesColor = aircraft.ATCInfo.DinghyColor
         },
         ColorAndMarkings = aircraft.ATCInfo.ColorAndMarkings,

@@ -82,7 +82,7 @@ namespace AircraftConfiguration.Converters
                 OperationalCost = new Price()
                 {
                     Value = aircraft.OperationalCost,
-                    Currency = UserSettings.UseEuroAsDefaultCurrency? Currency.Euro : Currency.USD,
+                    Currency = UserSettings.UseEuroAsDefaultCurrency? Currency.EUR : Currency.USD,
                 },
                 FuelBurnDeviation = aircraft.FuelBurnDeviation,
                 SpeedDeviation = aircraft.SpeedDeviation,
@@ -151,7 +151,7 @@ namespace AircraftConfiguration.Converters
                 {
                     NumberOfDinghies = ConvertToInteger(aircraft.ATCInfo.NumberOfDinggues),
                     DinghiesCapacity = ConvertToInteger(aircraft.ATCInfo.Capacity),
-                    DoesDinghiesHaveCover = aircraft.ATCInfo.Cover,
+                    DoesDinghiesHaveCover = aircraft.ATCInfo.Cover == "Y",
                     DinghiesColor = aircraft.ATCInfo.DinghyColor,
                 },
                 ColorAndMarkings = aircraft.ATCInfo.ColorAndMarkings,

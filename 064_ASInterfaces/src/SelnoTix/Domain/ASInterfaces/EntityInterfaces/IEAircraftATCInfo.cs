@@ -21,6 +21,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         string Capacity { get; }
         string Cover { get; }
         string DinghyColor { get; }
-        IList<IEATCOtherInfo> OtherInfo { get; }
+        List<IEATCOtherInfo> OtherInfo { get; }
+        string TypeOfAircraft { get; }
+        string Remarks { get; }
     }
 }
