@@ -211,6 +211,9 @@ namespace PPSStandIn
             Code("ACFT", flt["ACFT"]);
             Code("WU", unit);
             Code("ROUTE", flt.TryGetValue("ATC", out string atc) ? atc : "");
+            Code("ATCFL", level);
+            if (flt.TryGetValue("CMD", out string pic))
+                Code("ATCPIC", pic);
             Code("DISTDEST", F(trip.Distance));
             Code("DISTGC", F(Distance(route[0].Lat, route[0].Lon, route[route.Count - 1].Lat, route[route.Count - 1].Lon)));
             Code("TIMEDEST", F(trip.Time));
@@ -229,6 +232,12 @@ namespace PPSStandIn
                 Code("ARAMP", F(zfm + fuel));
                 Code("ATOW", F(zfm + fuel - taxiFuel));
                 Code("ELW", F(zfm + fuel - taxiFuel - trip.Fuel));
+                if (flt.ContainsKey("TAKEOFFMASSLIMIT"))
+                {
+                    // The underload against the take-off limit, in pounds.
+                    Code("UT", "MTOW");
+                    Code("UNDER", F((Number(flt, "TAKEOFFMASSLIMIT") - (zfm + fuel - taxiFuel)) * (unit == "KG" ? 2.2046226218 : 1), "0"));
+                }
             }
             foreach (var alt in new[] { ("ALT1", "ROUTEPATHALT1", "FLA1"), ("ALT2", "ROUTEPATHALT2", "FLA2"), ("DALT", "ROUTEPATHDALT", "FLATO") })
             {

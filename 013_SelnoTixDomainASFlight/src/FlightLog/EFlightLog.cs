@@ -10,6 +10,7 @@ using SelnoTix.Domain.ASRoute;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Pressure;
 using SelnoTix.Utility.ASUnits.Time;
 
 namespace SelnoTix.Domain.ASFlight.FlightLog
@@ -69,6 +70,10 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public string HoldingFuelMinuttes { get; set; }
         public string HoldingFuelDescription { get; set; }
         public bool NotFileFlight { get; set; }
+        /// <summary>The flight level filed with ATC.</summary>
+        public ASFlightLevel ATCFlightLevel { get; set; }
+        /// <summary>The pilot in command named in the main log.</summary>
+        public string PilotInCommand { get; set; }
         public AFTNAddressesCollection AFTNAddresses { get; set; }
 
         public string Alternate1Waypoints { get; set; }
@@ -82,6 +87,9 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public IEFlightSequence DPPSequence { get; set; }
         public IEFlightSequence DPPAlternateSequence { get; set; }
         public IEFlightSequence PDPSequence { get; set; }
+
+        /// <summary>The pilot in command, null when the main log names none.</summary>
+        public string GetCrewTypePilot() => string.IsNullOrWhiteSpace(PilotInCommand) ? null : PilotInCommand;
 
         /// <summary>
         /// Sets the leg to the destination. A time package without a destination time takes the

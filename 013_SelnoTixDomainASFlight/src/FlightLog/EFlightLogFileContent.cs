@@ -13,6 +13,7 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public string MainlogFileContent { get; set; }
         public string RecalcFileContent { get; set; }
         public string RouteFileContent { get; set; }
+        public IEMainLog MainLog => new EMainLog(MainlogFileContent);
     }
 
     /// <summary>

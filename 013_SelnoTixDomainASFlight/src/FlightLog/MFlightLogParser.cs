@@ -7,13 +7,13 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Pressure;
 using SelnoTix.Utility.ASUnits.Time;
 
 namespace SelnoTix.Domain.ASFlight.FlightLog
 {
     /// <summary>
-    /// Parses a main log into an EFlightLog. The main log has lines "@@CODE value" (the codes of
-    /// MainlogDoubleCode) and blocks "@@STARTCODE" ... "@@END". Masses are in the unit of @@WU
+    /// Parses a main log (EMainLog) into an EFlightLog. Masses are in the unit of @@WU
     /// (KG or LB), times in minutes, distances in nautical miles. The alternate sequences come in
     /// the blocks ALT1LOG, ALT2LOG and DALTLOG, in the layout of the sequence files.
     /// </summary>
@@ -25,56 +25,38 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
             if (string.IsNullOrEmpty(mainLogContent))
                 return false;
 
-            Dictionary<string, string> values = new Dictionary<string, string>();
-            Dictionary<string, string> blocks = new Dictionary<string, string>();
-            string[] lines = mainLogContent.Replace("\r\n", "\n").Split('\n');
-            for (int i = 0; i < lines.Length; i++)
-            {
-                string line = lines[i];
-                if (!line.StartsWith("@@"))
-                    continue;
-                if (line.StartsWith("@@START"))
-                {
-                    string name = line.Substring(7).Trim();
-                    List<string> body = new List<string>();
-                    while (++i < lines.Length && !lines[i].StartsWith("@@END"))
-                        body.Add(lines[i]);
-                    blocks[name] = string.Join("\r\n", body);
-                    continue;
-                }
-                int space = line.IndexOf(' ');
-                string code = space < 0 ? line.Substring(2) : line.Substring(2, space - 2);
-                values[code] = space < 0 ? "" : line.Substring(space + 1).Trim();
-            }
+            EMainLog mainLog = new EMainLog(mainLogContent);
 
             // A main log without the trip to the destination is no result.
-            if (!values.ContainsKey(MainlogDoubleCode.DISTDEST.ToString()) || !values.ContainsKey(MainlogDoubleCode.TIMEDEST.ToString()))
+            if (mainLog[MainlogDoubleCode.DISTDEST] == null || mainLog[MainlogDoubleCode.TIMEDEST] == null)
                 return false;
 
-            IMassUnit unit = Get(values, MainlogDoubleCode.WU) == "KG" ? (IMassUnit)new Kilogram() : new Pound();
-            Func<MainlogDoubleCode, ASMass> mass = c => Number(values, c) is double v ? ASMass.Create(v, unit) : null;
-            Func<MainlogDoubleCode, ASTime> time = c => Number(values, c) is double v ? ASTime.Create<Minute>(v) : null;
-            Func<MainlogDoubleCode, ASLength> length = c => Number(values, c) is double v ? ASLength.Create<NauticalMile>(v) : null;
+            IMassUnit unit = Get(mainLog, MainlogDoubleCode.WU) == "KG" ? (IMassUnit)new Kilogram() : new Pound();
+            Func<MainlogDoubleCode, ASMass> mass = c => Number(mainLog, c) is double v ? ASMass.Create(v, unit) : null;
+            Func<MainlogDoubleCode, ASTime> time = c => Number(mainLog, c) is double v ? ASTime.Create<Minute>(v) : null;
+            Func<MainlogDoubleCode, ASLength> length = c => Number(mainLog, c) is double v ? ASLength.Create<NauticalMile>(v) : null;
 
             EFlightLog log = new EFlightLog(flightSpec)
             {
                 Route = route,
-                CalculatedATCRoute = Get(values, MainlogDoubleCode.ROUTE),
-                RouteKey = Get(values, MainlogDoubleCode.ROUTEKEY),
-                EETFIR = Get(values, MainlogDoubleCode.EETFIR),
-                SIDIdent = Get(values, MainlogDoubleCode.SID),
-                STARIdent = Get(values, MainlogDoubleCode.STAR),
-                HoldingFuelMinuttes = Get(values, MainlogDoubleCode.TIMEHOLD),
-                PaxAuto = (int)(Number(values, MainlogDoubleCode.PAX) ?? 0),
+                CalculatedATCRoute = Get(mainLog, MainlogDoubleCode.ROUTE),
+                RouteKey = Get(mainLog, MainlogDoubleCode.ROUTEKEY),
+                EETFIR = Get(mainLog, MainlogDoubleCode.EETFIR),
+                SIDIdent = Get(mainLog, MainlogDoubleCode.SID),
+                STARIdent = Get(mainLog, MainlogDoubleCode.STAR),
+                HoldingFuelMinuttes = Get(mainLog, MainlogDoubleCode.TIMEHOLD),
+                PaxAuto = (int)(Number(mainLog, MainlogDoubleCode.PAX) ?? 0),
                 CalculatedPayload = mass(MainlogDoubleCode.LOAD),
                 RampMass = mass(MainlogDoubleCode.ARAMP),
                 TakeOffMass = mass(MainlogDoubleCode.ATOW),
                 LandingMass = mass(MainlogDoubleCode.ELW),
                 DestinationDistance = length(MainlogDoubleCode.DISTDEST),
                 GreatCircleDistance = length(MainlogDoubleCode.DISTGC),
-                Alternate1Waypoints = Block(blocks, "ALT1LOG"),
-                Alternate2Waypoints = Block(blocks, "ALT2LOG"),
-                DepartureAlternateWaypoints = Block(blocks, "DALTLOG"),
+                Alternate1Waypoints = mainLog.Block("ALT1LOG"),
+                Alternate2Waypoints = mainLog.Block("ALT2LOG"),
+                DepartureAlternateWaypoints = mainLog.Block("DALTLOG"),
+                PilotInCommand = Get(mainLog, MainlogDoubleCode.ATCPIC),
+                ATCFlightLevel = Number(mainLog, MainlogDoubleCode.ATCFL) is double level ? new ASFeetFlightLevel((int)level) : null,
             };
             log.TripPackage.TimePackage = new ETimePackage
             {
@@ -99,13 +81,9 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
             return true;
         }
 
-        private static string Get(Dictionary<string, string> values, MainlogDoubleCode code) =>
-            values.TryGetValue(code.ToString(), out string value) ? value : null;
+        private static string Get(EMainLog mainLog, MainlogDoubleCode code) => mainLog[code];
 
-        private static double? Number(Dictionary<string, string> values, MainlogDoubleCode code) =>
-            double.TryParse(Get(values, code), NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : (double?)null;
-
-        private static string Block(Dictionary<string, string> blocks, string name) =>
-            blocks.TryGetValue(name, out string value) ? value : null;
+        private static double? Number(EMainLog mainLog, MainlogDoubleCode code) =>
+            double.TryParse(mainLog[code], NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : (double?)null;
     }
 }
