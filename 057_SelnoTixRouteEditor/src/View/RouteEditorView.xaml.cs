@@ -23,7 +23,7 @@ using System.Configuration;
 using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Business.Logic.Aviation.Route;
 using SelnoTix.Business.Logic.Aviation.Route.RouteEntities;
-using RouteImportExportUtility.Annotations;
+using JetBrains.Annotations;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls.Map;
