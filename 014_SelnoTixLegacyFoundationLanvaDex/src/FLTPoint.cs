@@ -10,8 +10,8 @@ namespace SelnoTix.LegacyFoundation.LanvaDex
         public string Longitude { get; set; }
         public string Identifier { get; set; }
         public string AltitudeType { get; set; }
-        public string Altitude { get; set; }
-        public string Altitude2 { get; set; }
+        public int Altitude { get; set; }
+        public int Altitude2 { get; set; }
         public string ProcedureIdentifier { get; set; }
     }
 }

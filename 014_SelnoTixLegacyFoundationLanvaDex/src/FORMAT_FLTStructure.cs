@@ -6,6 +6,6 @@ namespace SelnoTix.LegacyFoundation.LanvaDex
     /// </summary>
     public static class FORMAT_FLTStructure
     {
-        public const string cmFLT_FieldDelimiter = ";";
+        public const char cmFLT_FieldDelimiter = ';';
     }
 }

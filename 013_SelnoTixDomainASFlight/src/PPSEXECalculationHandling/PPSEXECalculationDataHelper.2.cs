@@ -447,9 +447,9 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 fltFile.RIFDP = this.PositionToString(flightSpec.ReclearanceInFlightSelectedDecisionPoint.Position.SpherePos2D);
             }
 
-            // Alternate route data is added only for Calculate and Recalculate. Other calculation
+            // Alternate route data is added only for Main and Recalculate. Other calculation
             // types leave it out.
-            if (flightCalculationType == EFlightCalculationType.Calculate || flightCalculationType == EFlightCalculationType.Recalculate)
+            if (flightCalculationType == EFlightCalculationType.Main || flightCalculationType == EFlightCalculationType.Recalculate)
             {
                 this.GetFLTFileAlternatesRouteData(flightSpec, fltFile);
             }

@@ -183,8 +183,8 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 EFlightRoute dAltFlightRoute = flightSpec.DALTFlightRouteController.CreateFlightRoute(
                     GetTakeOffAlternateFlightRules(flightSpec), fltFile.ATCDALT);
 
-                IEnumerable<FLTRoutePoint> completePathATCFB = GetCompleteRoutePathFromATCRoute(dAltFlightRoute, dateTime, flightSpec.User);
-                fltFile.CompleteRoutePathDAlt = completePathATCFB.ToList();
+                IEnumerable<FLTRoutePoint> completePathDAlt = GetCompleteRoutePathFromATCRoute(dAltFlightRoute, dateTime, flightSpec.User);
+                fltFile.CompleteRoutePathDAlt = completePathDAlt.ToList();
                 return;
             }
 

@@ -2,5 +2,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IERoutePoint
     {
+        SelnoTix.Utility.ASGeometry.Primitives.ASPoint Position { get; }
     }
 }

@@ -2,6 +2,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEWindType
     {
+        int TypeId { get; }
         string Name { get; }
     }
 }
