@@ -35,6 +35,8 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
 
         protected void OnPropertyChanged(string propertyName)
         {
+            if (Array.IndexOf(s_RouteControllerProperties, propertyName) >= 0)
+                CreateFlightRouteControllers();
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 

@@ -9,6 +9,28 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
     {
         public SingleEngineOpsData DestinationSingleEngineOpsData { get; set; }
 
+        private static readonly string[] s_RouteControllerProperties =
+        {
+            nameof(DepartureTime), nameof(DepartureAirport), nameof(DestinationAirport), nameof(ALT1), nameof(ALT2), nameof(DALT),
+            nameof(PDPEnrouteAlternateAirport), nameof(RCFAirport), nameof(RCFAlternate), nameof(UseNONJARCalculation)
+        };
+
+        /// <summary>
+        /// Each leg's route controller follows its airports and the departure time: departure to
+        /// destination, destination (ALT2: its route's start) to the alternates, departure to the
+        /// departure alternate, PDP enroute alternate and RCF airport, RCF airport to RCF alternate.
+        /// </summary>
+        private void CreateFlightRouteControllers()
+        {
+            CreateDestinationFlightRouteController(DepartureAirport, DestinationAirport);
+            CreateALT1FlightRouteController(DestinationAirport, ALT1);
+            CreateALT2FlightRouteController(GetAlt2RouteDepartureAirport(), ALT2);
+            CreateDALTFlightRouteController(DepartureAirport, DALT);
+            CreatePDPFlightRouteController(DepartureAirport, PDPEnrouteAlternateAirport);
+            CreateRCFFlightRouteController(DepartureAirport, RCFAirport);
+            CreateRCFAlternateFlightRouteController(RCFAirport, RCFAlternate);
+        }
+
         /// <summary>A user route over the ATC route text, with the stored SID and STAR (of any runway) where the airports have them.</summary>
         public EFlightRoute CreateCustomFlightRoute(string atcRoute, string sidId, string starId, string routeId, string routeName, string routeDescription, string routeRemark, string routeSource)
         {

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using ASConfiguration;
+using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling;
+using SelnoTix.Domain.ASFlight.Mediator;
+using SelnoTix.Domain.ASInterfaces.AdapterInterfaces;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository;
+using SelnoTix.Domain.ASInterfaces.DependencyInjection;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
+using SelnoTix.Domain.ASLocation;
+using SelnoTix.Domain.ManagerFactory;
+using SelnoTix.Legacy;
+using SelnoTix.LegacyFoundation.LanvaDex;
+using Unity;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>
+    /// A stored flight (an FLT file the test writes) loaded into a flight specification, on an
+    /// installation of its own with a NAV2 catalog holding the airports and an AC6 aircraft.
+    /// </summary>
+    [Collection("NAV2 as configured")]
+    public class FLTLoaderTests : IClassFixture<SqlServerFixture>, IDisposable
+    {
+        /// <summary>The account's aircraft: the AC6 files of one folder, read by the program's AC6 adapter.</summary>
+        public class AC6FolderAircraftManager : IMAircraftManager, IMAircraftRepository
+        {
+            internal static string Folder;
+            public static AC6FolderAircraftManager CreateManagerInstance(IUserSpecificManagersRepository owner) => new AC6FolderAircraftManager();
+            private IMGenericAdapter<string, IEAircraft> Adapter => MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(Folder));
+            public IMAircraftRepository GetAircraftRepository(bool reload = false) => this;
+            public IEAircraft GetAircraft(string aircraftName) => Adapter.GetData(aircraftName);
+            public IEAircraft GetAircraftByTailNumber(string tailNumber) => GetAllAircrafts().FirstOrDefault(a => a.TailNumber == tailNumber);
+            public IEnumerable<IEAircraft> GetAllAircrafts() => Adapter.GetAllData();
+            public void Clean() { }
+        }
+
+        /// <summary>What the program registers for the user: every member its type's default (no settings, no extra airport information).</summary>
+        private class DefaultsProxy : RealProxy
+        {
+            public DefaultsProxy(Type type) : base(type) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private readonly string m_Root = Path.Combine(Path.GetTempPath(), "FLTLoader_" + Guid.NewGuid().ToString("N"));
+        private readonly GlobalState m_State = new GlobalState();
+        private readonly IDisposable m_Nav2;
+        private readonly ASInterfaces.UserInterfaces.IUser m_User;
+
+        public FLTLoaderTests(SqlServerFixture sql)
+        {
+            var configuration = Directory.CreateDirectory(Path.Combine(m_Root, "ProgramData", "Configuration")).FullName;
+            string account = Directory.CreateDirectory(Path.Combine(m_Root, "Shared", "FLTAIR")).FullName;
+            File.WriteAllText(Path.Combine(configuration, "Users.xml"),
+                $"<Users><Account Id='3' ICAO='FLT' Name='FLTAIR' Path='{account}'><User Id='9' Name='FLTPILOT' Password='#c2VjcmV0'/></Account></Users>");
+            foreach (var (key, value) in new[] { ("ProgramFilesPath", Path.Combine(m_Root, "ProgramFiles")), ("ProgramDataPath", Path.Combine(m_Root, "ProgramData")),
+                         ("SharedDataPath", Path.Combine(m_Root, "Shared")), ("AppVersionPath", "SelnoTixTests\\" + Path.GetFileName(m_Root)) })
+                MSettingsManager.Instance().SaveSetting("PPS", "PPS8", key, value);
+            EApplication.StartApplication(MManagerFactory.Instance);
+            m_User = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "FLTPILOT");
+            foreach (var type in new[] { typeof(IUserSettings), typeof(IMAdditionalAirportInformationManager) })
+                ASServiceLocator.Services.RegisterInstance(type, new DefaultsProxy(type).GetTransparentProxy());
+            AC6FolderAircraftManager.Folder = DomainAircraftTests.WriteAC6("OYABC");
+            string ac6 = Path.Combine(AC6FolderAircraftManager.Folder, "OYABC.AC6");
+            var bytes = File.ReadAllBytes(ac6);
+            System.Text.Encoding.ASCII.GetBytes("FO").CopyTo(bytes, 3569); // the co-pilot's station
+            File.WriteAllBytes(ac6, bytes);
+
+            string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
+            sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            sql.Execute(catalog,
+                "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES " +
+                "(1, 55.618, 12.656, 'EKDK', 'EKCH', 'EK', '3', 'KASTRUP'), (2, 59.652, 17.919, 'ESAA', 'ESSA', 'ES', '5', 'ARLANDA'), (3, 57.663, 12.280, 'ESAA', 'ESGG', 'ES', '3', 'LANDVETTER');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR, LongestRunwayLength) VALUES (1, 1, 'CPH', 1, 118), (2, 2, 'ARN', 1, 108), (3, 3, 'GOT', 1, 108);");
+            m_Nav2 = ASRouteTests.UseAsConfiguredNAV2(sql.ConnectionString(catalog));
+        }
+
+        public void Dispose()
+        {
+            m_Nav2.Dispose();
+            m_State.Dispose();
+        }
+
+        private static FLTFile Flt(string destination) => new FLTFileReader().GetFLTFileFromString(string.Join("\r\n",
+            "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH", "DEST;" + destination, "ALT;ESGG", "ACFT;OYABC", "FL;330",
+            "ATC;DCT", "CMD;JDOE", "COP;ASMITH", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000"));
+
+        // The flight takes its airports, aircraft, flight level, fuel policy and the crew the file
+        // names (members not in the account's crew list are made from the file).
+        [Fact]
+        public void StoredFlightLoadsIntoAFlightSpecification()
+        {
+            var errorResult = new FlightSpecificationErrorResult();
+            var spec = new MFlightFLTLoader(m_User).ToFlightSpec(Flt("ESSA"), "BraraFen", ref errorResult);
+
+            Assert.False(errorResult.ErrorOccurred);
+            Assert.Equal(FlightSpecificationErrorCode.NotSet, errorResult.ErrorCode);
+            Assert.Equal(new[] { "EKCH", "ESSA", "ESGG" }, new[] { spec.DepartureAirport.Identifier, spec.DestinationAirport.Identifier, spec.ALT1.Identifier });
+            Assert.Equal(new DateTime(2024, 5, 1, 9, 30, 0), spec.DepartureTime);
+            Assert.Equal("OYABC", spec.Aircraft.Name);
+            Assert.Equal(330, spec.Flightlevel);
+            Assert.IsType<EInstrumentalFlightRules>(spec.FlightRules);
+            Assert.NotNull(spec.FuelPolicy);
+            var crew = ((EStructure)spec.AircraftState.Structure).CrewCompartmentList;
+            Assert.Equal("JDOE", crew.GetCrewByType(CrewType.Captain).Single().CrewMember.CrewMemberID);
+            Assert.Equal("ASMITH", crew.GetCrewByType(CrewType.CoPilot).Single().CrewMember.CrewMemberID);
+        }
+
+        // An airport the navigation data does not hold stops the load at the airport step.
+        [Fact]
+        public void UnknownAirportGivesTheAirportStepsErrorCode()
+        {
+            var errorResult = new MFlightFLTLoader(m_User).ValidateFLTFile(Flt("XXXX"), "BraraFen", out var spec);
+
+            Assert.Equal(FlightSpecificationErrorCode.ErrorInitializingAirports, errorResult.ErrorCode);
+            Assert.Contains("Destination Airport: XXXX not found", errorResult.ErrorString);
+            Assert.Null(spec);
+        }
+    }
+}
