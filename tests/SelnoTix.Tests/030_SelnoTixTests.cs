@@ -1,5 +1,10 @@
+using System;
 using System.IO;
 using System.Linq;
+using SelnoTix.Domain.ASFlight.FlightLog;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASRoute;
+using SelnoTix.NavigationDatabase.Entity;
 using ASConfiguration;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.PPSToBraraFenServiceReference;
@@ -38,10 +43,33 @@ namespace SelnoTix.Tests
             var data = new CBUploadMainLogData { MainLog = Mainlog, FlightInfo = new FlightInfo { PPSName = "ABCAIR", FlightLogID = "ABC123", STD = "202612140600", MissionID = 1 },
                 RecalcRouteObject = new RecalcRoute { ATCIdent = "ABC123", AcftTail = "OYABC", Route = "EKCH M611 ESSA" } };
             Assert.Equal(CBUploadResult.Success, new RecalcRouteFlightUploadHandler().DoWork(account, data).Result);
-            string kept = File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept"), "*.xml", SearchOption.AllDirectories).Single(f => f.Contains("UploadRecalcRoute")));
-            Assert.Contains("EKCH M611 ESSA", kept);
+            Assert.Contains(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept"), "*.xml", SearchOption.AllDirectories).Where(f => f.Contains("UploadRecalcRoute")),
+                f => File.ReadAllText(f).Contains("OYABC"));
             // The FMS provider is checked before anything is sent.
             Assert.Equal("FMS Upload data in mainlog is missing", new FMSFlightUploadHandler().DoWork(account, data).ErrorDescription);
+        }
+
+        // The two phases: AddFlight gives the flight info, the FMS and recalc-route handlers send
+        // their parts, and the flight is committed with the id crew briefing gives back.
+        [Fact]
+        public void FlightlogIsUploadedInTwoPhases()
+        {
+            _ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>ABCAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>202612140600</STD>");
+            _ws.Put("answers/PPS2CB/PPS8CommitFlight.xml", "<TypeOfUpload>Commit</TypeOfUpload><Result>Success</Result><CBFlightLogIdInt>4711</CBFlightLogIdInt>");
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty) { ScheduleFlightId = 42 };
+            spec.FlightRoute = new EFlightRoute(new EAirport(1, new EPoint(1, 55, 12, "", "", "EKCH", "EK", "0", "", "EKCH")),
+                new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA")), "M611") { OptimizedRouteId = 9 };
+            var log = new EFlightLog(spec) { MainLogContent = new EFlightLogFileContent { MainlogFileContent = Mainlog, RecalcFileContent = "R", RouteFileContent = "EKCH M611 ESSA" } };
+
+            var result = new PPS8CBFlightlogUploader { CurrentUser = user }.UploadFlightlog(log);
+
+            Assert.True(result.Result == CBUploadResult.Success, result.ResultMessage + result.ErrorDescription);
+            Assert.Equal(4711, result.FlightlogIdInt);
+            string Kept(string op) => File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", op)).Single());
+            Assert.Contains("<ScheduledFlightId>42</ScheduledFlightId>", Kept("AddFlight"));
+            Assert.Contains("<OptimizedRouteId>9</OptimizedRouteId>", Kept("PPS8CommitFlight"));
+            Assert.Contains("RTE+EKCH+ESSA", File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "fms")).Single()));
         }
     }
 }

@@ -1,4 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using ASConfiguration;
+using SelnoTix.Business.Logic.Aviation.Route;
+using SelnoTix.Controller.RouteDataController;
+using SelnoTix.Domain.ASRoute;
+using SelnoTix.NavigationDatabase.Entity;
+using SelnoTix.StoredRoutesFoundation;
+using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Controller.RouteDataController.RouteService;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
@@ -42,6 +51,49 @@ namespace SelnoTix.Tests
         {
             var radio = AircraftEquipmentHelper.GetEquipment(Aircraft("SDN", "")).AircraftEquipment.RadioAndNavEquipment;
             Assert.False(radio.StandardEquipment || radio.Dme || radio.Vhf);
+        }
+    }
+
+    /// <summary>056: a company route of the route store as a flight route over NAV2, checked by the route validator.</summary>
+    [Collection("NAV2 as configured")]
+    public class StoredRouteConversionTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly SqlServerFixture _sql;
+
+        public StoredRouteConversionTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        private static EAirport Airport(int id, string icao, double lat, double lon) =>
+            new EAirport(id, new EPoint(id, lat, lon, "", "", icao, icao.Substring(0, 2), "0", "", icao));
+
+        // The stored name, levels and distance come along and the route resolves; the stored SID
+        // leads the ATC route unless the user's no-use list holds it. The validator accepts the
+        // airway flown in its open direction only.
+        [Fact]
+        public void StoredRouteBecomesAFlightRouteWithItsSidUnlessNotUsed()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var time = new DateTime(2024, 2, 1, 10, 0, 0);
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var stored = new clsStoredRoute { Name = "EKCHESSA01", Adep = "EKCH", Dest = "ESSA", Route = "TUDLO M611 NOSLI", FL = "350", MinFL = "290", Distance = 330, SIDIdent = "TUDLO1A", OptimizedRouteId = 7 };
+                EFlightRoute Convert(Dictionary<string, List<string>> noUseSids) => stored.ToFlightRoute(user, time, Airport(1, "EKCH", 55.618, 12.656), Airport(2, "ESSA", 59.651, 17.918),
+                    null, new ESIDSTARCalculationSpecification(), noUseSids, new Dictionary<string, List<string>>());
+
+                var route = Convert(new Dictionary<string, List<string>>());
+                Assert.Equal("TUDLO1A TUDLO M611 NOSLI", route.ATCRoute);
+                Assert.Equal(("EKCHESSA01", 350, 290, -1, 7), (route.RouteName, route.FlightLevel, route.MinimumFlightLevel, route.MaximumFlightLevel, route.OptimizedRouteId));
+                Assert.Equal(330, route.RouteDistance.In<NauticalMile>(), 3);
+                Assert.NotNull(route.ResolvedAtcRoute);
+                Assert.Equal("TUDLO M611 NOSLI", Convert(new Dictionary<string, List<string>> { { "RW22R", new List<string> { "TUDLO1A" } } }).ATCRoute);
+
+                var validator = new RouteValidator(time, user);
+                var valid = validator.ValidateRoute(time, user, "350", "EKCH", "ESSA", "TUDLO M611 NOSLI", true);
+                Assert.True(valid.IsValid == true && valid.RouteDistance > 100, valid.ErrorMessage);
+                Assert.False(validator.ValidateRoute(time, user, "350", "EKCH", "ESSA", "NOSLI M611 TUDLO", true).IsValid);
+            }
         }
     }
 }
