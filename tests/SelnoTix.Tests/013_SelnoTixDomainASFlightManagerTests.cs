@@ -183,5 +183,24 @@ namespace SelnoTix.Tests
             Assert.Throws<InvalidDataException>(() => manager.GetATCRemarks(spec));
             Assert.Equal("DOF/240201 OPR/ABC AIR", manager.CreateCombinedATCRemarks(spec).ToString());
         }
+
+        // The availability rules at the flight's airports, and the SIDs found not to be used kept
+        // per user, airport and runway.
+        [Fact]
+        public void SidStarAvailabilityRulesAndNoUseProcedures()
+        {
+            WriteCsv("PilotCsvData", "sidstaravlb.csv", "Apt;Rwy;Proc;Point;FromTo;From;To;Avail;Type;Rmk;11",
+                "EKCH;22L;LANGO1C;;;2024-01-01;2024-12-31 23:59;N;;closed;", "ESSA;;;NILUG;EKCH;;;Y;;;", "ENGM;01L;OSL1A;;;;;N;;;");
+            var rules = Manager<IMSIDSTARAvailabilityManager>().GetSIDSTARAvailability(Flight("EKCH", "ESSA", "C525")).ToList();
+
+            Assert.Equal(new[] { "EKCH", "ESSA" }, rules.Select(r => r.Airport.Identifier));
+            Assert.Equal(new DateTime(2024, 12, 31, 23, 59, 0), rules[0].ToTime);
+            Assert.False(rules[0].IsAvailable);
+            Assert.Equal("EKCH", rules[1].FromToAirport.Identifier);
+
+            MSIDSTARAvailabilityManager.AddNoUseSids(m_User, "EKCH", new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> { { "22L", new System.Collections.Generic.List<string> { "LANGO1C" } } });
+            Assert.Equal(new[] { "LANGO1C" }, MSIDSTARAvailabilityManager.GetAllNoUseSidsForUser(m_User)["EKCH"]["22L"]);
+            Assert.Empty(MSIDSTARAvailabilityManager.GetNoUseStars(m_User, "EKCH"));
+        }
     }
 }
