@@ -1,12 +1,15 @@
 using System;
 using System.IO;
-using FlightPlanningSystem;
+using System.Linq;
+using System.Threading;
+using FlightPlanningSystem.ErrorReport;
+using Ionic.Zip;
 using SelnoTix.Legacy;
 using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>037 shell: the error report file sent in Base64 chunks to the error-feedback service stand-in.</summary>
+    /// <summary>037 shell: an automatic error report, the log files zipped and sent in Base64 chunks to the error-feedback service stand-in.</summary>
     [Collection("WebServices")]
     public class FlightPlanningSystemTests : IClassFixture<WebServicesFixture>
     {
@@ -14,43 +17,51 @@ namespace SelnoTix.Tests
 
         public FlightPlanningSystemTests(WebServicesFixture ws) => _ws = ws;
 
-        private ErrorFileUploadRequest Request(string file) => new ErrorFileUploadRequest
+        private static string Report(ErrorReportType type)
         {
-            User = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true),
-            FileName = file,
-            ProductName = "FlightPlanningSystem",
-            ProductVersion = "8.0",
-            MachineName = "PC1",
-            ErrorSubject = "Crash",
-            ErrorText = "Stack trace",
-        };
+            string result = null;
+            var done = new ManualResetEventSlim();
+            var handler = new ErrorReportHandler();
+            handler.ErrorHandlingDoneEvent += r => { result = r; done.Set(); };
+            handler.HandleErrorReport(new ErrorReportDataObject(new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true), type));
+            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            return result;
+        }
 
         [Fact]
-        public void ErrorReportIsUploadedInChunksAndSaved()
+        public void UnexpectedShutdownReportZipsTheLogsAndUploadsThemInChunks()
         {
-            string file = Path.Combine(Path.GetTempPath(), "FlightPlanningDebug " + Guid.NewGuid().ToString("N") + ".zip");
-            var bytes = new byte[150000];
-            new Random(37).NextBytes(bytes);
-            File.WriteAllBytes(file, bytes);
-            string old = PPS2CBSettings.HTTPPath;
+            string logs = Path.Combine(Path.GetTempPath(), "selnotix-037-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(logs, "FlightPlanningSystem"));
+            var log = new byte[150000];
+            new Random(37).NextBytes(log);
+            File.WriteAllBytes(Path.Combine(logs, "FlightPlanningSystem", "FlightPlanningSystem.log"), log);
+            var settings = FlightPlanningSystem.Properties.Settings.Default;
+            string oldLogs = settings.LogFilePath, oldUrl = PPS2CBSettings.HTTPPath;
+            settings.LogFilePath = logs;
             PPS2CBSettings.HTTPPath = _ws.Url;
             try
             {
-                ErrorFileUploader.Instance().UploadErrorFile(Request(file));
-                string[] reports = Directory.GetDirectories(_ws.Kept("errors"));
-                Assert.Single(reports);
-                // three chunks (60000, 60000, 30000 bytes) joined again into the whole file
-                Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(reports[0], Path.GetFileName(file))));
-                Assert.Contains("Stack trace", File.ReadAllText(Path.Combine(reports[0], "report.xml")));
+                Assert.Equal("Error report sent: Unexpected shutdown of PPS8", Report(ErrorReportType.UnexpectedShutdown));
+                string report = Directory.GetDirectories(_ws.Kept("errors")).Single();
+                Assert.Contains("Unexpected shutdown of PPS8", File.ReadAllText(Path.Combine(report, "report.xml")));
+                // the zip of more than two 60000-byte chunks, joined again, holds the log as it was
+                using (var zip = ZipFile.Read(Directory.GetFiles(report, "FlightPlanningDebug *.zip").Single()))
+                using (var entry = new MemoryStream())
+                {
+                    zip["Log files/FlightPlanningSystem.log"].Extract(entry);
+                    Assert.Equal(log, entry.ToArray());
+                }
 
                 SelnoTix.Foundation.BeldeZa.Settings.OfflineModeEnabled = true;
-                Assert.Equal("Offline mode enabled!", Assert.Throws<Exception>(() => ErrorFileUploader.Instance().UploadErrorFile(Request(file))).Message);
+                Assert.Equal("Error report not sent: Offline mode enabled!", Report(ErrorReportType.UnexpectedModuleClose));
             }
             finally
             {
                 SelnoTix.Foundation.BeldeZa.Settings.OfflineModeEnabled = false;
-                PPS2CBSettings.HTTPPath = old;
-                File.Delete(file);
+                settings.LogFilePath = oldLogs;
+                PPS2CBSettings.HTTPPath = oldUrl;
+                Directory.Delete(logs, true);
             }
         }
     }

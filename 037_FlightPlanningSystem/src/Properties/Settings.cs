@@ -25,5 +25,14 @@ namespace FlightPlanningSystem.Properties
             get { return (string)this["LogFilePath"]; }
             set { this["LogFilePath"] = value; }
         }
+
+        /// <summary>The time of the last clean exit, cleared at start (ErrorReportHelper); a fresh installation counts as cleanly shut down.</summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("Installed")]
+        public string PPS8ShutdownState
+        {
+            get { return (string)this["PPS8ShutdownState"]; }
+            set { this["PPS8ShutdownState"] = value; }
+        }
     }
 }

@@ -7,6 +7,7 @@ using SelnoTix.UIInfrastructure.Ribbon;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using FlightPlanningSystem.StringResources;
+using SelnoTix.FlightPlanningViewBaseClasses;
 using GalaSoft.MvvmLight.Command;
 using Infrastructure.BaseClasses;
 using System;

@@ -8,6 +8,7 @@ using SelnoTix.UIInfrastructure.Ribbon;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using FlightPlanningSystem.StringResources;
+using SelnoTix.FlightPlanningViewBaseClasses;
 
 namespace FlightPlanningSystem.ViewModel
 {
