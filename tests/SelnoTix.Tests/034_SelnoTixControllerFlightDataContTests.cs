@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using ASConfiguration;
 using SelnoTix.Controller.FlightDataController;
+using SelnoTix.Controller.FlightDataController.Validation;
+using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.NavigationDatabase.Entity;
@@ -58,6 +60,42 @@ namespace SelnoTix.Tests
             controller.State.HandleFlightLogChanged();
             Assert.Equal(new[] { "log" }, controller.Calls);
             Assert.IsType<FlightDataControllerIdleState>(controller.State);
+        }
+    }
+
+    /// <summary>034: the flight's selected routes checked against the navigation data before a calculation.</summary>
+    [Collection("NAV2 as configured")]
+    public class FlightRouteNavValidatorTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly SqlServerFixture _sql;
+
+        public FlightRouteNavValidatorTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        // A destination route whose airway is flown against its direction fails the flight with
+        // the route named, until a valid route is selected.
+        [Fact]
+        public void DestinationRouteNotInTheNavigationDataFailsTheFlight()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var spec = new EFlightSpecification(user, Guid.Empty) { DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0), Flightlevel = 350 };
+                spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
+                spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.651, 17.918, "", "", "ESSA", "ES", "0", "", "ESSA"));
+
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "NOSLI M611 TUDLO");
+                var result = FlightRouteNavValidator.NavValidateSelectedRoutes(spec);
+                Assert.True(result.HasErrors);
+                Assert.Contains("Destination", result.ErrorMessage);
+                Assert.False(FlightRouteNavValidator.GetSelectedRoutesNavValideState);
+
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "TUDLO M611 NOSLI");
+                Assert.False(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+                Assert.True(FlightRouteNavValidator.GetSelectedRoutesNavValideState);
+            }
         }
     }
 }

@@ -5,7 +5,7 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASUnits.ASMass;
-using ASUnits;
+using SelnoTix.Utility.ASUnits;
 using System.Linq;
 
 namespace SelnoTix.Controller.FlightDataController.Validation {

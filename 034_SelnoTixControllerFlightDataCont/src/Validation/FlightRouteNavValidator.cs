@@ -2,14 +2,11 @@ using System;
 using System.Globalization;
 
 using SelnoTix.Business.Logic.Aviation.Route;
-using SelnoTix.Controller.FlightDataController.FlightPlanTracking;
 using SelnoTix.Domain.ASFlight;
 using SelnoTix.Domain.ASFlight.ExtensionMethods;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.Domain.ASFlight.FlightSpecification.EventArguments;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Utility.ASErrorHandling;
-using SelnoTix.Utility.ASErrorHandling.Exceptions;
 
 using CErrorController;
 
@@ -173,8 +170,8 @@ namespace SelnoTix.Controller.FlightDataController.Validation
 
             try
             {
-                string departureAirport = flightSpec.DepartureAirport(specificRouteType).Identifier;
-                string destinationAirport = flightSpec.DestinationAirport(specificRouteType).Identifier;
+                string departureAirport = flightSpec.DepartureAirportOf(specificRouteType).Identifier;
+                string destinationAirport = flightSpec.DestinationAirportOf(specificRouteType).Identifier;
 
                 var routeValidator = new RouteValidator(flightSpec.DepartureTime, flightSpec.User);
                 var validationResult = routeValidator.ValidateRoute(flightSpec.DepartureTime, flightSpec.User, flightLevel, departureAirport, destinationAirport, atcRoute, true, null);
