@@ -7,7 +7,8 @@
 // distances along the great circle between the route points, times from the cruise speed, fuel
 // from the burn per hour. Speed and burn come from aircraft.txt beside the program (one
 // "aircraft;true airspeed kt;burn per hour;LB or KG" line per aircraft, standing in for the
-// engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed.
+// engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed. The
+// main log carries a flight level optimization around the planned level (see CalculateFlight).
 // Points of a compared route are coordinates (5530N01245E) or idents from Input\sesion_apt.csv and
 // <NAV data folder>\navpoints.txt ("ident;latitude;longitude").
 using System;
@@ -238,6 +239,18 @@ namespace PPSStandIn
                     Code("UT", "MTOW");
                     Code("UNDER", F((Number(flt, "TAKEOFFMASSLIMIT") - (zfm + fuel - taxiFuel)) * (unit == "KG" ? 2.2046226218 : 1), "0"));
                 }
+            }
+            // Flight level optimization: the trip at 40 and 20 levels below and above the planned
+            // one, burning 0.05% less per level higher; cost is the fuel, levels 100-450 valid.
+            if (level > 0)
+            {
+                log.Append("@@STARTOPTFL\r\n");
+                for (int optLevel = level - 40; optLevel <= level + 40; optLevel += 20)
+                {
+                    double optFuel = trip.Fuel * (1 + 0.0005 * (level - optLevel));
+                    log.Append(string.Join(";", optLevel, F(trip.Time), F(optFuel), F(optFuel), optLevel >= 100 && optLevel <= 450 ? 1 : 0)).Append("\r\n");
+                }
+                log.Append("@@END\r\n");
             }
             foreach (var alt in new[] { ("ALT1", "ROUTEPATHALT1", "FLA1"), ("ALT2", "ROUTEPATHALT2", "FLA2"), ("DALT", "ROUTEPATHDALT", "FLATO") })
             {

@@ -85,6 +85,9 @@ namespace SelnoTix.Tests
                 Assert.Equal(expected.Sum() / 450 * 5500, log.TripPackage.FuelPackage.TripFuel.In<Kilogram>(), 1);
                 Assert.Equal(56000, log.TakeOffMass.In<Kilogram>(), 0);
                 Assert.Equal(56000 - log.TripPackage.FuelPackage.TripFuel.In<Kilogram>(), log.LandingMass.In<Kilogram>(), 0);
+                // The engine's level optimization around FL350: the valid level of lowest cost, also within limits.
+                Assert.Equal(390, log.FlightLevelOptimizationData.MainData.GetValidLowestCostEntry().FlightLevel);
+                Assert.Equal(370, log.FlightLevelOptimizationData.MainData.GetValidLowestCostEntry(330, 370).FlightLevel);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
+using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
@@ -74,6 +75,8 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public ASFlightLevel ATCFlightLevel { get; set; }
         /// <summary>The pilot in command named in the main log.</summary>
         public string PilotInCommand { get; set; }
+        /// <summary>The engine's flight level optimization, null when the main log has none.</summary>
+        public EFlightLevelOptimizationData FlightLevelOptimizationData { get; set; }
         public AFTNAddressesCollection AFTNAddresses { get; set; }
 
         public string Alternate1Waypoints { get; set; }

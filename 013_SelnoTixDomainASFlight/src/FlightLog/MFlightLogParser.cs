@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
 using SelnoTix.Domain.ASFlight.Entity.PPSEXE;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
@@ -15,7 +16,8 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
     /// <summary>
     /// Parses a main log (EMainLog) into an EFlightLog. Masses are in the unit of @@WU
     /// (KG or LB), times in minutes, distances in nautical miles. The alternate sequences come in
-    /// the blocks ALT1LOG, ALT2LOG and DALTLOG, in the layout of the sequence files.
+    /// the blocks ALT1LOG, ALT2LOG and DALTLOG, in the layout of the sequence files; the flight level
+    /// optimization in the block OPTFL.
     /// </summary>
     public class MFlightLogParser : IMFlightLogParser
     {
@@ -56,6 +58,7 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
                 Alternate2Waypoints = mainLog.Block("ALT2LOG"),
                 DepartureAlternateWaypoints = mainLog.Block("DALTLOG"),
                 PilotInCommand = Get(mainLog, MainlogDoubleCode.ATCPIC),
+                FlightLevelOptimizationData = EFlightLevelOptimizationData.Parse(mainLog.Block("OPTFL")),
                 ATCFlightLevel = Number(mainLog, MainlogDoubleCode.ATCFL) is double level ? new ASFeetFlightLevel((int)level) : null,
             };
             log.TripPackage.TimePackage = new ETimePackage
