@@ -87,7 +87,14 @@ namespace SelnoTix.Tests
             sql.Execute(catalog,
                 "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES " +
                 "(1, 55.618, 12.656, 'EKDK', 'EKCH', 'EK', '3', 'KASTRUP'), (2, 59.652, 17.919, 'ESAA', 'ESSA', 'ES', '5', 'ARLANDA'), (3, 57.663, 12.280, 'ESAA', 'ESGG', 'ES', '3', 'LANDVETTER');" +
-                "INSERT INTO Airport (Id, Point, IATA, IFR, LongestRunwayLength) VALUES (1, 1, 'CPH', 1, 118), (2, 2, 'ARN', 1, 108), (3, 3, 'GOT', 1, 108);");
+                "INSERT INTO Airport (Id, Point, IATA, IFR, LongestRunwayLength) VALUES (1, 1, 'CPH', 1, 118), (2, 2, 'ARN', 1, 108), (3, 3, 'GOT', 1, 108);" +
+                // EKCH's SID LANGO1A from RW22R over CH001 to LANGO; ALS, a waypoint in the Swedish FIR.
+                "INSERT INTO Point (Id, Latitude, Longitude, FIR, Identifier, ICAO, MagneticVariation, Name) VALUES (4, 55.55, 12.60, 'EKDK', 'CH001', 'EK', '3', ''), " +
+                "(5, 55.10, 12.00, 'EKDK', 'LANGO', 'EK', '3', ''), (6, 57.50, 15.00, 'ESAA', 'ALS', 'ES', '4', ''), (7, 55.60, 12.65, 'EKDK', 'RW22R', 'EK', '3', '');" +
+                "INSERT INTO Runway VALUES (1, 1, 7, 11811); INSERT INTO Waypoint VALUES (1, 4, 'C', 0), (2, 5, 'C', 0), (3, 6, 'C', 0);" +
+                "INSERT INTO SidStar VALUES (1, 1, 'LANGO1A', 1); INSERT INTO SIDSTARPart (Id, PartType, Runway) VALUES (1, 1, 'RW22R'), (2, 2, NULL); INSERT INTO SIDSTARComposite VALUES (1, 1), (1, 2);" +
+                "INSERT INTO SIDSTARPoint (Id, Point, AltitudeType, Altitude, Altitude2) VALUES (1, 4, '', 0, 0), (2, 5, '', 0, 0);" +
+                "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 2, 1);");
             m_Nav2 = ASRouteTests.UseAsConfiguredNAV2(sql.ConnectionString(catalog));
         }
 
@@ -97,9 +104,9 @@ namespace SelnoTix.Tests
             m_State.Dispose();
         }
 
-        private static FLTFile Flt(string destination) => new FLTFileReader().GetFLTFileFromString(string.Join("\r\n",
-            "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH", "DEST;" + destination, "ALT;ESGG", "ACFT;OYABC", "FL;330",
-            "ATC;DCT", "CMD;JDOE", "COP;ASMITH", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000"));
+        private static FLTFile Flt(string destination, params string[] more) => new FLTFileReader().GetFLTFileFromString(string.Join("\r\n",
+            new[] { "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH", "DEST;" + destination, "ALT;ESGG", "ACFT;OYABC", "FL;330",
+            "CMD;JDOE", "COP;ASMITH", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000" }.Concat(more.Length > 0 ? more : new[] { "ATC;DCT" })));
 
         // The flight takes its airports, aircraft, flight level, fuel policy and the crew the file
         // names (members not in the account's crew list are made from the file).
@@ -120,6 +127,20 @@ namespace SelnoTix.Tests
             var crew = ((EStructure)spec.AircraftState.Structure).CrewCompartmentList;
             Assert.Equal("JDOE", crew.GetCrewByType(CrewType.Captain).Single().CrewMember.CrewMemberID);
             Assert.Equal("ASMITH", crew.GetCrewByType(CrewType.CoPilot).Single().CrewMember.CrewMemberID);
+        }
+
+        // The stored route gets the stored SID of the departure runway as its first ATC item, and is
+        // resolved over the navigation data: its points and the FIRs they lie in.
+        [Fact]
+        public void StoredRouteTakesItsSidAndIsResolved()
+        {
+            var errorResult = new FlightSpecificationErrorResult();
+            var route = new MFlightFLTLoader(m_User).ToFlightSpec(Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R"), "BraraFen", ref errorResult).FlightRoute;
+
+            Assert.Equal("LANGO1A LANGO DCT ALS", route.ATCRoute);
+            Assert.Equal("RW22R", route.SID.RunwayIdentifier);
+            Assert.Equal(new[] { "CH001", "LANGO" }, route.SID.Path.Points.Select(p => p.Identifier));
+            Assert.Equal(new[] { "LANGO", "ALS" }, route.ResolvedAtcRoute.Route.Select(p => p.Identifier).Where(i => i == "LANGO" || i == "ALS"));
         }
 
         // An airport the navigation data does not hold stops the load at the airport step.

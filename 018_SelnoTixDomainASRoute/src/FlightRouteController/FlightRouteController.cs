@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ASInterfaces.UserInterfaces;
 using NavLookup;
@@ -100,7 +101,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         /// <summary>The SID becomes the route's first ATC item, in place of the SID it had.</summary>
         public void UpdateATCRouteItemsWithDepartureProcedure(EFlightRoute flightRoute, ISidStarWrapper sid, SidStarSource source)
         {
-            var items = Items(flightRoute.ATCRouteWithoutSID).Where(i => i != EFlightRoute.DCTString || flightRoute.IsDirectRoute).ToList();
+            var items = ProcedureItems(flightRoute.ATCRouteWithoutSID);
             flightRoute.SetSID(sid, source);
             if (sid != null)
             {
@@ -112,7 +113,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         /// <summary>The STAR becomes the route's last ATC item, in place of the STAR it had.</summary>
         public void UpdateATCRouteItemsWithArrivalProcedure(EFlightRoute flightRoute, ISidStarWrapper star, SidStarSource source)
         {
-            var items = Items(flightRoute.ATCRouteWithoutSTAR).Where(i => i != EFlightRoute.DCTString || flightRoute.IsDirectRoute).ToList();
+            var items = ProcedureItems(flightRoute.ATCRouteWithoutSTAR);
             flightRoute.SetSTAR(star, source);
             if (star != null)
             {
@@ -157,6 +158,13 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         {
             var items = (atcRoute ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             return items.Length == 0 ? new[] { EFlightRoute.DCTString } : items;
+        }
+
+        /// <summary>The route's items around its procedures; a route that is only "DCT" has none.</summary>
+        private static List<string> ProcedureItems(string atcRoute)
+        {
+            var items = Items(atcRoute).ToList();
+            return items.Count == 1 && items[0] == EFlightRoute.DCTString ? new List<string>() : items;
         }
 
         private static string CutAt(string atcRoute, string point)
