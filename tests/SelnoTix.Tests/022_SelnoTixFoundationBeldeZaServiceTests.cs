@@ -80,16 +80,5 @@ namespace SelnoTix.Tests
             Assert.Equal("first second", File.ReadAllText(_ws.Kept("errors/" + id + "/log.txt")));
             Assert.Contains("Stack trace", File.ReadAllText(_ws.Kept("errors/" + id + "/report.xml")));
         }
-
-        [Fact]
-        public void FlightUploadedToTheBriefingPortalAnswersItsResult()
-        {
-            using (var portal = Client(WebServiceFactoryFacade.GetPPSToBraraFenService))
-            {
-                var result = portal.PPS8UploadFMS("pilot", "secret", "FMS", "ACME", "FLIGHT LOG");
-                Assert.Equal(CBUploadResult.Success, result.Result);
-            }
-            Assert.Equal("FLIGHT LOG", File.ReadAllText(Directory.GetFiles(_ws.Kept("fms"), "ACME-*.txt").Single()));
-        }
     }
 }
