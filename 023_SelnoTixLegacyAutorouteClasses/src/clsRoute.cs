@@ -11,7 +11,7 @@ namespace SelnoTix.Legacy.AutorouteClasses
     /// A candidate route: start segments (RouteStart) followed by enroute segments (RouteSegments),
     /// with a running total distance.
     /// </summary>
-    public class clsRoute : IDisposable
+    public class clsRoute : IDisposable, SelnoTix.Legacy.AutoFastroutingWrapper.Interfaces.IAutoFastroutingWrapperRoute
     {
         #region Public properties
         public List<clsAutoRouteSegment> RouteSegments

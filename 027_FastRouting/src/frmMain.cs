@@ -23,12 +23,23 @@ namespace FastRouting
         public event MapActionEventHandler MapAction;
 
         public clsMap Map { get; private set; }
+        /// <summary>The start data of the last automatic route search.</summary>
+        public static AutorouteClasses.clsAutorouteStartData AutoRouteStartData;
+        /// <summary>The points the automatic routes must go via, and must not.</summary>
+        public static List<clsMapItem> AutorouteViaList = new List<clsMapItem>();
+        public static List<clsMapItem> AutorouteNotViaList = new List<clsMapItem>();
+        /// <summary>The length (NM) of the last automatic route drawn.</summary>
+        public double AutorouteDistance;
+        /// <summary>The routes the automatic route searches found, as the routes list shows them.</summary>
+        public List<AutorouteClasses.clsRoute> AutorouteRoutes { get; } = new List<AutorouteClasses.clsRoute>();
         /// <summary>The actions of this session, as the action log dialog shows them.</summary>
         public List<string> Actions { get; } = new List<string>();
 
         private readonly MenuStrip mnuMain = new MenuStrip();
         private readonly StatusStrip stsMain = new StatusStrip();
         private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel();
+        private readonly ToolStripMenuItem mnuUndo = new ToolStripMenuItem("&Undo") { Enabled = false, ShortcutKeys = Keys.Control | Keys.Z };
+        private readonly Stack<clsUndoAction> m_UndoActions = new Stack<clsUndoAction>();
         private Rectangle m_Bounds = Rectangle.Empty;
         private bool m_Maximized;
 
@@ -39,6 +50,9 @@ namespace FastRouting
             stsMain.Items.Add(lblStatus);
             ToolStripMenuItem mnuFile = new ToolStripMenuItem("&File");
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
+            ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
+            mnuEdit.DropDownItems.Add(mnuUndo);
+            mnuUndo.Click += (s, e) => Undo();
             ToolStripMenuItem mnuView = new ToolStripMenuItem("&View");
             mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowActions());
             mnuView.DropDownItems.Add("&Items...", null, (s, e) => ShowDialogOf(new frmShowItems()));
@@ -52,7 +66,9 @@ namespace FastRouting
             ToolStripMenuItem mnuRoute = new ToolStripMenuItem("&Route");
             mnuRoute.DropDownItems.Add("&Flight level...", null, (s, e) => ShowDialogOf(new frmSelectFlightLevel()));
             mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => ShowDialogOf(new frmSelectRouteItems()));
-            mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuView, mnuNav, mnuRoute });
+            mnuRoute.DropDownItems.Add("&Autoroute...", null, (s, e) => StartAutoRoute());
+            mnuRoute.DropDownItems.Add("Auto&routes found...", null, (s, e) => ShowDialogOf(new frmRoutes { Routes = AutorouteRoutes }));
+            mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuEdit, mnuView, mnuNav, mnuRoute });
             Controls.Add(stsMain);
             Controls.Add(mnuMain);
             MainMenuStrip = mnuMain;
@@ -67,6 +83,36 @@ namespace FastRouting
             frmShowActions Frm = new frmShowActions();
             Frm.lstActions.DataSource = new List<string>(Actions);
             ShowDialogOf(Frm);
+        }
+
+        /// <summary>
+        /// Searches automatic routes from ADEP to DEST (the dialog shows the progress), keeps the
+        /// shortest for the routes list and draws it.
+        /// </summary>
+        public void StartAutoRoute()
+        {
+            frmStartAutoRoute Frm = new frmStartAutoRoute();
+            ShowDialogOf(Frm);
+            AutorouteClasses.clsRoute Route = Frm.GetShortestRoute();
+            if (Route == null || !Route.Complete)
+            {
+                Fastrouting_Action("No route found");
+                return;
+            }
+            if (!AutorouteRoutes.Any(r => r.ToString() == Route.ToString())) AutorouteRoutes.Add(Route);
+            AutorouteDistance = Route.RouteDistance;
+            DrawRoute(Route);
+            Fastrouting_Action("Route found: " + Route);
+        }
+
+        public void LoadUDWP(ASInterfaces.UserInterfaces.IUser User)
+        {
+            Map.LoadUDWP(User);
+        }
+
+        public void LoadSIDSTARAvlb(clsAPT ADEP, clsAPT DEST)
+        {
+            Map.LoadSIDSTARAvlb(ADEP, DEST);
         }
 
         private void ShowDialogOf(Form Frm)
@@ -116,6 +162,8 @@ namespace FastRouting
             Map.Map_Action += Fastrouting_Action;
             Map.PBox.Dock = DockStyle.Fill;
             Map.PBox.BringToFront();
+            // The basic data (the account's avoided FIRs, distance method, autoroute settings, views).
+            Map.LoadStam();
             if (FastroutingData.StartData.ADEP == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrAdep))
                 FastroutingData.StartData.ADEP = Map.FindAPT(FastroutingData.StartData.StrAdep);
             if (FastroutingData.StartData.DEST == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrDest))
@@ -132,11 +180,12 @@ namespace FastRouting
             Text = My.MySettingsProperty.Settings.FastroutingApplicationTitle + " " + FastroutingData.StartData.StrAdep + " - " + FastroutingData.StartData.StrDest;
             Visible = true;
             Application.DoEvents();
-            clsRouteObjects Route = StartRoute();
+            List<string> Airways = new List<string>();
+            clsRouteObjects Route = StartRoute(Airways);
             List<clsPosition> Positions = Route.Items.Select(i => i.Position).Where(p => p != null).ToList();
             if (Positions.Count == 0) Positions.Add(new clsPosition(50, 10));
             Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
-            FastroutingData.StartData.RouteObjects = Route;
+            SetRoute(Route, Airways);
             Map.DrawRouteItems(Route);
             if (FastroutingData.StartData.StartUpMode == FastroutingMode.ShowAirway)
             {
@@ -170,9 +219,11 @@ namespace FastRouting
         {
             clsPosition Pos = RefPos.DistanceCourse(Distance, Radial);
             clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
+            AddUndoAction(UndoActionType.InsertItem, "user defined waypoint", Route.Clone());
             int Index = Route.Count() > 0 && Route.Items[Route.Count() - 1].Type == MapItemType.APT ? Route.Count() - 1 : Route.Count();
             Route.Insert(Index, new clsMapItem(new clsUDWP(Pos, string.Format("R{0:000}D{1:000}", Radial, Distance))));
             Fastrouting_Action("User defined waypoint " + Route.Items[Index].Id + " created");
+            SetRoute(Route, null);
             Map.DrawRouteItems(Route);
             Map.Refresh();
         }
@@ -186,13 +237,19 @@ namespace FastRouting
 
         /// <summary>
         /// The start route as map items: ADEP, each ATC route word that names a navaid (the one
-        /// nearest the point before it; airways and DCT are left out), DEST.
+        /// nearest the point before it; airways and DCT are left out), DEST. Airways gets the airway
+        /// (or DCT) leading to each item.
         /// </summary>
-        private clsRouteObjects StartRoute()
+        private clsRouteObjects StartRoute(List<string> Airways)
         {
+            string Airway = "DCT";
             clsRouteObjects Route = new clsRouteObjects();
             clsPosition Last = FastroutingData.StartData.ADEP?.Position;
-            if (FastroutingData.StartData.ADEP != null) Route.Add(new clsMapItem(FastroutingData.StartData.ADEP));
+            if (FastroutingData.StartData.ADEP != null)
+            {
+                Route.Add(new clsMapItem(FastroutingData.StartData.ADEP));
+                Airways.Add(Airway);
+            }
             string ATCRoute = FastroutingData.StartData.ATCRoute ?? "";
             if (FastroutingData.StartData.NAVDataSet != null && Last != null && ATCRoute != "NEWROUTE")
             {
@@ -202,12 +259,22 @@ namespace FastRouting
                     var Point = Helper.LoadAllNavaidsByIdentifier(Word.Trim().ToUpperInvariant())
                         .Select(p => new clsPosition(p.Position.Latitude, p.Position.Longitude))
                         .OrderBy(p => Last.GCDistanceTo(p)).FirstOrDefault();
-                    if (Point == null) continue;
+                    if (Point == null)
+                    {
+                        Airway = Word.Trim().ToUpperInvariant();
+                        continue;
+                    }
                     Route.Add(new clsMapItem(new clsRouteLine(Last, Point, Word)));
+                    Airways.Add(Airway);
+                    Airway = "DCT";
                     Last = Point;
                 }
             }
-            if (FastroutingData.StartData.DEST != null) Route.Add(new clsMapItem(FastroutingData.StartData.DEST));
+            if (FastroutingData.StartData.DEST != null)
+            {
+                Route.Add(new clsMapItem(FastroutingData.StartData.DEST));
+                Airways.Add(Airway);
+            }
             return Route;
         }
 
@@ -215,19 +282,73 @@ namespace FastRouting
         public void DrawRoute(AutorouteClasses.clsRoute Route)
         {
             clsRouteObjects Objects = new clsRouteObjects();
+            List<string> Airways = new List<string>();
             clsPosition Last = Route.Adep?.Position ?? FastroutingData.StartData.ADEP?.Position;
-            if (Route.Adep != null) Objects.Add(new clsMapItem(Route.Adep));
-            foreach (AutorouteClasses.clsAutoRouteSegment Segment in Route.RouteSegments)
+            if (Route.Adep != null)
             {
-                Objects.Add(new clsMapItem(new clsRouteLine(Last, Segment.SlutPos, Segment.Id)));
+                Objects.Add(new clsMapItem(Route.Adep));
+                Airways.Add("DCT");
+            }
+            foreach (AutorouteClasses.clsAutoRouteSegment Segment in Route.RouteStart.Concat(Route.RouteSegments))
+            {
+                Objects.Add(new clsMapItem(new clsRouteLine(Last, Segment.SlutPos, Segment.SlutId)));
+                Airways.Add(string.IsNullOrEmpty(Segment.Airway) ? "DCT" : Segment.Airway);
                 Last = Segment.SlutPos;
             }
-            if (Route.Dest != null) Objects.Add(new clsMapItem(Route.Dest));
-            FastroutingData.StartData.RouteObjects = Objects;
+            if (Route.Dest != null)
+            {
+                Objects.Add(new clsMapItem(Route.Dest));
+                Airways.Add("DCT");
+            }
+            if (FastroutingData.StartData.RouteObjects != null)
+                AddUndoAction(UndoActionType.ReplaceRoute, "route " + Route, FastroutingData.StartData.RouteObjects.Clone());
+            SetRoute(Objects, Airways);
             Map.DrawRouteItems(Objects);
             Map.Refresh();
         }
         #endregion
+
+        /// <summary>
+        /// Makes Route the start data's route, with its route data set (a row per item: the airway
+        /// to it, its id and the flight level). Without Airways, an item keeps the airway it had.
+        /// </summary>
+        private void SetRoute(clsRouteObjects Route, List<string> Airways)
+        {
+            System.Data.DataSet Before = FastroutingData.StartData.RouteDataSet;
+            System.Data.DataSet DS = PPSData.FastroutingData.RouteData.CreateRouteDataSet();
+            string FL = FastroutingData.StartData.FlightLevel.ToString();
+            for (int i = 0; i < Route.Count(); i++)
+            {
+                string Id = Route.Items[i].Id;
+                string Airway = Airways != null && i < Airways.Count ? Airways[i]
+                    : Before?.Tables[0].Rows.Cast<System.Data.DataRow>().Where(r => r[1].ToString() == Id).Select(r => r[0].ToString()).FirstOrDefault() ?? "DCT";
+                PPSData.FastroutingData.RouteData.AddToRouteDS(DS, Airway, Id, FL, FL, 0, "");
+            }
+            FastroutingData.StartData.RouteObjects = Route;
+            FastroutingData.StartData.RouteDataSet = DS;
+        }
+
+        private void AddUndoAction(UndoActionType Type, string Text, List<clsMapItem> RouteBefore)
+        {
+            m_UndoActions.Push(new clsUndoAction(Type, "&Undo " + Text, RouteBefore));
+            mnuUndo.Text = m_UndoActions.Peek().UndoMenuText;
+            mnuUndo.Enabled = true;
+        }
+
+        /// <summary>Takes the last step back: the route as it was before it, drawn again.</summary>
+        public void Undo()
+        {
+            if (m_UndoActions.Count == 0) return;
+            clsUndoAction Action = m_UndoActions.Pop();
+            clsRouteObjects Route = new clsRouteObjects();
+            Route.AddRange((List<clsMapItem>)Action.UndoActionObject);
+            SetRoute(Route, null);
+            Map.DrawRouteItems(Route);
+            Map.Refresh();
+            Fastrouting_Action(Action.UndoMenuText.Replace("&", "") + " done");
+            mnuUndo.Text = m_UndoActions.Count > 0 ? m_UndoActions.Peek().UndoMenuText : "&Undo";
+            mnuUndo.Enabled = m_UndoActions.Count > 0;
+        }
 
         /// <summary>Logs a map action, shows it in the status bar and passes it on.</summary>
         public void Fastrouting_Action(string Action)

@@ -250,14 +250,8 @@ namespace FastRouting
         {
             InitializeComponent();
 
+            // InitializeComponent has subscribed the controls' events.
             Load += frmRoutes_Load;
-            lstRoutes.SelectedIndexChanged += lstRoutes_SelectedIndexChanged;
-            lstRoutes.DoubleClick += lstRoutes_DoubleClick;
-            btnCancel.Click += btnCancel_Click;
-            btnOK.Click += btnOK_Click;
-            btnFilter.Click += btnFilter_Click;
-            btnShowAll.Click += btnShowAll_Click;
-            btnShowDetails.Click += btnShowDetails_Click;
         }
 
         [System.Diagnostics.DebuggerStepThrough()]

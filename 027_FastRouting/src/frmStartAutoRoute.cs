@@ -996,7 +996,7 @@ namespace FastRouting
 
         private AutorouteClasses.clsAutorouteStartData CreateStartData()
         {
-            var autorouteStartData = new AutorouteClasses.clsAutorouteStartData(ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetNAV2ConnectionString(PPSData.FastroutingData.StartData.NAVDataSet), PPSData.FastroutingData.StartData.ADEP, PPSData.FastroutingData.StartData.DEST, PPSData.FastroutingData.StartData.DistCalcMethod, PPSData.FastroutingData.StartData.Speed, PPSData.FastroutingData.StartData.DrawWeekendRoutes, PPSData.FastroutingData.StartData.LoadNAT);
+            var autorouteStartData = new AutorouteClasses.clsAutorouteStartData(ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetNAV2ConnectionString(PPSData.FastroutingData.StartData.NAVDataSet), PPSData.FastroutingData.StartData.ADEP, PPSData.FastroutingData.StartData.DEST, (AutorouteClasses.AutorouteCalcMethod)PPSData.FastroutingData.StartData.DistCalcMethod, PPSData.FastroutingData.StartData.Speed, PPSData.FastroutingData.StartData.DrawWeekendRoutes, PPSData.FastroutingData.StartData.LoadNAT);
             autorouteStartData.MaxRouteDistFactor = PPSData.FastroutingData.StartData.AutorouteMaxRouteDistFactor;
             autorouteStartData.MaxCourseDiff = PPSData.FastroutingData.StartData.AutorouteMaxCourseDiff;
             autorouteStartData.StarArrDist = PPSData.FastroutingData.StartData.AutorouteStarArrDist;

@@ -12,13 +12,14 @@ namespace SelnoTix.Legacy.NavItems
     /// </summary>
     public class clsSRSData
     {
-        /// <summary>A point of the route; ID and Position follow Point when it is set.</summary>
+        /// <summary>A point of the route; ID and Position follow Point when it is set, FIR is Point's.</summary>
         public class clsSRSPoint
         {
             private IPoint pPoint;
 
             public string ID { get; set; }
             public clsPosition Position { get; set; }
+            public string FIR => pPoint?.FIR;
 
             public IPoint Point
             {
