@@ -9,6 +9,7 @@ using SelnoTix.Domain.ASFlight;
 using SelnoTix.Domain.ASFlight.FlightCalculation;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.MainLogDataHelper;
 using SelnoTix.Domain.ASFlight.PPSEXECalculationHandling;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
@@ -127,6 +128,24 @@ namespace SelnoTix.Tests
             Assert.All(routes, r => Assert.True(r.RouteCalculationSucceeded));
             Assert.Equal(new[] { direct, detour }, routes.OrderBy(r => r.RouteAircraftFuel.In<Kilogram>()));
             Assert.Equal(new[] { direct, detour }, routes.OrderBy(r => r.RouteTime.In<Minute>()));
+        }
+
+        // Main-log edits as the adapter makes them: a star code of the PDF section replaced, the
+        // section written back in place, a single @@ code overwritten, the remarks in WORKLOG.
+        [Fact]
+        public void MainLogEditsReplaceStarCodesSectionsAndCodes()
+        {
+            IMainLogDataHelper helper = MainLogDataHelperLocator.MainLogDataHelper;
+            string log = "@@DEP EKCH\r\n@@OVERFLIGHT 0\r\n@@STARTPDF\r\nCOST: *COST\r\n@@ENDPDF\r\n@@STARTOPTFL\r\n@@END\r\n";
+            string[] pdf = helper.GetAtAtCodeSectionContent(ref log, "@@STARTPDF", "@@ENDPDF", out _);
+            pdf[1] = helper.ReplaceStarCodeWithValue(pdf[1], "*COST", "120", 6, true, out _);
+            pdf[1] = helper.ReplaceStarCodeWithValue(pdf[1], "*FMTR", "X", -1, false, out MainLogDataHelperWorkLog missing);
+            log = helper.AddOrReplaceAtAtCodeSection(log, pdf, out _);
+            log = helper.AddOrReplaceSingleAtAtCodeValue(log, "@@OVERFLIGHT", "EUR 45", out _);
+            log = helper.AddOrAppendWorkLogSection(log, new List<MainLogDataHelperWorkLog> { missing }, out _);
+
+            Assert.Equal("@@DEP EKCH\r\n@@OVERFLIGHT EUR 45\r\n@@STARTPDF\r\nCOST:    120\r\n@@ENDPDF\r\n@@STARTOPTFL\r\n@@END\r\n"
+                + "@@STARTWORKLOG\r\n*FMTR;CodeNotFound;\r\n@@ENDWORKLOG\r\n", log);
         }
 
         [Fact]
