@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASRoute;
@@ -70,6 +71,27 @@ namespace SelnoTix.Tests
             Assert.Contains("<ScheduledFlightId>42</ScheduledFlightId>", Kept("AddFlight"));
             Assert.Contains("<OptimizedRouteId>9</OptimizedRouteId>", Kept("PPS8CommitFlight"));
             Assert.Contains("RTE+EKCH+ESSA", File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "fms")).Single()));
+        }
+
+        // The tray log names the flight NUMBER-ADEP-ADES with the aircraft's maximum take-off mass
+        // in whole pounds and the STD as yyyyMMddHHmm; the user info is saved after it.
+        [Fact]
+        public void TrayLogEntryIsUploadedForTheFlight()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty) { FLTNumber = "ABC123", DepartureTime = new DateTime(2026, 12, 14, 6, 0, 0) };
+            spec.AircraftState = (EAircraftState)new EAircraft { Name = "OY-ABC", TailNumber = "OYABC",
+                Type = new EAircraftType { ICAOId = "B738", MaxTakeOffMass = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(79015.8) } }.CreateStateObject();
+            spec.DepartureAirport = new EAirport(1, new EPoint(1, 55, 12, "", "", "EKCH", "EK", "0", "", "EKCH"));
+            spec.DestinationAirport = new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA"));
+
+            new PPS8CBFlightlogUploader().UploadTraylog(new EFlightLog(spec));
+
+            string sent = File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", "UploadTrayLog")).Single());
+            Assert.Contains(">ABC123-EKCH-ESSA<", sent);
+            Assert.Contains(">174200<", sent);
+            Assert.Contains(">202612140600<", sent);
+            Assert.Single(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", "SaveUserInfo")));
         }
     }
 }
