@@ -1,9 +1,7 @@
 using SelnoTix.Domain.ASInterfaces.AdapterInterfaces;
-using SelnoTix.Domain.ASInterfaces.Manager_interfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces;
 using SelnoTix.Domain.ASLocation;
 using SelnoTix.Domain.ASLocation.Location.Derived_Location_types;
-using SelnoTix.Domain.ASLocation.Locator.GIS_Locators;
 using SelnoTix.Domain.ASMediator;
 using SelnoTix.Domain.ASMediator.Adapters;
 using SelnoTix.Domain.ASMediator.Managers;

@@ -41,3 +41,22 @@ namespace SelnoTix.Domain.ASLocation
         public IAccount Account { get; }
     }
 }
+
+namespace SelnoTix.Domain.ASLocation.Location.Derived_Location_types
+{
+    /// <summary>
+    /// The navigation data an account sees at a date: the installed data set valid then, or the
+    /// named one.
+    /// </summary>
+    public class MNAVLocation : MSharedCorporateLocation
+    {
+        public MNAVLocation(DateTime date, IAccount account, string dataSetName) : base(account)
+        {
+            Date = date;
+            DataSetName = dataSetName;
+        }
+
+        public DateTime Date { get; }
+        public string DataSetName { get; }
+    }
+}

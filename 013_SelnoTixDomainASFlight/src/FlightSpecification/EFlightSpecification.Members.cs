@@ -959,21 +959,21 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
 
         public bool IncludeSTARInATCRoute { get; set; }
 
-        public int AdditionalSIDDistance { get; set; }
+        public int? AdditionalSIDDistance { get; set; }
 
-        public int AdditionalSTARDistance { get; set; }
+        public int? AdditionalSTARDistance { get; set; }
 
-        public int AdditionalSTARAlt1Distance { get; set; }
+        public int? AdditionalSTARAlt1Distance { get; set; }
 
-        public int AdditionalSTARAlt2Distance { get; set; }
+        public int? AdditionalSTARAlt2Distance { get; set; }
 
-        public int AdditionalSTARTOAltDistance { get; set; }
+        public int? AdditionalSTARTOAltDistance { get; set; }
 
-        public int AdditionalDEPALT1Distance { get; set; }
+        public int? AdditionalDEPALT1Distance { get; set; }
 
-        public int AdditionalDEPALT2Distance { get; set; }
+        public int? AdditionalDEPALT2Distance { get; set; }
 
-        public int AdditionalDEPTOALTDistance { get; set; }
+        public int? AdditionalDEPTOALTDistance { get; set; }
 
         public Guid TelemetryIdentifier { get; set; }
 

@@ -31,14 +31,14 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         bool IsCreatedAsNextLegFlight { get; set; }
         bool IncludeSIDInATCRoute { get; set; }
         bool IncludeSTARInATCRoute { get; set; }
-        int AdditionalSIDDistance { get; set; }
-        int AdditionalSTARDistance { get; set; }
-        int AdditionalSTARAlt1Distance { get; set; }
-        int AdditionalSTARAlt2Distance { get; set; }
-        int AdditionalSTARTOAltDistance { get; set; }
-        int AdditionalDEPALT1Distance { get; set; }
-        int AdditionalDEPALT2Distance { get; set; }
-        int AdditionalDEPTOALTDistance { get; set; }
+        int? AdditionalSIDDistance { get; set; }
+        int? AdditionalSTARDistance { get; set; }
+        int? AdditionalSTARAlt1Distance { get; set; }
+        int? AdditionalSTARAlt2Distance { get; set; }
+        int? AdditionalSTARTOAltDistance { get; set; }
+        int? AdditionalDEPALT1Distance { get; set; }
+        int? AdditionalDEPALT2Distance { get; set; }
+        int? AdditionalDEPTOALTDistance { get; set; }
         IEnumerable<IEStandardAlternateAirport> StandardAlternateAirportList { get; }
         IETaxiSpecification TaxiSpecification { get; set; }
         string CreateDefaultFilename();
