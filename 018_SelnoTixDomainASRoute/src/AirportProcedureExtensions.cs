@@ -28,6 +28,18 @@ namespace SelnoTix.Domain.ASRoute
         }
 
         /// <summary>
+        /// The airport's SIDs (departure) or STARs that join the route at its first (last) point,
+        /// from or to the runway (any when none), the longest first, or the shortest when asked.
+        /// </summary>
+        public static List<ISidStarWrapper> GetProceduresJoiningRoute(this IAirport airport, DateTime time, EFlightRoute route, string runwayIdentifier, bool departure, bool shortestFirst)
+        {
+            var point = RoutePoint(route, departure);
+            var procedures = Procedures(airport, time, runwayIdentifier, departure).Where(p => departure || p.Type == ESIDSTAR.SIDSTARType.STAR)
+                .Select(p => Wrap(p, runwayIdentifier, point)).Where(w => w != null && w.EnroutePointIdentifier == point);
+            return (shortestFirst ? procedures.OrderBy(w => w.Distance?.BaseValue ?? 0) : procedures.OrderByDescending(w => w.Distance?.BaseValue ?? 0)).ToList();
+        }
+
+        /// <summary>
         /// The approach with the id (to the runway), else, when getLongestApproach, the longest one.
         /// With a STAR, and always when approaches must connect to STARs, only approaches starting
         /// where the STAR ends (and, when given, on the STAR's path identifier) are taken.

@@ -64,6 +64,79 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
             return route;
         }
 
+        /// <summary>A direct route.</summary>
+        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules)
+        {
+            return CreateFlightRoute(flightRules, EFlightRoute.DCTString, false);
+        }
+
+        /// <summary>
+        /// A route over the ATC route with the SID and STAR it names, else those the calculation
+        /// specification chooses (longest, or shortest) joining the route, and an approach to the STAR.
+        /// </summary>
+        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification)
+        {
+            var route = CreateFlightRoute(flightRules, atcRoute, true);
+            ChooseProcedures(route, sidStarSpecification, route.SID == null ? null : route.SID.RunwayIdentifier, route.STAR == null ? null : route.STAR.RunwayIdentifier);
+            return route;
+        }
+
+        /// <summary>The route's SID for the departure runway and/or STAR for the destination runway (the one it has when that runway has it).</summary>
+        public void UpdateATCRouteItems(EFlightRoute flightRoute, IRunway departureRunway, IRunway destinationRunway)
+        {
+            var source = new SidStarSource(ProcedureSourceType.Preferred);
+            if (departureRunway != null)
+            {
+                var sid = Choose(flightRoute, departureRunway.Identifier, true, null, flightRoute.SID?.Identifier);
+                UpdateATCRouteItemsWithDepartureProcedure(flightRoute, sid, source);
+            }
+            if (destinationRunway != null)
+            {
+                var star = Choose(flightRoute, destinationRunway.Identifier, false, null, flightRoute.STAR?.Identifier);
+                UpdateATCRouteItemsWithArrivalProcedure(flightRoute, star, source);
+                flightRoute.Approach = null;
+            }
+        }
+
+        /// <summary>The route takes a new ATC route; its SID and STAR are chosen again as on creation.</summary>
+        public void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved)
+        {
+            var created = CreateFlightRoute(flightRoute.FlightRules, atcRoute, sidStarSpecification);
+            flightRoute.ATCRoute = created.ATCRoute;
+            flightRoute.SetSID(created.SID, created.SidSource);
+            flightRoute.SetSTAR(created.STAR, created.StarSource);
+            flightRoute.Approach = created.Approach;
+            Resolved(flightRoute, shouldRouteBeResolved);
+        }
+
+        /// <summary>The longest approach that starts where the route's STAR ends.</summary>
+        public void UpdateRouteApproach(EFlightRoute flightRoute)
+        {
+            flightRoute.Approach = m_DestinationAirport?.GetApproach(m_DepartureTime, flightRoute, flightRoute.STAR, true, string.Empty, flightRoute.STAR?.RunwayIdentifier, true, string.Empty);
+        }
+
+        private void ChooseProcedures(EFlightRoute route, ESIDSTARCalculationSpecification specification, string departureRunway, string destinationRunway)
+        {
+            var source = new SidStarSource(ProcedureSourceType.Preferred);
+            if (route.SID == null)
+            {
+                UpdateATCRouteItemsWithDepartureProcedure(route, Choose(route, departureRunway, true, specification, null), source);
+            }
+            if (route.STAR == null)
+            {
+                UpdateATCRouteItemsWithArrivalProcedure(route, Choose(route, destinationRunway, false, specification, null), source);
+            }
+            route.Approach = route.STAR == null ? null : m_DestinationAirport.GetApproach(m_DepartureTime, route, route.STAR,
+                specification != null && specification.ShouldAlwaysConnectApproachesToStars, string.Empty, route.STAR.RunwayIdentifier, true, string.Empty);
+        }
+
+        private ISidStarWrapper Choose(EFlightRoute route, string runway, bool departure, ESIDSTARCalculationSpecification specification, string preferredIdentifier)
+        {
+            var airport = departure ? m_DepartureAirport : m_DestinationAirport;
+            var procedures = airport?.GetProceduresJoiningRoute(m_DepartureTime, route, runway, departure, specification != null && specification.UseShortestSIDSTAR);
+            return procedures?.FirstOrDefault(p => p.Identifier == preferredIdentifier) ?? procedures?.FirstOrDefault();
+        }
+
         public EFlightRoute CreateCustomFlightRoute(EFlightRoute flightRoute, string atcRoute, bool shouldRouteBeResolved)
         {
             var route = new ECustomFlightRoute(m_DepartureAirport, m_DestinationAirport, atcRoute, flightRoute);

@@ -9,7 +9,9 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     /// </summary>
     public interface IFlightRouteController
     {
+        EFlightRoute CreateFlightRoute(IEFlightRules flightRules);
         EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute);
+        EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification);
         EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, bool includeSidStar);
         EFlightRoute CreateCustomFlightRoute(EFlightRoute flightRoute, string atcRoute, bool shouldRouteBeResolved);
         EFlightRoute CreateCustomFlightRoute(IEFlightRules flightRules, string atcRoute, bool shouldRouteBeResolved);
@@ -18,5 +20,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         ERCFRoute CreateRCFRoute(IEFlightRules flightRules, string atcRoute, string rcfWaypoint);
         void UpdateATCRouteItemsWithDepartureProcedure(EFlightRoute flightRoute, ISidStarWrapper sid, SidStarSource source);
         void UpdateATCRouteItemsWithArrivalProcedure(EFlightRoute flightRoute, ISidStarWrapper star, SidStarSource source);
+        void UpdateATCRouteItems(EFlightRoute flightRoute, IRunway departureRunway, IRunway destinationRunway);
+        void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved);
+        void UpdateRouteApproach(EFlightRoute flightRoute);
     }
 }
