@@ -1459,12 +1459,12 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
 
                 // 1.) Handle signature
 
-                if (flightSpec.SignatureSignoffMethod != ESignatureSignoffMethodType.NONE)
+                if (flightSpec.SignatureSignoffMethod != ESignatureSignoffMethodType.None)
                 {
                     resultFileContent = dataHelper.AddOrReplaceSignatureSection(resultFileContent, flightSpec.SignatureAsBase64, out List<MainLogDataHelperWorkLog> sectionSignatureWorkLog);
                     workLog.AddRange(sectionSignatureWorkLog);
 
-                    if (flightSpec.SignatureSignoffMethod == ESignatureSignoffMethodType.SIGN_FLIGHTPLAN)
+                    if (flightSpec.SignatureSignoffMethod == ESignatureSignoffMethodType.Signature)
                     {
                         // "yyyyMMdd - HHmm" is 8 + 3 + 4 = 15 characters, matching the fixed width
                         // of 15. Other signoff methods fill the same 15 columns with spaces, and

@@ -24,5 +24,11 @@ namespace SelnoTix.Utility.ASUnits.Currency
 
         public static ASMoney Create(ICurrencyUnit unit, double value) => new ASMoney(value, unit);
         public static ASMoney Create<TU>(double value) where TU : ICurrencyUnit, new() => new ASMoney(value, new TU());
+
+        /// <summary>The currency's abbreviation, e.g. EUR.</summary>
+        public string CurrencyTextAbbreviation() => Unit.Abrevation;
+
+        /// <summary>The amount in the currency with its abbreviation first, e.g. "EUR 120.5".</summary>
+        public string ToTextAbbreviatedString(IUnit unit) => unit.Abrevation + " " + ToStringWithoutUnit(unit);
     }
 }

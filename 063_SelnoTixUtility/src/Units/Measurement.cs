@@ -108,6 +108,9 @@ namespace SelnoTix.Utility.ASUnits
         public string ToString(IUnit unit, int decimals) =>
             In(unit, decimals).ToString(CultureInfo.InvariantCulture) + (unit == null ? "" : " " + unit.Abrevation);
 
+        /// <summary>The value in the unit, rounded to two decimals, without the unit's name.</summary>
+        public string ToStringWithoutUnit(IUnit unit) => In(unit, 2).ToString(CultureInfo.InvariantCulture);
+
         public override string ToString() => ToString(Unit, -1);
 
         public int CompareTo(object obj) => obj is IMeasurement m ? Normalized.CompareTo(m.In(Unit)) : 1;
