@@ -10,16 +10,19 @@ namespace NavDatabaseViewer
     /// </summary>
     public class NavDatabasesViewModel : ViewModelBase
     {
-        public NavDatabasesViewModel(IUser user, NavigationRepository navRepo)
+        public NavDatabasesViewModel(IUser user, NavigationRepository navRepo, AdditionalProcedureDistanceDataProvider additionalDistances)
         {
             User = user;
             NavRepo = navRepo;
+            Airports = new AirportsViewModel(this, navRepo, additionalDistances);
             Airways = new AirwaysViewModel(this, navRepo);
         }
 
         public IUser User { get; private set; }
 
         public NavigationRepository NavRepo { get; private set; }
+
+        public AirportsViewModel Airports { get; private set; }
 
         public AirwaysViewModel Airways { get; private set; }
     }
