@@ -2,5 +2,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public interface IEPassThroughData
     {
+        string Value { get; }
     }
 }
