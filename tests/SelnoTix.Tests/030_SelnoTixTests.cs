@@ -93,5 +93,22 @@ namespace SelnoTix.Tests
             Assert.Contains(">202612140600<", sent);
             Assert.Single(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", "SaveUserInfo")));
         }
+
+        // The e-mail file gives the addresses and subject line by line, then the body; a
+        // "program:" line in it names the sending program.
+        [Fact]
+        public void EmailDescribedByATextFileIsSent()
+        {
+            PPS2CBSettings.SetCurrentAccount(EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT").CurrentAccount);
+            string file = Path.Combine(_ws.DataFolder, "mail.txt");
+            File.WriteAllText(file, "ops@abc.example\r\npilot@abc.example\r\nUnderfuel ABC123\r\nprogram: FastRouting\r\nABC123 EKCH-ESSA is underfuelled.\r\n");
+
+            new VBNameSpaceSucks.ASEmailer().Email(file);
+
+            string sent = File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", "SendEmailWithMachineAndAppName")).Single());
+            Assert.Contains(">ops@abc.example<", sent);
+            Assert.Contains(">FastRouting<", sent);
+            Assert.Contains("is underfuelled.", sent);
+        }
     }
 }
