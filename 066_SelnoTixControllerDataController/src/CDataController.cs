@@ -4,17 +4,24 @@ using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 namespace SelnoTix.Controller.DataController
 {
     /// <summary>
-    /// A data controller for one user whose observers subscribe to the events it raises. Unlike
-    /// CThreadedDataController it loads nothing on a worker thread, so the flag that lets such
-    /// loads be skipped has no effect here.
+    /// A data controller for one user whose observers subscribe to the events it raises. Its data
+    /// is loaded by initialiseData on the calling thread: by the constructor when initialise is
+    /// set, else by the subclass once its own fields are ready.
     /// </summary>
     public abstract class CDataController : ASSubject
     {
-        protected CDataController(IUser user, bool multipleThreadsIgnorationAllowed)
+        protected CDataController(IUser user, bool initialise)
         {
             User = user;
+            if (initialise)
+            {
+                initialiseData();
+            }
         }
 
         public IUser User { get; private set; }
+
+        /// <summary>Loads the controller's data; false when that failed.</summary>
+        protected abstract bool initialiseData();
     }
 }
