@@ -202,5 +202,26 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "LANGO1C" }, MSIDSTARAvailabilityManager.GetAllNoUseSidsForUser(m_User)["EKCH"]["22L"]);
             Assert.Empty(MSIDSTARAvailabilityManager.GetNoUseStars(m_User, "EKCH"));
         }
+
+        // aptdata.csv's rows for the flight's airports set SID/STAR in the ATC route and the extra
+        // procedure distances (the aircraft's own row before the general one); aptinfo.xml adds the
+        // airport's important information.
+        [Fact]
+        public void AdditionalAirportInformationOntoTheFlight()
+        {
+            WriteCsv("PilotCsvData", "aptdata.csv", "ICAO;SID;STAR;Cat;5;6;InATC;Comment;Types;Tails",
+                "EKCH;5;;A;;;Y;;;", "EKCH;8;;A;;;N;;C525;", "ESSA;;12;B;;;;;;");
+            File.WriteAllText(Path.Combine(m_AccountDir, "PilotCsvData", "aptinfo.xml"), "<Airports><Airport ICAO='ESSA'>Bird activity</Airport></Airports>");
+            var spec = Flight("EKCH", "ESSA", "C525");
+            var manager = SelnoTix.Domain.Airport.MAdditionalAirportInformationManager.CreateManagerInstance(m_User);
+
+            manager.Recalculate(spec);
+            Assert.Equal((false, 8, false, 12), (spec.IncludeSIDInATCRoute, spec.AdditionalSIDDistance, spec.IncludeSTARInATCRoute, spec.AdditionalSTARDistance));
+            Assert.Null(spec.AdditionalDEPALT1Distance);
+            Assert.Equal("Bird activity", manager.GetAdditionalAirportInfoByAirportICAOCode("ESSA", null, null,
+                SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces.AdditionalAirportInformationType.CameFromOtherAdminPrintCSV).ImportantInformation);
+            Assert.True(manager.GetAdditionalAirportInfoByAirportICAOCode("EKCH", "B738", null,
+                SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces.AdditionalAirportInformationType.CameFromOtherAdminPrintCSV).ShouldUseSIDSTARInATC);
+        }
     }
 }

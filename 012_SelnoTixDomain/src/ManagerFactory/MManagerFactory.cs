@@ -45,7 +45,7 @@ namespace SelnoTix.Domain.ManagerFactory
                 {
                     creator = AppDomain.CurrentDomain.GetAssemblies()
                         .SelectMany(LoadableTypes)
-                        .Where(t => t.IsClass && !t.IsAbstract && typeof(T).IsAssignableFrom(t))
+                        .Where(t => Implements(t, typeof(T)))
                         .Select(t => t.GetMethod("CreateManagerInstance", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(IUserSpecificManagersRepository) }, null)
                                      ?? t.GetMethod("CreateManagerInstance", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(IManagersRepository) }, null))
                         .FirstOrDefault(m => m != null);
@@ -57,6 +57,19 @@ namespace SelnoTix.Domain.ManagerFactory
                 throw new EApplicationException(string.Format("No manager implementing '{0}' is loaded.", typeof(T).Name), SeverityLevel.Exception);
             }
             return (T)creator.Invoke(null, new object[] { owner });
+        }
+
+        /// <summary>A type that cannot be loaded (its own base or fields missing on this platform) implements nothing.</summary>
+        private static bool Implements(Type type, Type managerInterface)
+        {
+            try
+            {
+                return type.IsClass && !type.IsAbstract && managerInterface.IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)
