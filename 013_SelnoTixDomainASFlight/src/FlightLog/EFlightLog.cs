@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
+using SelnoTix.Domain.ASFlight.Entity.FlightEvent;
 using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
@@ -84,6 +85,8 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public string DepartureAlternateWaypoints { get; set; }
 
         public EFlightSequence DestinationSequence { get; private set; }
+        /// <summary>The waypoint events of the leg to the destination, null before it is set.</summary>
+        public IEnumerable<EFlightEvent> NavEvents => DestinationSequence?.Events;
         public IEFlightSequence Alternate1Sequence { get; set; }
         public IEFlightSequence Alternate2Sequence { get; set; }
         public IEFlightSequence DepartureAlternateSequence { get; set; }
