@@ -223,5 +223,15 @@ namespace SelnoTix.Tests
             Assert.True(manager.GetAdditionalAirportInfoByAirportICAOCode("EKCH", "B738", null,
                 SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces.AdditionalAirportInformationType.CameFromOtherAdminPrintCSV).ShouldUseSIDSTARInATC);
         }
+
+        // The taxi times and fuel of the rule naming the departure airport win over the general one.
+        [Fact]
+        public void TaxiTimesOfTheBestMatchingRule()
+        {
+            WriteCsv("", "taxi.csv", "Reg;Type;Dep;Dest;Out;In;FuelOut;FuelIn;9;10;11;12;13;14", ";;;;10;5;100;50;;;;;;", ";;EKCH;;22;7;180;60;;;;;;");
+            var spec = Flight("EKCH", "ESSA", "C525");
+            Manager<IMTaxiManager>().Recalculate(spec);
+            Assert.Equal((22, 7, 180.0), (spec.TaxiSpecification.TimeOut, spec.TaxiSpecification.TimeIn, spec.TaxiSpecification.FuelOut.In<SelnoTix.Utility.ASUnits.ASMass.Kilogram>()));
+        }
     }
 }
