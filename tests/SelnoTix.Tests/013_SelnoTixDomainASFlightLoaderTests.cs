@@ -46,7 +46,7 @@ namespace SelnoTix.Tests
             public void Clean() { }
         }
 
-        /// <summary>What the program registers for the user: every member its type's default (no settings, no extra airport information).</summary>
+        /// <summary>What the program registers for the user: every member its type's default (no settings).</summary>
         private class DefaultsProxy : RealProxy
         {
             public DefaultsProxy(Type type) : base(type) { }
@@ -67,6 +67,7 @@ namespace SelnoTix.Tests
         {
             var configuration = Directory.CreateDirectory(Path.Combine(m_Root, "ProgramData", "Configuration")).FullName;
             string account = Directory.CreateDirectory(Path.Combine(m_Root, "Shared", "FLTAIR")).FullName;
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(account, "PilotCsvData")).FullName, "aptdata.csv"), "ICAO;SID;STAR;Cat;5;6;InATC;Comment;Types;Tails\r\n");
             File.WriteAllText(Path.Combine(configuration, "Users.xml"),
                 $"<Users><Account Id='3' ICAO='FLT' Name='FLTAIR' Path='{account}'><User Id='9' Name='FLTPILOT' Password='#c2VjcmV0'/></Account></Users>");
             foreach (var (key, value) in new[] { ("ProgramFilesPath", Path.Combine(m_Root, "ProgramFiles")), ("ProgramDataPath", Path.Combine(m_Root, "ProgramData")),
@@ -74,8 +75,7 @@ namespace SelnoTix.Tests
                 MSettingsManager.Instance().SaveSetting("PPS", "PPS8", key, value);
             EApplication.StartApplication(MManagerFactory.Instance);
             m_User = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "FLTPILOT");
-            foreach (var type in new[] { typeof(IUserSettings), typeof(IMAdditionalAirportInformationManager) })
-                ASServiceLocator.Services.RegisterInstance(type, new DefaultsProxy(type).GetTransparentProxy());
+            ASServiceLocator.Services.RegisterInstance(typeof(IUserSettings), new DefaultsProxy(typeof(IUserSettings)).GetTransparentProxy());
             AC6FolderAircraftManager.Folder = DomainAircraftTests.WriteAC6("OYABC");
             string ac6 = Path.Combine(AC6FolderAircraftManager.Folder, "OYABC.AC6");
             var bytes = File.ReadAllBytes(ac6);

@@ -26,8 +26,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
         private readonly IMATCCallsignManager m_ATCCallsignManager;
         private EDefaultAircraftConfiguration m_StandardACConfiguration;
 
-        private IMAdditionalAirportInformationManager AdditionalAirportInformationManager =>
-            (IMAdditionalAirportInformationManager)ASConfiguration.EApplication.UserInstance(m_user).ResolveManager(typeof(IMAdditionalAirportInformationManager));
+        private MAdditionalAirportInformationManager AdditionalAirportInformationManager => MAdditionalAirportInformationManager.CreateManagerInstance(m_user);
 
         /// <summary>The navigation data helper of the NAV2 data in force at the date.</summary>
         private NavigationDataHelper GetNAVDataHelper(DateTime date)
