@@ -93,6 +93,9 @@ namespace FastRouting
         {
             frmStartAutoRoute Frm = new frmStartAutoRoute();
             ShowDialogOf(Frm);
+            // The dialog shows the map's actions while it is open.
+            foreach (MapActionEventHandler Handler in MapAction?.GetInvocationList() ?? new Delegate[0])
+                if (Handler.Target == Frm) MapAction -= Handler;
             AutorouteClasses.clsRoute Route = Frm.GetShortestRoute();
             if (Route == null || !Route.Complete)
             {

@@ -11,12 +11,13 @@ using SelnoTix.Domain.ASNAV;
 using SelnoTix.Domain.Configurations.Entity.Settings.Install_meta_data;
 using SelnoTix.Legacy.Navigation;
 using SelnoTix.NavigationDataManager;
+using SelnoTix.Legacy;
 using Xunit;
 
 namespace SelnoTix.Tests
 {
     [Collection("NAV2 as configured")] // the start data is static, as 043's map tests use it
-    public class FastRoutingTests : IDisposable, IClassFixture<SqlServerFixture>
+    public class FastRoutingTests : IDisposable, IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture> // the application started, as Main does
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "fr-" + Guid.NewGuid().ToString("N"));
         private readonly SqlServerFixture _sql;
@@ -152,6 +153,78 @@ namespace SelnoTix.Tests
                 // Dispose, not Close: closing ends the program (Application.Exit), which would close other tests' forms.
                 main.Dispose();
                 clsMain.Splash.Dispose();
+            }
+        }
+    }
+
+    /// <summary>The autoroute dialog (under Xvfb) on a small airway network, for the installation's pilot.</summary>
+    [Collection("NAV2 as configured")]
+    public class FastRoutingAutorouteTests : IClassFixture<DomainInstallationFixture>, IClassFixture<SqlServerFixture>
+    {
+        private readonly SqlServerFixture _sql;
+        public FastRoutingAutorouteTests(DomainInstallationFixture installation, SqlServerFixture sql) { _sql = sql; }
+
+        /// <summary>EKCH to ESSA over DEPPO, then UN1 by NEARO (shorter) or UN2 by FARRO, to ARRPO.</summary>
+        [Fact]
+        public void AutorouteFindsTheShortestRouteAndTheRoutesListShowsShortestFirst()
+        {
+            string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
+            _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            _sql.Execute(catalog, "INSERT INTO Point VALUES (1,55.618,12.656,'EKDK','','EKCH','EK','3','','KASTRUP'),(2,59.652,17.919,'ESAA','','ESSA','ES','5','','ARLANDA')," +
+                "(10,55.9,13.2,'EKDK','','DEPPO','EK','3','',''),(11,57.5,15.3,'ESAA','','NEARO','ES','4','',''),(12,56.4,17.6,'ESAA','','FARRO','ES','4','',''),(13,59.3,17.5,'ESAA','','ARRPO','ES','5','','')," +
+                "(14,55.8,13.4,'ESAA','','ALPHA','ES','3','',''),(15,56.0,13.0,'ESAA','','BRAVO','ES','3','','');" +
+                "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(12,12,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0);" +
+                "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');");
+            var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            // The account's SID/STAR closures and user waypoints files are made from their templates.
+            string configuration = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetProgramDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.Configuration).Path;
+            File.WriteAllText(Path.Combine(configuration, "PPS8CSV.CSV"), "SIDSTARAvlb.csv\r\nUserNav.csv\r\n");
+            foreach (var csc in new[] { "SIDSTARAvlb", "UserNav" })
+                File.WriteAllText(Path.Combine(configuration, csc + ".csc"), "ID;SID;PointId;Status;Remarks;Enabled;FromToApt;Rwy;DOW;ValidFrom;ValidTo;Remarks2\r\n");
+            Directory.CreateDirectory(PPS2CBSettings.get_CompanyDataDir(pilot.CurrentAccount));
+            MSettingsManager.Instance().SaveSetting("PPS", "PPS8", "NAV2ConnectionString", _sql.ConnectionString("{0}"));
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
+            {
+                var navDataSet = new ENAVDataSet(catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", catalog);
+                NAVDataHelper.Instance(navDataSet).NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(catalog));
+                ViewHandler.CurrentView = new PPSData.clsView();
+                StartData.ADEP = StartData.DEST = null;
+                StartData.StrAdep = "EKCH";
+                StartData.StrDest = "ESSA";
+                StartData.ATCRoute = "NEWROUTE";
+                StartData.FlightLevel = 350;
+                StartData.CurrentUser = pilot;
+                StartData.NAVDataSet = navDataSet;
+                frmMain.AutorouteNotViaList.Clear();
+                StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));
+                var main = new frmMain();
+                clsMain.MainForm = main;
+                string errors = "";
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                    timer.Start();
+                    main.LoadForm();
+                    main.Start();
+                    main.StartAutoRoute();
+                    Assert.Equal("EKCH, DEPPO, NEARO, ARRPO", main.AutorouteRoutes.Single().ToString());
+                    Assert.Equal(new[] { "EKCH", "DEPPO", "NEARO", "ARRPO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                    // Not via NEARO: the longer airway; the routes list shows the two shortest first.
+                    frmMain.AutorouteNotViaList.Add(new SelnoTix.Legacy.MapItems.clsMapItem(new SelnoTix.Legacy.NavItems.clsNAVItem(new clsPosition(57.5, 15.3), "NEARO") { Number = 11 }));
+                    main.StartAutoRoute();
+                    Assert.Equal("EKCH, DEPPO, FARRO, ARRPO", main.AutorouteRoutes.Last().ToString());
+                    Assert.Equal("FARRO", StartData.RouteObjects.Items[2].Id);
+                    using (var routes = new frmRoutes { Routes = main.AutorouteRoutes })
+                    {
+                        routes.Show();
+                        Assert.Equal(new[] { "EKCH, DEPPO, NEARO, ARRPO", "EKCH, DEPPO, FARRO, ARRPO" }, ((ListBox)routes.Controls.Find("_lstRoutes", false).Single()).Items.Cast<object>().Select(r => r.ToString()));
+                    }
+                    main.Undo();
+                    Assert.Equal("NEARO", StartData.RouteObjects.Items[2].Id);
+                }
+                frmMain.AutorouteNotViaList.Clear();
+                Assert.Equal("", errors);
+                main.Dispose();
             }
         }
     }
