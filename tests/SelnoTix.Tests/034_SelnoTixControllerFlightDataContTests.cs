@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using ASConfiguration;
 using SelnoTix.Controller.FlightDataController;
+using SelnoTix.Controller.FlightDataController.ReducedContingencyFuel;
 using SelnoTix.Controller.FlightDataController.Validation;
+using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
@@ -95,6 +97,44 @@ namespace SelnoTix.Tests
                 spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "TUDLO M611 NOSLI");
                 Assert.False(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
                 Assert.True(FlightRouteNavValidator.GetSelectedRoutesNavValideState);
+            }
+        }
+    }
+
+    /// <summary>034: en-route alternates for the reduced contingency fuel.</summary>
+    [Collection("NAV2 as configured")]
+    public class ERAHandlerTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly SqlServerFixture _sql;
+
+        public ERAHandlerTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        private static EAirport Airport(int id, string icao, double lat, double lon) =>
+            new EAirport(id, new EPoint(id, lat, lon, "", "", icao, icao.Substring(0, 2), "0", "", icao));
+
+        // The search circle lies 75% along the path EKCH-ESSA (295 NM), with a radius of 20% of it
+        // (59 NM): the user's airports inside it come nearest first, the others and the flight's
+        // own airports are left out.
+        [Fact]
+        public void UserEnRouteAlternatesLieAroundThreeQuartersOfThePath()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var spec = new EFlightSpecification(user, Guid.Empty) { DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0) };
+                spec.AircraftState = (EAircraftState)new EAircraft { Type = new EAircraftType() }.CreateStateObject();
+                spec.DepartureAirport = Airport(1, "EKCH", 55.618, 12.656);
+                spec.DestinationAirport = Airport(2, "ESSA", 59.651, 17.918);
+                var candidates = new List<IAirport> { Airport(3, "ESOW", 59.589, 16.634), Airport(4, "ESGG", 57.663, 12.280), Airport(5, "ESKN", 58.789, 16.912),
+                    Airport(6, "ESSP", 58.586, 16.251), spec.DepartureAirport };
+
+                var handler = new ERAHandler(spec, null);
+
+                Assert.Equal(new[] { "ESSP", "ESKN", "ESOW" }, handler.GetUserERAAirports(candidates).Select(a => a.Identifier));
+                Assert.Equal(58.66, handler.GetDecisionPosition().Latitude, 2);
             }
         }
     }

@@ -4,14 +4,10 @@ using System.Data;
 using System.Linq;
 using System.Timers;
 
-using SelnoTix.Business.DataAccessLayer.Settings;
-using SelnoTix.Business.Logic.Aviation.Aerodrome;
-using SelnoTix.Controller.FlightDataController.FlightPlanTracking;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Domain.ASFlight;
 using SelnoTix.Domain.ASFlight.ExtensionMethods;
 using SelnoTix.Domain.ASFlight.FlightLog;
-using SelnoTix.Domain.ASFlight.FlightRouteWeather;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.NavigationDatabase.Interfaces;
@@ -21,7 +17,6 @@ using SelnoTix.Utility.ASGeometry.Primitives;
 using SelnoTix.Utility.ASGeometry.Shapes;
 using SelnoTix.Utility.ASUnits.Length;
 using CErrorController;
-using CErrorController.SystemStatus;
 
 namespace SelnoTix.Controller.FlightDataController.ReducedContingencyFuel
 {
