@@ -75,3 +75,15 @@ namespace SelnoTix.Domain.Aircraft
 		}
 	}
 }
+
+namespace SelnoTix.Domain.Aircraft
+{
+	/// <summary>
+	/// An aircraft known only by tail number, ICAO type and true airspeed (no mass and balance or
+	/// performance tables); the calculation is sent these three.
+	/// </summary>
+	public class EFBOAircraft : EAircraft
+	{
+		public int TrueAirSpeed { get; set; }
+	}
+}

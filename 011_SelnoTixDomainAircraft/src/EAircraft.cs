@@ -59,7 +59,7 @@ namespace SelnoTix.Domain.Aircraft
 		public IEAircraftState CreateStateObject()
 		{
 			EAircraftStructureProfile profile = (Type as EAircraftType)?.ConfigurationList.FirstOrDefault();
-			return new EAircraftState(this, profile == null ? new EStructure() : new EStructure(profile));
+			return new EAircraftState(this, new EStructure()) { CurrentConfiguration = profile };
 		}
 	}
 
@@ -196,7 +196,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// The structural items of a configuration, each made from its specification.
 	/// </summary>
-	public class EStructure
+	public partial class EStructure
 	{
 		public EStructure()
 		{
@@ -213,6 +213,7 @@ namespace SelnoTix.Domain.Aircraft
 			CrewCompartmentList.AddRange(spec.CrewCompartmentSpecifications.Select(s => (ECrewCompartment)s.GetSetupObject()));
 			FuelTankList.AddRange(spec.FuelTankSpecifications.Select(s => (EFuelTank)s.GetSetupObject()));
 			PaxCompartmentList.AddRange(spec.PaxCompartmentSpecifications.Select(s => (EPaxCompartment)s.GetSetupObject()));
+			PaxCompartmentList.WeightParameters = profile.WeightParameters;
 		}
 
 		public ECargoCompartmentList CargoCompartmentList { get; }

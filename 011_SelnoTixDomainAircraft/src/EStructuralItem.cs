@@ -81,11 +81,6 @@ namespace SelnoTix.Domain.Aircraft
 		/// The mass of the passengers seated.
 		/// </summary>
 		public ASMass Weight { get; set; }
-
-		public override ASMass calculateWeight()
-		{
-			return Weight;
-		}
 	}
 
 	/// <summary>

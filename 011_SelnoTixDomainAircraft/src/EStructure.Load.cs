@@ -187,6 +187,7 @@ namespace SelnoTix.Domain.Aircraft
 			{
 				compartment.PaxLoad = compartment.PaxLoad is EStandardPaxLoad ? new EStandardPaxLoad() : (EPaxLoad)new EAdultPaxLoad();
 			}
+			UpdateStandardLuggage();
 		}
 
 		/// <summary>
@@ -207,6 +208,7 @@ namespace SelnoTix.Domain.Aircraft
 				}
 				compartment.PaxLoad = load;
 			}
+			UpdateStandardLuggage();
 		}
 
 		/// <summary>
@@ -238,6 +240,7 @@ namespace SelnoTix.Domain.Aircraft
 			paxType = Normalize(paxType);
 			if (Count == 0 || number <= 0)
 			{
+				UpdateStandardLuggage();
 				return;
 			}
 			foreach (EPaxCompartment compartment in this)
@@ -254,6 +257,7 @@ namespace SelnoTix.Domain.Aircraft
 				number -= seated;
 			}
 			Seat(this[Count - 1], paxType, number);
+			UpdateStandardLuggage();
 		}
 
 		public int TotalNumberOf(PaxTypes paxType)

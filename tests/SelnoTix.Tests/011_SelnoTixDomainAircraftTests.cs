@@ -148,5 +148,21 @@ namespace SelnoTix.Tests
             pax.AddPax(2, PaxTypes.Infant);
             Assert.Equal((12, 0, 14), (pax.TotalNumberOf(PaxTypes.MaleAdult), pax.TotalNumberOf(PaxTypes.Adult), pax.TotalNumberOfPax()));
         }
+
+        [Fact]
+        public void LoadedStateGivesTotalMassAndCentreOfGravity()
+        {
+            string dir = WriteAC6("OYABC"), file = Path.Combine(dir, "OYABC.AC6");
+            var b = File.ReadAllBytes(file);
+            Encoding.ASCII.GetBytes("ROW1-5").CopyTo(b, 3099); BitConverter.GetBytes((short)10).CopyTo(b, 3107); BitConverter.GetBytes(700f).CopyTo(b, 3109);
+            BitConverter.GetBytes(200f).CopyTo(b, 3026);
+            File.WriteAllBytes(file, b);
+            var state = (EAircraftState)MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir)).GetData("OYABC").CreateStateObject();
+            state.Structure.PaxCompartmentList.SetPax(10, PaxTypes.Adult, true);
+
+            Assert.Equal(90000 + 2000 + 190, state.CalculateTotalWeight().In(new Pound(), 3));
+            Assert.Equal((90000 * 640 + 2000 * 700 + 190 * 100) / 92190.0, state.CalculateCenterOfGravity().BaseValue, 6);
+            Assert.Equal((90000 * 640 + 190 * 100) / 90190.0, state.CreateBasicOperatingClone().CalculateCenterOfGravity().BaseValue, 6);
+        }
     }
 }
