@@ -10,6 +10,7 @@ using SelnoTix.Domain.ASFlight.FlightCalculation;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.Aircraft.Entity;
 using SelnoTix.Domain.Aircraft.Entity.Profiles;
+using SelnoTix.Domain.ASFlight.TemplateHandling;
 using Selnotix.Domain.Item18;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.ASRoute.Entity;
