@@ -27,6 +27,14 @@ namespace SelnoTix.Domain.ASRoute
             return star == null ? null : Wrap(star, runwayIdentifier, RoutePoint(route, false));
         }
 
+        /// <summary>The airport's SIDs (departure) or STARs, one for each runway they are flown from or to.</summary>
+        public static List<ISidStarWrapper> GetProceduresByRunway(this IAirport airport, DateTime time, bool departure)
+        {
+            return Procedures(airport, time, null, departure).Where(p => departure || p.Type == ESIDSTAR.SIDSTARType.STAR)
+                .SelectMany(p => p.RunwayConnections.Any() ? p.RunwayConnections.Select(r => r.Identifier) : new string[] { null },
+                    (p, runway) => Wrap(p, runway, null)).Where(w => w != null).ToList();
+        }
+
         /// <summary>
         /// The airport's SIDs (departure) or STARs that join the route at its first (last) point,
         /// from or to the runway (any when none), the longest first, or the shortest when asked.

@@ -19,6 +19,18 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         }
     }
 
+    /// <summary>The SIDs of an airport.</summary>
+    public class ESIDCollection
+    {
+        public List<ISidStarWrapper> SIDCollection { get; set; } = new List<ISidStarWrapper>();
+    }
+
+    /// <summary>The STARs of an airport.</summary>
+    public class ESTARCollection
+    {
+        public List<ISidStarWrapper> STARCollection { get; set; } = new List<ISidStarWrapper>();
+    }
+
     /// <summary>
     /// Builds the routes of one leg (departure to destination airport at the departure time) from
     /// their ATC route text, and keeps the SID first and the STAR last in a route's ATC items.
@@ -29,6 +41,10 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         private readonly DateTime m_DepartureTime;
         private readonly IAirport m_DepartureAirport;
         private readonly IAirport m_DestinationAirport;
+
+        // Procedures not to be used, for every controller: airport, runway, procedure identifiers.
+        private static readonly Dictionary<string, Dictionary<string, List<string>>> s_NoUseSids = new Dictionary<string, Dictionary<string, List<string>>>();
+        private static readonly Dictionary<string, Dictionary<string, List<string>>> s_NoUseStars = new Dictionary<string, Dictionary<string, List<string>>>();
 
         public FlightRouteController(IUser user, DateTime departureTime, IAirport departureAirport, IAirport destinationAirport)
         {
@@ -115,6 +131,47 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
             flightRoute.Approach = m_DestinationAirport?.GetApproach(m_DepartureTime, flightRoute, flightRoute.STAR, true, string.Empty, flightRoute.STAR?.RunwayIdentifier, true, string.Empty);
         }
 
+        public ESIDCollection GetSidCollection(IAirport airport)
+        {
+            return new ESIDCollection { SIDCollection = airport.GetProceduresByRunway(m_DepartureTime, true) };
+        }
+
+        public ESTARCollection GetStarCollection(IAirport airport)
+        {
+            return new ESTARCollection { STARCollection = airport.GetProceduresByRunway(m_DepartureTime, false) };
+        }
+
+        /// <summary>The SIDs not to be chosen any more at the airports, by runway; they replace those set before for these airports.</summary>
+        public void SetNoUseSids(Dictionary<string, Dictionary<string, List<string>>> noUseSids)
+        {
+            SetNoUse(s_NoUseSids, noUseSids);
+        }
+
+        public void SetNoUseStars(Dictionary<string, Dictionary<string, List<string>>> noUseStars)
+        {
+            SetNoUse(s_NoUseStars, noUseStars);
+        }
+
+        private static void SetNoUse(Dictionary<string, Dictionary<string, List<string>>> noUse, Dictionary<string, Dictionary<string, List<string>>> byAirport)
+        {
+            lock (noUse)
+            {
+                foreach (var airport in byAirport)
+                {
+                    noUse[airport.Key] = airport.Value;
+                }
+            }
+        }
+
+        private static bool IsNoUse(Dictionary<string, Dictionary<string, List<string>>> noUse, ISidStarWrapper procedure)
+        {
+            lock (noUse)
+            {
+                return noUse.TryGetValue(procedure.AirportIdentifier ?? string.Empty, out var byRunway)
+                    && byRunway.Any(r => (r.Key == procedure.RunwayIdentifier || string.IsNullOrEmpty(r.Key)) && r.Value.Contains(procedure.Identifier));
+            }
+        }
+
         private void ChooseProcedures(EFlightRoute route, ESIDSTARCalculationSpecification specification, string departureRunway, string destinationRunway)
         {
             var source = new SidStarSource(ProcedureSourceType.Preferred);
@@ -133,7 +190,8 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         private ISidStarWrapper Choose(EFlightRoute route, string runway, bool departure, ESIDSTARCalculationSpecification specification, string preferredIdentifier)
         {
             var airport = departure ? m_DepartureAirport : m_DestinationAirport;
-            var procedures = airport?.GetProceduresJoiningRoute(m_DepartureTime, route, runway, departure, specification != null && specification.UseShortestSIDSTAR);
+            var procedures = airport?.GetProceduresJoiningRoute(m_DepartureTime, route, runway, departure, specification != null && specification.UseShortestSIDSTAR)
+                .Where(p => !IsNoUse(departure ? s_NoUseSids : s_NoUseStars, p)).ToList();
             return procedures?.FirstOrDefault(p => p.Identifier == preferredIdentifier) ?? procedures?.FirstOrDefault();
         }
 

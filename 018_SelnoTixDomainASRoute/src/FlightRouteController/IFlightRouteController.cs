@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASRoute;
+using SelnoTix.Domain.ASRoute.FlightRouteController;
 using SelnoTix.NavigationDatabase.Interfaces;
 
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
@@ -23,5 +24,9 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         void UpdateATCRouteItems(EFlightRoute flightRoute, IRunway departureRunway, IRunway destinationRunway);
         void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved);
         void UpdateRouteApproach(EFlightRoute flightRoute);
+        ESIDCollection GetSidCollection(IAirport airport);
+        ESTARCollection GetStarCollection(IAirport airport);
+        void SetNoUseSids(System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>> noUseSids);
+        void SetNoUseStars(System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>> noUseStars);
     }
 }
