@@ -233,5 +233,15 @@ namespace SelnoTix.Tests
             Manager<IMTaxiManager>().Recalculate(spec);
             Assert.Equal((22, 7, 180.0), (spec.TaxiSpecification.TimeOut, spec.TaxiSpecification.TimeIn, spec.TaxiSpecification.FuelOut.In<SelnoTix.Utility.ASUnits.ASMass.Kilogram>()));
         }
+
+        // The index rule of the flight's aircraft type wins over the general one.
+        [Fact]
+        public void IndexRuleOfTheAircraftType()
+        {
+            WriteCsv("", "index.csv", "Reg;Type;Dep;Dest;Ref;Div;Add;Unit", ";;;;10;100;50;K", ";C525;;;12.5;200;40;L");
+            var index = Manager<IMIndexManager>().GetIndex(Flight("EKCH", "ESSA", "C525"));
+            Assert.Equal((12.5, 200.0, 40.0, "L"), (index.ReferencePoint, index.DividedBy, index.Add, index.WeightUnit));
+            Assert.Equal(100.0, Manager<IMIndexManager>().GetIndex(Flight("EKCH", "ESSA", "B738")).DividedBy);
+        }
     }
 }

@@ -2,5 +2,6 @@ namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
 {
     public interface IMIndexManager
     {
+        EntityInterfaces.IEIndex GetIndex(EntityInterfaces.IEFlightSpecification flightSpecification);
     }
 }
