@@ -164,5 +164,16 @@ namespace SelnoTix.Tests
             Assert.Equal((90000 * 640 + 2000 * 700 + 190 * 100) / 92190.0, state.CalculateCenterOfGravity().BaseValue, 6);
             Assert.Equal((90000 * 640 + 190 * 100) / 90190.0, state.CreateBasicOperatingClone().CalculateCenterOfGravity().BaseValue, 6);
         }
+
+        [Fact]
+        public void AircraftManagerReadsTheFolderOnceUntilReloaded()
+        {
+            string dir = WriteAC6("OYABC");
+            var manager = new MAircraftManager(dir);
+            Assert.Equal("OYABC", manager.GetAircraftRepository().GetAircraftByTailNumber("oy-abc").Name);
+            File.Copy(Path.Combine(dir, "OYABC.AC6"), Path.Combine(dir, "OYXYZ.AC6"));
+            Assert.Null(manager.GetAircraftRepository().GetAircraft("OYXYZ"));
+            Assert.NotNull(manager.GetAircraftRepository(true).GetAircraft("oyxyz"));
+        }
     }
 }
