@@ -9,6 +9,12 @@ using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.Mediator;
+using SelnoTix.Domain.ASInterfaces.DependencyInjection;
+using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
+using SelnoTix.Domain.ASInterfaces.UserInterfaces;
+using Unity;
 using SelnoTix.NavigationDatabase.Entity;
 using Xunit;
 
@@ -135,6 +141,48 @@ namespace SelnoTix.Tests
 
                 Assert.Equal(new[] { "ESSP", "ESKN", "ESOW" }, handler.GetUserERAAirports(candidates).Select(a => a.Identifier));
                 Assert.Equal(58.66, handler.GetDecisionPosition().Latitude, 2);
+            }
+        }
+    }
+
+    /// <summary>034: the SIDs not to use at an airport, from the account's availability rules.</summary>
+    [Collection("NAV2 as configured")]
+    public class SidStarAvailabilityTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
+    {
+        private readonly SqlServerFixture _sql;
+
+        public SidStarAvailabilityTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        /// <summary>An installation without a customer code: no user has a licence.</summary>
+        private sealed class NoLicences : IMUserLicenseManager
+        {
+            public IUserLicense GetUserLicense(ASInterfaces.UserInterfaces.IUser user, bool reload = false) => null;
+        }
+
+        // Without the runway-to-runway licence the rules apply: one naming the SID keeps it from
+        // its runway; one outside its time window or on another en-route point does not.
+        [Fact]
+        public void SidNamedByAnAvailabilityRuleIsNotUsed()
+        {
+            ASServiceLocator.Services.RegisterInstance(typeof(IMUserLicenseManager), new NoLicences());
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var dir = System.IO.Directory.CreateDirectory(EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.PilotCsvData, user.CurrentAccount).Path).FullName;
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(dir, "sidstaravlb.csv"), new[] { "Apt;Rwy;Proc;Point;FromTo;From;To;Avail;Type;Rmk;11",
+                "EKCH;RW04;TUDLO1A;;;2025-01-01;2025-12-31;N;;;", "EKCH;RW12;;ABENA;;;;N;;;", "EKCH;RW22R;TUDLO1A;;;;;N;;closed;" });
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var spec = new EFlightSpecification(user, Guid.Empty) { DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0) };
+                spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
+                spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.651, 17.918, "", "", "ESSA", "ES", "0", "", "ESSA"));
+
+                new SidStarAvailabilityHelper().AddSidAvailabilitiesForAirport(user, spec.DepartureAirport, spec);
+
+                var noUse = MSIDSTARAvailabilityManager.GetNoUseSids(user, "EKCH");
+                Assert.Equal(new[] { "RW22R" }, noUse.Keys);
+                Assert.Equal(new[] { "TUDLO1A" }, noUse["RW22R"]);
             }
         }
     }
