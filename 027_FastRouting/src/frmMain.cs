@@ -64,8 +64,8 @@ namespace FastRouting
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
             mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
             ToolStripMenuItem mnuRoute = new ToolStripMenuItem("&Route");
-            mnuRoute.DropDownItems.Add("&Flight level...", null, (s, e) => ShowDialogOf(new frmSelectFlightLevel()));
-            mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => ShowDialogOf(new frmSelectRouteItems()));
+            mnuRoute.DropDownItems.Add("&Flight level...", null, (s, e) => SelectFlightLevel());
+            mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => SelectRouteItems());
             mnuRoute.DropDownItems.Add("&Autoroute...", null, (s, e) => StartAutoRoute());
             mnuRoute.DropDownItems.Add("Auto&routes found...", null, (s, e) => ShowDialogOf(new frmRoutes { Routes = AutorouteRoutes }));
             mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuEdit, mnuView, mnuNav, mnuRoute });
@@ -83,6 +83,28 @@ namespace FastRouting
             frmShowActions Frm = new frmShowActions();
             Frm.lstActions.DataSource = new List<string>(Actions);
             ShowDialogOf(Frm);
+        }
+
+        /// <summary>The flight level of the route, chosen in the list that opens on the current one.</summary>
+        public void SelectFlightLevel()
+        {
+            frmSelectFlightLevel Frm = new frmSelectFlightLevel { CurrentFL = FastroutingData.StartData.FlightLevel };
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK || Frm.CurrentFL == FastroutingData.StartData.FlightLevel) return;
+            FastroutingData.StartData.FlightLevel = Frm.CurrentFL;
+            Fastrouting_Action("Flight level FL" + Frm.CurrentFL);
+        }
+
+        /// <summary>The items of the route that are chosen (checked in the list of the route's items).</summary>
+        public List<string> SelectedRouteItems { get; private set; } = new List<string>();
+
+        public void SelectRouteItems()
+        {
+            frmSelectRouteItems Frm = new frmSelectRouteItems { RouteObjects = FastroutingData.StartData.RouteObjects?.Items ?? new List<clsMapItem>(), SelectedItems = SelectedRouteItems };
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK) return;
+            SelectedRouteItems = Frm.chkRouteItems.CheckedItems.Cast<string>().ToList();
+            Fastrouting_Action("Route items selected: " + string.Join(", ", SelectedRouteItems));
         }
 
         /// <summary>
@@ -167,6 +189,7 @@ namespace FastRouting
             Map.PBox.BringToFront();
             // The basic data (the account's avoided FIRs, distance method, autoroute settings, views).
             Map.LoadStam();
+            PPSData.FastroutingData.RouteData.MakeFLLists();
             if (FastroutingData.StartData.ADEP == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrAdep))
                 FastroutingData.StartData.ADEP = Map.FindAPT(FastroutingData.StartData.StrAdep);
             if (FastroutingData.StartData.DEST == null && !string.IsNullOrEmpty(FastroutingData.StartData.StrDest))
