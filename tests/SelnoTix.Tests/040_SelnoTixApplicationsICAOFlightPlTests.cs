@@ -84,5 +84,21 @@ namespace SelnoTix.Tests
             }
             finally { PPS2CBSettings.HTTPPath = old; }
         }
+
+        [Fact]
+        public void ManualItem18TextIsAcceptedOnlyWhenItParses()
+        {
+            var editor = new EditOtherInfoViewModel("DOF/261214 RMK/TCAS");
+            bool accepted = false;
+            editor.OkRequested += (s, e) => accepted = true;
+            Assert.True(editor.OkCommand.CanExecute(null));
+            editor.OkCommand.Execute(null);
+            Assert.True(accepted);
+            Assert.Equal("DOF/261214 RMK/TCAS", editor.Item18Result.ToString());
+
+            editor.Item18Text = "DOF/261399";
+            Assert.False(editor.OkCommand.CanExecute(null));
+            Assert.StartsWith("Field 'DOF' with value '261399' has incorrect format", editor.ParseResult);
+        }
     }
 }
