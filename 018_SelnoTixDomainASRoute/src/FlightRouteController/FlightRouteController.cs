@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ASInterfaces.UserInterfaces;
-using NavLookup;
-using SelnoTix.Business.Logic.Aviation.Route.ATCRouteResolver;
-using SelnoTix.Business.Logic.Aviation.Route.RouteEntities;
+using SelnoTix.Domain.ASRoute.ExtentionMethods;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.NavigationDatabase.Interfaces;
 
@@ -275,13 +273,8 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
             {
                 return route;
             }
-            var manager = new ATCRouteResolverManager(NavLookupService.Instance(m_DepartureTime, m_User));
-            var result = manager.ResolveAtcRoute(m_DepartureAirport.Identifier, m_DestinationAirport.Identifier, route.ATCRouteWithoutSIDSTAR, route.FlightLevel,
-                new SidStarInfo { SidStrategy = SidStarStrategyType.None, StarStrategy = SidStarStrategyType.None });
-            if (result.ResolvedRoute != null)
-            {
-                route.SetResolvedAtcRoute(result.ResolvedRoute, manager.GetFirListFromResolvedRoute(m_DepartureTime, result));
-            }
+            IATCRouteResolverResult result = null;
+            m_DepartureTime.SetResolvedRoute(m_User, route, ref result);
             return route;
         }
 
