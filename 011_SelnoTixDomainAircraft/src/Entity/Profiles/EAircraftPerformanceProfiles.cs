@@ -144,12 +144,13 @@ namespace SelnoTix.Domain.Aircraft
 	{
 		public EAircraftCruiseProfile()
 		{
-			WeightLimits = new EAircraftWeightLimits();
+			WeightLimits = new EWeightLimitationList();
 		}
 
 		public int Index { get; set; }
 		public int CruiseProfileId => Id;
-		public EAircraftWeightLimits WeightLimits { get; set; }
+		public EWeightLimitationList WeightLimits { get; set; }
+		IEWeightLimitationList IEAircraftCruiseProfile.WeightLimits => WeightLimits;
 		public DepressurizationDescent DepressurizationDescent { get; set; }
 		public double IceDragInPercent { get; set; }
 		public double AntiIceInPercent { get; set; }
@@ -220,12 +221,20 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// The highest mass allowed per flight level and ISA deviation; none stored gives zero.
 	/// </summary>
-	public class EAircraftWeightLimits
+	public class EWeightLimitationList : IEWeightLimitationList
 	{
 		private readonly Dictionary<Tuple<int, int>, ASMass> limits = new Dictionary<Tuple<int, int>, ASMass>();
+		private readonly List<ASISAPoint> points = new List<ASISAPoint>();
+
+		/// <summary>The points a limit is stored for, in the order they were set.</summary>
+		public IEnumerable<ASISAPoint> ISAPointSet => points;
 
 		public void SetWeightLimit(ASISAPoint isaPoint, ASMass limit)
 		{
+			if (!limits.ContainsKey(Tuple.Create(isaPoint.FlightLevel.Level, isaPoint.TemperatureDeriviation)))
+			{
+				points.Add(isaPoint);
+			}
 			limits[Tuple.Create(isaPoint.FlightLevel.Level, isaPoint.TemperatureDeriviation)] = limit;
 		}
 

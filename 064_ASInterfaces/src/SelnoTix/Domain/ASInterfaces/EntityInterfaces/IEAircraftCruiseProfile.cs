@@ -5,5 +5,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         int Id { get; }
         int Index { get; }
         string Name { get; }
+        IEWeightLimitationList WeightLimits { get; }
     }
 }
