@@ -208,7 +208,13 @@ namespace FastRouting
             Application.DoEvents();
             List<string> Airways = new List<string>();
             clsRouteObjects Route = StartRoute(Airways);
-            List<clsPosition> Positions = Route.Items.Select(i => i.Position).Where(p => p != null).ToList();
+            List<clsPosition> Positions = (Route.Items ?? new List<clsMapItem>()).Select(i => i.Position).Where(p => p != null).ToList();
+            // Showing an airway: the map covers the airway.
+            if (FastroutingData.StartData.StartUpMode == FastroutingMode.ShowAirway && FastroutingData.StartData.NAVDataSet != null)
+                Positions.AddRange(NAVDataHelper.Instance(FastroutingData.StartData.NAVDataSet).GetAllNAVAirways()
+                    .Where(a => FastroutingData.StartData.AirwayMainId > 0 ? a.Id == FastroutingData.StartData.AirwayMainId : a.Identifier == FastroutingData.StartData.AirwayId)
+                    .SelectMany(a => a.Segments).SelectMany(g => new[] { g.From, g.To }).Where(p => p?.Position != null)
+                    .Select(p => new clsPosition(p.Position.Latitude, p.Position.Longitude)));
             if (Positions.Count == 0) Positions.Add(new clsPosition(50, 10));
             Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
             SetRoute(Route, Airways);
