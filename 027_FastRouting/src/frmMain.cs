@@ -63,6 +63,8 @@ namespace FastRouting
             mnuNav.DropDownItems.Add("&Select NAV...", null, (s, e) => ShowDialogOf(new frmSelectNav()));
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
             mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
+            mnuNav.DropDownItems.Add("ADEP &WX/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrAdep));
+            mnuNav.DropDownItems.Add("DEST W&X/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrDest));
             ToolStripMenuItem mnuRoute = new ToolStripMenuItem("&Route");
             mnuRoute.DropDownItems.Add("&Flight level...", null, (s, e) => SelectFlightLevel());
             mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => SelectRouteItems());
@@ -83,6 +85,12 @@ namespace FastRouting
             frmShowActions Frm = new frmShowActions();
             Frm.lstActions.DataSource = new List<string>(Actions);
             ShowDialogOf(Frm);
+        }
+
+        /// <summary>The weather and NOTAMs of an airport, from the web services.</summary>
+        public void ShowAPTWXNotam(string APTId)
+        {
+            new frmAPTWXNotam { APTId = APTId, User = FastroutingData.StartData.CurrentUser }.Show(this);
         }
 
         /// <summary>The flight level of the route, chosen in the list that opens on the current one.</summary>
