@@ -94,7 +94,9 @@ namespace SelnoTix.Tests
                 "INSERT INTO Runway VALUES (1, 1, 7, 11811); INSERT INTO Waypoint VALUES (1, 4, 'C', 0), (2, 5, 'C', 0), (3, 6, 'C', 0);" +
                 "INSERT INTO SidStar VALUES (1, 1, 'LANGO1A', 1); INSERT INTO SIDSTARPart (Id, PartType, Runway) VALUES (1, 1, 'RW22R'), (2, 2, NULL); INSERT INTO SIDSTARComposite VALUES (1, 1), (1, 2);" +
                 "INSERT INTO SIDSTARPoint (Id, Point, AltitudeType, Altitude, Altitude2) VALUES (1, 4, '', 0, 0), (2, 5, '', 0, 0);" +
-                "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 2, 1);");
+                "INSERT INTO SIDSTARPartPathComposite VALUES (1, 1, 1), (1, 2, 2), (2, 2, 1);" +
+                "INSERT INTO FirUir VALUES (1, 'EKDK', 'KOBENHAVN', '', 0, 0, 195, 660, 'POLYGON((8 54, 16 54, 16 58, 8 58, 8 54))'), " +
+                "(2, 'ESAA', 'SVERIGE', '', 0, 0, 195, 660, 'POLYGON((13 58, 20 58, 20 62, 13 62, 13 58))'), (3, 'ESMM', 'MALMO', '', 0, 0, 195, 660, 'POLYGON((12 55, 16 55, 16 58, 12 58, 12 55))');");
             m_Nav2 = ASRouteTests.UseAsConfiguredNAV2(sql.ConnectionString(catalog));
         }
 
@@ -108,13 +110,15 @@ namespace SelnoTix.Tests
             new[] { "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH", "DEST;" + destination, "ALT;ESGG", "ACFT;OYABC", "FL;330",
             "CMD;JDOE", "COP;ASMITH", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000" }.Concat(more.Length > 0 ? more : new[] { "ATC;DCT" })));
 
-        // The flight takes its airports, aircraft, flight level, fuel policy and the crew the file
-        // names (members not in the account's crew list are made from the file).
+        // The flight takes its airports, aircraft, flight level, fuel policy, avoided FIRs and countries
+        // and the crew the file names (members not in the account's crew list are made from the file).
         [Fact]
         public void StoredFlightLoadsIntoAFlightSpecification()
         {
             var errorResult = new FlightSpecificationErrorResult();
-            var spec = new MFlightFLTLoader(m_User).ToFlightSpec(Flt("ESSA"), "BraraFen", ref errorResult);
+            var flt = Flt("ESSA", "ATC;DCT", "AVOIDFIR;ES");
+            flt.AvoidCountry = "DK  XX";
+            var spec = new MFlightFLTLoader(m_User).ToFlightSpec(flt, "BraraFen", ref errorResult);
 
             Assert.False(errorResult.ErrorOccurred);
             Assert.Equal(FlightSpecificationErrorCode.NotSet, errorResult.ErrorCode);
@@ -123,6 +127,9 @@ namespace SelnoTix.Tests
             Assert.Equal("OYABC", spec.Aircraft.Name);
             Assert.Equal(330, spec.Flightlevel);
             Assert.IsType<EInstrumentalFlightRules>(spec.FlightRules);
+            // A two-letter FIR code avoids every FIR of that ICAO region; unknown countries are dropped.
+            Assert.Equal(new[] { "ESAA", "ESMM" }, spec.AvoidFIRList.Select(f => f.AirspaceIdentifier));
+            Assert.Equal("DK", ((SelnoTix.Domain.ASFlight.Entity.AvoidCountry.CountryDisplayItem)spec.AvoidCountryList.Single()).Value);
             Assert.NotNull(spec.FuelPolicy);
             var crew = ((EStructure)spec.AircraftState.Structure).CrewCompartmentList;
             Assert.Equal("JDOE", crew.GetCrewByType(CrewType.Captain).Single().CrewMember.CrewMemberID);
