@@ -166,6 +166,10 @@ namespace Telerik.Windows.Controls.GridView
         FieldFilterDescriptor FieldFilter { get; }
 
         event EventHandler Changed;
+
+        void SuspendNotifications();
+
+        void ResumeNotifications();
     }
 
     /// <summary>Two conditions on a column's member, joined by LogicalOperator.</summary>
@@ -192,11 +196,32 @@ namespace Telerik.Windows.Controls.GridView
             Column = column;
             Member = member;
             FieldFilter = new FieldFilterDescriptor(member);
-            FieldFilter.Filter1.PropertyChanged += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
-            FieldFilter.Filter2.PropertyChanged += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
+            FieldFilter.Filter1.PropertyChanged += (s, e) => OnChanged();
+            FieldFilter.Filter2.PropertyChanged += (s, e) => OnChanged();
         }
 
         public event EventHandler Changed;
+
+        private int m_Suspended;
+        private bool m_ChangedWhileSuspended;
+
+        /// <summary>Holds Changed back until ResumeNotifications, which raises it once if anything changed.</summary>
+        public void SuspendNotifications() { m_Suspended++; }
+
+        public void ResumeNotifications()
+        {
+            if (m_Suspended > 0 && --m_Suspended == 0 && m_ChangedWhileSuspended)
+            {
+                m_ChangedWhileSuspended = false;
+                Changed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private void OnChanged()
+        {
+            if (m_Suspended > 0) m_ChangedWhileSuspended = true;
+            else Changed?.Invoke(this, EventArgs.Empty);
+        }
 
         public GridViewColumn Column { get; private set; }
 
