@@ -111,5 +111,17 @@ namespace SelnoTix.Tests
             Assert.Equal(inKilograms ? 10000 : 22046.2, weight.Value, 0);
             Assert.Equal(22046.2, AircraftViewerASMassConverter.ConvertToASMass(weight).In(new Pound()), 3);
         }
+
+        // The aircraft's code-42 settings: the codes stored are ticked among all settings, an
+        // unknown code is dropped, and the string written back keeps whole codes within its width.
+        [Fact]
+        public void CustomSettingsStringIsReadAndWrittenBack()
+        {
+            var settings = SelnoTix.UIUtilities.AircraftViewer.AircraftCustomSettingsHandler.ConvertCustomSettings("AF AK ZZ");
+            Assert.Equal(new[] { "AF", "AK" }, settings.Where(s => s.IsEnabled).Select(s => s.Code).OrderBy(c => c));
+            var text = SelnoTix.UIUtilities.AircraftViewer.AircraftCustomSettingsHandler.GenerateCustomSettingsString(settings, 25);
+            Assert.Equal(new[] { "AF", "AK" }, text.Split(' ').OrderBy(c => c));
+            Assert.Equal(2, SelnoTix.UIUtilities.AircraftViewer.AircraftCustomSettingsHandler.GenerateCustomSettingsString(settings, 4).Length);
+        }
     }
 }
