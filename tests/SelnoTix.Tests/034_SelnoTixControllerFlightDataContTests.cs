@@ -178,11 +178,21 @@ namespace SelnoTix.Tests
                 spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
                 spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.651, 17.918, "", "", "ESSA", "ES", "0", "", "ESSA"));
 
-                new SidStarAvailabilityHelper().AddSidAvailabilitiesForAirport(user, spec.DepartureAirport, spec);
+                try
+                {
+                    new SidStarAvailabilityHelper().AddSidAvailabilitiesForAirport(user, spec.DepartureAirport, spec);
 
-                var noUse = MSIDSTARAvailabilityManager.GetNoUseSids(user, "EKCH");
-                Assert.Equal(new[] { "RW22R" }, noUse.Keys);
-                Assert.Equal(new[] { "TUDLO1A" }, noUse["RW22R"]);
+                    var noUse = MSIDSTARAvailabilityManager.GetNoUseSids(user, "EKCH");
+                    Assert.Equal(new[] { "RW22R" }, noUse.Keys);
+                    Assert.Equal(new[] { "TUDLO1A" }, noUse["RW22R"]);
+                }
+                finally
+                {
+                    // The no-use lists are process-wide: later tests choose EKCH's SIDs freely again.
+                    MSIDSTARAvailabilityManager.AddNoUseSids(user, "EKCH", new Dictionary<string, List<string>>());
+                    new SelnoTix.Domain.ASRoute.FlightRouteController.FlightRouteControllerFactory().CreateFlightRouteController(user, spec.DepartureTime, null, null)
+                        .SetNoUseSids(new Dictionary<string, Dictionary<string, List<string>>> { { "EKCH", new Dictionary<string, List<string>>() } });
+                }
             }
         }
     }
