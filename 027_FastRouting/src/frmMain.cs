@@ -63,6 +63,7 @@ namespace FastRouting
             mnuNav.DropDownItems.Add("&Select NAV...", null, (s, e) => ShowDialogOf(new frmSelectNav()));
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
             mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
+            mnuNav.DropDownItems.Add("User defined waypoint at &radial/distance...", null, (s, e) => DrawUsrDefinedWaypoint());
             mnuNav.DropDownItems.Add("ADEP &WX/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrAdep));
             mnuNav.DropDownItems.Add("DEST W&X/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrDest));
             ToolStripMenuItem mnuRoute = new ToolStripMenuItem("&Route");
@@ -85,6 +86,14 @@ namespace FastRouting
             frmShowActions Frm = new frmShowActions();
             Frm.lstActions.DataSource = new List<string>(Actions);
             ShowDialogOf(Frm);
+        }
+
+        /// <summary>A user-defined waypoint at a radial and distance from the current item (else the route's first).</summary>
+        public void DrawUsrDefinedWaypoint()
+        {
+            clsMapItem RefItem = PPSData.FastroutingData.Common.CurrentItem ?? FastroutingData.StartData.RouteObjects?.Items?.FirstOrDefault();
+            if (RefItem == null) return;
+            ShowDialogOf(new frmDrawUsrDefinedWaypoint { RefItem = RefItem, ItemId = RefItem.Id });
         }
 
         /// <summary>The weather and NOTAMs of an airport, from the web services.</summary>
