@@ -196,4 +196,35 @@ namespace SelnoTix.Tests
             }
         }
     }
+
+    /// <summary>034: the aircraft of a flight checked before its calculation.</summary>
+    public class AircraftValidatorTests : IClassFixture<DomainInstallationFixture>
+    {
+        // An aircraft whose max takeoff mass lies above the highest weight limit of its cruise
+        // profile is rejected (the flight's validation only warns about it); a higher limit passes.
+        [Fact]
+        public void AircraftHeavierThanItsCruiseWeightLimitIsRejected()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var fl350 = new SelnoTix.Utility.ASUnits.ASISAPoint(new SelnoTix.Utility.ASUnits.Pressure.ASFeetFlightLevel(350), 0);
+            var cruise = new EAircraftCruiseProfile();
+            cruise.WeightLimits.SetWeightLimit(fl350, SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(70000));
+            var type = new EAircraftType { MaxTakeOffMass = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(79000) };
+            type.ClimbProfileList.Add(new EAircraftClimbProfile());
+            type.CruiseProfileList.Add(cruise);
+            type.DescendProfileList.Add(new EAircraftDescendProfile());
+            var state = (EAircraftState)new EAircraft { Name = "OY-ABC", Type = type }.CreateStateObject();
+            state.CurrentCruiseProfile = cruise;
+            var spec = new EFlightSpecification(user, Guid.Empty) { AircraftState = state };
+
+            Assert.False(AircraftValidator.ValidateAircraft(spec).HasErrors);
+            var result = AircraftValidator.ValidateAircraftMaxTakeoffMassAndCruiseWeightLimit(spec, SelnoTix.Utility.ASErrorHandling.SeverityLevel.Error);
+            Assert.True(result.HasErrors);
+            Assert.Contains("OY-ABC (Max takeoff mass 174165 lbs is above the highest cruise weight limit 154324 lbs)", result.ErrorMessage);
+            Assert.False(FlightCalculationValidator.ValidateFlightSpecification(spec).HasErrors);
+
+            cruise.WeightLimits.SetWeightLimit(fl350, SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(80000));
+            Assert.False(AircraftValidator.ValidateAircraftMaxTakeoffMassAndCruiseWeightLimit(spec, SelnoTix.Utility.ASErrorHandling.SeverityLevel.Error).HasErrors);
+        }
+    }
 }

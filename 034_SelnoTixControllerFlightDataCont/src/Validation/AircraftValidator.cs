@@ -13,7 +13,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation {
     /// Checks, in order, that the specification has an aircraft with a type, non-empty climb,
     /// cruise and descent profiles, and a positive max takeoff mass; the first failure is returned.
     /// </summary>
-    public class AircraftValidator {
+    public partial class AircraftValidator {
         public static FlightCalculationValidationResult ValidateAircraft(EFlightSpecification flightSpec) {
             if (flightSpec == null) {
                 return FlightCalculationValidationResult.GetErrorResult("Missing Flight specification", ValidationErrorType.Aircraft, SeverityLevel.ERROR);
