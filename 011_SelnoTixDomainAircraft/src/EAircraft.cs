@@ -196,7 +196,7 @@ namespace SelnoTix.Domain.Aircraft
 	/// <summary>
 	/// The structural items of a configuration, each made from its specification.
 	/// </summary>
-	public partial class EStructure
+	public partial class EStructure : IEStructure
 	{
 		public EStructure()
 		{
@@ -234,7 +234,7 @@ namespace SelnoTix.Domain.Aircraft
 	{
 	}
 
-	public partial class EPaxCompartmentList : List<EPaxCompartment>
+	public partial class EPaxCompartmentList : List<EPaxCompartment>, IEPaxCompartmentList
 	{
 	}
 }

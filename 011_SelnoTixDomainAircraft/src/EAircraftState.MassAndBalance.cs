@@ -12,6 +12,8 @@ namespace SelnoTix.Domain.Aircraft
 	/// </summary>
 	public partial class EAircraftState
 	{
+		IEStructure IEAircraftState.Structure => Structure;
+
 		public ASMass DryEmptyMass => CurrentConfiguration?.BasicMass;
 
 		public double DryEmptyArm => CurrentConfiguration?.DryArm?.BaseValue ?? 0;
@@ -65,6 +67,9 @@ namespace SelnoTix.Domain.Aircraft
 
 	public partial class EStructure
 	{
+		IEPaxCompartmentList IEStructure.PaxCompartmentList => PaxCompartmentList;
+		IECrewCompartmentList IEStructure.CrewCompartmentList => CrewCompartmentList;
+
 		public IEnumerable<EStructuralItem> GetAllItems()
 		{
 			return CargoCompartmentList.Cast<EStructuralItem>().Concat(CrewCompartmentList).Concat(FuelTankList).Concat(PaxCompartmentList);
@@ -93,6 +98,9 @@ namespace SelnoTix.Domain.Aircraft
 		private bool standardLuggageEnabled;
 
 		public IEWeightParameters WeightParameters { get; set; }
+
+		/// <summary>A mix of passenger types once any compartment holds a standard load.</summary>
+		public PaxLoadType PaxCompartmentLoadType => this.Any(c => c.PaxLoad is EStandardPaxLoad) ? PaxLoadType.PaxMix : PaxLoadType.NoPax;
 
 		public bool StandardLuggageEnabled
 		{

@@ -6,5 +6,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     public interface IEAircraftState
     {
         IEAircraft Aircraft { get; }
+        IEStructure Structure { get; }
     }
 }
