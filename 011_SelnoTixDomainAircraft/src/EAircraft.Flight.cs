@@ -14,6 +14,16 @@ namespace SelnoTix.Domain.Aircraft
 		public List<IFMSProvider> FMSProviders { get; } = new List<IFMSProvider>();
 		public bool UseNJARCalculation { get; set; }
 		public bool HasCustomDataSet => !string.IsNullOrEmpty(CustomDataSetFolder);
+
+		/// <summary>
+		/// The flight log template texts (top, navigation, end, and the reduced-contingency-fuel
+		/// top and end), as the template handling loads them from the files the aircraft names.
+		/// </summary>
+		public IEnumerable<string> TemplateTopText { get; set; }
+		public IEnumerable<string> TemplateNavText { get; set; }
+		public IEnumerable<string> TemplateEndText { get; set; }
+		public IEnumerable<string> TemplateRcfTopText { get; set; }
+		public IEnumerable<string> TemplateRcfEndText { get; set; }
 	}
 
 	public partial class EAircraftState

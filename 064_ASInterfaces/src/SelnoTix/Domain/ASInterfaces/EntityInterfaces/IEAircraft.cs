@@ -24,5 +24,10 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         bool UseEnRouteAlternate { get; }
         bool DisableAutomaticETOPSAddFuel { get; }
         IEAircraftState CreateStateObject();
+        IEnumerable<string> TemplateTopText { get; }
+        IEnumerable<string> TemplateNavText { get; }
+        IEnumerable<string> TemplateEndText { get; }
+        IEnumerable<string> TemplateRcfTopText { get; }
+        IEnumerable<string> TemplateRcfEndText { get; }
     }
 }
