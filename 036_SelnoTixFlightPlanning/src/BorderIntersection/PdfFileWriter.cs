@@ -138,7 +138,7 @@ namespace SelnoTix.FlightPlanning.BorderIntersection
       private static PdfPCell CreateHorizontalLine(int colSpan)
       {
          PdfPCell cell = new PdfPCell();
-         cell.BackgroundColor = BaseColor.BLACK;
+         cell.BackgroundColor = BaseColor.Black;
          cell.Colspan = colSpan;
          cell.FixedHeight = 1;
          return cell;

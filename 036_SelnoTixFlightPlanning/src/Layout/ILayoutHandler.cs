@@ -1,5 +1,3 @@
-using SelnoTix.Infrastructure.Logging;
-using SelnoTix.Logging.Domains;
 using System;
 using System.Linq;
 

@@ -59,7 +59,7 @@ namespace SelnoTix.FlightPlanning.Layout
                         // A case-insensitive name match against a read-only layout blocks saving;
                         // any other match only warns that the layout will be overwritten. The
                         // first match wins and ends the scan.
-                        NameClash = layout.IsReadOnly ? EValueClashStatus.ClashCannotWrite : EValueClashStatus.Clash;
+                        NameClash = layout.IsReadOnly ? EValueClashStatus.ClashCannotWrite : EValueClashStatus.ClashCanWrite;
                         return;
                     }
                 }

@@ -1,6 +1,5 @@
 namespace SelnoTix.FlightPlanning.Layout.DataModel
 {
-    using SelnoTix.Infrastructure.Logging;
 
     /// <summary>
     /// Exposes methods to handle file operations

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using SelnoTix.Domain.BorderIntersection.Entity;
+using SelnoTix.FlightPlanning.BorderIntersection;
+using SelnoTix.FlightPlanning.Layout;
+using SelnoTix.FlightPlanning.Layout.DataModel;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>036 flight planning: border intersection export, saved screen layouts.</summary>
+    public class FlightPlanningTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "h9fp" + Guid.NewGuid().ToString("N"));
+
+        public FlightPlanningTests() => Directory.CreateDirectory(_dir);
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        [Fact]
+        public void BorderIntersectionsExportToCsv()
+        {
+            var items = new[]
+            {
+                new BorderIntersectionItem { BorderIntersectionItemType = BorderIntersectionItemType.WayPoint, Position = new ASSphereCoord2D(55.6175, 12.656), ConnectionToNextItem = "UL1", EET = TimeSpan.FromMinutes(75), ETA = new DateTime(2026, 1, 1, 9, 5, 0), DistanceFromStart = 12.5 },
+                new BorderIntersectionItem { BorderIntersectionItemType = BorderIntersectionItemType.FIRIntersection, Position = new ASSphereCoord2D(56, 14), WayPoint = "", FIRICAOCode = "ESAA", CountryISO = "SE", CountryName = "Sweden", Permit = "P;1", DistanceFromStart = 80 },
+            };
+            var file = Path.Combine(_dir, "bi.csv");
+            CsvFileWriter.WriteCsvFile(file, items);
+            var lines = File.ReadAllLines(file);
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith("EET;ETA;Way point;Airway", lines[0]);
+            Assert.Equal("01:15;09:05;5537N01239E;UL1;5537N01239E;;;;12.50;", lines[1]);
+            // only an unnamed way point shows its position; a separator in a value is quoted
+            Assert.Equal("00:00;00:00;;;5600N01400E;SE;Sweden;ESAA;80.00;\"P;1\"", lines[2]);
+        }
+
+        [Fact]
+        public void SavedLayoutIsReadBackAndApplied()
+        {
+            var handler = new LayoutHandler(new LayoutsProvider(new FileIO(), _dir));
+            handler.SaveCapturedLayout("\uFEFF<RadDocking><Pane Name=\"Route\" /></RadDocking>", "Mine");
+
+            string applied = null;
+            var reopened = new LayoutHandler(new LayoutsProvider(new FileIO(), _dir));
+            reopened.LayoutReadyToApply += xml => applied = xml;
+            reopened.SetInitialLayout(800, 1200);
+            Assert.Equal("<RadDocking><Pane Name=\"Route\" /></RadDocking>", applied);
+            Assert.True(reopened.CanDeleteCurrentLayout());
+            Assert.Equal(new[] { "Default", "Mine" }, reopened.CreatePopupLoadLayoutViewModel().Layouts.Select(l => l.Name).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void LayoutOfAnotherVersionFallsBackToDefaultAndIsMovedAside()
+        {
+            File.WriteAllText(Path.Combine(_dir, "Old.xml"), "<Layout Name=\"Old\" Version=\"0\" IsReadOnly=\"false\" LatestActivation=\"2026-01-01T00:00:00Z\"><![CDATA[<x/>]]></Layout>");
+            string applied = "none";
+            var handler = new LayoutHandler(new LayoutsProvider(new FileIO(), _dir));
+            handler.LayoutReadyToApply += xml => applied = xml;
+            handler.SetActiveLayout("Old");
+            Assert.Equal("none", applied);
+            Assert.False(File.Exists(Path.Combine(_dir, "Old.xml")));
+            Assert.True(File.Exists(Path.Combine(_dir, "Old.bakXML")));
+        }
+    }
+}
