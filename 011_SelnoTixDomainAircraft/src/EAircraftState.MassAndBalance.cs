@@ -70,6 +70,16 @@ namespace SelnoTix.Domain.Aircraft
 		IEPaxCompartmentList IEStructure.PaxCompartmentList => PaxCompartmentList;
 		IECrewCompartmentList IEStructure.CrewCompartmentList => CrewCompartmentList;
 
+		internal static ASMass Sum(IEnumerable<EStructuralItem> items)
+		{
+			ASMass total = ASMass.Create();
+			foreach (EStructuralItem item in items)
+			{
+				total += item.calculateWeight();
+			}
+			return total;
+		}
+
 		public IEnumerable<EStructuralItem> GetAllItems()
 		{
 			return CargoCompartmentList.Cast<EStructuralItem>().Concat(CrewCompartmentList).Concat(FuelTankList).Concat(PaxCompartmentList);
@@ -121,15 +131,7 @@ namespace SelnoTix.Domain.Aircraft
 			}
 		}
 
-		public ASMass TotalWeight()
-		{
-			ASMass total = ASMass.Create();
-			foreach (EPaxCompartment compartment in this)
-			{
-				total += compartment.calculateWeight();
-			}
-			return total;
-		}
+		public ASMass TotalWeight => EStructure.Sum(this);
 
 		private ASMass PaxWeight(EPaxLoad load)
 		{
@@ -151,5 +153,15 @@ namespace SelnoTix.Domain.Aircraft
 		{
 			return CustomWeight == null ? Weight : Weight + CustomWeight;
 		}
+	}
+
+	public partial class ECrewCompartmentList
+	{
+		public ASMass TotalWeight => EStructure.Sum(this);
+	}
+
+	public partial class ECargoCompartmentList
+	{
+		public ASMass TotalWeight => EStructure.Sum(this);
 	}
 }
