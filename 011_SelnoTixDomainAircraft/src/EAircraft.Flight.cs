@@ -1,4 +1,5 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,18 @@ namespace SelnoTix.Domain.Aircraft
 		public List<IFMSProvider> FMSProviders { get; } = new List<IFMSProvider>();
 		public bool UseNJARCalculation { get; set; }
 		public bool HasCustomDataSet => !string.IsNullOrEmpty(CustomDataSetFolder);
+
+		/// <summary>
+		/// The true airspeed in knots of the first cruise profile at the flight level (ISA 0, at
+		/// its heaviest weight); 0 without a cruise profile.
+		/// </summary>
+		public int GetCruiseSpeed(int flightLevel)
+		{
+			EAircraftCruiseProfile profile = (Type as EAircraftType)?.CruiseProfileList.OfType<EAircraftCruiseProfile>().FirstOrDefault(p => !p.IsExtops);
+			ASMass weight = profile?.GetWeights().OrderByDescending(w => w.InPounds()).FirstOrDefault();
+			IECruisePerformance performance = weight == null ? null : profile.GetPerformanceData(weight, new SelnoTix.Utility.ASUnits.ASISAPoint(new SelnoTix.Utility.ASUnits.Pressure.ASFeetFlightLevel(flightLevel), 0));
+			return performance == null ? 0 : (int)System.Math.Round(performance.Speed.InNauticalMiles());
+		}
 
 		/// <summary>
 		/// The flight log template texts (top, navigation, end, and the reduced-contingency-fuel

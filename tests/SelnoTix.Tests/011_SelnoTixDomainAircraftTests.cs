@@ -94,19 +94,19 @@ namespace SelnoTix.Tests
             Assert.Throws<ASAircraftException>(() => MACAdapterFactory.Instance.GetAdapter(null));
         }
 
-        private static EAircraftType LoadPatched(Action<byte[]> patch)
+        private static EAircraft LoadPatched(Action<byte[]> patch)
         {
             string dir = WriteAC6("OYABC"), file = Path.Combine(dir, "OYABC.AC6");
             var b = File.ReadAllBytes(file);
             patch(b);
             File.WriteAllBytes(file, b);
-            return (EAircraftType)MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir)).GetData("OYABC").Type;
+            return (EAircraft)MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(dir)).GetData("OYABC");
         }
 
         [Fact]
         public void CruiseProfilesReadOnTheClimbFlightLevelsAndAMachIndexInterpolatesBetweenThem()
         {
-            var type = LoadPatched(b =>
+            var aircraft = LoadPatched(b =>
             {
                 void S(int i, string t) => Encoding.ASCII.GetBytes(t).CopyTo(b, i);
                 void H(int i, short v) => BitConverter.GetBytes(v).CopyTo(b, i);
@@ -115,7 +115,9 @@ namespace SelnoTix.Tests
                 S(11012, "LRC"); S(11039, "74"); H(11099, 400); H(11139, 440); F(11113, 5000f); F(11153, 4000f);
                 S(12012, "HSC"); S(12039, "80"); H(12099, 420); H(12139, 480); F(12113, 6000f); F(12153, 5000f);
             });
+            var type = (EAircraftType)aircraft.Type;
             Assert.Equal(new[] { "LRC", "HSC" }, type.CruiseProfileList.Select(p => p.Name));
+            Assert.Equal(420, aircraft.GetCruiseSpeed(200));
             Assert.Equal(new[] { 100, 300 }, type.ClimbProfileList.Single().GetDefinedFlightLevels().Select(l => l.Level));
 
             var profile = type.CruiseProfileList.CreateInterpolatedProfile(77);
@@ -130,11 +132,11 @@ namespace SelnoTix.Tests
         [Fact]
         public void CrewTakeTheRolesOfTheirTypeAndPassengersAreSeatedByCompartment()
         {
-            var type = LoadPatched(b =>
+            var type = (EAircraftType)LoadPatched(b =>
             {
                 Encoding.ASCII.GetBytes("ROW1-5").CopyTo(b, 3099); BitConverter.GetBytes((short)10).CopyTo(b, 3107);
                 Encoding.ASCII.GetBytes("ROW6-9").CopyTo(b, 3143); BitConverter.GetBytes((short)20).CopyTo(b, 3151);
-            });
+            }).Type;
             var structure = new EStructure(type.ConfigurationList.Single());
             structure.CrewCompartmentList.AddCrewByType(new SelnoTix.Domain.Crew.ECrewMember { CrewMemberID = "JD" }, CrewType.Captain);
             Assert.Equal("JD", structure.CrewCompartmentList.GetCrewByType(CrewType.eCaptain).Single().CrewMember.CrewMemberID);

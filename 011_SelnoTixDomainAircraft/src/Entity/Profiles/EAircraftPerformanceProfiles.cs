@@ -149,6 +149,8 @@ namespace SelnoTix.Domain.Aircraft
 
 		public int Index { get; set; }
 		public int CruiseProfileId => Id;
+		/// <summary>The ETOPS profiles are those from 7 on.</summary>
+		public bool IsExtops => Id >= 7;
 		public EWeightLimitationList WeightLimits { get; set; }
 		IEWeightLimitationList IEAircraftCruiseProfile.WeightLimits => WeightLimits;
 		public DepressurizationDescent DepressurizationDescent { get; set; }

@@ -24,6 +24,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         bool UseEnRouteAlternate { get; }
         bool DisableAutomaticETOPSAddFuel { get; }
         IEAircraftState CreateStateObject();
+        int GetCruiseSpeed(int flightLevel);
         IEnumerable<string> TemplateTopText { get; }
         IEnumerable<string> TemplateNavText { get; }
         IEnumerable<string> TemplateEndText { get; }

@@ -5,6 +5,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         int Id { get; }
         int Index { get; }
         string Name { get; }
+        bool IsExtops { get; }
         IEWeightLimitationList WeightLimits { get; }
     }
 }

@@ -17,6 +17,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         ASMass MaxZeroFuelMass { get; }
         ASMass MaxRampMass { get; }
         ASLength MinRunwayLength { get; }
+        short LimitOAT { get; }
         Aircraft.AircraftFuelType FuelType { get; }
     }
 }
