@@ -137,6 +137,12 @@ namespace SelnoTix.NavigationDatabase.Entity
 
         public VHFType Type { get; private set; }
 
+        /// <summary>ARINC 424 navaid class letters of the NAV2 row (power, range), its additional information code and the
+        /// identifier of a collocated navaid.</summary>
+        public string PowerRange { get; set; }
+        public string AdditionalInfo { get; set; }
+        public string Collocation { get; set; }
+
         public bool isVOR
         {
             get { return Type == VHFType.VOR || Type == VHFType.VORDME || Type == VHFType.VORTAC; }
@@ -158,6 +164,9 @@ namespace SelnoTix.NavigationDatabase.Entity
     public class ENDBNavaid : ENAV
     {
         public ENDBNavaid(int id, EPoint point) : base(id, point) { }
+
+        /// <summary>ARINC 424 NDB class letters of the NAV2 row (type, power, weather broadcast, collocation).</summary>
+        public string NavAidClass { get; set; }
 
         public double FrequencyValue
         {

@@ -15,6 +15,7 @@ namespace NavDatabaseViewer
             User = user;
             NavRepo = navRepo;
             Airports = new AirportsViewModel(this, navRepo, additionalDistances);
+            Navaids = new NavaidsViewModel(this, navRepo);
             Airways = new AirwaysViewModel(this, navRepo);
         }
 
@@ -23,6 +24,8 @@ namespace NavDatabaseViewer
         public NavigationRepository NavRepo { get; private set; }
 
         public AirportsViewModel Airports { get; private set; }
+
+        public NavaidsViewModel Navaids { get; private set; }
 
         public AirwaysViewModel Airways { get; private set; }
     }
