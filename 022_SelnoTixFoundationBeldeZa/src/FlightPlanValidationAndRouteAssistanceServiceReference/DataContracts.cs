@@ -158,8 +158,8 @@ namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServ
         public int DinghiesCapacity { get; set; }
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=7)]
         public string DinghiesColor { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=8)]
-        public string DinghiesCovered { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=8)]
+        public bool DinghiesCovered { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

@@ -353,7 +353,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
 			edtoATCInfo.DinghiesCapacity = iDinghiesCapacity;
 
 			edtoATCInfo.DinghiesColor = aircraft.ATCInfo.DinghyColor;
-			edtoATCInfo.DinghiesCovered = aircraft.ATCInfo.Cover;
+			edtoATCInfo.DinghiesCovered = aircraft.ATCInfo.Cover == "Y";
 
 			int inumDinghies;
 			int.TryParse(aircraft.ATCInfo.NumberOfDinggues, out inumDinghies);

@@ -10,7 +10,6 @@ using System.Windows.Input;
 
 using SelnoTix.Applications.ICAOFlightPlanningLite.Enums;
 
-using SelnoTix.Foundation.ASDesignPatterns;
 using SelnoTix.Utility.ASErrorHandling;
 
 using System.ComponentModel;
@@ -21,12 +20,10 @@ using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceR
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using System.IO;
 using Telerik.Windows.Controls;
-using Infrastructure_v_0_3.Utility;
 using SelnoTix.UIUtilities.ASMessageBox;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
-using SelnoTix.Domain.Airport.Entity;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Domain.Airport.Validation;
 using Selnotix.Domain.Item18;
@@ -43,14 +40,12 @@ using SelnoTix.UIUtilities.ASOtherInfoSelector;
 using SelnoTix.UIUtilities.ASAirportSelector;
 using System.Resources;
 using SelnoTix.FlightPlanningViewBaseClasses.Utility;
-using SelnoTix.Foundation.ASConfigurations;
 using SelnoTix.Domain.ASFlight.Entity.FlightValidation;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.FlightPlanning;
 using SelnoTix.FlightPlanning.Extensions;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
-using SelnoTix.Domain.ASAviationCodes;
 using SelnoTix.Applications.ICAOFlightPlanningLite.Views;
 using SelnoTix.UIUtilities.ASChildWindowBase;
 
@@ -240,7 +235,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                 {
                     Key = "DOF",
                     Text = DepartureDate.ToString("yyMMdd"),
-                    Source = Item18Sources.Unknown
+                    Source = Item18Sources.Unspecified
                 };
                 m_FlightSpec.ATCData.ATCOtherItemFieldList.ATCOtherItemFields.Add(dofItem);
             }
@@ -886,7 +881,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
         {
             get
             {
-                return AssociatedUser ?? Foundation.ASConfigurations.ASConfiguration.EApplication.DefaultUserInstance.User;
+                return AssociatedUser ?? global::ASConfiguration.EApplication.DefaultUserInstance.User;
             }
         }
 
@@ -1349,7 +1344,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                             {
                                 Key = "ALTN",
                                 Text = remainingText,
-                                Source = Item18Sources.Unknown
+                                Source = Item18Sources.Unspecified
                             });
                 }
             }
@@ -1408,7 +1403,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                         altText = altField;
 
                     m_FlightSpec.ATCData.ATCOtherItemFieldList.ATCOtherItemFields.Add(
-                        new EDTOATCOtherItemField { Key = "ALTN", Text = altText, Source = Item18Sources.Unknown });
+                        new EDTOATCOtherItemField { Key = "ALTN", Text = altText, Source = Item18Sources.Unspecified });
                 }
                 UpdateOtherInfoCodeFromFlightSpec();
             }
@@ -1435,7 +1430,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                     {
                         Key = airportFieldName,
                         Text = airportText,
-                        Source = Item18Sources.Unknown
+                        Source = Item18Sources.Unspecified
                     });
             }
 
@@ -2206,7 +2201,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
             m_FlightTimes = new EDTOFlightTimes();
             m_FlightLog = new EDTOFlightLog() { FlightSpecification = m_FlightSpec, FlightTimes = m_FlightTimes };
             // Falls back to the default application user when none is attached.
-            ASInterfaces.UserInterfaces.IUser user = (this.User == null) ? Foundation.ASConfigurations.ASConfiguration.EApplication.DefaultUserInstance.User : this.User;
+            ASInterfaces.UserInterfaces.IUser user = (this.User == null) ? global::ASConfiguration.EApplication.DefaultUserInstance.User : this.User;
             m_FlightSpec.UserName = user.UserName.UserName;
             m_FlightSpec.AccountICAO = user.CurrentAccount.ICAO_ID;
             m_FlightSpec.User = new EDTOUser
@@ -2324,7 +2319,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                         var pos = m_FlightSpec.DepartureAirport.Position;
                         // Elevation is rounded to a whole number.
                         int? elevation = Convert.ToInt32(pos.Elevation);
-                        var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation);
+                        var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation.Value);
                         ((EAirport)m_otherDepAirport).SetPosition(geoCoordinates);
                     }
                     m_SelectedDepAirport = new NewAirportDisplayItem() { Airport = m_otherDepAirport };
@@ -2346,7 +2341,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                     {
                         var pos = m_FlightSpec.DestinationAirport.Position;
                         int? elevation = Convert.ToInt32(pos.Elevation);
-                        var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation);
+                        var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation.Value);
                         ((EAirport)m_otherDestAirport).SetPosition(geoCoordinates);
                     }
                     m_SelectedDestAirport = new NewAirportDisplayItem() { Airport = m_otherDestAirport };
@@ -2506,8 +2501,8 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
 
         private void InitializeImages()
         {
-            m_bigValidationSuccessIcon = BitmapLoader.Instance.Load("Validation_OK.ico");
-            m_bigValidationFailureIcon = BitmapLoader.Instance.Load("Validation_Failed.ico");
+            m_bigValidationSuccessIcon = (BitmapImage)BitmapLoader.Instance.Load("Validation_OK.ico");
+            m_bigValidationFailureIcon = (BitmapImage)BitmapLoader.Instance.Load("Validation_Failed.ico");
 
             m_smallValidationSuccessIcon = new System.Windows.Controls.Image
             {
