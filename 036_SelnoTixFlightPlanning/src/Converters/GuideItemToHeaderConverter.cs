@@ -18,9 +18,9 @@ namespace SelnoTix.FlightPlanning.Converters
          var val = (GuideItemTypes)value;
          switch (val)
          {
-            case GuideItemTypes.Flight:
+            case GuideItemTypes.FlightData:
                return Strings.FlightView_ItemHeader_Flight;
-            case GuideItemTypes.Routegeneration:
+            case GuideItemTypes.Route:
                return Strings.FlightView_ItemHeader_RouteData;
             case GuideItemTypes.Crew:
                return Strings.FlightView_ItemHeader_Crew;
@@ -28,7 +28,7 @@ namespace SelnoTix.FlightPlanning.Converters
                return Strings.FlightView_ItemHeader_Fuel;
             case GuideItemTypes.MassAndBalance:
                return Strings.FlightView_ItemHeader_MassAndBalance;
-            case GuideItemTypes.BorderIntersectionFiles:
+            case GuideItemTypes.BorderIntersection:
                return Strings.FlightView_ItemHeader_BorderIntersection;
             case GuideItemTypes.Dispatch:
                return Strings.FlightView_ItemHeader_Dispatch;

@@ -101,13 +101,13 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // change.
                 switch (value)
                 {
-                    case ValidationState.Default:
+                    case ValidationState.NotSet:
                         DisplayImage = DefaultImage;
                         break;
-                    case ValidationState.Incomplete:
+                    case ValidationState.AwatingInput:
                         DisplayImage = NotCompletedImage;
                         break;
-                    case ValidationState.Correct:
+                    case ValidationState.Ok:
                         DisplayImage = CompletedImage;
                         break;
                     case ValidationState.Error:

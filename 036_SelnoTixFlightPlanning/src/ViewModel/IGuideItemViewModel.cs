@@ -1,10 +1,8 @@
 namespace SelnoTix.FlightPlanning.ViewModel
 {
-    using Infrastructure.Logging;
     using FlightPlanningViewBaseClasses.Enums;
     using FlightPlanningViewBaseClasses.Interface;
     using System;
-    using SelnoTix.Logging.Domains;
 
     public interface IGuideItemViewModel
     {
