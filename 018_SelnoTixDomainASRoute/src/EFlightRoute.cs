@@ -111,6 +111,9 @@ namespace SelnoTix.Domain.ASRoute
         public ASMoney RouteTotalCost { get; set; }
         public ASMoney RouteTotalFlightCost { get; set; }
         public bool RouteCalculationSucceeded { get; set; }
+        /// <summary>Trip fuel and time of the PDP route (set on PDP routes by the FLT loader and the PDP calculation)</summary>
+        public EPDPFuelPackage PDPFuelPackage { get; set; }
+        public EPDPTimePackage PDPTimePackage { get; set; }
         public List<IMainlogWaypoint> RouteWaypoints { get; set; }
 
         public string CalculatedATCRoute

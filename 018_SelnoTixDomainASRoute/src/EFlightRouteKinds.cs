@@ -38,8 +38,6 @@ namespace SelnoTix.Domain.ASRoute
         }
 
         public string OriginalATCRoute { get; }
-        public EPDPFuelPackage PDPFuelPackage { get; set; }
-        public EPDPTimePackage PDPTimePackage { get; set; }
 
         public string GetOriginalATCRouteWithoutSIDSTAR()
         {
@@ -67,6 +65,8 @@ namespace SelnoTix.Domain.ASRoute
     public class EPDPFuelPackage
     {
         public ASMass TripFuel { get; set; }
+        /// <summary>The actual fuel of the PDP baseline calculation, the fuel a PDP candidate is calculated with</summary>
+        public ASMass BaseLineActualFuel { get; set; }
     }
 
     public class EPDPTimePackage
@@ -83,6 +83,11 @@ namespace SelnoTix.Domain.ASRoute
         public TimeSpan? Duration { get; set; }
         public ASMass Fuel { get; set; }
         public string Information { get; set; }
+        /// <summary>Flight rules and point before and after the stay (FLT STAY line: from IFR/VFR, from, to IFR/VFR, to)</summary>
+        public Entity.EATCRouteItem FromIFRVFR { get; set; }
+        public Entity.EATCRouteItem From { get; set; }
+        public Entity.EATCRouteItem ToIFRVFR { get; set; }
+        public Entity.EATCRouteItem To { get; set; }
 
         /// <summary>The stay as written in the ATC route, e.g. "STAY1/0130"</summary>
         public string ShortStayString => "STAY" + StayNumber + "/" + (Duration ?? TimeSpan.Zero).ToString("hhmm");

@@ -81,6 +81,8 @@ namespace SelnoTix.NavigationDatabase.Interfaces
         IAirport Airport { get; }
         ESIDSTARMultiPartPath Path { get; }
         ASLength Distance { get; }
+        double? AdditionalDistance { get; set; }
+        bool IsLastPartManualTermination { get; }
         ASLength GetIntermediateDistance(ESIDSTARPoint point);
         bool HasPartsStartingAt(string pointIdentifier);
         bool IsFirstPartApproachTransition();

@@ -81,6 +81,19 @@ namespace SelnoTix.NavigationDatabase.Route
 
         public IAirport Airport { get { return SidStar.Airport; } }
 
+        /// <summary>The user's additional distance (NM) flown on this procedure, null when none is set.</summary>
+        public double? AdditionalDistance { get; set; }
+
+        /// <summary>The path's last part ends in radar vectors (manual termination) rather than at a fix.</summary>
+        public bool IsLastPartManualTermination
+        {
+            get
+            {
+                var last = Path.Paths.LastOrDefault();
+                return last != null && last.Part != null && last.Part.ByATCOnly == ByATCType.ByRadarOnly;
+            }
+        }
+
         /// <summary>Length of the path (NM based).</summary>
         public virtual ASLength Distance
         {

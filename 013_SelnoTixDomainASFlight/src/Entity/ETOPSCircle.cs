@@ -4,15 +4,6 @@ using SelnoTix.Utility.ASUnits.Length;
 
 namespace SelnoTix.Domain.ASFlight.Entity
 {
-    /// <summary>The role of an ETOPS circle: entry, exit, alternate (from the certification) or custom.</summary>
-    public enum TypeOfETOPSCircle
-    {
-        EntryETOPSCircle,
-        ExitETOPSCircle,
-        AltETOPSCircle,
-        CustomCircle
-    }
-
     /// <summary>
     /// A circle around an ETOPS airport: its radius as a distance or a flight time, and whether it
     /// is drawn on the crew briefing (CB) and on the map.

@@ -30,6 +30,20 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
             return Math.Max(thousands, eastbound ? 3 : 4) * 10;
         }
 
+        /// <summary>
+        /// The flight level to calculate a leg with: the level asked for, or without one (0 or less)
+        /// the initial level of the leg; a leg that does not end at the destination counts as one to
+        /// an alternate.
+        /// </summary>
+        public static int CalculateFlightLevel(EFlightSpecification flightSpec, IAirport from, IAirport to, int flightLevel)
+        {
+            if (flightLevel > 0 || from?.Position == null || to?.Position == null)
+            {
+                return flightLevel;
+            }
+            return GetInitialFlightlevel(flightSpec, from, to, !ReferenceEquals(to, flightSpec?.DestinationAirport));
+        }
+
         /// <summary>Initial great-circle course in degrees (0-360).</summary>
         private static double Course(ISphericalCoordinate from, ISphericalCoordinate to)
         {

@@ -184,7 +184,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
 
                 // A departure or destination that is not an EAirportRoutePart fails the cast here
                 // and ends in the catch below.
-                IATCRouteResolverResult atcRouteResolverResult = resolver.ResolveAtcRoute(((EAirportRoutePart)flightRoute.DepartureAirport).Airport.Identifier, ((EAirportRoutePart)flightRoute.DestinationAirport).Airport.Identifier, routeString, flightRoute.FlightLevel, sidStarInfo);
+                var atcRouteResolverResult = resolver.ResolveAtcRoute(((EAirportRoutePart)flightRoute.DepartureAirport).Airport.Identifier, ((EAirportRoutePart)flightRoute.DestinationAirport).Airport.Identifier, routeString, flightRoute.FlightLevel, sidStarInfo);
                 IEnumerable<EAirspace> firList = resolver.GetFirListFromResolvedRoute(dateTime, atcRouteResolverResult);
                 flightRoute.SetResolvedAtcRoute(atcRouteResolverResult.ResolvedRoute, firList);
             }

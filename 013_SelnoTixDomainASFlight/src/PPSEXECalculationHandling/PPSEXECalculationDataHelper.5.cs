@@ -405,7 +405,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
         }
 
         private IPPS8NavLookupService GetNavLookup(DateTime dateTime, IUser user) {
-            return NavLookup.NavLookupService.Instance(dateTime, user);
+            return global::NavLookup.NavLookupService.Instance(dateTime, user);
         }
 
         /// <summary>

@@ -24,7 +24,9 @@ namespace ConfigurationUtilities
             }
         }
 
-        public static PPS8Configuration GetConfiguration(IUser user)
+        public static PPS8Configuration GetConfiguration(IUser user) => GetConfiguration(user.CurrentAccount);
+
+        public static PPS8Configuration GetConfiguration(IAccount user)
         {
             return new PPS8Configuration
             {
@@ -51,9 +53,11 @@ namespace ConfigurationUtilities
                 .WithProhibitedAreas(file.ProhibitedAreas).WithWarningAreas(file.WarningAreas);
         }
 
-        private static T Read<T>(IUser user, string fileName) where T : new()
+        private static T Read<T>(IUser user, string fileName) where T : new() => Read<T>(user.CurrentAccount, fileName);
+
+        private static T Read<T>(IAccount account, string fileName) where T : new()
         {
-            var dir = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.CompanySettings, user.CurrentAccount).Path;
+            var dir = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.CompanySettings, account).Path;
             var path = Path.Combine(dir, fileName);
             return File.Exists(path) ? JsonConvert.DeserializeObject<T>(File.ReadAllText(path)) ?? new T() : new T();
         }

@@ -9,11 +9,11 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightSpecification
     {
         public EPassThroughData(string key, string value)
         {
-            Key = key;
+            KeyName = key;
             Value = value;
         }
 
-        public string Key { get; }
+        public string KeyName { get; }
         public string Value { get; }
     }
 
