@@ -36,7 +36,7 @@ namespace SelnoTix.Tests
             var log = new byte[150000];
             new Random(37).NextBytes(log);
             File.WriteAllBytes(Path.Combine(logs, "FlightPlanningSystem", "FlightPlanningSystem.log"), log);
-            var settings = FlightPlanningSystem.Properties.Settings.Default;
+            var settings = global::FlightPlanningSystem.Properties.Settings.Default;
             string oldLogs = settings.LogFilePath, oldUrl = PPS2CBSettings.HTTPPath;
             settings.LogFilePath = logs;
             PPS2CBSettings.HTTPPath = _ws.Url;
