@@ -1,6 +1,5 @@
 using ASConfiguration;
 using ASInterfaces.UserInterfaces;
-using BeldeZa.Interfaces;
 using SelnoTix.Business.Configuration;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.FlightPlanningSystem.IPC;
@@ -29,6 +28,7 @@ using GalaSoft.MvvmLight.Threading;
 using Unity;
 using MessageBox = System.Windows.MessageBox;
 using MessageBoxImage = SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage;
+using Settings = FlightPlanningSystem.Properties.Settings;
 
 namespace FlightPlanningSystem
 {
@@ -230,7 +230,7 @@ namespace FlightPlanningSystem
                 {
                     DispatcherUnhandledException += Current_DispatcherUnhandledException;
                     AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
-                    TaskScheduler.UnobservedTaskException += TaskScheduler_UnhandledException;
+                    System.Threading.Tasks.TaskScheduler.UnobservedTaskException += TaskScheduler_UnhandledException;
                 }
                 // Raises Startup, which runs Application_Startup only in the instance that owns
                 // the mutex.

@@ -569,7 +569,7 @@ namespace FlightPlanningSystem.ViewModel
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.DefaultExt = ".fplx";
             dialog.Filter = "PPS Draft Flights|*.fplx";
-            dialog.Title = FlightPlanningSystem.StringResources.RibbonStringResources.Ribbon_DraftFlight_OpenDialogTitle;
+            dialog.Title = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DraftFlight_OpenDialogTitle;
 
             bool? result = dialog.ShowDialog();
             // ShowDialog returns null or false when the dialog is cancelled; only true opens the

@@ -269,7 +269,7 @@ namespace FlightPlanningSystem.ViewModel
 				{
 					eFlightSpecification.FlightRoute = eFlightSpecification.DestinationFlightRouteController.CreateFlightRoute(eFlightSpecification.FlightRules, newRoute);
 				}
-				eFlightSpecification.AircraftState = eAircraft.CreateStateObject();
+				eFlightSpecification.AircraftState = eAircraft.CreateStateObject() as EAircraftState;
 				EditFlight(eFlightSpecification);
 			}
 			catch (InvalidOperationException exception)

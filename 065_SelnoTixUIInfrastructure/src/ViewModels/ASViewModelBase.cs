@@ -22,5 +22,12 @@ namespace SelnoTix.UIInfrastructure.ViewModels
         {
             return true;
         }
+
+        /// <summary>
+        /// Called by the window that shows this view model when it is about to close.
+        /// </summary>
+        public virtual void OnClosing()
+        {
+        }
     }
 }
