@@ -114,6 +114,8 @@ namespace SelnoTix.Domain.ASRoute
         /// <summary>Trip fuel and time of the PDP route (set on PDP routes by the FLT loader and the PDP calculation)</summary>
         public EPDPFuelPackage PDPFuelPackage { get; set; }
         public EPDPTimePackage PDPTimePackage { get; set; }
+        /// <summary>The route's overflight charges per FIR and country</summary>
+        public List<ERouteOverflightCost> RouteOverflightCosts { get; set; }
         public List<IMainlogWaypoint> RouteWaypoints { get; set; }
 
         public string CalculatedATCRoute

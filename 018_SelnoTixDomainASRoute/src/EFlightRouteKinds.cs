@@ -69,6 +69,14 @@ namespace SelnoTix.Domain.ASRoute
         public ASMass BaseLineActualFuel { get; set; }
     }
 
+    /// <summary>The overflight charge of one FIR on the route, with the country it belongs to</summary>
+    public class ERouteOverflightCost
+    {
+        public string FIR { get; set; }
+        public string Country { get; set; }
+        public SelnoTix.Utility.ASUnits.Currency.ASMoney Cost { get; set; }
+    }
+
     public class EPDPTimePackage
     {
         public ASTime TripTime { get; set; }
