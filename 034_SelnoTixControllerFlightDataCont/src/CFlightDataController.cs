@@ -1,0 +1,268 @@
+using System;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using ASInterfaces.UserInterfaces;
+using SelnoTix.Controller.DataController;
+using SelnoTix.Domain.Aircraft;
+using SelnoTix.Domain.ASFlight.FlightLog;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.Crew;
+using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
+using SelnoTix.Utility.ASErrorHandling;
+using SelnoTix.Utility.ASUnits.ASMass;
+
+namespace SelnoTix.Controller.FlightDataController
+{
+    /// <summary>
+    /// Holds one flight specification and its calculated flight log for the views of a flight.
+    /// Changes of the flight go through the controller's state (idle, applying defaults, awaiting
+    /// the result); the controller announces them to its observers (the ASEvents below) and to the
+    /// .NET event handlers.
+    /// </summary>
+    public partial class CFlightDataController : CDataController, IFlightDataController, INotifyPropertyChanged
+    {
+        public static readonly IEvent FlightSpecificationChangedEvent = new ASEvent(nameof(FlightSpecificationChangedEvent));
+        public static readonly IEvent FlightLogChangedEvent = new ASEvent(nameof(FlightLogChangedEvent));
+        public static readonly IEvent RequestGuideItemValidation = new ASEvent(nameof(RequestGuideItemValidation));
+        public static readonly IEvent PDFPathChangedEvent = new ASEvent(nameof(PDFPathChangedEvent));
+        public static readonly IEvent PDFGenerationFailed = new ASEvent(nameof(PDFGenerationFailed));
+        public static readonly IEvent FlightLogReadyForPrint = new ASEvent(nameof(FlightLogReadyForPrint));
+
+        protected static readonly ASLog m_log = ASLogManager.Instance.GetLogger(typeof(CFlightDataController));
+
+        private readonly IFlightControllerStateFacotry m_StateFactory;
+        private EFlightSpecification m_FlightSpec;
+        private EFlightLog m_FlightLog;
+        private string m_LoadSheetFilePath;
+
+        public event EventHandler FlightSpecificationChanged;
+        public event EventHandler FlightLogChanged;
+        public event EventHandler CalculationStarted;
+        public event EventHandler CalculationEnded;
+        public event EventHandler CalculationError;
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>A controller of a new flight of the user, made by the given program version.</summary>
+        public CFlightDataController(IUser user, string ppsProgramVersion, bool initialise)
+            : this(new EFlightSpecification(user, Guid.Empty) { ApplicationVersion = ppsProgramVersion }, initialise)
+        {
+        }
+
+        /// <summary>A controller of an existing flight; its user is the flight's.</summary>
+        public CFlightDataController(EFlightSpecification flightSpec, bool initialise) : base(flightSpec.User, false)
+        {
+            foreach (IEvent raisedEvent in new[] { FlightSpecificationChangedEvent, FlightLogChangedEvent, RequestGuideItemValidation,
+                                                   PDFPathChangedEvent, PDFGenerationFailed, FlightLogReadyForPrint })
+            {
+                RegisterEvent(raisedEvent);
+            }
+            PPS8ProgramVersion = flightSpec.ApplicationVersion;
+            m_StateFactory = new DefaultFlightDataControllerStateFactory(this);
+            State = m_StateFactory.GetIdleState();
+            FlightSpec = flightSpec;
+            if (initialise)
+            {
+                initialiseData();
+            }
+        }
+
+        public string PPS8ProgramVersion { get; }
+
+        public FlightDataControllerState State { get; set; }
+
+        /// <summary>True from a change of a complete flight until its new flight log has come.</summary>
+        public bool IsAwaitingFlightCalculation => !(State is FlightDataControllerIdleState);
+
+        /// <summary>
+        /// The flight of the controller; a new one is followed for changes instead of the old one,
+        /// and the observers are told.
+        /// </summary>
+        public EFlightSpecification FlightSpec
+        {
+            get { return m_FlightSpec; }
+            set
+            {
+                if (ReferenceEquals(m_FlightSpec, value))
+                {
+                    return;
+                }
+                DeattachFlightSpecChanged();
+                m_FlightSpec = value;
+                if (m_FlightSpec != null)
+                {
+                    m_FlightSpec.PropertyChanged += FlightSpec_PropertyChanged;
+                }
+                OnPropertyChanged(nameof(FlightSpec));
+                RaiseFlightSpecChangedEvent();
+            }
+        }
+
+        /// <summary>The last calculated flight log of the flight, null before the first calculation.</summary>
+        public EFlightLog FlightLog
+        {
+            get { return m_FlightLog; }
+            set
+            {
+                m_FlightLog = value;
+                OnPropertyChanged(nameof(FlightLog));
+                State.HandleFlightLogChanged();
+            }
+        }
+
+        /// <summary>Stops following the changes of the flight (before it is handed on or closed).</summary>
+        public void DeattachFlightSpecChanged()
+        {
+            if (m_FlightSpec != null)
+            {
+                m_FlightSpec.PropertyChanged -= FlightSpec_PropertyChanged;
+            }
+        }
+
+        private void FlightSpec_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            State.HandleFlightSpecificationChanged(e);
+        }
+
+        public void RaiseFlightSpecChangedEvent()
+        {
+            NotifyObservers(FlightSpecificationChangedEvent, EventArgs.Empty);
+            FlightSpecificationChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void RaiseFlightLogChangedEvent()
+        {
+            NotifyObservers(FlightLogChangedEvent, EventArgs.Empty);
+            FlightLogChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Called in the applying state after a change of a complete flight: (re)starts the delay
+        /// after which the flight is calculated, so that a run of changes gives one calculation.
+        /// </summary>
+        public void ApplyDefaultValues()
+        {
+            m_StateFactory.ResetTimedAction();
+        }
+
+        /// <summary>
+        /// Asks for a calculation of a complete flight now: the flight goes through the applying
+        /// state as after a change.
+        /// </summary>
+        public void ConsiderCalculation()
+        {
+            if (FlightSpec != null && FlightSpec.IsValid && State is FlightDataControllerIdleState)
+            {
+                State = m_StateFactory.GetNextState();
+                ApplyDefaultValues();
+            }
+        }
+
+        /// <summary>
+        /// Calculates the flight log of the flight on a worker thread; the new log ends the
+        /// awaiting state. A failed calculation is logged, reported by CalculationError and
+        /// returns the controller to idle.
+        /// </summary>
+        public void PerformCalculation()
+        {
+            EFlightSpecification flightSpec = FlightSpec;
+            OnCalculationStarted();
+            Task.Run(() =>
+            {
+                try
+                {
+                    calculateFlightLog(flightSpec);
+                }
+                catch (Exception ex)
+                {
+                    m_log.CriticalError("Calculation of flight " + flightSpec.Gufi + " failed", ex);
+                    State = m_StateFactory.GetIdleState();
+                    OnCalculationError();
+                }
+                finally
+                {
+                    OnCalculationEnded();
+                }
+            });
+        }
+
+        /// <summary>Calculates and sets the flight log (CFlightDataController.Calculation.cs).</summary>
+        partial void calculateFlightLog(EFlightSpecification flightSpec);
+
+        protected void OnCalculationStarted() => CalculationStarted?.Invoke(this, EventArgs.Empty);
+
+        protected void OnCalculationEnded() => CalculationEnded?.Invoke(this, EventArgs.Empty);
+
+        protected void OnCalculationError() => CalculationError?.Invoke(this, EventArgs.Empty);
+
+        protected void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+
+        protected override bool initialiseData()
+        {
+            return FlightSpec != null;
+        }
+
+        #region Flight values
+
+        public DateTime DepartureTime
+        {
+            get { return FlightSpec.DepartureTime; }
+            set { FlightSpec.DepartureTime = value; }
+        }
+
+        public EAircraftState AircraftState => FlightSpec?.AircraftState;
+
+        /// <summary>The pilot in command and first officer chosen for the flight.</summary>
+        public ECrewMember PIC { get; set; }
+
+        public ECrewMember FO { get; set; }
+
+        /// <summary>The full name of the flight's dispatcher.</summary>
+        public string DispatcherName
+        {
+            get { return FlightSpec?.Dispatcher?.FullName; }
+            set
+            {
+                FlightSpec.Dispatcher = string.IsNullOrEmpty(value) ? null : new ECrewMember { FullName = value, Role = "Dispatcher" };
+                OnPropertyChanged(nameof(DispatcherName));
+            }
+        }
+
+        /// <summary>Where the last load sheet of the flight was written.</summary>
+        public string LoadSheetFilePath
+        {
+            get { return m_LoadSheetFilePath; }
+            set
+            {
+                m_LoadSheetFilePath = value;
+                OnPropertyChanged(nameof(LoadSheetFilePath));
+            }
+        }
+
+        public ASMass AircraftZeroFuelMass => FlightSpec?.ZeroFuelMass;
+        public ASMass AircraftZeroFuelMassLimit => FlightSpec?.Aircraft?.Type?.MaxZeroFuelMass;
+        public ASMass AircraftActualFuel => FlightSpec?.ActualFuel;
+        public ASMass AircraftTotalBallastFuel => FlightSpec?.BallastFuel;
+        public ASMass AircraftRampMass => FlightLog?.RampMass;
+        public ASMass AircraftTakeOffMass => FlightLog?.TakeOffMass;
+        public ASMass AircraftLandingMass => FlightLog?.LandingMass;
+        public ASMass AircraftTripFuel => FlightLog?.TripPackage?.FuelPackage?.TripFuel;
+        public ASMass AircraftTaxiFuel => FlightLog?.TripPackage?.FuelPackage?.TaxiFuel;
+        public ASMass TakeOffMassLimit => FlightSpec?.TakeOffMassLimit;
+        public ASMass LandingMassLimit => FlightSpec?.LandingMassLimit;
+
+        /// <summary>
+        /// False when the calculated take-off or landing mass, or the zero fuel mass, is above its
+        /// limit; a mass or limit not known yet is not held against the flight.
+        /// </summary>
+        public bool AreAircraftMassesWithinLimits()
+        {
+            return isWithin(AircraftTakeOffMass, TakeOffMassLimit)
+                   && isWithin(AircraftLandingMass, LandingMassLimit)
+                   && isWithin(AircraftZeroFuelMass, AircraftZeroFuelMassLimit);
+        }
+
+        private static bool isWithin(ASMass mass, ASMass limit) => mass == null || limit == null || mass <= limit;
+
+        #endregion
+    }
+}
