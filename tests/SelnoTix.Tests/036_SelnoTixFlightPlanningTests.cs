@@ -37,6 +37,26 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void BorderIntersectionsExportToKmlAlongTheEllipsoid()
+        {
+            var file = Path.Combine(_dir, "bi.kml");
+            KmlFileWriter.WriteKMLFile(file, new[]
+            {
+                new BorderIntersectionItem { BorderIntersectionItemType = BorderIntersectionItemType.WayPoint, WayPoint = "KASTRUP", Position = new ASSphereCoord2D(55.6, 12.6), CountryName = "Denmark" },
+                new BorderIntersectionItem { BorderIntersectionItemType = BorderIntersectionItemType.CountryIntersection, Position = new ASSphereCoord2D(59.6, 17.9), CountryName = "Sweden" },
+            });
+            var doc = System.Xml.Linq.XDocument.Load(file);
+            System.Xml.Linq.XNamespace kml = "http://www.opengis.net/kml/2.2";
+            Assert.Equal("Denmark - Sweden path with 2 nodes", doc.Descendants(kml + "description").First().Value);
+            Assert.Equal(new[] { "path", "KASTRUP - Way point", "Sweden - Country intersection" }, doc.Descendants(kml + "Placemark").Select(p => p.Element(kml + "name").Value));
+            // about 530 km: the ends and a point every 100 km between them, longitude first
+            var tuples = doc.Descendants(kml + "LineString").Single().Element(kml + "coordinates").Value.Trim().Split(' ');
+            Assert.Equal(7, tuples.Length);
+            Assert.Equal("12.6,55.6,0", tuples[0]);
+            Assert.Equal("17.9,59.6,0", tuples[6]);
+        }
+
+        [Fact]
         public void SavedLayoutIsReadBackAndApplied()
         {
             var handler = new LayoutHandler(new LayoutsProvider(new FileIO(), _dir));
