@@ -1,4 +1,3 @@
-using SelnoTix.Domain.ASFlight.FlightModel;
 
 namespace SelnoTix.FlightPlanning
 {
