@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using ASInterfaces.UserInterfaces;
@@ -7,6 +8,7 @@ using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.Crew;
+using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASUnits.ASMass;
@@ -41,6 +43,18 @@ namespace SelnoTix.Controller.FlightDataController
         public event EventHandler CalculationEnded;
         public event EventHandler CalculationError;
         public event PropertyChangedEventHandler PropertyChanged;
+        public event EventHandler SingleEngineOpsCalculationStarted;
+        public event EventHandler SingleEngineOpsCalculationEnded;
+        public event EventHandler GridMoraCalculationStarted;
+        public event EventHandler GridMoraCalculationEnded;
+        public event EventHandler PDPPointCalculationStarted;
+        public event EventHandler PDPPointCalculationEnded;
+        public event EventHandler AlternateAirportChanged;
+        public event EventHandler AlternateRouteChanged;
+        public event EventHandler LaunchAirportInformationAsChildWindow;
+        public event EventHandler OnShowPopupChangeFlightLevel;
+
+        private readonly List<KeyValuePair<Type, Action<Exception>>> m_ExceptionHandlers = new List<KeyValuePair<Type, Action<Exception>>>();
 
         /// <summary>A controller of a new flight of the user, made by the given program version.</summary>
         public CFlightDataController(IUser user, string ppsProgramVersion, bool initialise)
@@ -176,6 +190,7 @@ namespace SelnoTix.Controller.FlightDataController
                 {
                     m_log.CriticalError("Calculation of flight " + flightSpec.Gufi + " failed", ex);
                     State = m_StateFactory.GetIdleState();
+                    notifyException(ex);
                     OnCalculationError();
                 }
                 finally
@@ -187,6 +202,42 @@ namespace SelnoTix.Controller.FlightDataController
 
         /// <summary>Calculates and sets the flight log (CFlightDataController.Calculation.cs).</summary>
         partial void calculateFlightLog(EFlightSpecification flightSpec);
+
+        /// <summary>The handler is called with each exception of type T that a job of the controller ends in.</summary>
+        public void RegisterForExceptionNotification<T>(Action<T> handler) where T : Exception
+        {
+            lock (m_ExceptionHandlers)
+            {
+                m_ExceptionHandlers.Add(new KeyValuePair<Type, Action<Exception>>(typeof(T), ex => handler((T)ex)));
+            }
+        }
+
+        /// <summary>Hands the exception to the handlers registered for its type; false when there are none.</summary>
+        protected bool notifyException(Exception ex)
+        {
+            List<Action<Exception>> handlers = new List<Action<Exception>>();
+            lock (m_ExceptionHandlers)
+            {
+                foreach (var entry in m_ExceptionHandlers)
+                {
+                    if (entry.Key.IsInstanceOfType(ex))
+                    {
+                        handlers.Add(entry.Value);
+                    }
+                }
+            }
+            handlers.ForEach(h => h(ex));
+            return handlers.Count > 0;
+        }
+
+        protected void OnSingleEngineOpsCalculationStarted() => SingleEngineOpsCalculationStarted?.Invoke(this, EventArgs.Empty);
+        protected void OnSingleEngineOpsCalculationEnded() => SingleEngineOpsCalculationEnded?.Invoke(this, EventArgs.Empty);
+        protected void OnGridMoraCalculationStarted() => GridMoraCalculationStarted?.Invoke(this, EventArgs.Empty);
+        protected void OnGridMoraCalculationEnded() => GridMoraCalculationEnded?.Invoke(this, EventArgs.Empty);
+        protected void OnPDPPointCalculationStarted() => PDPPointCalculationStarted?.Invoke(this, EventArgs.Empty);
+        protected void OnPDPPointCalculationEnded() => PDPPointCalculationEnded?.Invoke(this, EventArgs.Empty);
+        public void RaiseLaunchAirportInformationAsChildWindow() => LaunchAirportInformationAsChildWindow?.Invoke(this, EventArgs.Empty);
+        protected void OnShowPopupChangeFlightLevelRequested() => OnShowPopupChangeFlightLevel?.Invoke(this, EventArgs.Empty);
 
         protected void OnCalculationStarted() => CalculationStarted?.Invoke(this, EventArgs.Empty);
 
@@ -210,6 +261,58 @@ namespace SelnoTix.Controller.FlightDataController
         }
 
         public EAircraftState AircraftState => FlightSpec?.AircraftState;
+
+        /// <summary>The flight's aircraft; a new one is flown in a new state of that aircraft.</summary>
+        public EAircraft Aircraft
+        {
+            get { return FlightSpec?.Aircraft as EAircraft; }
+            set { FlightSpec.AircraftState = value == null ? null : (EAircraftState)value.CreateStateObject(); }
+        }
+
+        public EAircraftType AircraftType => Aircraft?.Type as EAircraftType;
+
+        /// <summary>Set when the user chose the aircraft configuration instead of the aircraft's default one.</summary>
+        public bool HasUserOverridenDefaultAircraftConfiguration { get; set; }
+
+        public IAirport DepartureAirport
+        {
+            get { return FlightSpec.DepartureAirport; }
+            set { FlightSpec.DepartureAirport = value; }
+        }
+
+        public IAirport DestinationAirport
+        {
+            get { return FlightSpec.DestinationAirport; }
+            set { FlightSpec.DestinationAirport = value; }
+        }
+
+        public IAirport ALT1
+        {
+            get { return FlightSpec.ALT1; }
+            set
+            {
+                FlightSpec.ALT1 = value;
+                AlternateAirportChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public IRunway DepartureRunway
+        {
+            get { return FlightSpec.DepartureRunway; }
+            set { FlightSpec.DepartureRunway = value; }
+        }
+
+        public IRunway DestinationRunway
+        {
+            get { return FlightSpec.DestinationRunway; }
+            set { FlightSpec.DestinationRunway = value; }
+        }
+
+        public int Flightlevel
+        {
+            get { return FlightSpec.Flightlevel; }
+            set { FlightSpec.Flightlevel = value; }
+        }
 
         /// <summary>The pilot in command and first officer chosen for the flight.</summary>
         public ECrewMember PIC { get; set; }
