@@ -71,6 +71,45 @@ namespace SelnoTix.Tests
         }
     }
 
+    /// <summary>034: the flight data controller following its flight.</summary>
+    public class CFlightDataControllerTests : IClassFixture<DomainInstallationFixture>, SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern.IObserver
+    {
+        private readonly List<string> m_Events = new List<string>();
+
+        public bool Update(SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern.ISubject source, SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern.IEvent raisedEvent, EventArgs args = null)
+        {
+            m_Events.Add(raisedEvent.ToString());
+            return true;
+        }
+
+        // A change of an incomplete flight is only announced; completing it starts the wait for
+        // its calculation; the calculated masses are checked against the flight's limits.
+        [Fact]
+        public void FlightChangesReachObserversAndStartTheCalculationWait()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty);
+            var controller = new CFlightDataController(spec, true);
+            controller.Subscribe(this, CFlightDataController.FlightSpecificationChangedEvent);
+            int changes = 0;
+            controller.FlightSpecificationChanged += (s, e) => changes++;
+
+            spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.6, 12.6, "", "", "EKCH", "EK", "0", "", "EKCH"));
+            Assert.Equal(new[] { "FlightSpecificationChangedEvent" }, m_Events);
+            Assert.Equal(1, changes);
+            Assert.False(controller.IsAwaitingFlightCalculation);
+
+            spec.AircraftState = (EAircraftState)new EAircraft { Type = new EAircraftType() }.CreateStateObject();
+            spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.6, 17.9, "", "", "ESSA", "ES", "0", "", "ESSA"));
+            Assert.IsType<ApplyingDefaultValuesState>(controller.State);
+            Assert.True(controller.IsAwaitingFlightCalculation);
+
+            spec.TakeOffMassLimit = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(70000);
+            controller.FlightLog = new SelnoTix.Domain.ASFlight.FlightLog.EFlightLog(spec) { TakeOffMass = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(72000) };
+            Assert.False(controller.AreAircraftMassesWithinLimits());
+        }
+    }
+
     /// <summary>034: the flight's selected routes checked against the navigation data before a calculation.</summary>
     [Collection("NAV2 as configured")]
     public class FlightRouteNavValidatorTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
