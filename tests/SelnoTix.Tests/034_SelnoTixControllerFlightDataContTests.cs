@@ -107,6 +107,7 @@ namespace SelnoTix.Tests
             spec.TakeOffMassLimit = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(70000);
             controller.FlightLog = new SelnoTix.Domain.ASFlight.FlightLog.EFlightLog(spec) { TakeOffMass = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Kilogram>(72000) };
             Assert.False(controller.AreAircraftMassesWithinLimits());
+            controller.State = new FlightDataControllerIdleState(controller, null); // no engine run from the delay timer
         }
     }
 
