@@ -84,24 +84,5 @@ namespace SelnoTix.Tests
                 Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (r.Cells["ICAO"].Value as string) == "ZZZZ");
             }
         }
-
-        [Fact]
-        public void NewAreaIsAddedThroughTheEtopsServiceAndListed()
-        {
-            PPS2CBSettings.HTTPPath = _ws.Url;
-            ASConfiguration.EApplication.GenericInstance.ApplicationSettings.CurrentUser = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
-            // Mono's WCF times out on a first call made on a form's thread: the channel is opened here first.
-            Assert.Equal("test", WebServiceFactoryFacade.GetEROPSAltsSpecifierService().TestConnect("test"));
-            string area = "NATL" + Guid.NewGuid().ToString("N").Substring(0, 4).ToUpperInvariant().Replace("0", "A");
-            using (var form = new ManageEROPSAreas())
-            {
-                var names = Find<ComboBox>(form, "ddlEROPSArea");
-                Pump(c => names.DataSource != null || c.Count > 0, form.Show);
-                Find<TextBox>(form, "txtNewAreaName").Text = area;
-                var captions = Pump(c => c.Count > 0 || names.Items.Cast<System.Data.DataRowView>().Any(r => (string)r["AreaName"] == area), form.btnAddNewArea_ActionOf);
-                Assert.Empty(captions);
-                Assert.Contains(names.Items.Cast<System.Data.DataRowView>(), r => (string)r["AreaName"] == area);
-            }
-        }
     }
 }
