@@ -1,4 +1,6 @@
+using System;
 using NavDatabaseViewer;
+using NavigationDatabaseEditor.ViewModel.Navaids;
 using SelnoTix.NavigationDatabase.Entity;
 using Xunit;
 
@@ -20,6 +22,16 @@ namespace SelnoTix.Tests
             Assert.True(airway.DoesAirwayCrossBothWaypoints(a, c));
             Assert.True(airway.DoesAirwayCrossBothWaypoints(c, b));
             Assert.False(airway.DoesAirwayCrossBothWaypoints(a, other));
+        }
+    
+        [Fact]
+        public void NavaidRowsShowTheClassRangeAndInfoTheirNavaidsHold()
+        {
+            var ndb = new NdbNavaidViewItem(new ENDBNavaid(1, Pt(5, "KAS")) { NavAidClass = "H H" });
+            Assert.Equal("NDB" + Environment.NewLine + "High-powered NDB", ndb.NavaidClassText);
+            var vor = new VhfNavaidViewItem(new EVHFNavaid(2, Pt(6, "KAS"), EVHFNavaid.VHFType.VORDME) { PowerRange = "H", AdditionalInfo = "W", Collocation = "KAS" });
+            Assert.Equal(new[] { "VORDME", "H", "No Voice on Frequency", "KAS" }, new[] { vor.VHFType, vor.PowerRange, vor.AdditionalInfoText, vor.Collocation });
+            Assert.Equal("", new NdbNavaidViewItem(null).NavaidClassText);
         }
     }
 }
