@@ -33,19 +33,6 @@ namespace SelnoTix.Tests
     [Collection("NAV2 as configured")]
     public class FLTLoaderTests : IClassFixture<SqlServerFixture>, IDisposable
     {
-        /// <summary>The account's aircraft: the AC6 files of one folder, read by the program's AC6 adapter.</summary>
-        public class AC6FolderAircraftManager : IMAircraftManager, IMAircraftRepository
-        {
-            internal static string Folder;
-            public static AC6FolderAircraftManager CreateManagerInstance(IUserSpecificManagersRepository owner) => new AC6FolderAircraftManager();
-            private IMGenericAdapter<string, IEAircraft> Adapter => MACAdapterFactory.Instance.GetAdapter(new MDirectoryAddress(Folder));
-            public IMAircraftRepository GetAircraftRepository(bool reload = false) => this;
-            public IEAircraft GetAircraft(string aircraftName) => Adapter.GetData(aircraftName);
-            public IEAircraft GetAircraftByTailNumber(string tailNumber) => GetAllAircrafts().FirstOrDefault(a => a.TailNumber == tailNumber);
-            public IEnumerable<IEAircraft> GetAllAircrafts() => Adapter.GetAllData();
-            public void Clean() { }
-        }
-
         /// <summary>What the program registers for the user: every member its type's default (no settings).</summary>
         private class DefaultsProxy : RealProxy
         {
@@ -76,9 +63,9 @@ namespace SelnoTix.Tests
             EApplication.StartApplication(MManagerFactory.Instance);
             m_User = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "FLTPILOT");
             ASServiceLocator.Services.RegisterInstance(typeof(IUserSettings), new DefaultsProxy(typeof(IUserSettings)).GetTransparentProxy());
-            AC6FolderAircraftManager.Folder = DomainAircraftTests.WriteAC6("OYABC");
-            string ac6 = Path.Combine(AC6FolderAircraftManager.Folder, "OYABC.AC6");
-            var bytes = File.ReadAllBytes(ac6);
+            // The account's aircraft: the AC6 files of its Assets folder (the program's MAircraftManager).
+            string ac6 = Path.Combine(Directory.CreateDirectory(Path.Combine(account, "Assets")).FullName, "OYABC.AC6");
+            var bytes = File.ReadAllBytes(Path.Combine(DomainAircraftTests.WriteAC6("OYABC"), "OYABC.AC6"));
             System.Text.Encoding.ASCII.GetBytes("FO").CopyTo(bytes, 3569); // the co-pilot's station
             File.WriteAllBytes(ac6, bytes);
 
@@ -100,13 +87,16 @@ namespace SelnoTix.Tests
             m_Nav2 = ASRouteTests.UseAsConfiguredNAV2(sql.ConnectionString(catalog));
         }
 
+        internal ASInterfaces.UserInterfaces.IUser User => m_User;
+        internal string Root => m_Root;
+
         public void Dispose()
         {
             m_Nav2.Dispose();
             m_State.Dispose();
         }
 
-        private static FLTFile Flt(string destination, params string[] more) => new FLTFileReader().GetFLTFileFromString(string.Join("\r\n",
+        internal static FLTFile Flt(string destination, params string[] more) => new FLTFileReader().GetFLTFileFromString(string.Join("\r\n",
             new[] { "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH", "DEST;" + destination, "ALT;ESGG", "ACFT;OYABC", "FL;330",
             "CMD;JDOE", "COP;ASMITH", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000" }.Concat(more.Length > 0 ? more : new[] { "ATC;DCT" })));
 

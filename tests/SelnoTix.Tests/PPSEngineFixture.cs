@@ -41,7 +41,7 @@ namespace SelnoTix.Tests
             return process;
         }
 
-        private static string StandInExe()
+        internal static string StandInExe()
         {
             string buildDir = Environment.GetEnvironmentVariable("SELNOTIX_BUILD_DIR");
             string bin = string.IsNullOrEmpty(buildDir) ? Path.Combine(WebServicesFixture.RepoRoot, "stubs", "PPS", "bin") : Path.Combine(buildDir, "bin", "PPS");
