@@ -46,13 +46,26 @@ namespace WPFModule.AirportInformation.ViewModels
         public AirportInformationData AirportInformation
         {
             get { return _airportInformation; }
-            private set { Set(() => AirportInformation, ref _airportInformation, value); }
+            private set
+            {
+                if (Set(() => AirportInformation, ref _airportInformation, value))
+                {
+                    foreach (var command in new[] { SaveCommand, NewContactCommand, DeleteContactCommand, GeneratePDFCommand, AcuKwikCommand })
+                    {
+                        command.RaiseCanExecuteChanged();
+                    }
+                }
+            }
         }
 
         public Contact SelectedContact
         {
             get { return _selectedContact; }
-            set { Set(() => SelectedContact, ref _selectedContact, value); }
+            set
+            {
+                Set(() => SelectedContact, ref _selectedContact, value);
+                DeleteContactCommand.RaiseCanExecuteChanged();
+            }
         }
 
         /// <summary>What the last action did: loaded, not found, saved, or the provider's feedback.</summary>
