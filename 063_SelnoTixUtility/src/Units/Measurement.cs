@@ -105,7 +105,7 @@ namespace SelnoTix.Utility.ASUnits
 
         public double In<TU>(int decimals = -1) where TU : TUnit, new() => In(new TU(), decimals);
 
-        public string ToString(IUnit unit, int decimals) =>
+        public string ToString(IUnit unit, int decimals = -1) =>
             In(unit, decimals).ToString(CultureInfo.InvariantCulture) + (unit == null ? "" : " " + unit.Abrevation);
 
         /// <summary>The value in the unit, rounded to two decimals, without the unit's name.</summary>
