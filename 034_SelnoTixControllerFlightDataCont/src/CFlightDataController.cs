@@ -36,6 +36,7 @@ namespace SelnoTix.Controller.FlightDataController
         private EFlightSpecification m_FlightSpec;
         private EFlightLog m_FlightLog;
         private string m_LoadSheetFilePath;
+        private string m_PDFFlightLogPath;
 
         public event EventHandler FlightSpecificationChanged;
         public event EventHandler FlightLogChanged;
@@ -350,6 +351,8 @@ namespace SelnoTix.Controller.FlightDataController
         public ASMass AircraftLandingMass => FlightLog?.LandingMass;
         public ASMass AircraftTripFuel => FlightLog?.TripPackage?.FuelPackage?.TripFuel;
         public ASMass AircraftTaxiFuel => FlightLog?.TripPackage?.FuelPackage?.TaxiFuel;
+        public ASMass AircraftRampMassLimit => FlightSpec?.Aircraft?.Type?.MaxRampMass;
+        public ASMass AircraftTrafficLoad => FlightLog?.CalculatedPayload;
         public ASMass TakeOffMassLimit => FlightSpec?.TakeOffMassLimit;
         public ASMass LandingMassLimit => FlightSpec?.LandingMassLimit;
 
@@ -362,6 +365,41 @@ namespace SelnoTix.Controller.FlightDataController
             return isWithin(AircraftTakeOffMass, TakeOffMassLimit)
                    && isWithin(AircraftLandingMass, LandingMassLimit)
                    && isWithin(AircraftZeroFuelMass, AircraftZeroFuelMassLimit);
+        }
+
+        public bool IsFlightValid() => FlightSpec != null && FlightSpec.IsValid;
+
+        /// <summary>False without a flight log, or when its route is shorter than the great circle.</summary>
+        public bool IsFlightLogDestinationRouteDistanceValid() => FlightLog != null && FlightLog.IsFlightLogDestinationRouteDistanceValid(FlightSpec);
+
+        /// <summary>Whether the user's licence holds the AeroData driftdown module.</summary>
+        public bool IsAeroDataDriftdownLicenseEnabled()
+        {
+            var license = ASConfiguration.EApplication.GenericInstance.GetUserLicenseManager().GetUserLicense(User, false);
+            return license?.LicensedModules != null && license.LicensedModules.AeroDataDriftdown;
+        }
+
+        /// <summary>True while a grid MORA or PDP point calculation of the flight runs.</summary>
+        public bool IsAwaitingGridMoraCalculation { get; protected set; }
+
+        public bool IsAwaitingPDPPointCalculation { get; protected set; }
+
+        /// <summary>The warnings of the guide that are shown once per flight.</summary>
+        public bool ShowValidateLocalFlightMissingRouteWarning { get; set; }
+
+        public bool CompulsaryAltWarningDisplayed { get; set; }
+
+        public bool CompulsaryAltRouteWarningDisplayed { get; set; }
+
+        /// <summary>The PDF flight log of the flight; observers are told when it changes.</summary>
+        public string PDFFlightLogPath
+        {
+            get { return m_PDFFlightLogPath; }
+            set
+            {
+                m_PDFFlightLogPath = value;
+                NotifyObservers(PDFPathChangedEvent, EventArgs.Empty);
+            }
         }
 
         private static bool isWithin(ASMass mass, ASMass limit) => mass == null || limit == null || mass <= limit;
