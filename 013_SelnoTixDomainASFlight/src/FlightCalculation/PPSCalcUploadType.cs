@@ -35,6 +35,11 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
         /// <summary>
         /// fltlog is a custom made from PPS7 without generations.
         /// </summary>
-        RecalcPPS8
+        RecalcPPS8,
+
+        /// <summary>
+        /// fltlog calculated for a promotion (the shell's default aircraft configurations).
+        /// </summary>
+        PromotionCalcUpload
     }
 }
