@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using SelnoTix.Domain.ASFlight.FlightLog;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling;
+using SelnoTix.Domain.ASFlight.Mediator;
+using SelnoTix.Domain.DraftFlight;
+using SelnoTix.Domain.DraftFlight.Entity;
+using SelnoTix.Domain.ServiceInterfaces.Entity;
+using Xunit;
+
+namespace SelnoTix.Tests
+{
+    /// <summary>A flight loaded by the FLT loader (its installation, NAV2 catalog and aircraft) saved as a draft and exported.</summary>
+    [Collection("NAV2 as configured")]
+    public class DraftFlightTests : IClassFixture<SqlServerFixture>, IDisposable
+    {
+        private readonly FLTLoaderTests m_Flight;
+
+        public DraftFlightTests(SqlServerFixture sql) => m_Flight = new FLTLoaderTests(sql);
+
+        public void Dispose() => m_Flight.Dispose();
+
+        private EFlightSpecification Load()
+        {
+            var errorResult = new FlightSpecificationErrorResult();
+            var spec = new MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R"), "BraraFen", ref errorResult);
+            Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
+            return spec;
+        }
+
+        [Fact]
+        public void DraftSavedAsFplxOpensBackWithItsStatusNoteAndFlight()
+        {
+            var spec = Load();
+            string file = Path.Combine(m_Flight.Root, "draft.fplx");
+            Assert.Equal(ESaveCommandReturnType.SUCCESS, new MSaveFlightplanCommand(spec, file, DraftFlightStatus.Waiting, "fuel to check").Execute());
+
+            var loaded = (EFlightSpecification)new MLoadFlightplanCommand(m_Flight.User, file).Execute(out EDraftFlightMetaData metaData);
+            Assert.Equal(DraftFlightStatus.Waiting, metaData.Status);
+            Assert.Equal("fuel to check", metaData.DraftFlightNote);
+            Assert.Equal(file, metaData.DraftFlightSourcePath);
+            Assert.Equal(new[] { "EKCH", "ESSA", "ESGG", "OYABC" }, new[] { loaded.DepartureAirport.Identifier, loaded.DestinationAirport.Identifier, loaded.ALT1.Identifier, loaded.Aircraft.Name });
+            Assert.Equal(new object[] { spec.DepartureTime, 330, spec.Gufi }, new object[] { loaded.DepartureTime, loaded.Flightlevel, loaded.Gufi });
+            Assert.Equal(spec.FlightRoute.ResolvedAtcRoute.Route.Select(p => p.Identifier), loaded.FlightRoute.ResolvedAtcRoute.Route.Select(p => p.Identifier));
+            Assert.Equal(Path.GetFullPath(file), MRecentDraftFlightManager.Instance.GetRecentDraftFlights().First().FullPath);
+        }
+
+        [Fact]
+        public void Arinc633ExportListsTheFlightsRoutePoints()
+        {
+            var spec = Load();
+            string file = Path.Combine(m_Flight.Root, "arinc.xml");
+            MSaveFlightplanCommand command = new MSaveArinc633FlightPlanCommand(new EFlightLog(spec) { Route = spec.FlightRoute }, file, DraftFlightStatus.NotReady, null);
+            Assert.Equal(ESaveCommandReturnType.SUCCESS, command.Execute());
+
+            var names = XDocument.Load(file).Descendants().Where(e => e.Name.LocalName == "Waypoint").Select(e => (string)e.Attribute("waypointName")).ToList();
+            Assert.Equal(new[] { "EKCH" }.Concat(spec.FlightRoute.ResolvedAtcRoute.Route.Select(p => p.Identifier)).Concat(new[] { "ESSA" }), names);
+            Assert.Contains("LANGO", names);
+            Assert.Equal(ESaveCommandReturnType.SAVE_ARINC633, new MSaveArinc633FlightPlanCommand(new EFlightLog(spec) { Route = spec.FlightRoute }, Path.Combine(m_Flight.Root, "missing", "a.xml"), DraftFlightStatus.NotReady, null).Execute());
+        }
+    }
+}
