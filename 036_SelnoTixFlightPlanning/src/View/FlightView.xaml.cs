@@ -116,7 +116,7 @@ namespace SelnoTix.FlightPlanning.View
                 {
                     messageAction.Execute(new SelnoTix.FlightPlanningViewBaseClasses.Messages.OpenRunwayAnalysisWebMessage()
                     {
-                        Result = SelnoTix.FlightPlanningViewBaseClasses.Messages.MessageResult.OK
+                        Result = SelnoTix.FlightPlanningViewBaseClasses.Messages.MessageResult.Save
                     });
                 }
                 else
@@ -170,7 +170,7 @@ namespace SelnoTix.FlightPlanning.View
                 {
                     messageAction.Execute(new SelnoTix.FlightPlanningViewBaseClasses.Messages.OpenRiskAssessmentMessage()
                     {
-                        Result = SelnoTix.FlightPlanningViewBaseClasses.Messages.MessageResult.OK
+                        Result = SelnoTix.FlightPlanningViewBaseClasses.Messages.MessageResult.Save
                     });
                 }
                 else

@@ -35,7 +35,7 @@ namespace SelnoTix.FlightPlanning.View
 
 		void HandleCloseMessage(CloseMessage message)
 		{
-			DialogResult = message.Result == MessageResult.OK;
+			DialogResult = message.Result == MessageResult.Save;
 			Close();
 		}
 

@@ -35,7 +35,7 @@ namespace SelnoTix.FlightPlanning.View.RunwayAnalysis
         {
             // Only an Ok result counts as success. Any other result closes the window with
             // DialogResult false.
-            DialogResult = (message.Result == MessageResult.Ok);
+            DialogResult = (message.Result == MessageResult.Save);
             Close();
         }
 
