@@ -65,7 +65,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             InitializeGuideItems();
             initializeFirstSelected();
 
-            Infrastructure.Utility.KeyboardEventListener.Instance.SetFocusedUiObject(module, GuideItemTypes.FlightInfo);
+            Infrastructure.Utility.KeyboardEventListener.Instance.SetFocusedUiObject(module, GuideItemTypes.FlightData);
         }
 
         /// <summary>
@@ -74,10 +74,10 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// </summary>
         private void initializeFirstSelected()
         {
-            this.m_SelectedGuideItem = GuideItemTypes.FlightInfo;
-            this.guideItems[GuideItemTypes.FlightInfo].ValidationState = ValidationState.Valid;
-            visitedItems.Remove(GuideItemTypes.FlightInfo);
-            visitedItems.Add(GuideItemTypes.FlightInfo, true);
+            this.m_SelectedGuideItem = GuideItemTypes.FlightData;
+            this.guideItems[GuideItemTypes.FlightData].ValidationState = ValidationState.Valid;
+            visitedItems.Remove(GuideItemTypes.FlightData);
+            visitedItems.Add(GuideItemTypes.FlightData, true);
         }
 
         private ImageSource MergeTwoImages(DrawingImage firstImage, DrawingImage secondImage)
@@ -103,7 +103,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
             // The shortcut digit is the insertion count plus one, so the insertion order here
             // fixes CTRL+1..7 and must match the enum values that CtrlKeyPressed casts back.
-            this.guideItems.Add(GuideItemTypes.FlightInfo, new GuideItem("Flight Data", string.Format("Input Flight Data (CTRL + {0})", (guideItems.Count + 1)), flightInfoIcon, emptyIcon, warningIcon, errorIcon, validatedIcon, flightInfoIconSelected, flightInfoIconDark));
+            this.guideItems.Add(GuideItemTypes.FlightData, new GuideItem("Flight Data", string.Format("Input Flight Data (CTRL + {0})", (guideItems.Count + 1)), flightInfoIcon, emptyIcon, warningIcon, errorIcon, validatedIcon, flightInfoIconSelected, flightInfoIconDark));
 
             DrawingImage routeIcon = Application.Current.FindResource("IconGuideRoute") as DrawingImage;
             DrawingImage routeIconSelected = Application.Current.FindResource("IconGuideRouteSelected") as DrawingImage;
@@ -170,7 +170,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         private void initializeVisistedDictionary()
         {
             visitedItems = new Dictionary<GuideItemTypes, bool>();
-            visitedItems.Add(GuideItemTypes.FlightInfo, false);
+            visitedItems.Add(GuideItemTypes.FlightData, false);
             visitedItems.Add(GuideItemTypes.Crew, false);
             visitedItems.Add(GuideItemTypes.Route, false);
             visitedItems.Add(GuideItemTypes.Fuel, false);
@@ -261,15 +261,15 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
                     try
                     {
-                        // Direction is judged by enum order: a lower value is Backward, anything
-                        // higher is Forward.
+                        // Direction is judged by enum order: a lower value is Previous, anything
+                        // higher is Next.
                         if (value < currentItemIndex)
                         {
-                            allowChange = guideViewModels[m_SelectedGuideItem].CanAcceptGuideChange(GuideItemChange.Backward);
+                            allowChange = guideViewModels[m_SelectedGuideItem].CanAcceptGuideChange(GuideItemChange.Previous);
                         }
                         else
                         {
-                            allowChange = guideViewModels[m_SelectedGuideItem].CanAcceptGuideChange(GuideItemChange.Forward);
+                            allowChange = guideViewModels[m_SelectedGuideItem].CanAcceptGuideChange(GuideItemChange.Next);
                         }
 
                         // Always allow user to navigate when the masses are not within limits
@@ -386,7 +386,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             // This test reads m_SelectedGuideItem, not the selectedGuideItem parameter; the setter
             // passes the same value, so they agree.
             if ((controller.CompulsaryAltWarningDisplayed == false) &&
-                    (m_SelectedGuideItem == GuideItemTypes.FlightInfo) &&
+                    (m_SelectedGuideItem == GuideItemTypes.FlightData) &&
                     (newSelectedGuideItem == GuideItemTypes.Route) &&
                     (controller.UseCompulsaryAlternate) && (controller.FlightSpec.ALT1 == null))
             {
