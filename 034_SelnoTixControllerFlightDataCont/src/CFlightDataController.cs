@@ -7,6 +7,8 @@ using SelnoTix.Controller.DataController;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.Mediator;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.Crew;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
@@ -401,6 +403,29 @@ namespace SelnoTix.Controller.FlightDataController
                 NotifyObservers(PDFPathChangedEvent, EventArgs.Empty);
             }
         }
+
+        /// <summary>
+        /// The standard via/not-via rules that apply to the flight; none once loading them has
+        /// failed (logged), so a faulty rule set does not fail every route generation.
+        /// </summary>
+        public IEnumerable<IEViaNotVia> GetViaNotViaData(EFlightSpecification flightSpec)
+        {
+            try
+            {
+                if (m_ViaNotViaAvailable)
+                {
+                    return MStandardViaNotViaManager.StaticGetStandardViaNotVia(flightSpec);
+                }
+            }
+            catch (Exception ex)
+            {
+                m_log.Warning("Exception while loading standard Via/NotVia data", ex);
+                m_ViaNotViaAvailable = false;
+            }
+            return new List<IEViaNotVia>();
+        }
+
+        private bool m_ViaNotViaAvailable = true;
 
         private static bool isWithin(ASMass mass, ASMass limit) => mass == null || limit == null || mass <= limit;
 
