@@ -344,6 +344,7 @@ namespace SelnoTix.Controller.FlightDataController
             }
         }
 
+        public ASMass DryOperatingMass => FlightSpec?.DryOperatingMass;
         public ASMass AircraftZeroFuelMass => FlightSpec?.ZeroFuelMass;
         public ASMass AircraftZeroFuelMassLimit => FlightSpec?.Aircraft?.Type?.MaxZeroFuelMass;
         public ASMass AircraftActualFuel => FlightSpec?.ActualFuel;
