@@ -145,3 +145,34 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    public class StandardViaNotViaTests : IClassFixture<DomainInstallationFixture>
+    {
+        // The account's stdvianotvia.csv rules that name the flight (or nothing) apply, the best match first.
+        [Fact]
+        public void FlightGetsItsViaNotViaRulesBestMatchFirst()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var dir = EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.PilotCsvData, user.CurrentAccount).Path;
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "stdvianotvia.csv"), new[]
+            {
+                "reg;type;dep;dest;via;notvia;c7;c8;c9;c10;remarks",
+                ";A320;;;DEF;;;;;;",
+                ";B738 B739;;;KOR,ABC;;;;;;",
+                ";;;;;XYZ;;;;;"
+            });
+            var spec = new EFlightSpecification(user, Guid.Empty);
+            spec.AircraftState = (EAircraftState)new EAircraft { Type = new EAircraftType { ICAOId = "B738" } }.CreateStateObject();
+
+            var rules = SelnoTix.Domain.ASFlight.Mediator.MStandardViaNotViaManager.StaticGetStandardViaNotVia(spec)
+                .Cast<SelnoTix.Domain.ASFlight.Entity.FlightViaNotVia.EViaNotVia>().ToList();
+
+            Assert.Equal(new[] { "KOR", "ABC" }, rules[0].ViaPoints);
+            Assert.Equal(new[] { "XYZ" }, rules[1].NotViaPoints);
+            Assert.Equal(2, rules.Count);
+        }
+    }
+}
