@@ -4,7 +4,6 @@ using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightCalculation;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.Domain.ASFlight.Mediator.AircraftResolvers;
-using SelnoTix.Domain.ASFlightAgenda.Mediator;
 using SelnoTix.Domain.ASInterfaces.DependencyInjection;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces;
