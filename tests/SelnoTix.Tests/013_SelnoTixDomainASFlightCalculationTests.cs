@@ -165,4 +165,81 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { EFlightCalculationType.Main, EFlightCalculationType.RouteCompareSimple }, served.ToArray());
         }
     }
+    /// <summary>
+    /// A stored flight loaded by the FLT loader (its installation, NAV2 catalog and aircraft) and
+    /// calculated through PPSFlightCalculatorAdapter on the engine stand-in.
+    /// </summary>
+    [Collection("NAV2 as configured")]
+    public class PPSFlightCalculatorAdapterTests : IClassFixture<SqlServerFixture>, IDisposable
+    {
+        private readonly FLTLoaderTests m_Flight;
+
+        public PPSFlightCalculatorAdapterTests(SqlServerFixture sql)
+        {
+            m_Flight = new FLTLoaderTests(sql);
+            File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramData", "Configuration", "InstalledData.xml"),
+                "<InstalledData><NAV2 Name='2405' ValidFrom='2024-04-18' ValidTo='2099-01-01' Created='2024-04-10' LegacyPath='2405' Database='NAV2_2405'/></InstalledData>");
+            string engine = Directory.CreateDirectory(Path.Combine(m_Flight.Root, "ProgramFiles", "PPS Console", "2405")).Parent.FullName;
+            File.Copy(PPSEngineFixture.StandInExe(), Path.Combine(engine, FPPSProcess.EngineFileName));
+            File.WriteAllText(Path.Combine(engine, "aircraft.txt"), "OYABC;450;5500;KG\r\n");
+            // The aircraft's cruise profile LRC (as 011's tests write it), which the flight names.
+            string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
+            var b = File.ReadAllBytes(ac6);
+            Encoding.ASCII.GetBytes("LRC").CopyTo(b, 11012); Encoding.ASCII.GetBytes("74").CopyTo(b, 11039);
+            BitConverter.GetBytes((short)400).CopyTo(b, 11099); BitConverter.GetBytes(5000f).CopyTo(b, 11113);
+            File.WriteAllBytes(ac6, b);
+        }
+
+        public void Dispose() => m_Flight.Dispose();
+
+        private EFlightSpecification Load(string aircraft = null)
+        {
+            var errorResult = new SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling.FlightSpecificationErrorResult();
+            var spec = new SelnoTix.Domain.ASFlight.Mediator.MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1"), "BraraFen", ref errorResult);
+            Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
+            return spec;
+        }
+
+        [Fact(Skip = "Waits on 011: a loaded aircraft state has no current climb or descent profile, which the FLT data helper writes")]
+        public void DraftFlightLogOfALoadedFlightHasTheRoutesDistance()
+        {
+            var spec = Load();
+            var adapter = new PPSFlightCalculatorAdapter(EFlightCalculationType.Main, restartPeriodically: false) { EnablePPSRestartOnFailure = false };
+            try
+            {
+                var log = (EFlightLog)adapter.CalculateDraftFlightLog(spec, spec.FlightRoute, EFlightCalculationType.Main);
+                // The legs the engine flew: departure, the resolved route (SID points, LANGO, ALS), destination.
+                var points = new[] { spec.DepartureAirport.Position }.Concat(spec.FlightRoute.ResolvedAtcRoute.Route.Select(p => (ISphericalCoordinate)new ASSphereCoord2D(p.Lat, p.Lon)))
+                    .Concat(new[] { spec.DestinationAirport.Position }).ToArray();
+                double[] expected = points.Zip(points.Skip(1), (a, b) => new ASSphereCoord2D(a.Latitude, a.Longitude).CalcDistanceTo(b)).Where(d => d > 0.05).ToArray();
+                double[] legs = log.DestinationSequence.Events.Skip(1).Select(e => e.LegDistance.In<NauticalMile>()).Where(d => d > 0.05).ToArray();
+                Assert.Equal(expected.Length, legs.Length);
+                for (int i = 0; i < legs.Length; i++)
+                    Assert.Equal(expected[i], legs[i], 1);
+                Assert.Equal(expected.Sum(), log.DestinationDistance.In<NauticalMile>(), 1);
+                Assert.Equal(expected.Sum() / 450 * 60, log.FlightDestinationTime.In<Minute>(), 1);
+            }
+            finally
+            {
+                adapter.Close();
+            }
+        }
+
+        [Fact(Skip = "Waits on 011: a loaded aircraft state has no current climb or descent profile, which the FLT data helper writes")]
+        public void FlightTheEngineRejectsFailsWithTheEnginesErrorText()
+        {
+            var spec = Load();
+            File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramFiles", "PPS Console", "aircraft.txt"), "A320;450;5500;KG\r\n");
+            var adapter = new PPSFlightCalculatorAdapter(EFlightCalculationType.Main, restartPeriodically: false) { EnablePPSRestartOnFailure = false };
+            try
+            {
+                var error = Assert.ThrowsAny<Exception>(() => adapter.CalculateDraftFlightLog(spec, spec.FlightRoute, EFlightCalculationType.Main));
+                Assert.Contains("Aircraft OYABC not found", error.ToString());
+            }
+            finally
+            {
+                adapter.Close();
+            }
+        }
+    }
 }
