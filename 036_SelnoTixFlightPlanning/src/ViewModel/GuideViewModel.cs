@@ -75,7 +75,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         private void initializeFirstSelected()
         {
             this.m_SelectedGuideItem = GuideItemTypes.FlightData;
-            this.guideItems[GuideItemTypes.FlightData].ValidationState = ValidationState.Valid;
+            this.guideItems[GuideItemTypes.FlightData].ValidationState = ValidationState.Ok;
             visitedItems.Remove(GuideItemTypes.FlightData);
             visitedItems.Add(GuideItemTypes.FlightData, true);
         }
@@ -370,7 +370,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         // A page that refused the move is marked Invalid; Update and
                         // ValidateAllVisitedGuideItems then keep it Invalid even when it later
                         // reports Valid.
-                        guideItems[m_SelectedGuideItem].ValidationState = ValidationState.Invalid;
+                        guideItems[m_SelectedGuideItem].ValidationState = ValidationState.Error;
                     }
                 }                
             }
@@ -392,7 +392,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 if (WpfMessageBox.Show("No destination alternate(s) airport selected in flight plan.\r\rWould you like to proceed?", "Alternate compulsory in flight planning", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
                 {
-                    guideItems[m_SelectedGuideItem].ValidationState = ValidationState.Empty;
+                    guideItems[m_SelectedGuideItem].ValidationState = ValidationState.AwatingInput;
                     return false;
                 }
                 controller.CompulsaryAltWarningDisplayed = true;
@@ -455,7 +455,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     message += " - DCT will be used.\r\rWould you like to proceed?";
                     if (WpfMessageBox.Show(message, "Alternate route compulsory in flight planning", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
                     {
-                        guideItems[m_SelectedGuideItem].ValidationState = ValidationState.Empty;
+                        guideItems[m_SelectedGuideItem].ValidationState = ValidationState.AwatingInput;
                         return false;
                     }
                     controller.CompulsaryAltRouteWarningDisplayed = true;
@@ -546,9 +546,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
                             // Valid never overwrites Invalid, so a refused navigation stays
                             // flagged until a non-Valid state arrives or a successful move leaves
                             // the page and reassigns it.
-                            if (newValidationState == ValidationState.Valid && guideItems[gV.Key].ValidationState == ValidationState.Invalid)
+                            if (newValidationState == ValidationState.Ok && guideItems[gV.Key].ValidationState == ValidationState.Error)
                             {
-                                guideItems[gV.Key].ValidationState = ValidationState.Invalid;
+                                guideItems[gV.Key].ValidationState = ValidationState.Error;
                             }
                             else
                             {
@@ -595,7 +595,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
             else
             {
-                massAndBalanceGuideItem.ValidationState = ValidationState.Disabled;
+                massAndBalanceGuideItem.ValidationState = ValidationState.NotSet;
             }
         }
 
@@ -612,9 +612,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     try
                     {
                         var newValidationState = gV.Value.GetValidationState();
-                        if (newValidationState == ValidationState.Valid && guideItems[gV.Key].ValidationState == ValidationState.Invalid)
+                        if (newValidationState == ValidationState.Ok && guideItems[gV.Key].ValidationState == ValidationState.Error)
                         {
-                            guideItems[gV.Key].ValidationState = ValidationState.Invalid;
+                            guideItems[gV.Key].ValidationState = ValidationState.Error;
                         }
                         else
                         {
