@@ -19,14 +19,27 @@ namespace SelnoTix.Tests
     {
         private readonly FLTLoaderTests m_Flight;
 
-        public DraftFlightTests(SqlServerFixture sql) => m_Flight = new FLTLoaderTests(sql);
+        public DraftFlightTests(SqlServerFixture sql)
+        {
+            m_Flight = new FLTLoaderTests(sql);
+            File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramData", "Configuration", "InstalledData.xml"),
+                "<InstalledData><NAV2 Name='2405' ValidFrom='2024-04-18' ValidTo='2099-01-01' Created='2024-04-10' LegacyPath='2405' Database='NAV2_2405'/></InstalledData>");
+            // The aircraft's cruise profile LRC (as 013's calculation tests write it; the flight names it as 1)
+            string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
+            var b = File.ReadAllBytes(ac6);
+            System.Text.Encoding.ASCII.GetBytes("LRC").CopyTo(b, 11012); System.Text.Encoding.ASCII.GetBytes("74").CopyTo(b, 11039);
+            BitConverter.GetBytes((short)400).CopyTo(b, 11099); BitConverter.GetBytes(5000f).CopyTo(b, 11113);
+            // and its climb (block 9), descent and holding (block 17) profiles, by name.
+            System.Text.Encoding.ASCII.GetBytes("CLB").CopyTo(b, 9008); System.Text.Encoding.ASCII.GetBytes("DES").CopyTo(b, 17000); System.Text.Encoding.ASCII.GetBytes("HLD").CopyTo(b, 17018);
+            File.WriteAllBytes(ac6, b);
+        }
 
         public void Dispose() => m_Flight.Dispose();
 
         private EFlightSpecification Load()
         {
             var errorResult = new FlightSpecificationErrorResult();
-            var spec = new MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R"), "BraraFen", ref errorResult);
+            var spec = new MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1"), "BraraFen", ref errorResult);
             Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
             return spec;
         }
