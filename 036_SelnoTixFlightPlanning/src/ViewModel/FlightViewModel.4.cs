@@ -9,70 +9,21 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using GalaSoft.MvvmLight.Command;
 
 using SelnoTix.Utility.ASUnits.ASMass;
-using SelnoTix.Utility.ASUnits.ASLength;
-using SelnoTix.Utility.ASUnits.ASSpeed;
-using SelnoTix.Utility.ASUnits.ASDuration;
-using SelnoTix.Utility.ASUnits.ASPressure;
-using SelnoTix.Utility.ASUnits.ASTemperature;
-using SelnoTix.Utility.ASUnits.ASFuelFlow;
-using SelnoTix.Utility.ASUnits._Base;
 
-using SelnoTix.FlightRouting.RouteGeneration;
 using SelnoTix.NavigationDatabase.Entity;
-using SelnoTix.PerformanceTools.BorderIntersection.Calculator;
-using SelnoTix.PerformanceTools.BorderIntersection.Service;
 
-using SelnoTix.Domain.ASErrorhandling;
-using SelnoTix.Domain.ASFlight.ValidationHandling;
-using SelnoTix.Domain.ASFlight.WindModelHandling;
-using SelnoTix.Domain.ASFlight.WindModelHandling.Interface;
-using SelnoTix.Domain.ASMediatorInterfaces.Interfaces;
-using SelnoTix.Domain.ASCommand.Interface;
 using SelnoTix.Domain.Aircraft;
-using SelnoTix.Domain.ASFlight.CostIndex;
 using SelnoTix.Domain.ASFlight;
-using SelnoTix.Domain.ASFlight.DataController;
 using SelnoTix.Domain.ASFlight.Entity;
 using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
-using SelnoTix.Domain.ASFlight.ErrorHandler;
-using SelnoTix.Domain.ASRoute.Generation;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Domain.Route;
-using SelnoTix.Domain.ASFlight.Event;
-using SelnoTix.Utilities.ASIoC;
-using SelnoTix.CrewDomain;
-using SelnoTix.UIUtilities.Colors.ASColorSelector;
 using SelnoTix.UIUtilities.ASAirportSelector;
-using SelnoTix.UIUtilities.RunwaySelector;
-using SelnoTix.UIUtilities.DocumentOutline;
-using SelnoTix.UIUtilities.DocumentOutline.Interfaces;
-using SelnoTix.UserInterface.FlightPlanning.CostIndex;
-using SelnoTix.UserInterface.FlightPlanning.LogEntryReport;
-using SelnoTix.UserInterface.FlightPlanning.Messages;
-using SelnoTix.UserInterface.FlightPlanning.WindComponentsModel;
-using SelnoTix.FlightPlanning.ViewModel.Errorhandling;
 using SelnoTix.FlightPlanning.View;
-using SelnoTix.NavigationDatabase.Interface;
 
 using SelnoTix.Utility.ASPerformanceReport;
-using SelnoTix.FluentValidation;
-using SelnoTix.FluentValidation.Validators;
-using SelnoTix.FluentValidation.Results;
 
 using SelnoTix.Domain.ASInterfaces;
-using SelnoTix.Domain.ASFlight.CostIndex.Interface;
-using SelnoTix.Domain.Aircraft.Factories;
-using SelnoTix.Domain.Aircraft.Validation;
-using SelnoTix.Utilities.Configuration;
-using SelnoTix.Domain.ASInterfaces.AerodromeASInterfaces;
-using SelnoTix.Domain.ASDraftFlight;
-using SelnoTix.UIInfrastructure.Validators;
-using SelnoTix.FlightDataController;
-using SelnoTix.Domain.ASInterfaces.FlightInterfaces;
 using SelnoTix.Domain.Airport.Validation;
-using SelnoTix.Domain.ASFlight.Config;
-using SelnoTix.Utility.ASPerformanceReport.Entity;
-using SelnoTix.Domain.Route.CandidateSelection;
 
 namespace SelnoTix.FlightPlanning.ViewModel
 {

@@ -18,10 +18,7 @@ using SelnoTix.Utility.ASGeometry.Coordinates;
 using SelnoTix.Utility.ASUnits.Length;
 using ASInterfaces.UserInterfaces;
 using GalaSoft.MvvmLight.Messaging;
-using SelnoTix.Utilities.ASErrorlog.UIInjection;
-using SelnoTix.UIUtilities.RunwaySelector;
 using System.Collections;
-using SelnoTix.NavigationDatabase.Interfaces.Manager;
  
 namespace SelnoTix.FlightPlanning.ViewModel
 {

@@ -1,62 +1,36 @@
 #region Using Directives
 
-using SelnoTix.CrewInformation.CrewController;
-using SelnoTix.Domain.ASError;
 using SelnoTix.Domain.ASFlight;
 using SelnoTix.Domain.ASFlight.Entity.FlightLoad;
-using SelnoTix.Domain.ASFlight.Entity.FlightMel;
 using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
-using SelnoTix.Domain.ASFlight.Entity.FlightRedispatch;
 using SelnoTix.Domain.ASInterfaces;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.Enums;
-using SelnoTix.Domain.ASInterfaces.FlightLogInterfaces.FlightFuelInterfaces;
-using SelnoTix.Domain.ASInterfaces.FlightLogInterfaces.FlightLoadInterfaces;
-using SelnoTix.Domain.ASInterfaces.FlightLogInterfaces.FlightOptimizationInterfaces;
-using SelnoTix.Domain.ASInterfaces.FlightSpecificationInterfaces;
-using SelnoTix.Domain.ASPostFlight;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.ASRoute.Entity;
-using SelnoTix.Domain.ASRoute.Enums;
-using SelnoTix.Domain.Utility;
 using SelnoTix.FlightPlanning.View;
-using SelnoTix.FlightPlanning.ViewModel.FlightReviewTable;
 using SelnoTix.FlightPlanningViewBaseClasses.Interface;
-using SelnoTix.Log.Entities;
-using SelnoTix.Navigation.NavigationIssue;
 using SelnoTix.NavigationDatabase;
 using SelnoTix.NavigationDatabase.Interfaces;
-using SelnoTix.Route.Controller.RouteController;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using SelnoTix.Utility.ASPerformanceReport;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
-using SelnoTix.Utility.ASUtilities;
-using SelnoTix.Utility.DailyOperationSettings;
 using CErrorController;
 using ConfigurationUtilities;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
 using Infrastructure;
-using Infrastructure.Messages.DefaultCurrencyUnitChanged;
-using Infrastructure.Messages.ObservableMessage.RouteMessages;
-using Infrastructure.Messages.UserDefined.AnnotationRelated;
 using SelnoTix.UIInfrastructure.ViewModels;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using Meziantou.Framework.WPF.Collections;
 using SelnoTix.UIUtilities.ASAirportSelector;
-using Infrastructure.Messages.RouteMapFlightMessages;
-using SelnoTix.FlightPlanning.ViewModel.FlightRouteViewModel;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.Utils;
-using SelnoTix.Utility.ASTimeFormatting;
 using RouteDataController = SelnoTix.Controller.RouteDataController.RouteDataController;
-using SelnoTix.Domain.ASEnvironment;
 
 #endregion
 
