@@ -58,8 +58,9 @@ namespace SelnoTix.Domain.Aircraft
 		/// </summary>
 		public IEAircraftState CreateStateObject()
 		{
-			EAircraftStructureProfile profile = (Type as EAircraftType)?.ConfigurationList.FirstOrDefault();
-			return new EAircraftState(this, new EStructure()) { CurrentConfiguration = profile };
+			EAircraftType type = Type as EAircraftType;
+			EAircraftStructureProfile profile = type?.ConfigurationList.FirstOrDefault();
+			return new EAircraftState(this, new EStructure()) { CurrentConfiguration = profile, CurrentClimbProfile = type?.ClimbProfileList.FirstOrDefault(), CurrentDescendProfile = type?.DescendProfileList.FirstOrDefault() };
 		}
 	}
 

@@ -179,16 +179,19 @@ namespace SelnoTix.Tests
             m_Flight = new FLTLoaderTests(sql);
             File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramData", "Configuration", "InstalledData.xml"),
                 "<InstalledData><NAV2 Name='2405' ValidFrom='2024-04-18' ValidTo='2099-01-01' Created='2024-04-10' LegacyPath='2405' Database='NAV2_2405'/></InstalledData>");
-            string engine = Directory.CreateDirectory(Path.Combine(m_Flight.Root, "ProgramFiles", "PPS Console", "2405")).Parent.FullName;
+            string engine = Directory.CreateDirectory(Path.Combine(Engine, "2405")).Parent.FullName;
             File.Copy(PPSEngineFixture.StandInExe(), Path.Combine(engine, FPPSProcess.EngineFileName));
             File.WriteAllText(Path.Combine(engine, "aircraft.txt"), "OYABC;450;5500;KG\r\n");
-            // The aircraft's cruise profile LRC (as 011's tests write it), which the flight names.
+            // The aircraft's climb and cruise profile LRC (as 011's tests write them), which the flight names.
             string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
             var b = File.ReadAllBytes(ac6);
+            Encoding.ASCII.GetBytes("CLIMB").CopyTo(b, 9008); BitConverter.GetBytes((short)100).CopyTo(b, 9099); BitConverter.GetBytes((short)300).CopyTo(b, 9129);
             Encoding.ASCII.GetBytes("LRC").CopyTo(b, 11012); Encoding.ASCII.GetBytes("74").CopyTo(b, 11039);
             BitConverter.GetBytes((short)400).CopyTo(b, 11099); BitConverter.GetBytes(5000f).CopyTo(b, 11113);
             File.WriteAllBytes(ac6, b);
         }
+
+        private static string Engine => EApplication.GenericInstance.ApplicationSettings.ProgramFilesPath.Path + @"\PPS Console";
 
         public void Dispose() => m_Flight.Dispose();
 
@@ -200,7 +203,7 @@ namespace SelnoTix.Tests
             return spec;
         }
 
-        [Fact(Skip = "Waits on 011: a loaded aircraft state has no current climb or descent profile, which the FLT data helper writes")]
+        [Fact(Skip = "The loaded flight does not reach the engine yet: PPSFlightCalculatorAdapter.WriteFLTFile gets no FLT data for it (see the 013 report)")]
         public void DraftFlightLogOfALoadedFlightHasTheRoutesDistance()
         {
             var spec = Load();
@@ -225,11 +228,11 @@ namespace SelnoTix.Tests
             }
         }
 
-        [Fact(Skip = "Waits on 011: a loaded aircraft state has no current climb or descent profile, which the FLT data helper writes")]
+        [Fact(Skip = "The loaded flight does not reach the engine yet: PPSFlightCalculatorAdapter.WriteFLTFile gets no FLT data for it (see the 013 report)")]
         public void FlightTheEngineRejectsFailsWithTheEnginesErrorText()
         {
             var spec = Load();
-            File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramFiles", "PPS Console", "aircraft.txt"), "A320;450;5500;KG\r\n");
+            File.WriteAllText(Path.Combine(Engine, "aircraft.txt"), "A320;450;5500;KG\r\n");
             var adapter = new PPSFlightCalculatorAdapter(EFlightCalculationType.Main, restartPeriodically: false) { EnablePPSRestartOnFailure = false };
             try
             {
