@@ -39,7 +39,7 @@ namespace SelnoTix.Tests
         private EFlightSpecification Load()
         {
             var errorResult = new FlightSpecificationErrorResult();
-            var spec = new MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1"), "BraraFen", ref errorResult);
+            var spec = new MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S"), "BraraFen", ref errorResult);
             Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
             return spec;
         }
@@ -48,6 +48,9 @@ namespace SelnoTix.Tests
         public void DraftSavedAsFplxOpensBackWithItsStatusNoteAndFlight()
         {
             var spec = Load();
+            // What the flight views set before a flight is saved: its zero-fuel mass and terrain analysis.
+            spec.ZeroFuelMass = spec.AircraftState.Aircraft.Type.MaxZeroFuelMass;
+            spec.EnrouteTerrainAnalysisReport = new SelnoTix.Domain.ASEnrouteTerrainAnalysis.EnrouteTerrainAnalysisResult();
             string file = Path.Combine(m_Flight.Root, "draft.fplx");
             Assert.Equal(ESaveCommandReturnType.SUCCESS, new MSaveFlightplanCommand(spec, file, DraftFlightStatus.Waiting, "fuel to check").Execute());
 
