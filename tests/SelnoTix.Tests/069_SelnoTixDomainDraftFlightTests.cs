@@ -22,8 +22,6 @@ namespace SelnoTix.Tests
         public DraftFlightTests(SqlServerFixture sql)
         {
             m_Flight = new FLTLoaderTests(sql);
-            File.WriteAllText(Path.Combine(m_Flight.Root, "ProgramData", "Configuration", "InstalledData.xml"),
-                "<InstalledData><NAV2 Name='2405' ValidFrom='2024-04-18' ValidTo='2099-01-01' Created='2024-04-10' LegacyPath='2405' Database='NAV2_2405'/></InstalledData>");
             // The aircraft's cruise profile LRC (as 013's calculation tests write it; the flight names it as 1)
             string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
             var b = File.ReadAllBytes(ac6);
