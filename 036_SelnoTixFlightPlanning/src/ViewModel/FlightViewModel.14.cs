@@ -38,47 +38,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
         private static readonly ILengthUnit s_DefaultLengthUnit = new NauticalMile();
         private static readonly ILengthUnit s_AlternativeLengthUnit = new Kilometer();
         private static ASLog m_log = ASLogManager.Instance.GetLogger(typeof(FlightViewModel));
-        private ARibbonGroup m_FlightPlanDataGroup;
-        private ARibbonGroup m_ChartsDataGroup;
-        private FlightPlanningCommonCommands m_FlightPlanningCommonCommands;
-
-        #region Properties
-        public DispatchViewModel DispatchViewModel
-        {
-            get;
-            set;
-        }
-        public EFlightSpecification Flight
-        {
-            get;
-            set;
-        }
-        public EAircraft Aircraft
-        {
-            get;
-            set;
-        }
-
-        public ImageSource StatusMenuButtonImage { get; set; }
-        public bool IsStatusReadySelected { get; set; }
-        public bool IsStatusWaitingSelected { get; set; }
-        public bool IsStatusNotReadySelected { get; set; }
-        #endregion Properties
-
-        #region Commands
-        public RelayCommand CommandOpenPopupLoadLayout { get; }
-        public RelayCommand CommandOpenPopupSaveLayout { get; }
-        public RelayCommand CommandResetCurrentLayout { get; }
-        public RelayCommand CommandOpenPopupDeleteLayout { get; }
-        public RelayCommand LaunchEropsEtopsAltsCommand { get; }
-        public RelayCommand LaunchPDPPlanningCommand { get; }
-        public RelayCommand CreateNextLegCommand { get; }
-        public RelayCommand CreateRWASinglePointCommand { get; }
-        public RelayCommand CreateRWATLRCommand { get; }
-        public RelayCommand CreateAdvancedRWACommand { get; }
-
-        #endregion Commands
-
         #region Ribbon
         private ARibbonGroup CreateMainRouteFlightlogOptionGroup()
         {

@@ -662,21 +662,13 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
         private bool m_TakeOffMassLimitDriftdownVisible;
 
-        private bool m_TakeOffMassLimitRunwayAnalysisVisible;
 
-        private bool m_TakeOffMassLimitACConfigVisible;
 
-        private bool m_TakeOffMassLimitMelVisible;
 
-        private bool m_TakeOffMassLimitCBUploadedVisible;
 
-        private bool m_LandingMassLimitRunwayAnalysisVisible;
 
-        private bool m_LandingMassLimitACConfigVisible;
 
-        private bool m_LandingMassLimitMelVisible;
 
-        private bool m_LandingMassLimitCBUploadedVisible;
 
         /// <summary>
         /// Airports below the minimum required runway length start out excluded from the lists.
@@ -689,8 +681,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// </summary>
         private bool m_ShouldIncludeVFRAirportsInADEPList = false, m_ShouldIncludeVFRAirportsInDESTList = false, m_ShouldIncludeVFRAirportsInALT1List = false, m_ShouldIncludeVFRAirportsInALT2List = false, m_ShouldIncludeVFRAirportsInDALTList = false;
 
-        private AirportManager m_AirportManagerInstance;
-        private AirportWeatherManager m_AirportWeatherManagerInstance;
 
         private IRoutePointViewItem m_ReclearanceInFlightSelectedDecisionPoint;
         private ObservableCollection<EAircraftStructureProfile> aircraftConfigurationList;
@@ -711,7 +701,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
         private string _CAList;
 
-        private bool _showCrewPopup;
 
         private RelayCommand<string> visibilityCommand;
 
@@ -749,8 +738,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// </summary>
         private bool mapVisible = true;
 
-        private bool m_IsWindWarningVisible;
-        private string m_WindWarningContent;
 
         private string m_DraftFlightNote;
         private string m_AppliedDraftFlightNote;
@@ -795,7 +782,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
         private ObservableCollection<NewAirportDisplayItem> m_alt2airports = new ObservableCollection<NewAirportDisplayItem>();
         private ObservableCollection<NewAirportDisplayItem> m_daltairports = new ObservableCollection<NewAirportDisplayItem>();
 
-        private UserControl basicFlightDataView;
 
         private BorderIntersectionViewModel m_borderIntersectionViewModel;
 
@@ -895,19 +881,6 @@ namespace SelnoTix.FlightPlanning.ViewModel
         private RelayCommand m_CreateAdvancedRWACommand;
 
         private ILayoutHandler _layoutHandler;
-
-        /// <summary>
-        /// All route summary sections start collapsed.
-        /// </summary>
-        private bool _isDestinationRouteSummaryExpanded = false;
-
-        private bool _isAlternate1RouteSummaryExpanded = false;
-
-        private bool _isAlternate2RouteSummaryExpanded = false;
-
-        private bool _isDepartureAlternateRouteSummaryExpanded = false;
-
-        private ObservableCollection<ASRibbonContextPageGroup> _ribbonItems;
 
         /// <summary>
         /// The module supplies both the associated user and the program version for the controller,
