@@ -31,22 +31,13 @@ using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.UIUtilities.ASAirportSelector;
 using SelnoTix.UIUtilities.ASMessageBox;
 using Telerik.Windows.Controls;
-using Route = SelnoTix.Route.Route;
 using IEFlightSpecification = SelnoTix.Domain.ASInterfaces.EntityInterfaces.IEFlightSpecification;
-using IEWeatherReport = SelnoTix.Domain.ASInterfaces.EntityInterfaces.IEWeatherReport;
-using EFlight = SelnoTix.FlightPlanning.Entity.EFlight;
-using EAddReplaceWPType = SelnoTix.Route.EAddReplaceWPType;
 using IEWindType = SelnoTix.Domain.ASInterfaces.EntityInterfaces.IEWindType;
-using EWindsPenalty = SelnoTix.FlightPlanning.Entity.Component.WindUtility.EWindsPenalty;
-using COMMessageTypeEnum = SelnoTix.FlightPlanning.Low_Communication.Messages.COMMessageTypeEnum;
-using IEAircraft = SelnoTix.Domain.ASInterfaces.EntityInterfaces.AircraftData.IEAircraft;
-using LineSeries = Telerik.Windows.Controls.Charting.LineSeries;
 using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage;
 using System.Diagnostics.CodeAnalysis;
-using IEFlight = SelnoTix.Domain.ASInterfaces.EntityInterfaces.IEFlight;
 using SelnoTix.Utilities;
 
 namespace SelnoTix.FlightPlanning.ViewModel

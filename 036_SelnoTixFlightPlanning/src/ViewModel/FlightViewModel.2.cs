@@ -19,7 +19,6 @@ using SelnoTix.Domain;
 using ConfigurationUtilities;
 using SelnoTix.UIInfrastructure.Interfaces;
 using SelnoTix.NavigationDatabase.Interfaces;
-using Route = SelnoTix.Domain.Route.Model.Route;
 using System.Configuration;
 using SelnoTix.FlightPlanningViewBaseClasses;
 using SelnoTix.UIInfrastructure.ViewModels;

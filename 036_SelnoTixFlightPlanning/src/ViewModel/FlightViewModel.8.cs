@@ -30,7 +30,6 @@ using System.Linq;
 using System.Windows;
 using SelnoTix.UIUtilities.ASAirportSelector;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using RouteDataController = SelnoTix.Controller.RouteDataController.RouteDataController;
 
 #endregion
 

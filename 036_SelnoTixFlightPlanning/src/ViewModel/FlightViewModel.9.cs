@@ -21,15 +21,8 @@ using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.UIInfrastructure.Interfaces;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.Domain.ASRoute;
-using ASEnvelope=SelnoTix.Domain.ASEnvelopes.Entity.ASEnvelope;
 using Infrastructure.BaseClasses;
 using Microsoft.SqlServer.Types;
-using ASAircraft = SelnoTix.Domain.Aircraft.Entity.ASAircraft;
-using ASRoute=SelnoTix.Domain.ASRoute.Entity.ASRoute;
-using FPLEvents = SelnoTix.Domain.ASFlight.Events;
-using MEL=SelnoTix.Domain.MEL.Entity.MEL;
-using RouteAlternate=SelnoTix.Domain.Route.Entity.RouteAlternate;
-using FormatEvents = SelnoTix.Domain.ASFormat.Events;
 using SelnoTix.FlightPlanning.View;
 using SelnoTix.UIUtilities.ASAirportSelector;
 
