@@ -188,6 +188,7 @@ namespace SelnoTix.Tests
             Encoding.ASCII.GetBytes("CLIMB").CopyTo(b, 9008); BitConverter.GetBytes((short)100).CopyTo(b, 9099); BitConverter.GetBytes((short)300).CopyTo(b, 9129);
             Encoding.ASCII.GetBytes("LRC").CopyTo(b, 11012); Encoding.ASCII.GetBytes("74").CopyTo(b, 11039);
             BitConverter.GetBytes((short)400).CopyTo(b, 11099); BitConverter.GetBytes(5000f).CopyTo(b, 11113);
+            Encoding.ASCII.GetBytes("DES").CopyTo(b, 17000); Encoding.ASCII.GetBytes("HLD").CopyTo(b, 17018);
             File.WriteAllBytes(ac6, b);
         }
 
@@ -198,12 +199,18 @@ namespace SelnoTix.Tests
         private EFlightSpecification Load(string aircraft = null)
         {
             var errorResult = new SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling.FlightSpecificationErrorResult();
-            var spec = new SelnoTix.Domain.ASFlight.Mediator.MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1"), "BraraFen", ref errorResult);
+            var spec = new SelnoTix.Domain.ASFlight.Mediator.MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S"), "BraraFen", ref errorResult);
             Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
+            // What the flight views set before a calculation: the zero-fuel mass and the terrain analysis.
+            spec.ZeroFuelMass = spec.AircraftState.Aircraft.Type.MaxZeroFuelMass;
+            spec.EnrouteTerrainAnalysisReport = new SelnoTix.Domain.ASEnrouteTerrainAnalysis.EnrouteTerrainAnalysisResult();
+            // The account's engine time-out (a corporate feature setting).
+            new SelnoTix.Domain.Configurations.ECorporateSettings(EApplication.GenericInstance.ApplicationSettings).SaveFeaturesSettings(m_Flight.User.CurrentAccount,
+                new SelnoTix.Domain.Configurations.Entity.Settings.EFeaturesSettings { PPSConsoleTimeoutSeconds = 30 });
             return spec;
         }
 
-        [Fact(Skip = "The loaded flight does not reach the engine yet: PPSFlightCalculatorAdapter.WriteFLTFile gets no FLT data for it (see the 013 report)")]
+        [Fact]
         public void DraftFlightLogOfALoadedFlightHasTheRoutesDistance()
         {
             var spec = Load();
@@ -228,7 +235,7 @@ namespace SelnoTix.Tests
             }
         }
 
-        [Fact(Skip = "The loaded flight does not reach the engine yet: PPSFlightCalculatorAdapter.WriteFLTFile gets no FLT data for it (see the 013 report)")]
+        [Fact]
         public void FlightTheEngineRejectsFailsWithTheEnginesErrorText()
         {
             var spec = Load();
