@@ -159,9 +159,18 @@ namespace SelnoTix.Tests
             Assert.True(queue.PushCalculation(new PPSEXECalculation(module, DateTime.Now, null, null, EFlightCalculationType.RouteCompareSimple, calculate, c => done.Signal())));
             Assert.True(queue.PushCalculation(new PPSEXECalculation(module, DateTime.Now, null, null, EFlightCalculationType.Main, calculate, c => done.Signal())));
 
-            new PPSEXECalculationConsumer().Start(queue, new PPSEXECalculationPerformer());
-
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            // No data helper: these requests carry no flight to write an FLT file for.
+            var helper = PPSEXECalculationDataHelperLocator.PPSEXECalculationDataHelper;
+            PPSEXECalculationDataHelperLocator.PPSEXECalculationDataHelper = null;
+            try
+            {
+                new PPSEXECalculationConsumer().Start(queue, new PPSEXECalculationPerformer());
+                Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            }
+            finally
+            {
+                PPSEXECalculationDataHelperLocator.PPSEXECalculationDataHelper = helper;
+            }
             Assert.Equal(new[] { EFlightCalculationType.Main, EFlightCalculationType.RouteCompareSimple }, served.ToArray());
         }
     }
