@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using CErrorController;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
+using SelnoTix.UIInfrastructure.ViewModels;
 
 namespace SelnoTix.FlightPlanningViewBaseClasses
 {
@@ -9,7 +10,7 @@ namespace SelnoTix.FlightPlanningViewBaseClasses
     /// The banner of a view: the info and error messages that CInfoErrorController holds for the
     /// view's scope, kept up to date until the view closes.
     /// </summary>
-    public class BannerViewModel : IObserver
+    public class BannerViewModel : ASViewModelBase, IObserver
     {
         public BannerViewModel(Guid? scopeId = null)
         {
@@ -28,7 +29,7 @@ namespace SelnoTix.FlightPlanningViewBaseClasses
             return true;
         }
 
-        public void OnClose()
+        public override void OnClose()
         {
             CInfoErrorController.Instance.Unsubscribe(this, CInfoErrorController.MessagesChanged);
         }

@@ -463,7 +463,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                 TELREREXUploadFlightResult uploadResult = uploadController.UploadToTelrerex(m_FlightLog, AFTNAddresses);
                 // A failed result is reported with the service's message; exceptions are caught
                 // here and never reach the caller's handler.
-                if (uploadResult.Result == CBUploadResult.CBUploadResultSucceeded)
+                if (uploadResult.Result == CBUploadResult.Success)
                 {
                     CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.INFO, "The flight has successfully been uploaded to TELREREX.");
                 }

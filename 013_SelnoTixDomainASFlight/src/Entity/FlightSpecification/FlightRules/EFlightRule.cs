@@ -14,7 +14,7 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules
         }
 
         private readonly FlightRulesType m_type;
-        public string ShortName => m_type.ToString();
+        public string ShortName => "IVYZ".Substring((int)m_type, 1); // the letter: the enum's long aliases share its values
         public int Speed { get; set; }
         public int Flightlevel { get; set; }
         public override string ToString() => ShortName;
