@@ -71,6 +71,8 @@ namespace FastRouting
             mnuRoute.DropDownItems.Add("Route &items...", null, (s, e) => SelectRouteItems());
             mnuRoute.DropDownItems.Add("&Autoroute...", null, (s, e) => StartAutoRoute());
             mnuRoute.DropDownItems.Add("Auto&routes found...", null, (s, e) => ShowDialogOf(new frmRoutes { Routes = AutorouteRoutes }));
+            mnuRoute.DropDownItems.Add("&Via/not via...", null, (s, e) => AddAutorouteViaNotVia());
+            mnuRoute.DropDownItems.Add("&Standard via/not via...", null, (s, e) => AddCSVViaNotVia());
             mnuMain.Items.AddRange(new ToolStripItem[] { mnuFile, mnuEdit, mnuView, mnuNav, mnuRoute });
             Controls.Add(stsMain);
             Controls.Add(mnuMain);
@@ -202,6 +204,7 @@ namespace FastRouting
         {
             Map = new clsMap(FastroutingData.StartData.CurrentUser, this);
             Map.Map_Action += Fastrouting_Action;
+            Map.Map_Clicked += Map_Clicked;
             Map.PBox.Dock = DockStyle.Fill;
             Map.PBox.BringToFront();
             // The basic data (the account's avoided FIRs, distance method, autoroute settings, views).
@@ -267,15 +270,140 @@ namespace FastRouting
         public void CreateUserDefinedWaypoint(clsPosition RefPos, float Radial, float Distance)
         {
             clsPosition Pos = RefPos.DistanceCourse(Distance, Radial);
+            clsMapItem Item = new clsMapItem(new clsUDWP(Pos, string.Format("R{0:000}D{1:000}", Radial, Distance)));
+            InsertRouteItem(Item, "DCT", "user defined waypoint");
+            Fastrouting_Action("User defined waypoint " + Item.Id + " created");
+        }
+
+        /// <summary>Where a new item goes into the route: before DEST.</summary>
+        private static int RouteEnd(clsRouteObjects Route)
+        {
+            return Route.Count() > 0 && Route.Items[Route.Count() - 1].Type == MapItemType.APT ? Route.Count() - 1 : Route.Count();
+        }
+
+        /// <summary>Puts Item into the route before DEST, reached by Airway (DEST then DCT), and draws the route.</summary>
+        private void InsertRouteItem(clsMapItem Item, string Airway, string Text)
+        {
             clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
-            AddUndoAction(UndoActionType.InsertItem, "user defined waypoint", Route.Clone());
-            int Index = Route.Count() > 0 && Route.Items[Route.Count() - 1].Type == MapItemType.APT ? Route.Count() - 1 : Route.Count();
-            Route.Insert(Index, new clsMapItem(new clsUDWP(Pos, string.Format("R{0:000}D{1:000}", Radial, Distance))));
-            Fastrouting_Action("User defined waypoint " + Route.Items[Index].Id + " created");
-            SetRoute(Route, null);
+            AddUndoAction(UndoActionType.InsertItem, Text, Route.Clone());
+            List<string> Airways = FastroutingData.StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).ToList();
+            int Index = RouteEnd(Route);
+            Route.Insert(Index, Item);
+            Airways.Insert(Index, Airway);
+            if (Index + 1 < Airways.Count) Airways[Index + 1] = "DCT";
+            SetRoute(Route, Airways);
             Map.DrawRouteItems(Route);
             Map.Refresh();
         }
+
+        #region Map click
+        /// <summary>
+        /// A click on the map picks the navaids near it (frmChooseObject chooses among several).
+        /// Left button: the navaid joins the route before DEST, on the airway it shares with the item
+        /// before it (the airway selected before, else frmChooseConnAwy chooses among several), else
+        /// DCT. Right button: frmSelectAirway chooses among the airways through it; that one is
+        /// drawn and preferred for the next point.
+        /// </summary>
+        public void Map_Clicked(clsPosition Pos, MouseEventArgs e)
+        {
+            try
+            {
+                frmChooseObject FrmObject = new frmChooseObject { RefPos = Pos };
+                FrmObject.Itemlist = Map.NAVDataHelperInstance.LoadNAVMapItemsFromSQL(FastroutingData.MapData.BottomLeftPosition, FastroutingData.MapData.TopRightPosition, Pos, FastroutingData.StartData.FindNavPrecision, FastroutingData.StartData.FlightLevel);
+                ShowDialogOf(FrmObject);
+                clsMapItem Item = FrmObject.DialogResult == DialogResult.OK ? FrmObject.Result : null;
+                if (Item == null) return;
+                if (e.Button == MouseButtons.Right)
+                {
+                    SelectAirway(Item);
+                    return;
+                }
+                clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
+                clsMapItem Prev = RouteEnd(Route) > 0 ? Route.Items[RouteEnd(Route) - 1] : null;
+                List<string> PrevAirways = Prev == null ? new List<string>() : Map.NAVDataHelperInstance.GetConnectingAirways(Prev.Id).Select(a => a.Id).ToList();
+                List<clsAirWay> Common = Map.NAVDataHelperInstance.GetConnectingAirways(Item.Id).Where(a => PrevAirways.Contains(a.Id)).GroupBy(a => a.Id).Select(g => g.First()).ToList();
+                clsAirWay Airway = Common.FirstOrDefault(a => a.Id == Map.PreferredAwy) ?? (Common.Count == 1 ? Common[0] : null);
+                if (Airway == null && Common.Count > 1)
+                {
+                    frmChooseConnAwy FrmAwy = new frmChooseConnAwy { FromItem = Prev, ToItem = Item, RefPos = Pos, Itemlist = Common };
+                    ShowDialogOf(FrmAwy);
+                    if (FrmAwy.DialogResult != DialogResult.OK) return;
+                    Airway = FrmAwy.Result;
+                }
+                string AirwayId = Airway?.Id ?? "DCT";
+                InsertRouteItem(Item, AirwayId, Item.Id);
+                Fastrouting_Action(Item.Id + " (" + AirwayId + ") added to the route");
+            }
+            catch (Exception ex)
+            {
+                ErrorHandler.ErrorHandler.CatchError(ex);
+            }
+        }
+
+        /// <summary>The airways through Item; the one chosen is drawn and preferred for the next point.</summary>
+        public void SelectAirway(clsMapItem Item)
+        {
+            frmSelectAirway Frm = new frmSelectAirway();
+            Frm.cmbAwyId.Items.AddRange(Map.NAVDataHelperInstance.GetConnectingAirways(Item.Id).ToArray());
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK || Frm.Result == null) return;
+            Map.PreferredAwy = Frm.Result.Id;
+            DrawAirway(Frm.Result);
+            Fastrouting_Action("Airway " + Frm.Result.Id + " selected");
+        }
+        #endregion
+
+        #region Via/not via
+        /// <summary>A point the automatic routes must go via, or must not.</summary>
+        public void AddAutorouteViaNotVia()
+        {
+            frmAutorouteAddNew Frm = new frmAutorouteAddNew();
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult == DialogResult.OK) AddViaNotVia(Frm.txtId.Text, Frm.optNotVia.Checked);
+        }
+
+        /// <summary>
+        /// A standard via/not-via rule saved to the account's CSV file; the rules for this flight's
+        /// ADEP and DEST then join the automatic routes' via and not-via points.
+        /// </summary>
+        public void AddCSVViaNotVia()
+        {
+            frmCSVViaNotViaAddNew Frm = new frmCSVViaNotViaAddNew();
+            Frm.txtFrom.Text = FastroutingData.StartData.StrAdep;
+            Frm.txtTo.Text = FastroutingData.StartData.StrDest;
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK) return;
+            try
+            {
+                clsViaNotViaFile File = new clsViaNotViaFile(FastroutingData.StartData.CurrentUser);
+                File.Save(Frm.txtFrom.Text, Frm.txtTo.Text, Frm.txtVia.Text, Frm.txtNotVia.Text);
+                foreach (clsViaNotVia Rule in File.Load(FastroutingData.StartData.StrAdep, FastroutingData.StartData.StrDest))
+                {
+                    Rule.ViaList.ForEach(Id => AddViaNotVia(Id, false));
+                    Rule.NotViaList.ForEach(Id => AddViaNotVia(Id, true));
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorHandler.ErrorHandler.CatchError(ex);
+            }
+        }
+
+        /// <summary>The navaid of the id nearest ADEP into the via or the not-via list, once.</summary>
+        private void AddViaNotVia(string Id, bool NotVia)
+        {
+            List<clsMapItem> Items = NotVia ? AutorouteNotViaList : AutorouteViaList;
+            clsMapItem Item = Map.NAVDataHelperInstance.FindClosestNavMapItem(Id.Trim().ToUpperInvariant(), FastroutingData.StartData.ADEP?.Position);
+            if (Item == null)
+            {
+                Fastrouting_Action(Id + " not found");
+                return;
+            }
+            if (Items.Any(i => i.Id == Item.Id)) return;
+            Items.Add(Item);
+            Fastrouting_Action((NotVia ? "Not via " : "Via ") + Item.Id);
+        }
+        #endregion
 
         /// <summary>Marks an item on the map with a cross.</summary>
         public void ShowItemOnMap(clsMapItem Item)

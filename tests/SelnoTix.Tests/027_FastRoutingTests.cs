@@ -164,9 +164,11 @@ namespace SelnoTix.Tests
         private readonly SqlServerFixture _sql;
         public FastRoutingAutorouteTests(DomainInstallationFixture installation, SqlServerFixture sql) { _sql = sql; }
 
-        /// <summary>EKCH to ESSA over DEPPO, then UN1 by NEARO (shorter) or UN2 by FARRO, to ARRPO.</summary>
-        [Fact]
-        public void AutorouteFindsTheShortestRouteAndTheRoutesListShowsShortestFirst()
+        /// <summary>
+        /// The map EKCH to ESSA on a small airway network (DEPPO, then UN1 by NEARO (shorter) or UN2 by
+        /// FARRO, to ARRPO), opened as clsMain does it; Answer fills each dialog that opens meanwhile.
+        /// </summary>
+        private void OnMap(Action<Form> Answer, Action<frmMain> Body)
         {
             string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
             _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
@@ -195,6 +197,7 @@ namespace SelnoTix.Tests
                 StartData.FlightLevel = 350;
                 StartData.CurrentUser = pilot;
                 StartData.NAVDataSet = navDataSet;
+                frmMain.AutorouteViaList.Clear();
                 frmMain.AutorouteNotViaList.Clear();
                 StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));
                 var main = new frmMain();
@@ -202,30 +205,71 @@ namespace SelnoTix.Tests
                 string errors = "";
                 using (var timer = new Timer { Interval = 200 })
                 {
-                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != main).ToList().ForEach(f => { if (f.GetType().Name.Contains("MessageBox")) { errors += f.Text; f.Close(); } else Answer(f); });
                     timer.Start();
                     main.LoadForm();
                     main.Start();
-                    main.StartAutoRoute();
-                    Assert.Equal("EKCH, DEPPO, NEARO, ARRPO", main.AutorouteRoutes.Single().ToString());
-                    Assert.Equal(new[] { "EKCH", "DEPPO", "NEARO", "ARRPO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
-                    // Not via NEARO: the longer airway; the routes list shows the two shortest first.
-                    frmMain.AutorouteNotViaList.Add(new SelnoTix.Legacy.MapItems.clsMapItem(new SelnoTix.Legacy.NavItems.clsNAVItem(new clsPosition(57.5, 15.3), "NEARO") { Number = 11 }));
-                    main.StartAutoRoute();
-                    Assert.Equal("EKCH, DEPPO, FARRO, ARRPO", main.AutorouteRoutes.Last().ToString());
-                    Assert.Equal("FARRO", StartData.RouteObjects.Items[2].Id);
-                    using (var routes = new frmRoutes { Routes = main.AutorouteRoutes })
-                    {
-                        routes.Show();
-                        Assert.Equal(new[] { "EKCH, DEPPO, NEARO, ARRPO", "EKCH, DEPPO, FARRO, ARRPO" }, ((ListBox)routes.Controls.Find("_lstRoutes", false).Single()).Items.Cast<object>().Select(r => r.ToString()));
-                    }
-                    main.Undo();
-                    Assert.Equal("NEARO", StartData.RouteObjects.Items[2].Id);
+                    Body(main);
                 }
+                frmMain.AutorouteViaList.Clear();
                 frmMain.AutorouteNotViaList.Clear();
                 Assert.Equal("", errors);
                 main.Dispose();
             }
+        }
+
+        private static void Click(Form f, string Name) => ((Button)f.Controls.Find(Name, false).Single()).PerformClick();
+
+        [Fact]
+        public void AutorouteFindsTheShortestRouteAndTheRoutesListShowsShortestFirst()
+        {
+            string viaNotVia = "";
+            OnMap(f => { if (f is frmAutorouteAddNew add) { add.txtId.Text = viaNotVia.TrimStart('-'); add.optNotVia.Checked = viaNotVia.StartsWith("-"); add.AcceptButton.PerformClick(); } }, main =>
+            {
+                main.StartAutoRoute();
+                Assert.Equal("EKCH, DEPPO, NEARO, ARRPO", main.AutorouteRoutes.Single().ToString());
+                Assert.Equal(new[] { "EKCH", "DEPPO", "NEARO", "ARRPO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                // Via ARRPO, not via NEARO (the via/not-via dialog): the longer airway; the routes list shows the two shortest first.
+                foreach (var entry in new[] { "ARRPO", "-NEARO" })
+                {
+                    viaNotVia = entry;
+                    main.AddAutorouteViaNotVia();
+                }
+                main.StartAutoRoute();
+                Assert.Equal(new[] { 13 }, frmMain.AutoRouteStartData.ViaList.Select(p => p.PointId));
+                Assert.Equal(new[] { 11 }, frmMain.AutoRouteStartData.NotViaList.Select(p => p.PointId));
+                Assert.Equal("EKCH, DEPPO, FARRO, ARRPO", main.AutorouteRoutes.Last().ToString());
+                Assert.Equal("FARRO", StartData.RouteObjects.Items[2].Id);
+                using (var routes = new frmRoutes { Routes = main.AutorouteRoutes })
+                {
+                    routes.Show();
+                    Assert.Equal(new[] { "EKCH, DEPPO, NEARO, ARRPO", "EKCH, DEPPO, FARRO, ARRPO" }, ((ListBox)routes.Controls.Find("_lstRoutes", false).Single()).Items.Cast<object>().Select(r => r.ToString()));
+                }
+                main.Undo();
+                Assert.Equal("NEARO", StartData.RouteObjects.Items[2].Id);
+            });
+        }
+
+        /// <summary>
+        /// Clicks on DEPPO (nearest of the navaids there, frmChooseObject), then on ARRPO, which DEPPO
+        /// reaches by UN1 and UN2: frmChooseConnAwy's UN2 goes into the route.
+        /// </summary>
+        [Fact]
+        public void MapClicksPutTheChosenNavaidAndConnectingAirwayIntoTheRoute()
+        {
+            OnMap(f =>
+            {
+                var list = f.Controls.Find("lstObjects", false).OfType<ListBox>().SingleOrDefault();
+                if (list == null) return;
+                list.SelectedIndex = f is frmChooseConnAwy ? list.Items.IndexOf("UN2") : 0;
+                Click(f, "cmdOk");
+            }, main =>
+            {
+                foreach (var (lat, lon) in new[] { (55.9, 13.2), (59.3, 17.5) })
+                    main.Map_Clicked(new clsPosition(lat, lon), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(new[] { "EKCH", "DEPPO", "ARRPO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                Assert.Equal(new[] { "DCT", "DCT", "UN2", "DCT" }, StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+            });
         }
     }
 }
