@@ -8,28 +8,20 @@ using SelnoTix.Controller.DataController;
 using SelnoTix.Domain;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
-using SelnoTix.Domain.ASInterfaces.FlightEventInterfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces;
-using SelnoTix.Domain.ASInterfaces.Upload.RouteInterfaces;
 using SelnoTix.Domain.ASInterfaces.UserInterfaces;
 using SelnoTix.Domain.ASRWAnalysis.Entity;
 using SelnoTix.Domain.ASRWAnalysis.Entity.Aircraft_Extension;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using SelnoTix.Utility.ASAviationCodes.ICAO;
-using SelnoTix.Utility.ASCharacteristicValues.FlightCategory;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASGeometry;
 using SelnoTix.Utility.ASGeometry.Primitives.Angles;
-using SelnoTix.Utility.ASIoContainers.EnumBasedValues;
-using SelnoTix.Utility.ASIoUtility.Consts;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.Pressure;
-using SelnoTix.Utility.ASUnits.Temperature;
-using ASConfigurations;
-using Route;
 
 #endregion //Using Directives
 
@@ -37,29 +29,21 @@ namespace SelnoTix.Controller.FlightDataController
 {
     using System;
 
-    using ASInterfaces.EntityInterfaces;
     using ASInterfaces.ManagerInterfaces;
-    using ASInterfaces.ManagerInterfaces.Manager_interfaces;
     using ASInterfaces.UserInterfaces;
     using SelnoTix.Domain;
     using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
     using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
-    using SelnoTix.Domain.ASInterfaces.FlightEventInterfaces;
     using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
     using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.Manager_interfaces;
-    using SelnoTix.Domain.ASInterfaces.Upload.RouteInterfaces;
     using SelnoTix.Domain.ASRWAnalysis.Entity;
     using SelnoTix.Domain.ASRWAnalysis.Entity.Aircraft_Extension;
     using SelnoTix.NavigationDatabase.Interfaces;
     using SelnoTix.Utility.ASAviationCodes.ICAO;
-    using SelnoTix.Utility.ASCharacteristicValues.FlightCategory;
     using SelnoTix.Utility.ASGeometry;
     using SelnoTix.Utility.ASGeometry.Primitives.Angles;
-    using SelnoTix.Utility.ASIoContainers.EnumBasedValues;
     using SelnoTix.Utility.ASUnits.ASMass;
     using SelnoTix.Utility.ASUnits.Pressure;
-    using SelnoTix.Utility.ASUnits.Temperature;
-    using ASConfigurations;
 
     /// <summary>
     /// Runway analysis state for one airfield and flight phase of the parent flight. It tracks
