@@ -1,6 +1,6 @@
 namespace SelnoTix.Domain.ASRoute.ExtentionMethods
 {
-    public static class SIDSTARExtentionMethods
+    public static partial class SIDSTARExtentionMethods
     {
         /// <summary>
         /// A flight starts with the full SID/STAR calculation, neither longest nor shortest forced.

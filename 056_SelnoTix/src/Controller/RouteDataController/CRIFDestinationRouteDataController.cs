@@ -1,8 +1,6 @@
 using SelnoTix.Controller.FlightDataController;
 using SelnoTix.Domain.ASFlight.Ressources;
-using SelnoTix.Storing;
 using ASInterfaces.UserInterfaces;
-using SelnoTix.RouteControllerDataInterface.Request;
 
 namespace SelnoTix.Controller.RouteDataController
 {

@@ -56,7 +56,7 @@ namespace SelnoTix.Controller.RouteDataController
             return flightRoute;
         }
 
-        private static bool IsNotUsed(string procedure, Dictionary<string, List<string>> notUsed) =>
+        internal static bool IsNotUsed(string procedure, Dictionary<string, List<string>> notUsed) =>
             notUsed != null && notUsed.Values.Any(list => list != null && list.Contains(procedure));
 
         private static int Level(string value, int none) =>

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using SelnoTix.Domain.ASFlight.Entity.FlightViaNotVia;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASFlight.Mediator;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.NavigationDatabase.Route;
+
+namespace SelnoTix.Domain.ASFlight.ExtensionMethods
+{
+    /// <summary>The account's routing rules of a flight: SIDs/STARs not to use and via/not-via points.</summary>
+    public static class RouteRuleExtensionMethods
+    {
+        /// <summary>The SIDs of the airport the flight's user may not use, by runway.</summary>
+        public static Dictionary<string, List<string>> GetNoUseSids(this EFlightSpecification flightSpec, IAirport airport) =>
+            MSIDSTARAvailabilityManager.GetNoUseSids(flightSpec.User, airport?.Identifier ?? string.Empty);
+
+        /// <summary>The STARs of the airport the flight's user may not use, by runway.</summary>
+        public static Dictionary<string, List<string>> GetNoUseStars(this EFlightSpecification flightSpec, IAirport airport) =>
+            MSIDSTARAvailabilityManager.GetNoUseStars(flightSpec.User, airport?.Identifier ?? string.Empty);
+
+        /// <summary>The navigation points (all sharing each identifier) the rules' routes must pass.</summary>
+        public static List<IPoint> GetViaPoints(this IEnumerable<IEViaNotVia> viaNotVias, NavigationManager navigationManager) =>
+            Points(viaNotVias.OfType<EViaNotVia>().SelectMany(v => v.ViaPoints), navigationManager);
+
+        /// <summary>The navigation points the rules' routes must avoid.</summary>
+        public static List<IPoint> GetNotViaPoints(this IEnumerable<IEViaNotVia> viaNotVias, NavigationManager navigationManager) =>
+            Points(viaNotVias.OfType<EViaNotVia>().SelectMany(v => v.NotViaPoints), navigationManager);
+
+        private static List<IPoint> Points(IEnumerable<string> identifiers, NavigationManager navigationManager) =>
+            identifiers.Where(i => !string.IsNullOrWhiteSpace(i)).Select(i => i.Trim()).Distinct()
+                .SelectMany(i => navigationManager.Repository.GetAllWaypointsByIdentifier(i)).ToList();
+    }
+}
