@@ -650,17 +650,17 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             if (_controller.FlightLog == null)
             {
-                return ValidationState.NotValid;
+                return ValidationState.Error;
             }
             if (string.IsNullOrEmpty(_controller.FlightLog.CalculatedATCRoute))
             {
-                return ValidationState.NotValid;
+                return ValidationState.Error;
             }
             if (CalculatedCollection == null)
             {
-                return ValidationState.NotValid;
+                return ValidationState.Error;
             }
-            return ValidationState.Valid;
+            return ValidationState.Ok;
         }
 
         /// <summary>

@@ -1,17 +1,23 @@
 using System;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Country;
 using SelnoTix.Utility.ASGeometry.Coordinates;
 
 namespace SelnoTix.Domain.BorderIntersection.Entity
 {
    /// <summary>
-   /// What a crossing row is: a route way point, a country border, a FIR border or both borders at once.
+   /// What a crossing row is: a route way point, the departure or destination airport, a country
+   /// border (entry), a FIR border (entry) or both borders at once.
    /// </summary>
    public enum BorderIntersectionItemType
    {
       WayPoint,
       CountryIntersection,
       FIRIntersection,
-      CountryAndFIRIntersection
+      CountryAndFIRIntersection,
+      DepartureAirport,
+      DestinationAirport,
+      CountryEntry = CountryIntersection,
+      FirEntry = FIRIntersection
    }
 
    /// <summary>
@@ -34,6 +40,8 @@ namespace SelnoTix.Domain.BorderIntersection.Entity
       public string ConnectionToNextItem { get; set; }
       public string CountryName { get; set; }
       public string CountryISO { get; set; }
+      /// <summary>The country entered at this crossing.</summary>
+      public ICountryCode CountryEntryArea { get; set; }
       public string FIRName { get; set; }
       public string FIRICAOCode { get; set; }
 

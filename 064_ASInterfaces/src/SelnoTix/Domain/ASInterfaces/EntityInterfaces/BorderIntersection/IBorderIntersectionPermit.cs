@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Country;
 
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.BorderIntersection
 {
@@ -6,5 +7,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.BorderIntersection
     {
         string Permit { get; }
         IEnumerable<string> STS { get; }
+        ICountryCode CountryCode { get; }
+        ICountryCode DepartureCountryCode { get; }
+        ICountryCode DestinationCountryCode { get; }
     }
 }
