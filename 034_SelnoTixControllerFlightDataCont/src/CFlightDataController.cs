@@ -347,7 +347,7 @@ namespace SelnoTix.Controller.FlightDataController
         public ASMass DryOperatingMass => FlightSpec?.DryOperatingMass;
         public ASMass AircraftZeroFuelMass => FlightSpec?.ZeroFuelMass;
         public ASMass AircraftZeroFuelMassLimit => FlightSpec?.Aircraft?.Type?.MaxZeroFuelMass;
-        public ASMass AircraftActualFuel => FlightSpec?.ActualFuel;
+        public ASMass AircraftActualFuel { get { return FlightSpec?.ActualFuel; } set { FlightSpec.ActualFuel = value; } }
         public ASMass AircraftTotalBallastFuel => FlightSpec?.BallastFuel;
         public ASMass AircraftRampMass => FlightLog?.RampMass;
         public ASMass AircraftTakeOffMass => FlightLog?.TakeOffMass;
