@@ -11,11 +11,29 @@ namespace SelnoTix.Tests
 {
     /// <summary>037 shell: an automatic error report, the log files zipped and sent in Base64 chunks to the error-feedback service stand-in.</summary>
     [Collection("WebServices")]
-    public class FlightPlanningSystemTests : IClassFixture<WebServicesFixture>
+    public class FlightPlanningSystemTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
     {
         private readonly WebServicesFixture _ws;
 
-        public FlightPlanningSystemTests(WebServicesFixture ws) => _ws = ws;
+        public FlightPlanningSystemTests(WebServicesFixture ws, DomainInstallationFixture installation) => _ws = ws;
+
+        /// <summary>The licence gating RWY2RWY: the account's customer codes from the stand-in (which grants nothing) unlock no module; a user of no installed account has no licence.</summary>
+        [Fact]
+        public void LicenceManagerRefusesAnUnlicensedModule()
+        {
+            string oldUrl = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try
+            {
+                var licences = ASConfiguration.EApplication.GenericInstance.GetUserLicenseManager();
+                var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+                var license = licences.GetUserLicense(pilot, true);
+                Assert.False(license.LicensedModules.RunwayToRunway);
+                Assert.False(license.LicensedModules.ICAOFlightPlanning);
+                Assert.Null(licences.GetUserLicense(new LegacyPPSUser(9, "x", "y", new LegacyPPSAccount(9, "ZZZ", true, "NOSUCH", null), true), true));
+            }
+            finally { PPS2CBSettings.HTTPPath = oldUrl; }
+        }
 
         private static string Report(ErrorReportType type)
         {
