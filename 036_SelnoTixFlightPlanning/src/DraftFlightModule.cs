@@ -1,6 +1,5 @@
 using System;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using ASUICommonResources.StringRessources;
 using Infrastructure.BaseClasses;
 using Infrastructure.Interfaces;
 using SelnoTix.Domain.DraftFlight;
@@ -15,10 +14,8 @@ using SelnoTix.FlightPlanning.View;
 using SelnoTix.FlightPlanning.ViewModel;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.UIUtilities.ASMessageBox;
-using ErrorControler;
 using Infrastructure.EnviromenteCheck;
 using Infrastructure.Utility;
-using MVVMModulesAndDialogs.Interfaces;
 
 namespace SelnoTix.FlightPlanning
 {

@@ -50,10 +50,10 @@ namespace SelnoTix.FlightPlanning
             {
                 return new RibbonLaunchDefinition
                 {
-                    ButtonTitle = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_OpenFlightPlanItem,
-                    GroupName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup,
-                    PageName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage,
-                    UserChildTemplate = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User,
+                    ButtonTitle = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_OpenFlightPlanItem,
+                    GroupName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup,
+                    PageName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage,
+                    UserChildTemplate = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User,
                     Image = BitmapLoader.Instance.Load("Open.png")
                 };
             }

@@ -63,7 +63,7 @@ namespace SelnoTix.FlightPlanning
             {
                 // Reading UserSettings is done only for its side effect of loading them early; the
                 // value is discarded.
-                _ = AssociatedUser.UserInstance().UserSettings;
+                _ = EApplication.UserInstance(AssociatedUser).UserSettings;
             }
         }
 
@@ -81,13 +81,13 @@ namespace SelnoTix.FlightPlanning
 
             // Settings from a previous install are migrated once, then the flag is cleared and
             // saved so the upgrade is not repeated.
-            if (Settings.Default.UpdateSettings)
+            if (Properties.Settings.Default.UpdateSettings)
             {
                 //Update Settings from previous versions, Note: implicit saving seems not working when 
                 //This application is running on another machien than the development machine.
-                Settings.Default.Upgrade();
-                Settings.Default.UpdateSettings = false;
-                Settings.Default.Save();
+                Properties.Settings.Default.Upgrade();
+                Properties.Settings.Default.UpdateSettings = false;
+                Properties.Settings.Default.Save();
             }
 
             // Create panels and views that display the panels.

@@ -58,9 +58,9 @@ namespace SelnoTix.FlightPlanning
                 return new RibbonLaunchDefinition
                 {
                     ButtonTitle = "New\nFlight Plan",
-                    GroupName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup,
-                    PageName = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage,
-                    UserChildTemplate = ASUICommonResources.StringRessources.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User,
+                    GroupName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup,
+                    PageName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage,
+                    UserChildTemplate = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage_FlightPlanningGroup_NewFlightPlanItem_User,
                     OrderPriority = 5,
                     Image = icon
                 };

@@ -42,7 +42,7 @@ namespace SelnoTix.FlightPlanning.View
             Messenger.Default.Register<NotificationMessageAction<SelnoTix.FlightPlanningViewBaseClasses.Messages.OpenRunwayAnalysisWebMessage>>(this, OpenRunwayAnalysisWeb);
             Messenger.Default.Register<NotificationMessageAction<SelnoTix.FlightPlanningViewBaseClasses.Messages.OpenRiskAssessmentMessage>>(this, OpenRiskAssessment);
 
-            GuideItemsZoomExtension = new ZoomExtension(ZoomGridGuideItems, Settings.Default.GuideItemsViewZoom);
+            GuideItemsZoomExtension = new ZoomExtension(ZoomGridGuideItems, Properties.Settings.Default.GuideItemsViewZoom);
         }
 
         private void OpenRunwayAnalysisWeb(NotificationMessageAction<SelnoTix.FlightPlanningViewBaseClasses.Messages.OpenRunwayAnalysisWebMessage> messageAction)
@@ -339,16 +339,16 @@ namespace SelnoTix.FlightPlanning.View
             if (message.Sender is FlightViewModel == false)
                 return;
 
-            Settings.Default.SummaryViewZoom = SummaryView.ZoomExtension.ZoomLevel;
-            Settings.Default.BasicViewDataZoom = this.BasicDataView.ZoomExtension.ZoomLevel;
-            Settings.Default.RouteViewZoom = this.RouteView.ZoomExtension.ZoomLevel;
-            Settings.Default.CrewViewZoom = this.CrewView.ZoomExtension.ZoomLevel;
-            Settings.Default.FuelViewZoom = this.FuelView.ZoomExtension.ZoomLevel;
-            Settings.Default.MassAndBalanceViewZoom = this.MassAndBalanceView.ZoomExtension.ZoomLevel;
-            Settings.Default.BorderIntersectionViewZoom = this.BorderIntersectionView.ZoomExtension.ZoomLevel;
-            Settings.Default.DispatchViewZoom = this.DispatchView.ZoomExtension.ZoomLevel;
-            Settings.Default.GuideItemsViewZoom = GuideItemsZoomExtension.ZoomLevel;
-            Settings.Default.Save();
+            Properties.Settings.Default.SummaryViewZoom = SummaryView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.BasicViewDataZoom = this.BasicDataView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.RouteViewZoom = this.RouteView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.CrewViewZoom = this.CrewView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.FuelViewZoom = this.FuelView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.MassAndBalanceViewZoom = this.MassAndBalanceView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.BorderIntersectionViewZoom = this.BorderIntersectionView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.DispatchViewZoom = this.DispatchView.ZoomExtension.ZoomLevel;
+            Properties.Settings.Default.GuideItemsViewZoom = GuideItemsZoomExtension.ZoomLevel;
+            Properties.Settings.Default.Save();
         }
 
         private void GuideItemsList_SelectionChanged(object sender, SelectionChangedEventArgs e)

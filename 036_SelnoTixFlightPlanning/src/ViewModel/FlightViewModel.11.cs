@@ -1,3 +1,4 @@
+using SelnoTix.Domain.ASInterfaces.Enums;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -198,15 +199,15 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 IsStatusReadySelected = false;
                 IsStatusWaitingSelected = false;
 
-                if (dfMetaData.Status == DraftFlightStatus.WAITING)
+                if (dfMetaData.Status == DraftFlightStatus.Waiting)
                 {
                     IsStatusWaitingSelected = true;
                 }
-                else if (dfMetaData.Status == DraftFlightStatus.READY)
+                else if (dfMetaData.Status == DraftFlightStatus.Ready)
                 {
                     IsStatusReadySelected = true;
                 }
-                else if (dfMetaData.Status == DraftFlightStatus.UNREADY)
+                else if (dfMetaData.Status == DraftFlightStatus.NotReady)
                 {
                     IsStatusNotReadySelected = true;
                 }
@@ -253,9 +254,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     ImageSource imgNotReadyIcon = Application.Current.FindResource("IconFlightPlanStatusNotReady") as ImageSource;
 
                     m_DraftFlightStatusIcons = new Dictionary<DraftFlightStatus, ImageSource>();
-                    m_DraftFlightStatusIcons[DraftFlightStatus.READY] = imgReadyIcon;
-                    m_DraftFlightStatusIcons[DraftFlightStatus.WAITING] = imgWaitingIcon;
-                    m_DraftFlightStatusIcons[DraftFlightStatus.UNREADY] = imgNotReadyIcon;
+                    m_DraftFlightStatusIcons[DraftFlightStatus.Ready] = imgReadyIcon;
+                    m_DraftFlightStatusIcons[DraftFlightStatus.Waiting] = imgWaitingIcon;
+                    m_DraftFlightStatusIcons[DraftFlightStatus.NotReady] = imgNotReadyIcon;
                 }
                 return m_DraftFlightStatusIcons;
             }
@@ -276,16 +277,16 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 : Application.Current.FindResource("IconFlightPlanStatusNotReady") as ImageSource;
 
             m_DraftFlightStatusIcons = new Dictionary<DraftFlightStatus, ImageSource>();
-            m_DraftFlightStatusIcons[DraftFlightStatus.READY] = imgReadyIcon;
-            m_DraftFlightStatusIcons[DraftFlightStatus.WAITING] = imgWaitingIcon;
-            m_DraftFlightStatusIcons[DraftFlightStatus.UNREADY] = imgNotReadyIcon;
+            m_DraftFlightStatusIcons[DraftFlightStatus.Ready] = imgReadyIcon;
+            m_DraftFlightStatusIcons[DraftFlightStatus.Waiting] = imgWaitingIcon;
+            m_DraftFlightStatusIcons[DraftFlightStatus.NotReady] = imgNotReadyIcon;
 
             if (IsStatusReadySelected)
-                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.READY];
+                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.Ready];
             else if (IsStatusWaitingSelected)
-                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.WAITING];
+                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.Waiting];
             else if (IsStatusNotReadySelected)
-                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.UNREADY];
+                StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.NotReady];
 
             // The status flags are raised even though their values are unchanged, so that bound
             // ribbon items pick up the new theme.
@@ -312,8 +313,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // m_SelectedDraftFlightStatus.
                 if (value)
                 {
-                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.READY];
-                    m_SelectedDraftFlightStatus = DraftFlightStatus.READY;
+                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.Ready];
+                    m_SelectedDraftFlightStatus = DraftFlightStatus.Ready;
                 }
 
                 RaisePropertyChanged(() => IsStatusReadySelected);
@@ -336,8 +337,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // Same rule as ready: only a true value changes the image and the saved status.
                 if (value)
                 {
-                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.WAITING];
-                    m_SelectedDraftFlightStatus = DraftFlightStatus.WAITING;
+                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.Waiting];
+                    m_SelectedDraftFlightStatus = DraftFlightStatus.Waiting;
                 }
 
                 RaisePropertyChanged(() => IsStatusWaitingSelected);
@@ -360,8 +361,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // Same rule as ready: only a true value changes the image and the saved status.
                 if (value)
                 {
-                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.UNREADY];
-                    m_SelectedDraftFlightStatus = DraftFlightStatus.UNREADY;
+                    StatusMenuButtonImage = DraftFlightStatusIcons[DraftFlightStatus.NotReady];
+                    m_SelectedDraftFlightStatus = DraftFlightStatus.NotReady;
                 }
 
                 RaisePropertyChanged(() => IsStatusNotReadySelected);
@@ -590,7 +591,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 // The export always writes with status UNREADY and no note, whatever status is
                 // selected in the menu; the selected status only appears in the dialog title.
-                var command = new MSaveArinc633FlightPlanCommand(FlightLog, saveDialog.FileName, DraftFlightStatus.UNREADY, null);
+                var command = new MSaveArinc633FlightPlanCommand(FlightLog, saveDialog.FileName, DraftFlightStatus.NotReady, null);
                 // The ARINC 633 command is cast to MSaveFlightplanCommand and run through that
                 // type, so its return value is checked against the ESaveCommandReturnType cases
                 // below.

@@ -209,20 +209,20 @@ namespace SelnoTix.FlightPlanning.ViewModel
         }
 
         /// <summary>
-        /// Valid wins over everything else. An invalid flight is downgraded to Warn only when the
-        /// FMS provider is the invalid part. With no controller the result is Invalid.
+        /// Ok (valid) wins over everything else. An invalid flight is downgraded to AwatingInput only when the
+        /// FMS provider is the invalid part. With no controller the result is Error.
         /// </summary>
         public ValidationState GetValidationState()
         {
             if (IsFlightValid())
             {
-                return ValidationState.Valid;
+                return ValidationState.Ok;
             }
 
             if (FlightDataController != null && !FlightDataController.FlightSpec.IsFMSProviderValid)
-                return ValidationState.Warn;
+                return ValidationState.AwatingInput;
 
-            return ValidationState.Invalid;
+            return ValidationState.Error;
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// </summary>
         private void DeSelectExcept(GuideItemTypes exceptedType)
         {
-            if (exceptedType != GuideItemTypes.BorderIntersections)
+            if (exceptedType != GuideItemTypes.BorderIntersection)
             {
                 if (m_BorderIntersectionRibbonGroup != null)
                 {
@@ -329,7 +329,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 m_RouteRibbonGroup.Visibility = Visibility.Collapsed;
             }
 
-            if (exceptedType != GuideItemTypes.Weight)
+            if (exceptedType != GuideItemTypes.MassAndBalance)
             {
                 if (m_DispatchRibbonGroup.Pages.First().IsSelected)
                 {
@@ -354,14 +354,14 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     m_RouteRibbonGroup.Visibility = Visibility.Visible;
                     m_RouteRibbonGroup.Pages.First().IsSelected = true;
                     break;
-                case GuideItemTypes.BorderIntersections:
+                case GuideItemTypes.BorderIntersection:
                     if (m_BorderIntersectionRibbonGroup != null)
                     {
                         m_BorderIntersectionRibbonGroup.Visibility = Visibility.Visible;
                         m_BorderIntersectionRibbonGroup.Pages.First().IsSelected = true;
                     }
                     break;
-                case GuideItemTypes.Weight:
+                case GuideItemTypes.MassAndBalance:
                     if (m_DispatchRibbonGroup != null)
                     {
                         m_DispatchRibbonGroup.Visibility = Visibility.Visible;

@@ -400,9 +400,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
             // Each choice is bound by name to one of the IsStatus…Selected properties and paired
             // with a DraftFlightStatus value, so renaming those properties also requires changing
             // these strings.
-            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusReadySelected", "Draft Status Ready 16x16.png", DraftFlightStatus.READY));
-            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusWaitingSelected", "Draft Status Waiting 16x16.png", DraftFlightStatus.WAITING));
-            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusNotReadySelected", "Draft Status Not Ready 16x16.png", DraftFlightStatus.NOT_READY));
+            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusReadySelected", "Draft Status Ready 16x16.png", DraftFlightStatus.Ready));
+            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusWaitingSelected", "Draft Status Waiting 16x16.png", DraftFlightStatus.Waiting));
+            StatusMenuChoiceGroup.RadioButtonsCollection.Add(CreateDFStatusRibbonChoiceItem("IsStatusNotReadySelected", "Draft Status Not Ready 16x16.png", DraftFlightStatus.NotReady));
 
             StatusRibbonGroup.Children.Add(StatusMenuChoiceGroup);
 

@@ -1,4 +1,5 @@
 using System;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;

@@ -1,3 +1,4 @@
+using SelnoTix.Domain.ASInterfaces.Enums;
 using System;
 using System.ComponentModel;
 using Infrastructure.BaseClasses;
@@ -8,6 +9,7 @@ using SelnoTix.FlightPlanning.Enums;
 using SelnoTix.FlightPlanning.View;
 using SelnoTix.FlightPlanningViewBaseClasses.Interface;
 using GalaSoft.MvvmLight.Ioc;
+using CommonServiceLocator;
 using SelnoTix.UIUtilities.ReclearanceInFlightUserDefinedRouteWaypoints;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using SelnoTix.FlightPlanning.ViewModel.RunwayAnalysis;
@@ -551,9 +553,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
 		{
 			GuideViewModel = new GuideViewModel(FlightDataController, Module);
 
-			m_guideViewModel.RegisterViewModel(this);
+			m_guideViewModel.RegisterViewModel(this, GuideItemTypes.FlightData);
 
-			m_guideViewModel.RegisterViewModel(() => RouteViewModel, GuideItemTypes.RouteViewModel, false, () =>
+			m_guideViewModel.RegisterViewModel(() => RouteViewModel, GuideItemTypes.Route, false, () =>
 			{
 				RouteControl = new RouteView()
 				{
@@ -561,7 +563,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 				};
 			});
 
-			m_guideViewModel.RegisterViewModel(() => FlightCrewViewModel, GuideItemTypes.CrewViewModel, false, () =>
+			m_guideViewModel.RegisterViewModel(() => FlightCrewViewModel, GuideItemTypes.Crew, false, () =>
 			{
 				CrewControl = new CrewView()
 				{
@@ -571,7 +573,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
 			// Fuel and dispatch are registered with the instance existing now, not a getter, so
 			// the guide keeps that instance even if the property is reassigned later.
-			m_guideViewModel.RegisterViewModel(m_fuelViewModel, GuideItemTypes.FuelViewModel, () =>
+			m_guideViewModel.RegisterViewModel(m_fuelViewModel, GuideItemTypes.Fuel, () =>
 			{
 				FuelControl = new FuelView()
 				{
@@ -579,7 +581,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 				};
 			});
 
-			m_guideViewModel.RegisterViewModel(() => MassBalanceViewModel, GuideItemTypes.MassAndBalanceViewModel, true, () =>
+			m_guideViewModel.RegisterViewModel(() => MassBalanceViewModel, GuideItemTypes.MassAndBalance, true, () =>
 			{
 				MassAndBalanceControl = new TELSANIA.SelnoTix.MassAndBalance.View.MassAndBalanceView()
 				{
@@ -587,12 +589,12 @@ namespace SelnoTix.FlightPlanning.ViewModel
 				};
 			});
 
-			m_guideViewModel.RegisterViewModel(() => GetBorderIntersectionViewModel(), GuideItemTypes.BorderIntersectionViewModel, false, () =>
+			m_guideViewModel.RegisterViewModel(() => GetBorderIntersectionViewModel(), GuideItemTypes.BorderIntersection, false, () =>
 			{
 				BorderIntersectionControl = GetBorderIntersectionView();
 			});
 
-			m_guideViewModel.RegisterViewModel(DispatchViewModel, GuideItemTypes.DispatchViewModel, () =>
+			m_guideViewModel.RegisterViewModel(DispatchViewModel, GuideItemTypes.Dispatch, () =>
 			{
 				DispatchControl = InitializeDispatchView();
 			});

@@ -120,7 +120,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 {
                     activateFastRoutingCommand = new RelayCommand(() =>
                     {
-                        if (GuideViewModel.IsActive(GuideItemTypes.Routing))
+                        if (GuideViewModel.IsActive(GuideItemTypes.Route))
                         {
                             RouteViewModel?.ActiveViewModel?.ActivateFastRoutingRouteCommand?.Execute(null);
                         }

@@ -750,7 +750,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// A new flight starts in the Planning status. The three selection flags below start false
         /// by the bool default.
         /// </summary>
-        private DraftFlightStatus m_SelectedDraftFlightStatus = DraftFlightStatus.Planning;
+        private DraftFlightStatus m_SelectedDraftFlightStatus = DraftFlightStatus.InProgress;
 
         private bool m_IsStatusReadySelected;
         private bool m_IsStatusWaitingSelected;
