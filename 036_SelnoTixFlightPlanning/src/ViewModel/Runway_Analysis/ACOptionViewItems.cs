@@ -1,5 +1,6 @@
 using SelnoTix.Domain.ASRWAnalysis.Entity.Aircraft_Extension;
 using SelnoTix.FlightPlanning.Annotations;
+using JetBrains.Annotations;
 using SelnoTix.Utility.ASErrorHandling;
 using System;
 using System.ComponentModel;

@@ -1,6 +1,7 @@
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft;
 using SelnoTix.FlightPlanning.Annotations;
+using JetBrains.Annotations;
 using SelnoTix.Utility.ASErrorHandling;
 using System;
 using System.ComponentModel;
