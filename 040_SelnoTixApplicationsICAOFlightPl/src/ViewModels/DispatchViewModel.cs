@@ -1,5 +1,6 @@
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
+using SelnoTix.Controller.FlightDataController.TelrerexUpload;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.FlightPlanningViewBaseClasses.Utility;
 using SelnoTix.UIInfrastructure.ViewModels;

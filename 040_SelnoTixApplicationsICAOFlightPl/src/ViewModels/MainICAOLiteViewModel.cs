@@ -44,7 +44,6 @@ using SelnoTix.Domain.ASFlight.Entity.FlightValidation;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.FlightPlanning;
-using SelnoTix.FlightPlanning.Extensions;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Applications.ICAOFlightPlanningLite.Views;
 using SelnoTix.UIUtilities.ASChildWindowBase;
