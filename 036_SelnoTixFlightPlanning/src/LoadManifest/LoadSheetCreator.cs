@@ -1,7 +1,6 @@
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.Domain.User;
 using SelnoTix.FlightPlanning.Exceptions;
 using SelnoTix.Foundation.ASPDFCreator;
 using SelnoTix.Controller.FlightDataController;

@@ -1,6 +1,5 @@
 using SelnoTix.FlightPlanning.ViewModel.AdequateAirports;
 using SelnoTix.UIUtilities;
-using MvvmFoundation.Wpf;
 using Telerik.Windows.Controls;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;

@@ -1,4 +1,3 @@
-using Telerik.Windows.Controls.Charting;
 using SelnoTix.FlightPlanning.ViewModel;
 using System.Windows.Controls;
 

@@ -8,7 +8,6 @@ using SelnoTix.FlightPlanning.ViewModel;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Documents.Model;
 using SelnoTix.FlightPlanning.Exceptions;
-using SelnoTix.Utility.Interfaces;
 using SelnoTix.Utility.ASErrorHandling;
 
 namespace SelnoTix.FlightPlanning.View

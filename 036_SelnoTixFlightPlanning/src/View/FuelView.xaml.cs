@@ -1,5 +1,4 @@
 using SelnoTix.Utility.ASUnits.ASMass;
-using FlightPlanning.ViewBaseClasses;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;

@@ -1,4 +1,3 @@
-using FlightPlanning.ViewBaseClasses;
 
 namespace SelnoTix.FlightPlanning.View
 {

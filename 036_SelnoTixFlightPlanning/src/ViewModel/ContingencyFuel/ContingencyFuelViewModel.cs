@@ -5,13 +5,11 @@ using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.FlightPlanning.Enums;
-using SelnoTix.FlightPlanning.ViewModel.FlightPlanningContingency;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.Utility.ASErrorHandling;
 using ConfigurationUtilities;
 using SelnoTix.Controller.FlightDataController;
 using ASInterfaces.UserInterfaces;
-using SelnoTix.Utility.ExtensionMethods;
 
 namespace SelnoTix.FlightPlanning.ViewModel.ContingencyFuel
 {

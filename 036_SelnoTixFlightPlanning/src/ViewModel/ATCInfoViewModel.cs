@@ -1,0 +1,52 @@
+using System.Text;
+using SelnoTix.Controller.FlightDataController;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+
+namespace SelnoTix.FlightPlanning.ViewModel
+{
+    /// <summary>
+    /// The ATC information of the flight (flight rules, call sign, ATC route, item 18) and its
+    /// preview document.
+    /// </summary>
+    public class ATCInfoViewModel : PdfPreviewViewModelBase
+    {
+        private IEFlightRules m_SelectedFlightRules;
+
+        public ATCInfoViewModel(CFlightDataController flightDataController) : base(flightDataController, "ATC")
+        {
+            m_SelectedFlightRules = flightDataController.FlightSpec?.FlightRules;
+        }
+
+        public IEFlightRules SelectedFlightRules
+        {
+            get { return m_SelectedFlightRules; }
+            set { Set(() => SelectedFlightRules, ref m_SelectedFlightRules, value); }
+        }
+
+
+        public string ATCOtherInfo => FlightDataController?.FlightSpec?.ATCOtherInfoItem18?.ToString();
+
+        public void UpdateSelectedFlightRules(IEFlightRules flightRules)
+        {
+            SelectedFlightRules = flightRules;
+        }
+
+        public void RaiseATCOtherInfoChanged()
+        {
+            RaisePropertyChanged(() => ATCOtherInfo);
+        }
+
+        protected override byte[] CreatePdf(EFlightSpecification flightSpec)
+        {
+            var text = new StringBuilder();
+            text.AppendLine("Call sign:    " + flightSpec.ATCCallsign);
+            text.AppendLine("Flight rules: " + flightSpec.FlightRules);
+            text.AppendLine("Departure:    " + flightSpec.DepartureAirport?.Identifier + " " + flightSpec.DepartureTime.ToString("ddHHmm"));
+            text.AppendLine("Destination:  " + flightSpec.DestinationAirport?.Identifier);
+            text.AppendLine("Route:        " + FlightDataController?.FlightLog?.CalculatedATCRoute);
+            text.AppendLine("Item 18:      " + ATCOtherInfo);
+            return CreateTextPdf("ATC " + flightSpec.FLTNumber, text.ToString());
+        }
+    }
+}
