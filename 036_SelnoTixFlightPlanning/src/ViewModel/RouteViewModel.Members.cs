@@ -11,6 +11,7 @@ using SelnoTix.Domain.ASRoute;
 using SelnoTix.FlightPlanning.View;
 using SelnoTix.FlightPlanning.ViewModel.Map;
 using SelnoTix.FlightPlanningViewBaseClasses.Enums;
+using SelnoTix.FlightPlanningViewBaseClasses.Interface;
 using SelnoTix.FlightPlanningViewBaseClasses.Validation;
 using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
@@ -243,7 +244,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     return;
                 }
                 spec.PDPEnrouteAlternateAirport = value?.Airport;
-                PDPModel?.ClearRoutes(isMassUpdate: true);
+                PDPModel?.ClearRoutes(clearCustoms: true);
                 RaisePropertyChanged(() => SelectedPDPAirport);
                 RaisePropertyChanged(() => PDPPointName);
             }

@@ -1,17 +1,9 @@
 using SelnoTix.Controller.DataController;
 using SelnoTix.Controller.RouteDataController;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Domain.ASInterfaces.UISpeciifcDataInterfaces;
-using SelnoTix.Domain.ASNetworks;
-using SelnoTix.FlightPlanning.Ribbon;
 using SelnoTix.FlightPlanning.View;
-using SelnoTix.FlightPlanning.View.RouteView.RiskAssessment;
-using SelnoTix.FlightPlanningViewBaseClasses.Event_Args;
 using SelnoTix.FlightPlanningViewBaseClasses.Interface;
-using SelnoTix.FlightPlanningViewBaseClasses.ViewMessages;
-using SelnoTix.FlightPlanningViewBaseClasses.ViewModel;
-using SelnoTix.Infrastructure;
-using SelnoTix.Infrastructure.Utility;
+using Infrastructure.Utility;
 using SelnoTix.UIInfrastructure.Ribbon;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.UIUtilities;
@@ -19,22 +11,15 @@ using SelnoTix.UIUtilities.ASMessageBox;
 using SelnoTix.UIUtilities.ASMultiProgressBar;
 using SelnoTix.UIUtilities.Preview_Control;
 using SelnoTix.Utility.ASPerformanceReport;
-using SelnoTix.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Telerik.Windows.Controls.Map;
-using Route = SelnoTix.Domain.ASRoute.Route;
-using ASRoute_v_0_4;
-using SelnoTix.FlightPlanning.Utility;
 using SelnoTix.FlightPlanningViewBaseClasses.Utility;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.ASRoute.Entity;
-using SelnoTix.Domain.NavigationDatabase;
-using Killick.Wpf.ResponsiveGrid;
-using SelnoTix.UIUtilities.Resources.View;
 using System.Windows.Controls;
 using SelnoTix.Domain.ASRoute.Route_entities;
 using CErrorController;
@@ -218,7 +203,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 Text = "Launch\nFast Routing",
                 LargeImage = fastRoutingIcon,
-                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.ActivateFastRoutingRouteCommand)) { Source = this }
+                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.ActivateFastRoutingRouteCommand)) { Source = this }
             };
             // The tooltip only shows the shortcut text; the key binding itself is not set up here.
             launchFastRouteButton.ToolTip = "CTRL + SHIFT + W";
@@ -246,7 +231,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 Text = "Create\nNew Route",
                 LargeImage = createRouteIconSource,
-                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.CreateNewRouteCommand)) { Source = this },
+                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.CreateNewRouteCommand)) { Source = this },
                 CommandParameterBinding = new System.Windows.Data.Binding("ActiveViewModel") { Source = this }
             };
             createNewRouteButton.ToolTip = "CTRL + N";
@@ -256,8 +241,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 Text = "Save\nRoute",
                 LargeImage = saveRouteIconSource,
-                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.SaveRouteCommand)) { Source = this },
-                CommandParameterBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.FlightSelectedRoute)) { Source = this }
+                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.SaveRouteCommand)) { Source = this },
+                CommandParameterBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.FlightSelectedRoute)) { Source = this }
             };
             saveRouteButton.ToolTip = "CTRL + S";
 
@@ -274,7 +259,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 Text = "Custom\nAuto Route",
                 LargeImage = generateAutorouteIconSource,
-                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.GenerateAutoRouteCommand)) { Source = this },
+                CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.GenerateAutoRouteCommand)) { Source = this },
                 CommandParameterBinding = new System.Windows.Data.Binding("ActiveViewModel") { Source = this }
             };
 
@@ -290,7 +275,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 {
                     Text = "Risk\nAssessment",
                     LargeImage = riskAssesmentIcon,
-                    CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(FlightDataController.LaunchRiskAssessment)) { Source = this },
+                    CommandBinding = new System.Windows.Data.Binding(nameof(ActiveViewModel) + "." + nameof(SpecificRouteTypeModel.LaunchRiskAssessment)) { Source = this },
                 };
                 specialPageGroup.Items.Add(riskAssessmentButton);
             }
@@ -409,7 +394,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                             // Invalidate previous PDP calculation
                             m_FlightDataController.FlightSpec.NeedPDPPlanningReset = true;
                             m_FlightDataController.SetPDPWarning("Destination Route changed");
-                            PDPModel.ClearRoutes(isMassUpdate: true);
+                            PDPModel.ClearRoutes(clearCustoms: true);
                             RaisePropertyChanged(() => PDPPointName);
                         }
                         // The selection is stored after the decision-point check, because that
@@ -520,7 +505,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             GalaSoft.MvvmLight.Threading.DispatcherHelper.UIDispatcher.BeginInvoke(new System.Action(() =>
             {
-                model.AddRoutes(routes, true);
+                model.AddRoutes(routes);
                 // Notifications are raised only when the updated model is the active one and has
                 // routes, so background downloads for other tabs do not refresh the shown view.
                 if (this.ActiveViewModel == model && this.ActiveViewModel.AvailableRoutes.Any())

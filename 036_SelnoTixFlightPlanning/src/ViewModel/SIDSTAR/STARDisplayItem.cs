@@ -1,3 +1,4 @@
+using System;
 using GalaSoft.MvvmLight;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASUnits.Length;
@@ -13,6 +14,9 @@ namespace SelnoTix.FlightPlanning.ViewModel.SIDSTAR
         private bool m_IsSelected;
         private ISidStarWrapper m_Approach;
         private string m_ApproachSelectionRemarks;
+
+        /// <summary>Tells this item apart from the items of other lists made for the same STAR.</summary>
+        public Guid Guid { get; } = Guid.NewGuid();
 
         public ISidStarWrapper STAR { get; set; }
 
@@ -42,6 +46,9 @@ namespace SelnoTix.FlightPlanning.ViewModel.SIDSTAR
 
         /// <summary>The runway the STAR leads to.</summary>
         public string Runway => STAR?.RunwayIdentifier;
+
+        /// <summary>The identifier of the point the STAR starts at.</summary>
+        public string FirstPoint => STAR?.Path?.FirstPoint()?.Identifier;
 
         /// <summary>The STAR's length in NM (0 without a STAR).</summary>
         public double Distance => STAR?.Distance == null ? 0.0 : STAR.Distance.In(new NauticalMile());

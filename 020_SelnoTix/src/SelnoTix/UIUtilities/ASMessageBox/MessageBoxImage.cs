@@ -6,6 +6,7 @@ namespace SelnoTix.UIUtilities.ASMessageBox
     public enum MessageBoxImage
     {
         Warning,
+        Exclamation = Warning,
         Question,
         Information,
         Error,
