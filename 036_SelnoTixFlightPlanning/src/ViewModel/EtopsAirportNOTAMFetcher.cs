@@ -16,7 +16,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
     /// Keeps one NOTAM item per airport, keyed by identifier, and refreshes the stale ones from a
     /// background worker.
     /// </summary>
-    public class EtopsAirportNOTAMFetcher : IDisposable
+    public partial class EtopsAirportNOTAMFetcher : IDisposable
     {
         /// <summary>
         /// This is static, so every fetcher instance shares the same airports. Each item reports to
@@ -144,9 +144,10 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         m_ShouldRaiseUpdatedEvent = false;  
                         // This starts the item's own worker and returns at once. The item raises
                         // its event when its fetch ends.
-                        airport.Update();
+                        QueueUpdate(airport);
                     }
                 }
+                RunQueuedBatches();
             }
             catch(Exception exc)
             {

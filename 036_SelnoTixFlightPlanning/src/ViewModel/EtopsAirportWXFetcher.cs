@@ -17,7 +17,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
     /// Keeps one weather item per airport, keyed by identifier, and refreshes the stale ones from a
     /// background worker.
     /// </summary>
-    public class EtopsAirportWXFetcher : IDisposable
+    public partial class EtopsAirportWXFetcher : IDisposable
     {
         /// <summary>
         /// This is static, so every fetcher instance shares the same airports. Each item reports to
@@ -153,9 +153,10 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         m_ShouldRaiseUpdatedEvent = false;  
                         // This starts the item's own worker and returns at once. The item raises
                         // its event when its fetch ends.
-                        airport.Update();
+                        QueueUpdate(airport);
                     }
                 }
+                RunQueuedBatches();
             }
             catch(Exception exc)
             {

@@ -11,11 +11,13 @@ using System.Windows;
 using SelnoTix.Controller.FlightDataController;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using SelnoTix.FlightPlanning.ViewModel.AirportDataFetcher;
+using AirportWXFetcher = SelnoTix.FlightPlanning.ViewModel.EtopsAirportWXFetcher;
+using AirportWXFetcherItem = SelnoTix.FlightPlanning.ViewModel.EtopsAirportWXFetcherItem;
+using AirportNOTAMFetcher = SelnoTix.FlightPlanning.ViewModel.EtopsAirportNOTAMFetcher;
+using AirportNOTAMFetcherItem = SelnoTix.FlightPlanning.ViewModel.EtopsAirportNOTAMFetcherItem;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.Utility.ASUnits.Length;
-using SelnoTix.Utility.ASUnits.Speed;
 using GalaSoft.MvvmLight.Command;
 
 namespace SelnoTix.FlightPlanning.ViewModel.AdequateAirports
