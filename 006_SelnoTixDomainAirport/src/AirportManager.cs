@@ -53,6 +53,18 @@ namespace SelnoTix.Domain.Airport
             }
         }
 
+        /// <summary>The STARs and approaches of the airport (to the runway, any runway when null).</summary>
+        public IEnumerable<ESIDSTAR> GetSTARListForAirport(IAirport airport, IRunway runway)
+        {
+            return airport == null ? Enumerable.Empty<ESIDSTAR>() : m_Repository.GetSTARListForAirport(airport.Identifier, runway?.Identifier);
+        }
+
+        /// <summary>The SIDs of the airport (from the runway, any runway when null).</summary>
+        public IEnumerable<ESIDSTAR> GetSIDListForAirport(IAirport airport, IRunway runway)
+        {
+            return airport == null ? Enumerable.Empty<ESIDSTAR>() : m_Repository.GetSIDListForAirport(airport.Identifier, runway?.Identifier);
+        }
+
         /// <summary>
         /// The user's airports; none when the user has no account or no userapt.csv. The file is read
         /// again after it changes.

@@ -31,6 +31,8 @@ namespace SelnoTix.FlightPlanning
 
         internal static string DispatchView_ETPAdditionalFuelRequire_WarningBox => ResourceManager.GetString("DispatchView_ETPAdditionalFuelRequire_WarningBox", Culture);
 
+        internal static string DefaultStar => ResourceManager.GetString("DefaultStar", Culture);
+
         internal static string DraftFlightModule_OpenDialogTitle => ResourceManager.GetString("DraftFlightModule_OpenDialogTitle", Culture);
 
         internal static string Error_creating_next_leg_caption => ResourceManager.GetString("Error_creating_next_leg_caption", Culture);

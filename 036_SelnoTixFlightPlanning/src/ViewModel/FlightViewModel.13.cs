@@ -251,7 +251,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             // With no destination runway an empty runway name is passed, together with the default
             // STAR string, to build the SID/STAR options for the new departure.
             var runwayName = flightSpec == null || flightSpec.DestinationRunway == null ? string.Empty : flightSpec.DestinationRunway.Identifier;
-            nextLegFlightSpec.SIDSTARCalculationOptions = flightSpec.GetSidStarCalculationSpecification(runwayName, Flight.ViewModel.Strings.DefaultStar);
+            nextLegFlightSpec.SIDSTARCalculationOptions = flightSpec.GetSidStarCalculationSpecification(runwayName, Strings.DefaultStar);
 
             m_log.DebugFormat("Departure airport and SIDSTARCalculationOptions set");
         }
@@ -408,7 +408,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 catch (Exception ex)
                 {
                     m_log.CriticalError(Strings.Error_creating_next_leg_caption, ex);
-                    UIUtilities.ASMessageBox.WpfMessageBox.Show(Strings.Error_creating_next_leg_text, Strings.Error_creating_next_leg_caption, System.Windows.MessageBoxButton.OK, UIUtilities.ASMessageBox.MessageBoxImage.error);
+                    UIUtilities.ASMessageBox.WpfMessageBox.Show(Strings.Error_creating_next_leg_text, Strings.Error_creating_next_leg_caption, System.Windows.MessageBoxButton.OK, UIUtilities.ASMessageBox.MessageBoxImage.Error);
                 }
             }
         }

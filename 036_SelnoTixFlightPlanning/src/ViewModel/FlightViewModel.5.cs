@@ -4,6 +4,7 @@ using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.UIInfrastructure.ViewModels;
 using SelnoTix.UIUtilities.ASAirportSelector;
+using ASAirportSelector = SelnoTix.UIUtilities.ASAirportSelector;
 using SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern;
 using Microsoft.SqlServer.Types;
 using Microsoft.Win32;
@@ -34,11 +35,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
         #region Properties
 
         #region Destination Alternate Airports 
-        public ASAirportSelector.NewAirportDisplayItem ALT2
+        public NewAirportDisplayItem ALT2
         {
             get
             {
-                return base.ConvertSingleAirportToAirportDisplayItem(user, FlightDataController.ALT2, FlightDataController.Aircraft);
+                return ConvertSingleAirportToAirportDisplayItem(user, FlightDataController.ALT2, FlightDataController.Aircraft);
             }
             set
             {
@@ -83,11 +84,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
         #endregion
 
         #region Departure Alternate Airports
-        public ASAirportSelector.NewAirportDisplayItem DALT
+        public NewAirportDisplayItem DALT
         {
             get
             {
-                return base.ConvertSingleAirportToAirportDisplayItem(user, FlightDataController.DALT, FlightDataController.Aircraft);
+                return ConvertSingleAirportToAirportDisplayItem(user, FlightDataController.DALT, FlightDataController.Aircraft);
             }
             set
             {
@@ -426,7 +427,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 if (DestinationAirport != null)
                 {
                     // The destination item must be an AirportValidator, or this cast throws.
-                    destinationAirport = ((AirportValidator)DestinationAirport).Airport;
+                    destinationAirport = (EAirport)((AirportValidator)DestinationAirport).Airport;
                 }
 
                 m_log.Debug("PPS-4252 - Start getting ALT1 airports from AirportController");
@@ -576,12 +577,12 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
                 if (DestinationAirport != null)
                 {
-                    destinationAirport = ((AirportValidator)DestinationAirport).Airport;
+                    destinationAirport = (EAirport)((AirportValidator)DestinationAirport).Airport;
                 }
                 // The ALT1 item must be an AirportValidator, or this cast throws.
                 if (ALT1 != null)
                 {
-                    alt1Airport = ((AirportValidator)ALT1).Airport;
+                    alt1Airport = (EAirport)((AirportValidator)ALT1).Airport;
                 }
 
                 m_log.Debug("PPS-4252 - Start getting ALT2 airports from AirportController");

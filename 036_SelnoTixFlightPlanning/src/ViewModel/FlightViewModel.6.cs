@@ -336,14 +336,14 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// Returns null for a null airport. The runway filter is bypassed (true), so a single
         /// chosen airport always gets an item even if its runways are too short.
         /// </summary>
-        public static NewAirportDisplayItem ConvertSingleAirportToAirportDisplayItem(IUser user, EAirport airport, EAircraft aircraft)
+        public static NewAirportDisplayItem ConvertSingleAirportToAirportDisplayItem(IUser user, IAirport airport, EAircraft aircraft)
         {
             if (airport == null)
             {
                 return null;
             }
  
-            var airports = new List<EAirport>() { airport};
+            var airports = new List<IAirport>() { airport};
             var minReqRunwayLength = GetMinimumRunwayLength(aircraft?.Type);
             return ConvertAirportListToAirportDisplayItems(user, aircraft, airports, null, null, minReqRunwayLength, true).FirstOrDefault();
         }

@@ -621,7 +621,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             //check what was selected and create a RoutePointViewItem
             var selectionType = ReclearanceInFlightUserDefinedRouteWaypointsViewModel.SelectedWaypointSelection;
 
-            if (selectionType == WaypointSelection.LatLon)
+            if (selectionType == WaypointSelection.Coordinate)
             {
                 var coord = ReclearanceInFlightUserDefinedRouteWaypointsViewModel.GetCoordinate();
                 if (coord != null)

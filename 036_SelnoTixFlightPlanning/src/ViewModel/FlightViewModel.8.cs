@@ -283,14 +283,14 @@ namespace SelnoTix.FlightPlanning.ViewModel
             if (EFlightSpecification.IsFlightlevelOutOfRange(SelectedRoute.FlightLevel))
             {
                 // A level outside the general range is reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), (string)FlightDataController?.FlightSpec?.UniqueId);
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
             if (EFlightSpecification.IsFlightlevelOutOfACRange(SelectedRoute.FlightLevel, FlightDataController.FlightSpec.AircraftState))
             {
                 // A level outside the aircraft's range is reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), (string)FlightDataController?.FlightSpec?.UniqueId);
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
@@ -325,13 +325,13 @@ namespace SelnoTix.FlightPlanning.ViewModel
             if (EFlightSpecification.IsFlightlevelOutOfRange(FlightDataController.Flightlevel))
             {
                 // Out-of-range manual levels are reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), (string)FlightDataController?.FlightSpec?.UniqueId);
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
             if (EFlightSpecification.IsFlightlevelOutOfACRange(FlightDataController.Flightlevel, FlightDataController.FlightSpec.AircraftState))
             {
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), (string)FlightDataController?.FlightSpec?.UniqueId);
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
@@ -704,7 +704,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 ASMass load = ASMass.Create(value, getACMassUnit());
                 // Load types other than these three leave the load unchanged.
-                switch (FlightDataController.FlightSpec.SelectedLoadType.TypeId)
+                switch ((ELoadTypes)FlightDataController.FlightSpec.SelectedLoadType.TypeId)
                 {
                     case ELoadTypes.Payload:
                         // Payload is stored as entered, with no mass limit applied.
@@ -781,7 +781,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // The flag is stored before the load is adjusted, so the LoadValue setter calls
                 // below already see it.
                 FlightDataController.FlightSpec.ShouldCarryMaxCargo = value;
-                ELoadTypes loadType = FlightDataController.FlightSpec.SelectedLoadType.TypeId;
+                ELoadTypes loadType = (ELoadTypes)FlightDataController.FlightSpec.SelectedLoadType.TypeId;
                 if (value)
                 {
                     switch (loadType)

@@ -392,9 +392,9 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
         }
 
-        private MassAndBalanceView m_massAndBalanceControl;
+        private TELSANIA.SelnoTix.MassAndBalance.View.MassAndBalanceView m_massAndBalanceControl;
 
-        public MassAndBalanceView MassAndBalanceControl
+        public TELSANIA.SelnoTix.MassAndBalance.View.MassAndBalanceView MassAndBalanceControl
         {
             get
             { return this.m_massAndBalanceControl; }

@@ -4,5 +4,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     {
         int TypeId { get; }
         string Name { get; }
+        bool IsForecastedType { get; }
     }
 }
