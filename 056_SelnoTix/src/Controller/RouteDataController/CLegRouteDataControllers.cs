@@ -1,3 +1,4 @@
+using System;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Business.Configuration.Model;
 using SelnoTix.Controller.FlightDataController;
@@ -15,6 +16,14 @@ namespace SelnoTix.Controller.RouteDataController
             : base(user, flightDataController, settings)
         {
         }
+
+        /// <summary>
+        /// The optimisation of the destination route's vertical profile; no optimiser in the tree
+        /// raises them yet, the route view listens.
+        /// </summary>
+        public event EventHandler VerticalProfileOptimizationStarted;
+        public event EventHandler VerticalProfileOptimizationFailed;
+        public event EventHandler VerticalProfileOptimizationEnded;
 
         protected override SpecificRouteType RouteType => SpecificRouteType.Destination;
         public override IAirport DepartureAirport => FlightSpecification?.DepartureAirport;

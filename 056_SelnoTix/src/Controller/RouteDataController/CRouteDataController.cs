@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using ASConfiguration;
 using ASInterfaces.UserInterfaces;
 using SelnoTix.Business.Logic.Aviation.Route;
 using SelnoTix.Business.Configuration.Model;
@@ -14,6 +16,8 @@ using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.ASRoute.FlightRouteController;
+using SelnoTix.Legacy;
+using SelnoTix.StoredRoutesFoundation;
 using SelnoTix.NavigationDatabase.Interfaces;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASUnits.Length;
@@ -211,6 +215,38 @@ namespace SelnoTix.Controller.RouteDataController
             }
             m_CustomRoutes.Add(route);
             RoutesAvailable?.Invoke(new[] { route });
+        }
+        #endregion
+
+        #region Company route store
+        private const string RouteVariants = "123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+
+        private List<clsStoredRoute> CityPairRoutes(EFlightRoute route)
+        {
+            var stored = (EApplication.UserInstance(User).RouteManager as MRouteManager)?.GetCompanyRouteRepository(User) ?? new List<clsStoredRoute>();
+            string adep = route?.DepartureAirport?.Airport?.Identifier, dest = route?.DestinationAirport?.Airport?.Identifier;
+            return stored.Where(r => string.Equals(r.Adep, adep, StringComparison.OrdinalIgnoreCase) && string.Equals(r.Dest, dest, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        /// <summary>Whether the account's route store holds a route between the route's airports.</summary>
+        public bool DoesCityPairRouteExist(EFlightRoute route) => CityPairRoutes(route).Any();
+
+        /// <summary>The first route variant (1-9, A-Z) the city pair does not use yet; empty when all are used.</summary>
+        public string GetNextRouteVariant(EFlightRoute route)
+        {
+            var used = CityPairRoutes(route).Select(r => r.RouteVariant).ToList();
+            return RouteVariants.Select(c => c.ToString()).FirstOrDefault(v => !used.Contains(v, StringComparer.OrdinalIgnoreCase)) ?? string.Empty;
+        }
+
+        /// <summary>Adds the route to the account's route store (PPSRoute.pps) with its type, variant, remarks and procedures.</summary>
+        public void SaveRouteWithTypeAndVariant(EFlightRoute route, string routeType, string routeVariant, string remarks, string sidIdent, string starIdent)
+        {
+            if (route == null || User == null)
+            {
+                return;
+            }
+            string fileName = Path.Combine(PPS2CBSettings.get_CompanyDataDir(User.CurrentAccount), "PPSRoute.pps");
+            File.AppendAllText(fileName, route.ToStoredRoute(routeType, routeVariant, remarks, sidIdent, starIdent).ToPPSStoredRoute() + Environment.NewLine);
         }
         #endregion
 

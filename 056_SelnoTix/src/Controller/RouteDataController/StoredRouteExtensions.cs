@@ -56,6 +56,70 @@ namespace SelnoTix.Controller.RouteDataController
             return flightRoute;
         }
 
+        /// <summary>
+        /// A flight route as a record of the company route store: the city pair, the name with the
+        /// route type and variant, the flight levels, distance and the ATC route without the
+        /// procedures, whose identifiers are stored apart.
+        /// </summary>
+        public static clsStoredRoute ToStoredRoute(this EFlightRoute route, string routeType, string routeVariant, string remarks, string sidIdent, string starIdent)
+        {
+            string adep = route.DepartureAirport?.Airport?.Identifier ?? string.Empty;
+            string dest = route.DestinationAirport?.Airport?.Identifier ?? string.Empty;
+            return new clsStoredRoute
+            {
+                RouteUniqueId = Guid.NewGuid().ToString(),
+                Adep = adep,
+                Dest = dest,
+                Name = (adep + dest).Length > 10 ? (adep + dest).Substring(0, 10) : adep + dest,
+                RouteType = routeType ?? string.Empty,
+                RouteVariant = routeVariant ?? string.Empty,
+                FL = route.FlightLevel > 0 ? route.FlightLevel.ToString(CultureInfo.InvariantCulture) : string.Empty,
+                MinFL = route.MinimumFlightLevel > 0 ? route.MinimumFlightLevel.ToString(CultureInfo.InvariantCulture) : string.Empty,
+                MaxFL = route.MaximumFlightLevel > 0 ? route.MaximumFlightLevel.ToString(CultureInfo.InvariantCulture) : string.Empty,
+                Remarks = remarks ?? string.Empty,
+                Distance = route.RouteDistance == null ? 0 : Math.Round(route.RouteDistance.In<NauticalMile>()),
+                UseSpecifiedATCRoutingForFiling = route.UseSpecifiedATCRoutingForFiling,
+                SIDIdent = sidIdent ?? string.Empty,
+                STARIdent = starIdent ?? string.Empty,
+                Route = route.ATCRouteWithoutSIDSTAR ?? string.Empty
+            };
+        }
+
+        /// <summary>The stored route as the fixed-column line of PPSRoute.pps that clsStoredRoute reads.</summary>
+        public static string ToPPSStoredRoute(this clsStoredRoute route)
+        {
+            var line = new System.Text.StringBuilder(new string(' ', 300));
+            void Put(int start, int length, string value)
+            {
+                value = value ?? string.Empty;
+                for (int i = 0; i < length && i < value.Length; i++)
+                {
+                    line[start + i] = value[i];
+                }
+            }
+            Put(0, 5, route.Adep);
+            Put(5, 5, route.Dest);
+            Put(10, 10, route.Name);
+            Put(20, 1, route.RouteType);
+            Put(21, 1, route.RouteVariant);
+            Put(25, 5, route.FL);
+            Put(30, 5, route.Alt1);
+            Put(35, 5, route.Alt1FL);
+            Put(40, 5, route.Alt2);
+            Put(45, 5, route.Alt2FL);
+            Put(50, 30, route.Remarks);
+            Put(80, 5, route.MinFL);
+            Put(85, 5, route.MaxFL);
+            Put(90, 10, route.DOW);
+            Put(160, 5, route.Distance > 0 ? ((int)route.Distance).ToString(CultureInfo.InvariantCulture) : string.Empty);
+            Put(165, 1, route.Failed == null ? string.Empty : route.Failed.Value ? "1" : "0");
+            Put(167, 36, route.RouteUniqueId);
+            Put(204, 1, route.UseSpecifiedATCRoutingForFiling == null ? string.Empty : route.UseSpecifiedATCRoutingForFiling.Value ? "1" : "0");
+            Put(206, 8, route.SIDIdent);
+            Put(215, 8, route.STARIdent);
+            return line + (route.Route ?? string.Empty);
+        }
+
         internal static bool IsNotUsed(string procedure, Dictionary<string, List<string>> notUsed) =>
             notUsed != null && notUsed.Values.Any(list => list != null && list.Contains(procedure));
 
