@@ -509,12 +509,12 @@ namespace FlightPlanningSystem.ViewModel
 			catch (ASAircraftDataLoadException ex)
 			{
 				m_log.CriticalError("Failed to open Draft Flight - ASAircraftDataLoadException", ex);
-				WpfMessageBox.Show(ex.Message, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Exclamation);
+				WpfMessageBox.Show(ex.Message, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Warning);
 			}
 			catch (Exception ex2)
 			{
 				m_log.CriticalError("Failed to open Draft Flight - Please check the stacktrace.", ex2);
-				WpfMessageBox.Show(FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Exclamation);
+				WpfMessageBox.Show(FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Warning);
 			}
 			finally
 			{
