@@ -1,5 +1,3 @@
-using SelnoTix.FlightPlanning.ViewModels;
-using AS.FlightData.Models.Units;
 using SelnoTix.UIUtilities.TelerikExtensions;
 using System.ComponentModel;
 using System.IO;
@@ -9,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
 using SelnoTix.Domain.Crew;
-using SelnoTix.Common.Interfaces;
 
 namespace SelnoTix.FlightPlanning.View
 {

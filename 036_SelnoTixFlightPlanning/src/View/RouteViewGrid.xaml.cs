@@ -15,6 +15,8 @@ using SelnoTix.UIUtilities.TelerikExtensions;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Data;
+using GridViewColumn = Telerik.Windows.Controls.GridViewColumn;
+using GridViewColumnCollection = Telerik.Windows.Controls.GridViewColumnCollection;
 
 namespace SelnoTix.FlightPlanning.View
 {

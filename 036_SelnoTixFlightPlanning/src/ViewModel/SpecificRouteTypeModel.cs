@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using SelnoTix.Controller.FlightDataController;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.NavigationDatabase.Entity.ENAV2;
 using GalaSoft.MvvmLight.Threading;
 using GalaSoft.MvvmLight.Command;
 using System.Threading.Tasks;
@@ -23,54 +22,31 @@ using SelnoTix.Utility;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Controller.RouteDataController;
 using SelnoTix.Domain.ASRoute.Route_entities;
-using SelnoTix.Controller.DBUpdater;
 using ConfigurationUtilities;
 using SelnoTix.Domain.ASRoute;
 using GalaSoft.MvvmLight.Messaging;
 using SelnoTix.FlightPlanning.View.SaveRouteWindow;
 using SelnoTix.NavigationDatabase.Route;
-using SelnoTix.NavigationDatabase.Domain.Aviation.Magic.ESWL;
 using SelnoTix.FlightPlanningViewBaseClasses.Messages;
 using SelnoTix.Domain.ASFlight.ExtensionMethods;
 using SelnoTix.UIInfrastructure.ViewModels;
-using SelnoTix.UIInterfaces;
 using Microsoft.Windows.Controls;
 using SelnoTix.Domain.ASInterfaces.NavLookup;
-using Navigation;
 using NavLookup;
 using Infrastructure.Utility;
 using SelnoTix.UIUtilities.ASMultiProgressBar;
-using SelnoTix.Domain.ASRegion;
 using SelnoTix.Utility.ASUnits;
 using SelnoTix.Domain.ASRoute.ExtentionMethods;
-using SelnoTix.Controller.Constants;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
-using ASEnrouteTerrainAnalysis.Models;
 using SelnoTix.FlightPlanning.View;
 using SelnoTix.FlightPlanning.ViewModel.Map;
-using Infrastructure_v_0.ViewModel;
 using Microsoft.SqlServer.Types;
 using SelnoTix.Domain.ASRoute.FlightRouteController;
-using ASRouteGeneration.ViewModels;
-using SelnoTix.UIInterfaces.ViewModel;
-using SelnoTix.Controller.EnrouteTerrainAnalysis;
-using SelnoTix.Utility.ASUnits.Angle;
-using SelnoTix.NavigationDatabase.Domain.Aviation.FlightPlan;
-using SelnoTix.Aircraft.Fleet;
-using ASRouteGeneration.Models;
 using SelnoTix.Domain.ASInterfaces;
-using SelnoTix.Domain.ASDraftFlight.EntityObjects;
-using SelnoTix.Domain.ASDraftFlight.STORE;
-using SelnoTix.Controller.CFlightPreview;
 
-using SelnoTix.UIInfrastructure.DBUpdater;
 using EntityInterfaces = SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using System.Windows;
-using SelnoTix.Domain.ASRoute.Entity.SID;
 using SelnoTix.Domain.ASFlight;
-using SelnoTix.Domain.ASRoute.Entity.Star;
-using SelnoTix.Domain.ASRegion.Exceptions;
-using SelnoTix.Domain.ASFlight.OtherInfo;
 
 namespace SelnoTix.FlightPlanning.ViewModel
 {
@@ -693,7 +669,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                             (
                                 (r.RouteSource != null &&
                                 (r.RouteSource.Equals(ERouteSource.CustomRouteSource) ||
-                                r.RouteSource.Equals(FastroutingGenerator.RouteSource)))
+                                r.RouteSource.Equals(ERouteSource.FastroutingRouteSource)))
                             ||
                                 r == FlightSelectedRoute && r.DepartureAirport != null && r.DestinationAirport != null &&
                                 r.DepartureAirport.Airport == RouteDataController.DepartureAirport &&
@@ -1522,7 +1498,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 if (route != null)
                 {
                     if (route is ECustomFlightRoute
-                        || (route.RouteSource != null && route.RouteSource.Equals(FastroutingGenerator.RouteSource)))
+                        || (route.RouteSource != null && route.RouteSource.Equals(ERouteSource.FastroutingRouteSource)))
                     {
                         // Selecting the added route and then re-selecting FlightSelectedRoute runs
                         // selection twice on worker tasks; the second call re-runs the
