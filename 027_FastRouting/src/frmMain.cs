@@ -59,8 +59,7 @@ namespace FastRouting
             mnuView.DropDownItems.Add("&Restricted area types...", null, (s, e) => ShowDialogOf(new frmShowRestrAreaTypes()));
             ToolStripMenuItem mnuNav = new ToolStripMenuItem("&Navigation");
             mnuNav.DropDownItems.Add("&Airway info...", null, (s, e) => new frmAirwayInfo().Show(this));
-            mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => ShowDialogOf(new frmFindNAV()));
-            mnuNav.DropDownItems.Add("&Select NAV...", null, (s, e) => ShowDialogOf(new frmSelectNav()));
+            mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => FindNAV());
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
             mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
             mnuNav.DropDownItems.Add("User defined waypoint at &radial/distance...", null, (s, e) => DrawUsrDefinedWaypoint());
@@ -299,10 +298,8 @@ namespace FastRouting
         #region Map click
         /// <summary>
         /// A click on the map picks the navaids near it (frmChooseObject chooses among several).
-        /// Left button: the navaid joins the route before DEST, on the airway it shares with the item
-        /// before it (the airway selected before, else frmChooseConnAwy chooses among several), else
-        /// DCT. Right button: frmSelectAirway chooses among the airways through it; that one is
-        /// drawn and preferred for the next point.
+        /// Left button: the navaid joins the route. Right button: frmSelectAirway chooses among the
+        /// airways through it; that one is drawn and preferred for the next point.
         /// </summary>
         public void Map_Clicked(clsPosition Pos, MouseEventArgs e)
         {
@@ -314,10 +311,24 @@ namespace FastRouting
                 clsMapItem Item = FrmObject.DialogResult == DialogResult.OK ? FrmObject.Result : null;
                 if (Item == null) return;
                 if (e.Button == MouseButtons.Right)
-                {
                     SelectAirway(Item);
-                    return;
-                }
+                else
+                    AddToRoute(Item, Pos);
+            }
+            catch (Exception ex)
+            {
+                ErrorHandler.ErrorHandler.CatchError(ex);
+            }
+        }
+
+        /// <summary>
+        /// Item into the route before DEST, on the airway it shares with the item before it (the
+        /// airway selected before, else frmChooseConnAwy chooses among several), else DCT.
+        /// </summary>
+        public void AddToRoute(clsMapItem Item, clsPosition Pos)
+        {
+            try
+            {
                 clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
                 clsMapItem Prev = RouteEnd(Route) > 0 ? Route.Items[RouteEnd(Route) - 1] : null;
                 List<string> PrevAirways = Prev == null ? new List<string>() : Map.NAVDataHelperInstance.GetConnectingAirways(Prev.Id).Select(a => a.Id).ToList();
@@ -338,6 +349,28 @@ namespace FastRouting
             {
                 ErrorHandler.ErrorHandler.CatchError(ex);
             }
+        }
+
+        /// <summary>
+        /// Finds a navaid by id (frmSelectNav chooses among several with it), else an airport, and
+        /// marks it on the map; Find and select also puts it into the route as a click on it does.
+        /// </summary>
+        public void FindNAV()
+        {
+            frmFindNAV Frm = new frmFindNAV();
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK && Frm.DialogResult != DialogResult.Yes) return;
+            string Id = Frm.txtNAVId.Text.Trim();
+            int Number;
+            using (frmCommonAwy FrmAwy = new frmCommonAwy()) Number = FrmAwy.FindWaypointNumber(Id);
+            clsMapItem Item = Number > 0 ? Map.NAVDataHelperInstance.LoadNAVMapItemsFromSQL(Number) : Map.NAVDataHelperInstance.FindAptItem(Id);
+            if (Item == null)
+            {
+                Fastrouting_Action(Id + " not found");
+                return;
+            }
+            ShowItemOnMap(Item);
+            if (Frm.DialogResult == DialogResult.Yes) AddToRoute(Item, Item.Position);
         }
 
         /// <summary>The airways through Item; the one chosen is drawn and preferred for the next point.</summary>

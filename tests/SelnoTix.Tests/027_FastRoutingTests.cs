@@ -166,7 +166,7 @@ namespace SelnoTix.Tests
 
         /// <summary>
         /// The map EKCH to ESSA on a small airway network (DEPPO, then UN1 by NEARO (shorter) or UN2 by
-        /// FARRO, to ARRPO), opened as clsMain does it; Answer fills each dialog that opens meanwhile.
+        /// FARRO (a VOR), to ARRPO), opened as clsMain does it; Answer fills each dialog that opens meanwhile.
         /// </summary>
         private void OnMap(Action<Form> Answer, Action<frmMain> Body)
         {
@@ -175,7 +175,7 @@ namespace SelnoTix.Tests
             _sql.Execute(catalog, "INSERT INTO Point VALUES (1,55.618,12.656,'EKDK','','EKCH','EK','3','','KASTRUP'),(2,59.652,17.919,'ESAA','','ESSA','ES','5','','ARLANDA')," +
                 "(10,55.9,13.2,'EKDK','','DEPPO','EK','3','',''),(11,57.5,15.3,'ESAA','','NEARO','ES','4','',''),(12,56.4,17.6,'ESAA','','FARRO','ES','4','',''),(13,59.3,17.5,'ESAA','','ARRPO','ES','5','','')," +
                 "(14,55.8,13.4,'ESAA','','ALPHA','ES','3','',''),(15,56.0,13.0,'ESAA','','BRAVO','ES','3','','');" +
-                "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(12,12,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0);" +
+                "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0); INSERT INTO VHFNavaid VALUES (1,12,1);" +
                 "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');");
             var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
             // The account's SID/STAR closures and user waypoints files are made from their templates.
@@ -252,13 +252,18 @@ namespace SelnoTix.Tests
 
         /// <summary>
         /// Clicks on DEPPO (nearest of the navaids there, frmChooseObject), then on ARRPO, which DEPPO
-        /// reaches by UN1 and UN2: frmChooseConnAwy's UN2 goes into the route.
+        /// reaches by UN1 and UN2: frmChooseConnAwy's UN2 goes into the route; then FARRO found by id.
         /// </summary>
         [Fact]
         public void MapClicksPutTheChosenNavaidAndConnectingAirwayIntoTheRoute()
         {
             OnMap(f =>
             {
+                if (f is frmFindNAV)
+                {
+                    f.Controls.Find("_txtNAVId", false).Single().Text = "FARRO";
+                    Click(f, "_btnFindSel");
+                }
                 var list = f.Controls.Find("lstObjects", false).OfType<ListBox>().SingleOrDefault();
                 if (list == null) return;
                 list.SelectedIndex = f is frmChooseConnAwy ? list.Items.IndexOf("UN2") : 0;
@@ -267,8 +272,10 @@ namespace SelnoTix.Tests
             {
                 foreach (var (lat, lon) in new[] { (55.9, 13.2), (59.3, 17.5) })
                     main.Map_Clicked(new clsPosition(lat, lon), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Assert.Equal(new[] { "EKCH", "DEPPO", "ARRPO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
-                Assert.Equal(new[] { "DCT", "DCT", "UN2", "DCT" }, StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+                // Find NAV and select FARRO: on UN2 from ARRPO, the one airway they share.
+                main.FindNAV();
+                Assert.Equal(new[] { "EKCH", "DEPPO", "ARRPO", "FARRO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                Assert.Equal(new[] { "DCT", "DCT", "UN2", "UN2", "DCT" }, StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
             });
         }
     }
