@@ -25,6 +25,19 @@ namespace SelnoTix.FlightPlanning.ViewModel
         }
 
 
+        private bool m_IsEditableATCInfoExpanded;
+
+        /// <summary>A departure airport outside the navigation data is filed as ZZZZ.</summary>
+        public bool IsDepartureAirportUserDefined => FlightDataController?.FlightSpec?.ShouldZZZZBeUsedAsDepartureAirportDesignator == true;
+
+        public bool IsDestinationAirportUserDefined => FlightDataController?.FlightSpec?.ShouldZZZZBeUsedAsDestinationAirportDesignator == true;
+
+        public bool IsEditableATCInfoExpanded
+        {
+            get { return m_IsEditableATCInfoExpanded; }
+            set { Set(() => IsEditableATCInfoExpanded, ref m_IsEditableATCInfoExpanded, value); }
+        }
+
         public string ATCOtherInfo => FlightDataController?.FlightSpec?.ATCOtherInfoItem18?.ToString();
 
         public void UpdateSelectedFlightRules(IEFlightRules flightRules)

@@ -11,6 +11,7 @@ using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.Enums;
+using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.FlightPlanning.Enums;
 using SelnoTix.FlightPlanning.ViewModel.AdequateAirports;
 using SelnoTix.FlightPlanningViewBaseClasses;
@@ -31,7 +32,6 @@ using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Utility.ASPerformanceReport;
 using SelnoTix.Utility.ASUnits.ASMass;
 using ASConfiguration;
-using ASOperaMapLog.TelemetryController;
 using CErrorController;
 using ConfigurationUtilities;
 using GalaSoft.MvvmLight.Command;
@@ -2137,7 +2137,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         return;
                     }
 
-                    IAFTNAddressesCollection origAddresses = null;
+                    AFTNAddressesCollection origAddresses = null;
 
                     // Debug mode always files to the validation address, regardless of which
                     // command was used.
@@ -2748,7 +2748,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         /// <summary>
         ///     Gets the flight specification from the flight data controller.
         /// </summary>
-        public IEFlightSpecification FlightSpec
+        public EFlightSpecification FlightSpec
         {
             get
             {
@@ -2848,17 +2848,17 @@ namespace SelnoTix.FlightPlanning.ViewModel
             if (!isEnrouteTerrainAnalysisValid || !isTlrValid || !isMelValid || !isOatValid || !isNoETPRequiredAdditionalFuelWarning || isGridMoraValidation
                 || !isUniqueValuesValid)
             {
-                return ValidationState.Warning;
+                return ValidationState.Error;
             }
 
             //Info
             if (FlightLog != null)
             {
-                return ValidationState.Info;
+                return ValidationState.Ok;
             }
 
             //Valid
-            return ValidationState.Valid;
+            return ValidationState.Ok;
         }
 
         /// <summary>
