@@ -20,6 +20,7 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public ASTime Alternate2Time { get; set; }
         public ASTime TaxiTime { get; set; }
         public ASTime Endurance { get; set; }
+        public ASTime CompanyTime { get; set; }
     }
 
     /// <summary>Fuel of a calculated trip: burn to destination and alternates, the reserves and extra.</summary>
@@ -33,6 +34,7 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public ASMass HoldingFuel { get; set; }
         public ASMass ExtraFuel { get; set; }
         public ASMass ActualFuel { get; set; }
+        public ASMass CompanyFuel { get; set; }
         public ASMass ETOPSMissingFuelAtSomeETP { get; set; } = ASMass.Create();
     }
 }

@@ -67,7 +67,8 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
                 Alternate1Time = time(MainlogDoubleCode.TIMEALT1),
                 Alternate2Time = time(MainlogDoubleCode.TIMEALT2),
                 TaxiTime = time(MainlogDoubleCode.TIMETAXI),
-                Endurance = time(MainlogDoubleCode.TIMEACT)
+                Endurance = time(MainlogDoubleCode.TIMEACT),
+                CompanyTime = time(MainlogDoubleCode.TIMECOMP)
             };
             log.TripPackage.FuelPackage = new EFuelPackage
             {
@@ -78,7 +79,8 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
                 TaxiFuel = mass(MainlogDoubleCode.FUELTAXI),
                 HoldingFuel = mass(MainlogDoubleCode.FUELHOLD),
                 ExtraFuel = mass(MainlogDoubleCode.FUELEXTRA),
-                ActualFuel = mass(MainlogDoubleCode.ACTFUEL)
+                ActualFuel = mass(MainlogDoubleCode.ACTFUEL),
+                CompanyFuel = mass(MainlogDoubleCode.FUELCOMP)
             };
             flightLog = log;
             return true;

@@ -44,6 +44,26 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
             return GetInitialFlightlevel(flightSpec, from, to, !ReferenceEquals(to, flightSpec?.DestinationAirport));
         }
 
+        /// <summary>
+        /// The level nearest to the one asked for that keeps the semicircular rule between the two airports
+        /// (odd thousands of feet eastbound, even westbound): a level off the rule goes one thousand feet down
+        /// when the change was downwards, else up. Without both positions the level stays as asked.
+        /// </summary>
+        public static int GetLegalFlightLevelInAccordanceWithEvenOdd(int flightLevel, SelnoTix.Domain.ASInterfaces.EntityInterfaces.IEAircraft aircraft, IAirport from, IAirport to, bool isDecreasing)
+        {
+            if (flightLevel <= 0 || from?.Position == null || to?.Position == null)
+            {
+                return flightLevel;
+            }
+            var eastbound = Course(from.Position, to.Position) < 180;
+            var thousands = (int)Math.Round(flightLevel / 10.0);
+            if ((thousands % 2 == 1) != eastbound)
+            {
+                thousands += isDecreasing ? -1 : 1;
+            }
+            return Math.Max(thousands, eastbound ? 1 : 2) * 10;
+        }
+
         /// <summary>Initial great-circle course in degrees (0-360).</summary>
         private static double Course(ISphericalCoordinate from, ISphericalCoordinate to)
         {

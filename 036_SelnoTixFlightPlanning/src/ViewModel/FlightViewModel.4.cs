@@ -710,12 +710,12 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 }
 
                 // Profiles flagged IsExtops are ignored. Cost index is in use when at least one
-                // remaining cruise profile is an EAircraftCostIndexedCruiseProfile.
+                // remaining cruise profile is an EInterpolatedCostIndexProfile (cost-indexed).
                 var costIndexedCruiseProfiles =
                 FlightDataController.AircraftType.CruiseProfileList
                 .Where(c => !c.IsExtops)
                 .ToList()
-                .Where(c => c is EAircraftCostIndexedCruiseProfile)
+                .Where(c => c is EInterpolatedCostIndexProfile)
                 .Count();
 
                 return costIndexedCruiseProfiles > 0;

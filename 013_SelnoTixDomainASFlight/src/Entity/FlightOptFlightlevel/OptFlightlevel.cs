@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using SelnoTix.Utility.ASUnits.ASMass;
+using SelnoTix.Utility.ASUnits.Currency;
 
 namespace SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel
 {
@@ -18,7 +20,8 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel
 
     /// <summary>
     /// One flight level of the engine's flight level optimization: the trip time (minutes), fuel
-    /// and cost at that level, and whether the level may be flown.
+    /// and cost (US dollars as the engine gives it; the view shows it in CostCurrencyUnit as CostValue,
+    /// the fuel in WeightUnit) at that level, and whether the level may be flown.
     /// </summary>
     public class OptFlightlevel
     {
@@ -30,7 +33,10 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel
         public int FlightLevel { get; }
         public double Time { get; set; }
         public double Fuel { get; set; }
-        public double Cost { get; set; }
+        public ASMoney Cost { get; set; }
+        public ICurrencyUnit CostCurrencyUnit { get; set; }
+        public double CostValue { get; set; }
+        public IMassUnit WeightUnit { get; set; }
         public bool IsValid { get; set; }
 
         public override string ToString() => "FL" + FlightLevel.ToString("000", CultureInfo.InvariantCulture);
@@ -47,7 +53,7 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel
         /// <summary>The valid level of lowest cost between the two levels (both included).</summary>
         public OptFlightlevel GetValidLowestCostEntry(int minimumFlightLevel, int maximumFlightLevel) =>
             AllItems.Values.Where(l => l.IsValid && l.FlightLevel >= minimumFlightLevel && l.FlightLevel <= maximumFlightLevel)
-                .OrderBy(l => l.Cost).ThenBy(l => l.FlightLevel).FirstOrDefault();
+                .OrderBy(l => l.Cost.BaseValue).ThenBy(l => l.FlightLevel).FirstOrDefault();
 
         public OptFlightlevel GetValidLowestCostEntry(OptFLSelection selection, OptFLCruise cruise) => GetValidLowestCostEntry();
 
@@ -78,7 +84,7 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel
                 {
                     Time = double.Parse(f[1], CultureInfo.InvariantCulture),
                     Fuel = double.Parse(f[2], CultureInfo.InvariantCulture),
-                    Cost = double.Parse(f[3], CultureInfo.InvariantCulture),
+                    Cost = ASMoney.Create<Dollar>(double.Parse(f[3], CultureInfo.InvariantCulture)),
                     IsValid = f[4].Trim() == "1"
                 };
             }
