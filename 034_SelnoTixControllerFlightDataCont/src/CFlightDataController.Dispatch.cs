@@ -257,6 +257,12 @@ namespace SelnoTix.Controller.FlightDataController
             }
         }
 
+        /// <summary>The forecast grid winds installed reach the given time.</summary>
+        public bool AreForecastedWindsAvailable(DateTime time) => SelnoTix.Legacy.ControlPanelShared.GetLatestGridWindDate() >= time;
+
+        /// <summary>Until when the installed grid winds are valid, as the control panel shows it.</summary>
+        public string GetForecastedWindsAvailability() => SelnoTix.Legacy.ControlPanelShared.GetGridWindsStatusText();
+
         /// <summary>The ATC remarks (item 18) of the flight combined from the user's remark rules.</summary>
         public Selnotix.Domain.Item18.Item18Container GetCombinedATCRemarks(EFlightSpecification flightSpec) =>
             Domain.ASFlight.Mediator.MATCRemarksManager.CreateManagerInstance(ASConfiguration.EApplication.UserInstance(User)).CreateCombinedATCRemarks(flightSpec);

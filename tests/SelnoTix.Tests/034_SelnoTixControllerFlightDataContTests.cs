@@ -268,3 +268,58 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    using System.IO;
+    using SelnoTix.Controller.FlightDataController.Exceptions;
+    using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
+    using SelnoTix.Domain.ASFlight.FlightLog;
+    using SelnoTix.Foundation.BeldeZa;
+    using SelnoTix.Legacy;
+
+    /// <summary>034: dispatch of a calculated flight from the flight data controller through the back-end stand-in.</summary>
+    [Collection("WebServices")]
+    public class FlightDispatchTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        public FlightDispatchTests(DomainInstallationFixture installation, WebServicesFixture ws)
+        {
+            _ws = ws;
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+            PPS2CBSettings.HTTPPath = _ws.Url;
+        }
+
+        // The log goes to crew briefing in two phases; the ICAO flight plan made from the main
+        // log's ATC codes is then filed with TELREREX under the crew briefing id, to the
+        // addresses marked to be filed to.
+        [Fact]
+        public void DispatchedFlightIsUploadedAndFiled()
+        {
+            _ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>ABCAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>202612140600</STD>");
+            _ws.Put("answers/PPS2CB/PPS8CommitFlight.xml", "<TypeOfUpload>Commit</TypeOfUpload><Result>Success</Result><CBFlightLogIdInt>4711</CBFlightLogIdInt>");
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty) { FLTNumber = "ABC123", DepartureTime = new DateTime(2026, 12, 14, 6, 0, 0) };
+            spec.FlightRoute = new EFlightRoute(new EAirport(1, new EPoint(1, 55, 12, "", "", "EKCH", "EK", "0", "", "EKCH")),
+                new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA")), "M611");
+            spec.UserSpecifiedAFTNAdresses = new AFTNAddressesCollection { new EAFTNAddress("EKCHZQZX") { ShouldFileTo = true }, new EAFTNAddress("ESSAZQZX") { ShouldFileTo = false } };
+            var controller = new CFlightDataController(spec, false);
+            controller.FlightLog = new EFlightLog(spec) { MainLogContent = new EFlightLogFileContent {
+                MainlogFileContent = "@@ATCID ABC123\r\n@@ATCTOA B738\r\n@@DEP EKCH\r\n@@DEST ESSA\r\n@@ROUTE M611\r\n@@ATCFL 350\r\n@@TIMEDEST 65\r\n",
+                RecalcFileContent = "R", RouteFileContent = "EKCH M611 ESSA" } };
+            controller.RegisterForExceptionNotification<ASFlightDataControllerPDFFlightLogException>(ex => { });
+
+            controller.DispatchFlight(false, true, true, false);
+
+            Assert.Equal(4711, spec.BraraFenId);
+            Assert.Single(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "PPS2CB", "PPS8CommitFlight")));
+            using (var telrerex = WebServiceFactoryFacade.GetTELREREXService())
+            {
+                var filed = telrerex.GetMsgsForFlight(user, 4711).Single();
+                Assert.Equal("(FPL-ABC123-IS\n-B738/M-S/C\n-EKCH0600\n-N0450F350 M611\n-ESSA0105\n-0)", filed.Text.Replace("\r", ""));
+                Assert.Equal("EKCHZQZX", telrerex.GetAllOutgoingFPLAddressesForFlight(user, 4711));
+            }
+        }
+    }
+}
