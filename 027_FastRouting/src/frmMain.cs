@@ -61,7 +61,7 @@ namespace FastRouting
             mnuNav.DropDownItems.Add("&Airway info...", null, (s, e) => new frmAirwayInfo().Show(this));
             mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => FindNAV());
             mnuNav.DropDownItems.Add("&Common airway...", null, (s, e) => ShowDialogOf(new frmCommonAwy()));
-            mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => ShowDialogOf(new frmCreateUserDefinedWaypoint()));
+            mnuNav.DropDownItems.Add("&User defined waypoint...", null, (s, e) => CreateUserDefinedWaypoint());
             mnuNav.DropDownItems.Add("User defined waypoint at &radial/distance...", null, (s, e) => DrawUsrDefinedWaypoint());
             mnuNav.DropDownItems.Add("ADEP &WX/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrAdep));
             mnuNav.DropDownItems.Add("DEST W&X/NOTAMs...", null, (s, e) => ShowAPTWXNotam(FastroutingData.StartData.StrDest));
@@ -270,6 +270,19 @@ namespace FastRouting
         {
             clsPosition Pos = RefPos.DistanceCourse(Distance, Radial);
             clsMapItem Item = new clsMapItem(new clsUDWP(Pos, string.Format("R{0:000}D{1:000}", Radial, Distance)));
+            InsertRouteItem(Item, "DCT", "user defined waypoint");
+            Fastrouting_Action("User defined waypoint " + Item.Id + " created");
+        }
+
+        /// <summary>A user-defined waypoint with the ident, ICAO area, name and position entered, put into the route before DEST.</summary>
+        public void CreateUserDefinedWaypoint()
+        {
+            frmCreateUserDefinedWaypoint Frm = new frmCreateUserDefinedWaypoint();
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK || Frm.Pos == null) return;
+            clsMapItem Item = Map.NAVDataHelperInstance.CreateUserDefinedWaypoint(Frm.txtIdent.Text.Trim().ToUpperInvariant(), Frm.Pos);
+            ((clsNAVItem)Item.Item).Name = Frm.txtName.Text;
+            ((clsNAVItem)Item.Item).Icao = Frm.txtIcao.Text.ToUpperInvariant();
             InsertRouteItem(Item, "DCT", "user defined waypoint");
             Fastrouting_Action("User defined waypoint " + Item.Id + " created");
         }

@@ -252,7 +252,8 @@ namespace SelnoTix.Tests
 
         /// <summary>
         /// Clicks on DEPPO (nearest of the navaids there, frmChooseObject), then on ARRPO, which DEPPO
-        /// reaches by UN1 and UN2: frmChooseConnAwy's UN2 goes into the route; then FARRO found by id.
+        /// reaches by UN1 and UN2: frmChooseConnAwy's UN2 goes into the route; then FARRO found by id, a
+        /// user-defined waypoint by lat/lon.
         /// </summary>
         [Fact]
         public void MapClicksPutTheChosenNavaidAndConnectingAirwayIntoTheRoute()
@@ -264,6 +265,12 @@ namespace SelnoTix.Tests
                     f.Controls.Find("_txtNAVId", false).Single().Text = "FARRO";
                     Click(f, "_btnFindSel");
                 }
+                if (f is frmCreateUserDefinedWaypoint)
+                {
+                    foreach (var (name, text) in new[] { ("txtIdent", "MYWPT"), ("txtIcao", "ES"), ("LatDeg", "58"), ("LatMin", "30"), ("LatSec", "0"), ("LonDeg", "17"), ("LonMin", "0"), ("LonSec", "0") })
+                        f.Controls.Find(name, false).Single().Text = text;
+                    Click(f, "btnOK");
+                }
                 var list = f.Controls.Find("lstObjects", false).OfType<ListBox>().SingleOrDefault();
                 if (list == null) return;
                 list.SelectedIndex = f is frmChooseConnAwy ? list.Items.IndexOf("UN2") : 0;
@@ -274,8 +281,11 @@ namespace SelnoTix.Tests
                     main.Map_Clicked(new clsPosition(lat, lon), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 // Find NAV and select FARRO: on UN2 from ARRPO, the one airway they share.
                 main.FindNAV();
-                Assert.Equal(new[] { "EKCH", "DEPPO", "ARRPO", "FARRO", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
-                Assert.Equal(new[] { "DCT", "DCT", "UN2", "UN2", "DCT" }, StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+                // A user-defined waypoint at 58 30N 017 00E.
+                main.CreateUserDefinedWaypoint();
+                Assert.Equal(new[] { "EKCH", "DEPPO", "ARRPO", "FARRO", "MYWPT", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                Assert.Equal(new[] { "DCT", "DCT", "UN2", "UN2", "DCT", "DCT" }, StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()));
+                Assert.Equal(58.5, StartData.RouteObjects.Items[4].Position.Latitude, 6);
             });
         }
     }
