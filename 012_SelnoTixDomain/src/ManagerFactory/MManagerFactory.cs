@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using ASInterfaces.ManagerInterfaces;
-using SelnoTix.Domain.ASInterfaces.DependencyInjection;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository;
-using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
-using SelnoTix.Domain.Configurations;
 using SelnoTix.Domain.Configurations.Exceptions;
-using SelnoTix.Domain.Users;
 using SelnoTix.Utility.ASErrorHandling;
-using Unity;
 
 namespace SelnoTix.Domain.ManagerFactory
 {
@@ -24,22 +19,6 @@ namespace SelnoTix.Domain.ManagerFactory
     {
         protected static MManagerFactory s_Instance;
         private static readonly Dictionary<Type, MethodInfo> s_Creators = new Dictionary<Type, MethodInfo>();
-
-        /// <summary>
-        /// Registers the users' licence manager and settings (given the user) that the repositories
-        /// resolve; ones a program registered before stay.
-        /// </summary>
-        public MManagerFactory()
-        {
-            if (!ASServiceLocator.Services.IsRegistered(typeof(IMUserLicenseManager)))
-            {
-                ASServiceLocator.Services.RegisterInstance<IMUserLicenseManager>(new MUserLicenseManager());
-            }
-            if (!ASServiceLocator.Services.IsRegistered(typeof(IUserSettings)))
-            {
-                ASServiceLocator.Services.RegisterType<IUserSettings, MUserSettings>();
-            }
-        }
 
         public static MManagerFactory Instance
         {

@@ -7,6 +7,7 @@ using SelnoTix.Domain.ASInterfaces.ManagerInterfaces.ManagerRepository;
 using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Domain.Configurations;
 using SelnoTix.Domain.Configurations.Exceptions;
+using SelnoTix.Domain.Users;
 using SelnoTix.Utility.ASErrorHandling;
 using Unity;
 
@@ -23,9 +24,21 @@ namespace SelnoTix.Domain.ManagerRepository
         private readonly object m_Lock = new object();
         private IDomainSettings m_ApplicationSettings;
 
+        /// <summary>
+        /// Registers the users' licence manager and settings (given the user) unless the program
+        /// registered its own.
+        /// </summary>
         public MGenericManagersRepository(IManagerFactory factory)
         {
             m_Factory = factory;
+            if (!ASServiceLocator.Services.IsRegistered<IMUserLicenseManager>())
+            {
+                ASServiceLocator.Services.RegisterInstance<IMUserLicenseManager>(new MUserLicenseManager());
+            }
+            if (!ASServiceLocator.Services.IsRegistered<IUserSettings>())
+            {
+                ASServiceLocator.Services.RegisterType<IUserSettings, MUserSettings>();
+            }
         }
 
         public IDomainSettings ApplicationSettings
