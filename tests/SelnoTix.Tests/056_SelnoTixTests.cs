@@ -97,3 +97,68 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    /// <summary>056: the route data controllers of a flight loaded by the FLT loader (its installation and NAV2 catalog).</summary>
+    [Collection("NAV2 as configured")]
+    public class RouteDataControllerFlightTests : IClassFixture<SqlServerFixture>, IDisposable
+    {
+        private readonly FLTLoaderTests m_Flight;
+
+        public RouteDataControllerFlightTests(SqlServerFixture sql)
+        {
+            m_Flight = new FLTLoaderTests(sql);
+        }
+
+        public void Dispose() => m_Flight.Dispose();
+
+        private SelnoTix.Domain.ASFlight.FlightSpecification.EFlightSpecification Load()
+        {
+            var errorResult = new SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling.FlightSpecificationErrorResult();
+            var spec = new SelnoTix.Domain.ASFlight.Mediator.MFlightFLTLoader(m_Flight.User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R"), "BraraFen", ref errorResult);
+            Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
+            return spec;
+        }
+
+        // The flight's route saved to the account's route store (next free variant) comes back from
+        // the destination leg's generation as a NAV-checked company route with its stored SID.
+        [Fact]
+        public void SavedRouteIsGeneratedBackForTheLeg()
+        {
+            var spec = Load();
+            System.IO.Directory.CreateDirectory(SelnoTix.Legacy.PPS2CBSettings.get_CompanyDataDir(m_Flight.User.CurrentAccount));
+            var controller = new CDestinationRouteDataController(m_Flight.User, new SelnoTix.Controller.FlightDataController.CFlightDataController(spec, false), null);
+            Assert.Equal(("EKCH", "ESSA", 330), (controller.DepartureAirport.Identifier, controller.DestinationAirport.Identifier, controller.Flightlevel));
+            Assert.False(controller.DoesCityPairRouteExist(controller.SelectedRoute));
+            controller.SaveRouteWithTypeAndVariant(controller.SelectedRoute, "A", controller.GetNextRouteVariant(controller.SelectedRoute), "via ALS", "LANGO1A", "");
+            Assert.Equal("2", controller.GetNextRouteVariant(controller.SelectedRoute));
+
+            var routes = new List<EFlightRoute>();
+            var done = new System.Threading.ManualResetEventSlim();
+            controller.RoutesAvailable += r => routes.AddRange(r);
+            controller.RouteUpdateCompleted += (s, e) => done.Set();
+            controller.ForceRouteRefresh();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            var route = Assert.Single(routes);
+            Assert.Equal(("LANGO1A LANGO DCT ALS", "EKCHESSA", "via ALS", 330), (route.ATCRoute, route.RouteName, route.RouteRemarks, route.FlightLevel));
+            Assert.Equal(RouteTypeFlags.Default, route.RouteSource.RouteType);
+            Assert.True(route.RouteDistance.In<NauticalMile>() > 100);
+        }
+
+        // Each leg answers for its own airports and announces only its own route's change.
+        [Fact]
+        public void AlternateLegFollowsItsAirportsAndRoute()
+        {
+            var spec = Load();
+            var controller = new CAlternate1RouteDataController(m_Flight.User, new SelnoTix.Controller.FlightDataController.CFlightDataController(spec, false), null);
+            var changes = new List<EFlightRoute>();
+            controller.RouteChanged += (s, e) => changes.Add(e.Route);
+            spec.FlightRoute = null;
+            var route = controller.FlightRouteController.CreateFlightRoute(controller.GetFlightRules(), "DCT");
+            spec.ALT1Route = route;
+            Assert.Equal(("ESSA", "ESGG"), (controller.DepartureAirport.Identifier, controller.DestinationAirport.Identifier));
+            Assert.Same(route, changes.Single());
+        }
+    }
+}
