@@ -9,7 +9,6 @@ using SelnoTix.UIUtilities;
 using SelnoTix.UIUtilities.Route;
 using SelnoTix.UIUtilities.ASAircraftSelector;
 using Microsoft.Windows.Controls;
-using SelnoTix.Domain.ASFlight.FlightModel;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SourceChord.ResponsiveGrid;
 using System.Windows.Controls.Primitives;
