@@ -70,7 +70,7 @@ namespace SelnoTix.Domain.Aircraft
 			ASMass total = ASMass.Create();
 			foreach (ECargoCompartment compartment in this)
 			{
-				total += compartment.CargoWeight;
+				total += compartment.CargoWeight + compartment.LuggageWeight;
 			}
 			return total;
 		}

@@ -31,9 +31,12 @@ namespace SelnoTix.Domain.Aircraft
 
 		public ASMass CargoWeight { get; set; }
 
+		/// <summary>Luggage carried in the compartment besides the cargo.</summary>
+		public ASMass LuggageWeight { get; set; } = ASMass.Create();
+
 		public override ASMass calculateWeight()
 		{
-			return CargoWeight;
+			return CargoWeight + LuggageWeight;
 		}
 	}
 

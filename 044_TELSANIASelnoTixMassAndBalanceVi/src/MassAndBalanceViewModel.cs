@@ -2,6 +2,9 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+using SelnoTix.FlightPlanningViewBaseClasses.Enums;
+using SelnoTix.FlightPlanningViewBaseClasses.Interface;
+using SelnoTix.FlightPlanningViewBaseClasses.Validation;
 using SelnoTix.Utility.ASUnits.ASMass;
 using System;
 using System.Collections.ObjectModel;
@@ -13,7 +16,7 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
     /// The mass-and-balance sheet of a flight: one row per cargo compartment, crew compartment
     /// and fuel tank of the aircraft state, all in the aircraft's weight unit.
     /// </summary>
-    public class MassAndBalanceViewModel : ViewModelBase
+    public class MassAndBalanceViewModel : ViewModelBase, IGuideEnabledViewModel
     {
         private bool isDirty;
 
@@ -35,6 +38,16 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
         }
 
         public dynamic FlightDataController { get; }
+
+        /// <summary>As the planning guide's Mass &amp; Balance step: never holds the planner back, shows whether the masses are within the aircraft's limits.</summary>
+        public void SelectedGuideItemChanged(GuideItemTypes selectedGuideType)
+        {
+        }
+
+        public bool CanAcceptGuideChange(GuideItemChange guideChange) => true;
+
+        public ValidationState GetValidationState() =>
+            FlightDataController == null ? ValidationState.NotSet : FlightDataController.AreAircraftMassesWithinLimits() ? ValidationState.Ok : ValidationState.Error;
 
         public IMassUnit WeightUnit { get; private set; }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using SelnoTix.Domain.ASFlight.FlightLog;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 
 namespace SelnoTix.Domain.ASFlight.Mediator
@@ -11,6 +13,24 @@ namespace SelnoTix.Domain.ASFlight.Mediator
     /// </summary>
     public static class DTOFlightLogConverter
     {
+        /// <summary>
+        /// The flight and its calculated log as the NM service's flight log (to edit the ATC flight plan by
+        /// hand): the calculated ATC route, distance and time when there is a log, else the flight's route.
+        /// </summary>
+        public static EDTOFlightLog ToDTOFlightLog(EFlightSpecification flightSpec, EFlightLog flightLog)
+        {
+            var aircraft = flightSpec.Aircraft as SelnoTix.Domain.Aircraft.EAircraft;
+            var dto = new SelnoTix.Foundation.BeldeZa.Helpers.FlightPlanValidationAndRouteAssistanceServiceReferenceHelper().CreateEDTOFlightLog(
+                flightSpec.User, flightSpec.Aircraft, flightSpec.FlightRules, flightSpec.ATCTypeOfFlight,
+                aircraft == null ? 0 : aircraft.GetCruiseSpeed(flightSpec.Flightlevel), flightSpec.DepartureAirport, flightSpec.DestinationAirport,
+                flightSpec.DepartureTime, flightSpec.Flightlevel, flightLog?.CalculatedATCRoute ?? flightSpec.FlightRoute?.ATCRoute ?? string.Empty,
+                (int)(flightLog?.DestinationDistance?.In<SelnoTix.Utility.ASUnits.Length.NauticalMile>() ?? 0),
+                flightLog?.FlightDestinationTime?.In<SelnoTix.Utility.ASUnits.Time.Minute>() ?? 0);
+            dto.FlightSpecification.ALT1 = flightSpec.ALT1 == null ? null : new EDTOAirport { ICAOCode = flightSpec.ALT1.Identifier };
+            dto.FlightSpecification.ALT2 = flightSpec.ALT2 == null ? null : new EDTOAirport { ICAOCode = flightSpec.ALT2.Identifier };
+            return dto;
+        }
+
         /// <summary>
         /// The ICAO FPL message, items 7 to 18, one item group a line:
         /// (FPL-ID-RT / -TYPE/W-EQ/SSR / -DEPHHMM / -SPEEDLEVEL ROUTE / -DESTEET ALTN ALTN / -ITEM18).
