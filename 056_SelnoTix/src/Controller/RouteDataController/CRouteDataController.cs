@@ -197,6 +197,9 @@ namespace SelnoTix.Controller.RouteDataController
 
         public Task ValidateRouteAsync(EFlightRoute route) => Task.Run(() => ValidateRoute(route));
 
+        /// <summary>Compares the route on the calculation engine (the destination leg with the advanced comparison).</summary>
+        public void CompareSingleRoute(EFlightRoute route) => FlightDataController?.CompareRoutesAsync(new[] { route }, this is CDestinationRouteDataController);
+
         /// <summary>A custom route of the leg from the edited route's ATC route, flight level and procedures.</summary>
         public EFlightRoute CreateCustomRoute(EFlightRoute editedRoute)
         {
