@@ -15,6 +15,10 @@ namespace FlightPlanningSystem
         {
             Register<SelnoTix.AcuKwikViewer.AcuKwikViewerModuleSpecification>();
             Register<SelnoTix.DataEditor.DataEditorModuleSpecification>();
+            Register<AircraftConfiguration.AircraftConfigurationModuleSpecification>();
+            Register<AircraftEditor.AircraftEditorModuleSpecification>();
+            Register<FlightAgenda.FlightAgendaModuleSpecification>();
+            Register<WPFModule.AirportInformation.AirportInformationModuleSpecification>(WPFModule.AirportInformation.Resources.LocalizedText.ModuleName);
             RegisterWaitingModuleSpecifications();
         }
 

@@ -21,8 +21,6 @@ namespace FlightPlanningSystem
             Register<SelnoTix.FlightPlanning.FlightPlanningModuleSpecification>();
             Register<SelnoTix.FlightPlanning.DraftFlightModuleSpecification>();
             Register<SelnoTix.Applications.ICAOFlightPlanningLite.ICAOFplLiteModuleSpecification>();
-            Register<AircraftConfiguration.AircraftConfigurationModuleSpecification>();
-            Register<AircraftEditor.AircraftEditorModuleSpecification>();
             Register<SelnoTix.EtopsAreaManager.EtopsAreaModuleSpecification>();
         }
     }
