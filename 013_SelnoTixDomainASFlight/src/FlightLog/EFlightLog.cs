@@ -55,6 +55,26 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public bool IsTakeoffStateDefined => TakeOffMass != null;
 
         public ETripPackage TripPackage { get; set; } = new ETripPackage();
+
+        /// <summary>
+        /// The flight's aircraft state at the ramp (the actual fuel on board), at take-off (less the taxi
+        /// fuel), at landing and on block (less the trip fuel too); null without an aircraft state, the
+        /// flight's own state while the fuel is not calculated.
+        /// </summary>
+        public SelnoTix.Domain.Aircraft.EAircraftState AircraftRampState => FuelState(f => f.ActualFuel);
+
+        public SelnoTix.Domain.Aircraft.EAircraftState AircraftTakeoffState => FuelState(f => f.ActualFuel - f.TaxiFuel);
+
+        public SelnoTix.Domain.Aircraft.EAircraftState AircraftLandingState => FuelState(f => f.ActualFuel - f.TaxiFuel - f.TripFuel);
+
+        public SelnoTix.Domain.Aircraft.EAircraftState AircraftOnBlockState => AircraftLandingState;
+
+        private SelnoTix.Domain.Aircraft.EAircraftState FuelState(Func<EFuelPackage, ASMass> fuel)
+        {
+            var state = (Parrent as EFlightSpecification)?.AircraftState;
+            var fuelPackage = TripPackage?.FuelPackage;
+            return state == null || fuelPackage?.ActualFuel == null ? state : state.CreateSpecificFuelState(fuel(fuelPackage));
+        }
         public ASTime FlightDestinationTime => TripPackage?.TimePackage?.DestinationTime;
         /// <summary>Block time: the flight time to the destination and the taxi time.</summary>
         public ASTime FlightDuration => FlightDestinationTime == null ? null
