@@ -144,6 +144,21 @@ namespace SelnoTix.Tests
             Assert.Equal(("LANGO1A LANGO DCT ALS", "EKCHESSA", "via ALS", 330), (route.ATCRoute, route.RouteName, route.RouteRemarks, route.FlightLevel));
             Assert.Equal(RouteTypeFlags.Default, route.RouteSource.RouteType);
             Assert.True(route.RouteDistance.In<NauticalMile>() > 100);
+
+            // Checked again on request: the NAV state is set; a SID the user may not use is dropped.
+            controller.ValidateRoute(route);
+            Assert.True(route.ValidationState.IsNAVValid);
+            var user = m_Flight.User;
+            SelnoTix.Domain.ASFlight.Mediator.MSIDSTARAvailabilityManager.AddNoUseSids(user, "EKCH", new Dictionary<string, List<string>> { { "RW22R", new List<string> { "LANGO1A" } } });
+            try
+            {
+                controller.RemoveInappropriateSidStarForRoute(route);
+                Assert.Null(route.SID);
+            }
+            finally
+            {
+                SelnoTix.Domain.ASFlight.Mediator.MSIDSTARAvailabilityManager.AddNoUseSids(user, "EKCH", new Dictionary<string, List<string>>());
+            }
         }
 
         // Each leg answers for its own airports and announces only its own route's change.
