@@ -298,7 +298,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             RaisePropertyChanged(() => RouteLines);
         }
 
-        /// <summary>The chosen route of every leg as a line, the flight's airports as points.</summary>
+        /// <summary>The chosen route of every leg and the routes shown besides them as lines, the flight's airports and the points shown for the moment as points.</summary>
         private void RefreshMap()
         {
             if (m_RouteLines == null)
@@ -312,7 +312,10 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 m_FlightDataController.SelectedRouteToAlternate2, m_FlightDataController.SelectedRouteToDAlternate,
                 m_FlightDataController.SelectedRouteToPDPEnrouteAlternate
             };
-            m_RouteLines = routes.Where(r => r?.ResolvedAtcRoute != null).Select(r => ToMapLine(r.ResolvedAtcRoute, r.ATCRoute)).ToList();
+            m_RouteLines = routes.Concat(m_FlightDataController.MapVisualisationRoutes).Where(r => r?.ResolvedAtcRoute != null).Distinct()
+                .Select(r => ToMapLine(r.ResolvedAtcRoute, r.ATCRoute)).ToList();
+            m_Waypoints = m_FlightDataController.TemporaryMapItems.Where(p => p?.Position?.SpherePos2D != null)
+                .Select(p => new ASMapPoint { Description = p.PointId, Opacity = 1, RealLocation = p.Position.SpherePos2D }).ToList();
             m_AirportPoints = spec == null
                 ? new List<ASMapPoint>()
                 : new[] { spec.DepartureAirport, spec.DestinationAirport, spec.ALT1, spec.ALT2, spec.DALT }
@@ -320,6 +323,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     .Select(a => new ASMapPoint { Description = a.Identifier, Opacity = 1, RealLocation = a.Position }).ToList();
             RaisePropertyChanged(() => RouteLines);
             RaisePropertyChanged(() => AirportPoints);
+            RaisePropertyChanged(() => Waypoints);
         }
 
         private static ASMapLine ToMapLine(ResolvedATCRoute resolvedRoute, string description)
