@@ -55,8 +55,8 @@ namespace FastRouting
             mnuUndo.Click += (s, e) => Undo();
             ToolStripMenuItem mnuView = new ToolStripMenuItem("&View");
             mnuView.DropDownItems.Add("&Actions...", null, (s, e) => ShowActions());
-            mnuView.DropDownItems.Add("&Items...", null, (s, e) => ShowDialogOf(new frmShowItems()));
-            mnuView.DropDownItems.Add("&Restricted area types...", null, (s, e) => ShowDialogOf(new frmShowRestrAreaTypes()));
+            mnuView.DropDownItems.Add("&Items...", null, (s, e) => ShowLayers(new frmShowItems()));
+            mnuView.DropDownItems.Add("&Restricted area types...", null, (s, e) => ShowLayers(new frmShowRestrAreaTypes()));
             ToolStripMenuItem mnuNav = new ToolStripMenuItem("&Navigation");
             mnuNav.DropDownItems.Add("&Airway info...", null, (s, e) => new frmAirwayInfo().Show(this));
             mnuNav.DropDownItems.Add("&Find NAV...", null, (s, e) => FindNAV());
@@ -87,6 +87,17 @@ namespace FastRouting
             frmShowActions Frm = new frmShowActions();
             Frm.lstActions.DataSource = new List<string>(Actions);
             ShowDialogOf(Frm);
+        }
+
+        /// <summary>The map layers a view dialog toggles: the map drawn again when it closes with OK.</summary>
+        public void ShowLayers(Form Frm)
+        {
+            ShowDialogOf(Frm);
+            if (Frm.DialogResult != DialogResult.OK) return;
+            Map.Initialize();
+            Map.UpdateMap(FastroutingData.StartData.RouteObjects);
+            Map.DrawRouteItems(FastroutingData.StartData.RouteObjects);
+            Map.Refresh();
         }
 
         /// <summary>A user-defined waypoint at a radial and distance from the current item (else the route's first).</summary>
@@ -219,7 +230,7 @@ namespace FastRouting
                 FastroutingData.StartData.DESTAirwayRefPosition = FastroutingData.StartData.DEST.Position;
         }
 
-        /// <summary>Shows the window and draws the start data's route on the map.</summary>
+        /// <summary>Shows the window and draws the map's layers and the start data's route on it.</summary>
         public void Start()
         {
             Text = My.MySettingsProperty.Settings.FastroutingApplicationTitle + " " + FastroutingData.StartData.StrAdep + " - " + FastroutingData.StartData.StrDest;
@@ -237,6 +248,7 @@ namespace FastRouting
             if (Positions.Count == 0) Positions.Add(new clsPosition(50, 10));
             Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
             SetRoute(Route, Airways);
+            Map.UpdateMap(Route);
             Map.DrawRouteItems(Route);
             if (FastroutingData.StartData.StartUpMode == FastroutingMode.ShowAirway)
             {

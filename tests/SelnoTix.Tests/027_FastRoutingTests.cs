@@ -114,7 +114,7 @@ namespace SelnoTix.Tests
     
         /// <summary>
         /// The main path (under Xvfb): a Normal INI EKCH-ESSA over HMS and NOR, the main window opened as
-        /// clsMain does it, the route drawn through the navaids.
+        /// clsMain does it, the route drawn through the navaids, the map's layers toggled.
         /// </summary>
         [Fact]
         public void NormalIniOpensTheMapWithTheRouteDrawn()
@@ -122,8 +122,8 @@ namespace SelnoTix.Tests
             string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
             _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
             _sql.Execute(catalog, "INSERT INTO Point (Id, Latitude, Longitude, Identifier, ICAO, Name) VALUES (1, 55.618, 12.656, 'EKCH', 'EK', 'KASTRUP'), (2, 59.652, 17.919, 'ESSA', 'ES', 'ARLANDA')," +
-                " (3, 56.5, 14.5, 'HMS', 'ES', ''), (4, 58.4, 16.0, 'NOR', 'ES', '');" +
-                "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 2, 'ARN', 1); INSERT INTO VHFNavaid VALUES (1, 3, 1), (2, 4, 1);");
+                " (3, 56.5, 14.5, 'HMS', 'ES', ''), (4, 58.4, 16.0, 'NOR', 'ES', ''), (5, 57.3, 13.4, 'OFF', 'ES', '');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR) VALUES (1, 1, 'CPH', 1), (2, 2, 'ARN', 1); INSERT INTO VHFNavaid VALUES (1, 3, 1), (2, 4, 1), (3, 5, 1);");
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
             {
                 var navDataSet = new ENAVDataSet(catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", catalog);
@@ -131,27 +131,43 @@ namespace SelnoTix.Tests
                 ViewHandler.CurrentView = new PPSData.clsView();
                 StartData.ADEP = null;
                 StartData.DEST = null;
-                Assert.True(MainParses(Ini("ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;350", "ATCROUTE;DCT HMS DCT NOR DCT")));
+                StartData.CurrentUser = null;
+                Assert.True(MainParses(Ini("ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;350", "ATCROUTE;DCT HMS DCT NOR DCT", "USER;ABCPILOT")));
                 StartData.NAVDataSet = navDataSet;
                 StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));
                 clsMain.Splash = new frmSplash();
+                FastRoutingAutorouteTests.AccountCsvFiles(StartData.CurrentUser);
                 string errors = "";
                 using (var timer = new Timer { Interval = 200 })
                 {
-                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f =>
+                    {
+                        if (f.GetType().Name.Contains("MessageBox")) { errors += f.Text; f.Close(); }
+                        if (f is frmShowItems) { ((CheckBox)f.Controls.Find("chkVOR", true).Single()).Checked = false; ((Button)f.Controls.Find("btnOK", true).Single()).PerformClick(); }
+                    });
                     timer.Start();
                     typeof(clsMain).GetMethod("StartFastRouting", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-                }
-                var main = (frmMain)clsMain.MainForm;
-                Assert.Equal("", errors);
-                Assert.Equal(new[] { "EKCH", "HMS", "NOR", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
-                foreach (var (lat, lon) in new[] { (56.5, 14.5), (58.4, 16.0), ((56.5 + 58.4) / 2, (14.5 + 16.0) / 2) })
-                {
-                    var p = MapData.NewMapPoint(new clsPosition(lat, lon));
-                    Assert.NotEqual(SelnoTix.Legacy.MapItems.Colors.WaterColor.ToArgb(), main.Map.Image.GetPixel(p.x, p.y).ToArgb());
+                    var main = (frmMain)clsMain.MainForm;
+                    Assert.Equal("", errors);
+                    Assert.Equal(new[] { "EKCH", "HMS", "NOR", "ESSA" }, StartData.RouteObjects.Items.Select(i => i.Id));
+                    foreach (var (lat, lon) in new[] { (56.5, 14.5), (58.4, 16.0), ((56.5 + 58.4) / 2, (14.5 + 16.0) / 2) })
+                    {
+                        var p = MapData.NewMapPoint(new clsPosition(lat, lon));
+                        Assert.NotEqual(SelnoTix.Legacy.MapItems.Colors.WaterColor.ToArgb(), main.Map.Image.GetPixel(p.x, p.y).ToArgb());
+                    }
+                    // The VOR OFF, away from the route, is drawn as a map layer until the items dialog turns VORs off.
+                    bool OffDrawn()
+                    {
+                        var p = MapData.NewMapPoint(new clsPosition(57.3, 13.4));
+                        return Enumerable.Range(-4, 9).Any(dx => Enumerable.Range(-4, 9).Any(dy => main.Map.Image.GetPixel(p.x + dx, p.y + dy).ToArgb() != SelnoTix.Legacy.MapItems.Colors.WaterColor.ToArgb()));
+                    }
+                    Assert.True(OffDrawn());
+                    main.ShowLayers(new frmShowItems());
+                    Assert.False(OffDrawn());
+                    Assert.Equal("", errors);
                 }
                 // Dispose, not Close: closing ends the program (Application.Exit), which would close other tests' forms.
-                main.Dispose();
+                clsMain.MainForm.Dispose();
                 clsMain.Splash.Dispose();
             }
         }
@@ -178,12 +194,7 @@ namespace SelnoTix.Tests
                 "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0); INSERT INTO VHFNavaid VALUES (1,12,1);" +
                 "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');");
             var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
-            // The account's SID/STAR closures and user waypoints files are made from their templates.
-            string configuration = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetProgramDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.Configuration).Path;
-            File.WriteAllText(Path.Combine(configuration, "PPS8CSV.CSV"), "SIDSTARAvlb.csv\r\nUserNav.csv\r\n");
-            foreach (var csc in new[] { "SIDSTARAvlb", "UserNav" })
-                File.WriteAllText(Path.Combine(configuration, csc + ".csc"), "ID;SID;PointId;Status;Remarks;Enabled;FromToApt;Rwy;DOW;ValidFrom;ValidTo;Remarks2\r\n");
-            Directory.CreateDirectory(PPS2CBSettings.get_CompanyDataDir(pilot.CurrentAccount));
+            AccountCsvFiles(pilot);
             MSettingsManager.Instance().SaveSetting("PPS", "PPS8", "NAV2ConnectionString", _sql.ConnectionString("{0}"));
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
             {
@@ -216,6 +227,16 @@ namespace SelnoTix.Tests
                 Assert.Equal("", errors);
                 main.Dispose();
             }
+        }
+
+        /// <summary>The account's SID/STAR closures and user waypoints files, made from their templates.</summary>
+        internal static void AccountCsvFiles(ASInterfaces.UserInterfaces.IUser user)
+        {
+            string configuration = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetProgramDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.Configuration).Path;
+            File.WriteAllText(Path.Combine(configuration, "PPS8CSV.CSV"), "SIDSTARAvlb.csv\r\nUserNav.csv\r\n");
+            foreach (var csc in new[] { "SIDSTARAvlb", "UserNav" })
+                File.WriteAllText(Path.Combine(configuration, csc + ".csc"), "ID;SID;PointId;Status;Remarks;Enabled;FromToApt;Rwy;DOW;ValidFrom;ValidTo;Remarks2\r\n");
+            Directory.CreateDirectory(PPS2CBSettings.get_CompanyDataDir(user.CurrentAccount));
         }
 
         private static void Click(Form f, string Name) => ((Button)f.Controls.Find(Name, false).Single()).PerformClick();
