@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.BorderIntersection.Entity;
 using SelnoTix.FlightPlanning.BorderIntersection;
 using SelnoTix.FlightPlanning.Layout;
 using SelnoTix.FlightPlanning.Layout.DataModel;
+using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.Utility.ASGeometry.Coordinates;
 using Xunit;
 
@@ -82,6 +84,19 @@ namespace SelnoTix.Tests
             Assert.Equal("none", applied);
             Assert.False(File.Exists(Path.Combine(_dir, "Old.xml")));
             Assert.True(File.Exists(Path.Combine(_dir, "Old.bakXML")));
+        }
+
+        [Theory]
+        [InlineData(true, 360, false, 370)]
+        [InlineData(true, 360, true, 350)]
+        [InlineData(true, 350, false, 350)]
+        [InlineData(false, 350, false, 360)]
+        [InlineData(false, 350, true, 340)]
+        public void FlightLevelSetByHandKeepsTheSemicircularRule(bool eastbound, int asked, bool lowered, int expected)
+        {
+            var ekch = new EAirport(1, new EPoint(1, 55.6, 12.6, "", "", "EKCH", "EK", "0", "", "EKCH"));
+            var essa = new EAirport(2, new EPoint(2, 59.6, 17.9, "", "", "ESSA", "ES", "0", "", "ESSA"));
+            Assert.Equal(expected, MFlightLevelCalculator.GetLegalFlightLevelInAccordanceWithEvenOdd(asked, null, eastbound ? ekch : essa, eastbound ? essa : ekch, lowered));
         }
     }
 }

@@ -101,7 +101,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
             set
             {
-                FlightDataController.PIC = value;
+                FlightDataController.PIC = (SelnoTix.Domain.Crew.ECrewMember)value;
                 RaisePropertyChanged(() => PIC);
 
             }
@@ -115,7 +115,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
             set
             {
-                FlightDataController.FO = value;
+                FlightDataController.FO = (SelnoTix.Domain.Crew.ECrewMember)value;
                 RaisePropertyChanged(() => FO);
 
             }

@@ -20,6 +20,7 @@ using SelnoTix.UIInfrastructure;
 using SelnoTix.UIInfrastructure.Interfaces;
 using SelnoTix.UIInfrastructure.Ribbon;
 using SelnoTix.UIInfrastructure.ViewModels;
+using SelnoTix.FlightPlanning.ViewModel.RunwayAnalysis;
 using SelnoTix.UIUtilities;
 using SelnoTix.UIUtilities.ASAirportSelector;
 using SelnoTix.UIUtilities.ASMultiProgressBar;
