@@ -105,7 +105,7 @@ namespace SelnoTix.Domain.ASRWAnalysis.Manager
             }
             catch (FaultException ex)
             {
-                s_Log.Debug("Airport " + airport.ICAO + " is not available for runway analysis: " + ex.Message);
+                s_Log.Debug("Airport " + airport.Identifier + " is not available for runway analysis: " + ex.Message);
                 return false;
             }
         }
@@ -141,7 +141,7 @@ namespace SelnoTix.Domain.ASRWAnalysis.Manager
         public IERunwayAnalysisResult GenerateRunwayAnalysis(IERunwayAnalysisRequest request)
         {
             var rwaRequest = (ERunwayAnalysisRequest)request;
-            string icao = rwaRequest.Airport.ICAO;
+            string icao = rwaRequest.Airport.Identifier;
             int temperature = (int)Math.Round(rwaRequest.Temperature);
             double qnh = (rwaRequest.Pressure ?? ASPressure.StandardPressure).In(new HectoPascal());
             string tail = rwaRequest.Aircraft?.TailNumber;
@@ -219,7 +219,7 @@ namespace SelnoTix.Domain.ASRWAnalysis.Manager
             return tail;
         }
 
-        private Airport GetAirport(IAirport airport) => airport == null ? null : Integration(s => s.GetAirportInformation(airport.ICAO, null));
+        private Airport GetAirport(IAirport airport) => airport == null ? null : Integration(s => s.GetAirportInformation(airport.Identifier, null));
 
         private T Integration<T>(Func<IAPGIntegrationService, T> call)
         {
