@@ -364,6 +364,15 @@ namespace SelnoTix.Controller.FlightDataController
             TemporaryMapItemsCollectionChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        public void AddRouteToMapVisualisationRoutes(EFlightRoute route)
+        {
+            if (!MapVisualisationRoutes.Contains(route))
+            {
+                MapVisualisationRoutes.Add(route);
+                ShowRouteOnMapChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
         public void RemoveRouteFromMapVisualisationRoutes(EFlightRoute route)
         {
             if (MapVisualisationRoutes.Remove(route))

@@ -179,6 +179,8 @@ namespace SelnoTix.Controller.RouteDataController
         /// Checks the route against the navigation data of the departure time; the outcome goes to
         /// the route's NAV state, and a valid route gets the distance found.
         /// </summary>
+        public void VisualizeRoute(EFlightRoute route) => FlightDataController.AddRouteToMapVisualisationRoutes(route);
+
         public void ValidateRoute(EFlightRoute route)
         {
             if (route == null || User == null || route.DepartureAirport?.Airport == null || route.DestinationAirport?.Airport == null)
