@@ -271,7 +271,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
             else
             {
-                throw new Domain.ASFlight.ASFlightException("Error initializing aircraft", Utility.ASErrorHandling.SeverityLevel.ErrorStop);
+                throw new Utility.ASErrorHandling.ASFlightException("Error initializing aircraft", Utility.ASErrorHandling.SeverityLevel.ErrorStop);
             }
 
             (nextLegFlightSpec.AircraftState as Domain.Aircraft.EAircraftState).CurrentConfiguration = (flightSpec.AircraftState as Domain.Aircraft.EAircraftState).CurrentConfiguration;
