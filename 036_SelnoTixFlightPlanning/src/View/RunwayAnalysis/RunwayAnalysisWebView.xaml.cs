@@ -21,6 +21,7 @@ namespace SelnoTix.FlightPlanning.View.RunwayAnalysis
             // Page script can reach this handler through window.external and call AsCallBack,
             // which raises CallBackEvent and closes this window.
             RunwayAnalysisBrowser.ObjectForScripting = htmlContentHandler;
+            RunwayAnalysisBrowser.Navigate(viewModel.RunwayAnalysisUri);
             // Closing is hooked here so the message registration and the scripting handler are
             // released whenever the window closes.
             Messenger.Default.Register<CloseMessage>(this, HandleCloseMessage);
