@@ -55,7 +55,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             var spec = m_FlightDataController.FlightSpec;
             var file = Path.Combine(Path.GetTempPath(), spec.CreateDefaultFilename() + "_RouteAnalysis.txt");
-            File.WriteAllLines(file, MainLogDataSectionBuilder.GenerateRouteAnalysisSection(m_FlightDataController.FlightLog, spec)[1].Split('\n'));
+            File.WriteAllText(file, MainLogDataSectionBuilder.GenerateRouteAnalysisSection(m_FlightDataController.FlightLog, spec)[1]);
             Process.Start(file);
         }
 
