@@ -125,6 +125,12 @@ namespace SelnoTix.FlightPlanning.ViewModel.RunwayAnalysis
                 }
                 finally
                 {
+                    var controller = FlightDataController;
+                    if (controller != null)
+                    {
+                        // A report or an analysis of the flight is there to be shown and uploaded.
+                        controller.IsReadyForRWAReport = m_Report != null || Sessions.Any(s => s.Result != null);
+                    }
                     IsCalculating = false;
                     RWACalculationCompleted?.Invoke(this, EventArgs.Empty);
                     RefreshPdf();
