@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using ASConfiguration;
 using SelnoTix.Controller.FlightDataController;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.FlightPlanning.Enums;
 using SelnoTix.FlightPlanning.ViewModel;
+using SelnoTix.Legacy;
+using SelnoTix.NavigationDatabase.Entity;
 using SelnoTix.UIUtilities.ReclearanceInFlightUserDefinedRouteWaypoints;
 using Xunit;
 
@@ -48,6 +52,53 @@ namespace SelnoTix.Tests
             };
             Assert.Equal(valid, dialog.AreInputsValid());
             Assert.Equal(valid, dialog.GetCoordinate() != null);
+        }
+    }
+
+    /// <summary>036 adequate airports: the WX of the selected airports is fetched in batches (stubs/WebServices).</summary>
+    [Collection("WebServices")]
+    public class AdequateAirportWXBatchTests : IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        public AdequateAirportWXBatchTests(WebServicesFixture ws)
+        {
+            _ws = ws;
+            _ws.Put("users.txt", "pilot;secret;ACME\n");
+        }
+
+        [Fact]
+        public void WXOfTheAirportsComesInBatchesOfTheBatchSize()
+        {
+            var icaos = new[] { "EKAH", "ESGG", "ENGM" };
+            foreach (var icao in icaos)
+            {
+                _ws.Put("metar/" + icao + ".txt", icao + " 140450Z 24010KT 9999 SCT030 08/04 Q1012");
+            }
+            var batches = new List<Tuple<string[], Guid>>();
+            var done = new ManualResetEventSlim();
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try
+            {
+                var fetcher = new EtopsAirportWXFetcher { User = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true), BatchSize = 1 };
+                fetcher.BatchUpdated += (items, jobId) =>
+                {
+                    batches.Add(Tuple.Create(items.Select(i => i.WXText).ToArray(), jobId));
+                    if (batches.Count == 3) done.Set();
+                };
+                var airports = icaos.Select((icao, i) => new EAirport(i, new EPoint(i, 55 + i, 10, "", "", icao, icao.Substring(0, 2), "0", "", icao))).ToList();
+                airports.ForEach(fetcher.AddAirport);
+                fetcher.UpdateAirportsInList(airports);
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            }
+            finally
+            {
+                PPS2CBSettings.HTTPPath = old;
+            }
+            Assert.Equal(new[] { 1, 1, 1 }, batches.Select(b => b.Item1.Length));
+            Assert.Equal(batches[0].Item2, batches[1].Item2);
+            Assert.All(batches.SelectMany(b => b.Item1), text => Assert.Contains("24010KT", text ?? "(null)"));
         }
     }
 }
