@@ -233,8 +233,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             get
             {
-                var spec = m_FlightDataController.FlightSpec;
-                return spec == null ? null : FlightViewModel.ConvertSingleAirportToAirportDisplayItem(spec.User, spec.PDPEnrouteAlternateAirport as EAirport, m_FlightDataController.Aircraft);
+                var airport = m_FlightDataController.FlightSpec?.PDPEnrouteAlternateAirport as EAirport;
+                return airport == null ? null : new NewAirportDisplayItem { Airport = airport };
             }
             set
             {
