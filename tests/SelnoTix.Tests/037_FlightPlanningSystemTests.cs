@@ -35,6 +35,22 @@ namespace SelnoTix.Tests
             finally { PPS2CBSettings.HTTPPath = oldUrl; }
         }
 
+        /// <summary>A user's preferences (flight calculation, fuel price, FMS providers) come from the stam data settings of the user's account.</summary>
+        [Fact]
+        public void UserSettingsComeFromTheAccountsStamData()
+        {
+            var settings = ASConfiguration.EApplication.GenericInstance.ApplicationSettings;
+            var pilot = settings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var dir = settings.GetSharedDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.CompanySettings, pilot.CurrentAccount).Path;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "StamDataSettings.json"), "{ \"AutoPax\": true, \"JetFuelPrice\": 2.5, \"FMSProviders\": [ \"GarminF\" ] }");
+            var user = ASConfiguration.EApplication.UserInstance(pilot).UserSettings;
+            Assert.True(user.AutoPax);
+            Assert.False(user.UseDYNA);
+            Assert.Equal(2.5, user.JetFuelPrice);
+            Assert.Equal(SelnoTix.Domain.ASInterfaces.EntityInterfaces.FMSProviderType.GarminF, user.GetFMSProviders.Single().FMSType);
+        }
+
         private static string Report(ErrorReportType type)
         {
             string result = null;
