@@ -81,7 +81,12 @@ namespace SelnoTix.Tests
             PPS2CBSettings.HTTPPath = _ws.Url;
             try
             {
-                var fetcher = new EtopsAirportWXFetcher { User = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true), BatchSize = 1 };
+                var user = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true);
+                using (var wx = SelnoTix.Foundation.BeldeZa.WebServiceFactoryFacade.GetWXDataService())
+                {
+                    wx.GetWXForAptICAO(user, icaos[0]); // the first call of a run may be slow
+                }
+                var fetcher = new EtopsAirportWXFetcher { User = user, BatchSize = 1 };
                 fetcher.BatchUpdated += (items, jobId) =>
                 {
                     batches.Add(Tuple.Create(items.Select(i => i.WXText).ToArray(), jobId));
