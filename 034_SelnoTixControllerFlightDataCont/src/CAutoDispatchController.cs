@@ -2130,7 +2130,7 @@ namespace SelnoTix.Controller.FlightDataController
                             errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorCalculatingFlightLevelForCheapestRouteToAlternate1;
                             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorCalculatingFlightLevelForCheapestRouteToAlternate1;
                             // Update route and flight level
-                            var FlightLevel = MFlightLevelCalculator.GetLegalFlightLevel(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, flightSpec.DestinationAirport, flightSpec.ALT1, flightSpec.ALT1Route.FlightLevel), flightSpec.Aircraft, flightSpec.DestinationAirport, flightSpec.ALT1, true);
+                            var FlightLevel = MFlightLevelCalculator.GetLegalFlightLevelInAccordanceWithEvenOdd(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, flightSpec.DestinationAirport, flightSpec.ALT1, flightSpec.ALT1Route.FlightLevel), flightSpec.Aircraft, flightSpec.DestinationAirport, flightSpec.ALT1, true);
 
                             flightSpec.SetFlightLevelAlt1(FlightLevel, EFlightLevelSource.ScheduledFlightsAuto);
                         }
@@ -2196,7 +2196,7 @@ namespace SelnoTix.Controller.FlightDataController
                             errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorCalculatingFlightLevelForCheapestRouteToAlternate2;
                             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorCalculatingFlightLevelForCheapestRouteToAlternate2;
                             // Update route and flight level
-                            var FlightLevel = MFlightLevelCalculator.GetLegalFlightLevel(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, departureAirport, flightSpec.ALT2, flightSpec.ALT2Route.FlightLevel), flightSpec.Aircraft, departureAirport, flightSpec.ALT2, true);
+                            var FlightLevel = MFlightLevelCalculator.GetLegalFlightLevelInAccordanceWithEvenOdd(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, departureAirport, flightSpec.ALT2, flightSpec.ALT2Route.FlightLevel), flightSpec.Aircraft, departureAirport, flightSpec.ALT2, true);
                             flightSpec.SetFlightLevelAlt2(FlightLevel, EFlightLevelSource.ScheduledFlightsAuto);
                         }
 

@@ -12,6 +12,7 @@ using SelnoTix.Controller.FlightDataController.NextLegFlightList;
 using SelnoTix.Domain.ASFlight;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling;
+using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
 using SelnoTix.Domain.ASFlight.Exceptions;
 using SelnoTix.Domain.ASFlight.ExtensionMethods;
 using SelnoTix.Domain.ASFlight.FlightCalculation;
@@ -27,6 +28,7 @@ using SelnoTix.Domain.ASRoute;
 using SelnoTix.Domain.ASRoute.ExtentionMethods;
 using SelnoTix.Domain.ASUploadScheduleFlight.AdditionalCalculations;
 using SelnoTix.Domain.Users;
+using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.Interfaces;
 using SelnoTix.LegacyFoundation.LanvaDex;
 using SelnoTix.NavigationDatabase.Interfaces;
@@ -277,7 +279,7 @@ namespace SelnoTix.Controller.FlightDataController
                 {
                     IFlightCalculator calc = GetFlightCalculator(flightSpec);
                     //PPS sometimes has memory problems and needs to be restarted
-                    return calc.CalculateFlightLog(flightSpec, flightSpec.FlightRoute, EFlightCalculationType.BraraFenCalculation);
+                    return calc.CalculateFlightLog(flightSpec, flightSpec.FlightRoute, EFlightCalculationType.Recalculate);
                 }
                 catch (ASFlightLogCalculationException ex)
                 {
@@ -308,7 +310,7 @@ namespace SelnoTix.Controller.FlightDataController
         private IFlightCalculator GetFlightCalculator(EFlightSpecification flightSpec)
         {
             IUser user = flightSpec.User;
-            return MFlightCalculatorFactory.Instance.CreateCalculator(FlightCalculatorType.PPS, flightSpec);
+            return MFlightCalculatorFactory.Instance.CreateCalculator(FlightCalculatorType.DefaultFlightCalculator, flightSpec);
         }
 
         private void RaiseProgressEvent(string flight, string message)
@@ -358,7 +360,7 @@ namespace SelnoTix.Controller.FlightDataController
                 uploader.IsFMSUploadEnabled = false;
             }
             var result = uploader.UploadFlightlog(log as EFlightLog);
-            if (result.Result == CBUploadResult.UploadFailed)
+            if (result.Result == CBUploadResult.Failure)
             {
                 m_log.CriticalError("Failed to upload flight to CB");
                 return false;
@@ -419,7 +421,7 @@ namespace SelnoTix.Controller.FlightDataController
         /// <summary>
         /// Order matters here. The FLT file is validated into a spec first, then taxi values are
         /// recalculated on that spec, and only then is the spec validated. Any error code other
-        /// than ErrorNone aborts the job with the code and text in the message.
+        /// than NotSet aborts the job with the code and text in the message.
         /// </summary>
         private EFlightSpecification ConvertToFlightSpec(FLTFile FLTFile, IUser user, IERecalcFlightSpecification recalcFlight)
         {
@@ -429,7 +431,7 @@ namespace SelnoTix.Controller.FlightDataController
             ShowReceivedRoute(FLTFile);
 
             FlightSpecificationErrorResult result = loader.ValidateFLTFile(FLTFile, "BraraFen", out flightSpec, recalcFlight);
-            if (result != null && result.ErrorCode != FlightSpecificationErrorCode.ErrorNone)
+            if (result.ErrorCode != FlightSpecificationErrorCode.NotSet)
             {
                 throw new Exception(string.Format("Error converting FLT to flightspecification. ErrorCode: {0} - ErrorString: {1}", result.ErrorCode, result.ErrorString));
             }
@@ -455,7 +457,7 @@ namespace SelnoTix.Controller.FlightDataController
             if (!FMSProviderHandler.ValidateFMSProviderSettings(flightSpec, this.UserSettings))
             {
                 throw new Exception(string.Format("FlightSpecification is not valid. ErrorCode: {0} - ErrorString: {1}",
-                                                        FlightSpecificationErrorCode.ErrorFMSProvidersNII, FlightSpecificationErrorTexts.ErrorFMSProviders));
+                                                        FlightSpecificationErrorCode.ErrorFMSProviders, FlightSpecificationErrorTexts.ErrorFMSProviders));
             }
             if (!flightSpec.IsValid || !flightSpec.IsLocalFlightValid)
             {
@@ -590,7 +592,7 @@ namespace SelnoTix.Controller.FlightDataController
                         flightSpec.ALT1Route = route;
                         // The route's own level is made legal for the aircraft and the leg, then
                         // stored on both the spec and the route so that the two agree.
-                        int newALT1FL = MFlightLevelCalculator.GetLegalFlightLevel(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, flightSpec.DestinationAirport, flightSpec.ALT1, flightSpec.ALT1Route.FlightLevel), flightSpec.Aircraft, flightSpec.DestinationAirport, flightSpec.ALT1, true);
+                        int newALT1FL = MFlightLevelCalculator.GetLegalFlightLevelInAccordanceWithEvenOdd(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, flightSpec.DestinationAirport, flightSpec.ALT1, flightSpec.ALT1Route.FlightLevel), flightSpec.Aircraft, flightSpec.DestinationAirport, flightSpec.ALT1, true);
                         flightSpec.SetFlightLevelAlt1(newALT1FL, EFlightLevelSource.System);
                         flightSpec.ALT1Route.FlightLevel = newALT1FL;
                     }
@@ -634,7 +636,7 @@ namespace SelnoTix.Controller.FlightDataController
                     if (route != null)
                     {
                         flightSpec.ALT2Route = route;
-                        int newALT2FL = MFlightLevelCalculator.GetLegalFlightLevel(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, altRouteFrom, flightSpec.ALT2, flightSpec.ALT2Route.FlightLevel), flightSpec.Aircraft, altRouteFrom, flightSpec.ALT2, true);
+                        int newALT2FL = MFlightLevelCalculator.GetLegalFlightLevelInAccordanceWithEvenOdd(MFlightLevelCalculator.CalculateFlightLevel(flightSpec, altRouteFrom, flightSpec.ALT2, flightSpec.ALT2Route.FlightLevel), flightSpec.Aircraft, altRouteFrom, flightSpec.ALT2, true);
                         flightSpec.SetFlightLevelAlt2(newALT2FL, EFlightLevelSource.System);
                         flightSpec.ALT2Route.FlightLevel = newALT2FL;
                     }

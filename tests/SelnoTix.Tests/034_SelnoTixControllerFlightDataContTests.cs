@@ -323,3 +323,79 @@ namespace SelnoTix.Tests
         }
     }
 }
+
+namespace SelnoTix.Tests
+{
+    using System.Diagnostics;
+    using System.IO;
+    using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
+    using SelnoTix.Legacy;
+
+    /// <summary>034: a recalculation batch: each stored flight recalculated by the engine and uploaded to crew briefing.</summary>
+    [Collection("NAV2 as configured")]
+    public class AutoRecalcTests : IClassFixture<SqlServerFixture>, IClassFixture<WebServicesFixture>, IDisposable
+    {
+        private sealed class Job : IERecalcFlightSpecification
+        {
+            public Guid JobId { get; } = Guid.NewGuid();
+            public Stopwatch SW { get; } = Stopwatch.StartNew();
+            public string OldFlightFLT { get; set; }
+            public DateTime EstimatedTimeOfDeparture => DateTime.MinValue;
+            public int FlightLevel => 0;
+            public int AircraftConfiguration => -1;
+            public int CruiseProfileId => -1;
+            public SelnoTix.Utility.ASUnits.ASMass.ASMass ActualFuel => SelnoTix.Utility.ASUnits.ASMass.ASMass.Create<SelnoTix.Utility.ASUnits.ASMass.Pound>(0);
+            public string Alt1 => null;
+            public string Alt2 => null;
+            public string RCFAirport => null;
+            public string RCFRoute => null;
+            public string RCFALTAirport => null;
+            public string RCFALTRoute => null;
+            public string RCFWaypoint => null;
+            public IEnumerable<IERecalcCrewMember> CrewMembers => new IERecalcCrewMember[0];
+        }
+
+        private readonly PPSFlightCalculatorAdapterTests m_Engine;
+        private readonly WebServicesFixture m_Ws;
+
+        public AutoRecalcTests(SqlServerFixture sql, WebServicesFixture ws)
+        {
+            m_Engine = new PPSFlightCalculatorAdapterTests(sql);
+            m_Ws = ws;
+            m_Ws.Put("users.txt", "FLTPILOT;secret;FLTAIR\n");
+            PPS2CBSettings.HTTPPath = m_Ws.Url;
+        }
+
+        public void Dispose() => m_Engine.Dispose();
+
+        // A job without its stored flight fails; the batch goes on with the next one.
+        [Fact]
+        public void BatchRecalculatesEachStoredFlightForUpload()
+        {
+            m_Ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>FLTAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>202405010930</STD>");
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "FLTPILOT");
+            new SelnoTix.Domain.Configurations.ECorporateSettings(EApplication.GenericInstance.ApplicationSettings).SaveFeaturesSettings(user.CurrentAccount,
+                new SelnoTix.Domain.Configurations.Entity.Settings.EFeaturesSettings { PPSConsoleTimeoutSeconds = 30 });
+            string ac6 = Path.Combine(user.CurrentAccount.Path.Path, "Assets", "OYABC.AC6"); // its max zero fuel mass
+            var bytes = File.ReadAllBytes(ac6);
+            BitConverter.GetBytes(130000f).CopyTo(bytes, 2008);
+            File.WriteAllBytes(ac6, bytes);
+            var jobs = new List<IERecalcFlightSpecification> { new Job(), new Job { OldFlightFLT = string.Join("\r\n", "ppsfltver;5", "FLT;ABC123", "DOF;20240501", "STD;0930", "DEP;EKCH",
+                "DEST;ESSA", "ACFT;OYABC", "FL;330", "PAX;10", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;15000", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R",
+                "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S", "STARTDRIFTDOWN;", "TERRAIN CLEAR", "ENDDRIFTDOWN;") } };
+            var statuses = new List<string>();
+            var progress = new List<string>();
+            using (var controller = new CAutoRecalcController(user, "8.0", ASServiceLocator.Services.Resolve<IUserSettings>(), null, jobs))
+            {
+                controller.ProgressUpdateJobStatus += (s, e) => statuses.Add(e.JobStatusType + ": " + e.StatusMessage);
+                controller.ProgressUpdated += (s, e) => progress.Add(e.Flight + ": " + e.Message);
+                controller.CalculateAndUploadFlights();
+            }
+            Assert.Equal("FailRecalculationJob: Flight: ??? - Unknown error occurred receiving flight (FLTstring is null)!", statuses[0]);
+            // The stored flight is converted, recalculated by the engine and handed to the crew briefing upload.
+            Assert.Equal(2, statuses.Count);
+            Assert.Equal(new[] { "ABC123 EKCH-ESSA 202405010930: Recalculating flight", "ABC123 EKCH-ESSA 202405010930: Uploading to Crew Briefing" },
+                progress.Where(m => m.StartsWith("ABC123")));
+        }
+    }
+}

@@ -40,6 +40,11 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
         /// <summary>
         /// fltlog calculated for a promotion (the shell's default aircraft configurations).
         /// </summary>
-        PromotionCalcUpload
+        PromotionCalcUpload,
+
+        /// <summary>
+        /// fltlog recalculated by the recalc service for a flight in crew briefing (BraraFen).
+        /// </summary>
+        BraraFen
     }
 }

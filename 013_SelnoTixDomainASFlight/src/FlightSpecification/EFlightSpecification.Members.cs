@@ -861,7 +861,14 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
 
         public ASMass BallastFuel { get; set; }
 
-        public ASMass ZeroFuelMass { get; set; }
+        private ASMass m_ZeroFuelMass;
+
+        /// <summary>The zero fuel mass given to the flight; else the aircraft as loaded, its fuel left out.</summary>
+        public ASMass ZeroFuelMass
+        {
+            get { return m_ZeroFuelMass ?? (AircraftState == null ? null : AircraftState.CalculateTotalWeight() - AircraftState.Structure.FuelTankList.TotalFuelWeight()); }
+            set { m_ZeroFuelMass = value; }
+        }
 
         public ASMass DryOperatingMass { get; set; }
 

@@ -23,7 +23,8 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling
         Mainlog = 16,
         Mel = 17,
         FuelStatistics = 18,
-        ChangeAircraftSettings = 19
+        ChangeAircraftSettings = 19,
+        PreparationDoc = 20
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling
             m_User = user;
         }
 
-        public void GetAndFillData(FillerDataTypes dataType, IEFlightSpecification flightSpec, IFlightLog flightLog = null)
+        public void GetAndFillData(FillerDataTypes dataType, IEFlightSpecification flightSpec, IFlightLog flightLog = null, IEFlightDataFillerHandler fillerHandler = null)
         {
             if (m_Fillers.TryGetValue(dataType, out IFlightDataFiller filler))
             {

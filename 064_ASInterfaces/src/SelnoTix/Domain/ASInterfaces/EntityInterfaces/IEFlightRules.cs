@@ -3,7 +3,7 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     public interface IEFlightRules
     {
         string ShortName { get; }
-        int Speed { get; }
+        int Speed { get; set; }
         int Flightlevel { get; set; }
     }
 }
