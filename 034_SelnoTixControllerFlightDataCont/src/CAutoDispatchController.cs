@@ -51,6 +51,7 @@ using SelnoTix.Domain.ASFlight.FlightResultATCAdapter;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling;
+using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
 using SelnoTix.Domain.ASRoute.ExtentionMethods;
 using SelnoTix.Domain.Airport;
 using SelnoTix.Domain.TimeDiff;
@@ -422,7 +423,7 @@ namespace SelnoTix.Controller.FlightDataController
 
                     if (uploadTo == ReadyForUploadState.DoNot)
                     {
-                        errorResult.ErrorCode = FlightSpecificationErrorCode.UploadFlightAfterCalculation;
+                        errorResult.ErrorCode = FlightSpecificationErrorCode.FlightNotUploadedToCBOrTelrerex;
                         errorResult.ErrorString = notUploadReason;
                         errorResult.ErrorOccurred = false;
 
@@ -502,16 +503,16 @@ namespace SelnoTix.Controller.FlightDataController
                     emailTitle = "Skip flight - No FIR in User airport";
                     break;
 
-                case FlightSpecificationErrorCode.MissingAircraft:
+                case FlightSpecificationErrorCode.ErrorUnableToFindAircraftForUser:
                     emailTitle = "Skip flight - No aircraft";
                     break;
-                case FlightSpecificationErrorCode.MissingRoute:
+                case FlightSpecificationErrorCode.LocalFlightMissingRouteToDestination:
                     emailTitle = "Skip flight - No route";
                     break;
-                case FlightSpecificationErrorCode.InvalidProvider:
+                case FlightSpecificationErrorCode.ErrorFMSProviders:
                     emailTitle = "Skip flight - Invalid FMS Provider settings";
                     break;
-                case FlightSpecificationErrorCode.ErrorPreCalculateFlightSpecification:
+                case FlightSpecificationErrorCode.ErrorContinueToPrepareToCalculate:
                     emailTitle = "Skip flight - " + errorMessage;
                     break;
                 case FlightSpecificationErrorCode.InvalidATCItem18Field:
@@ -519,10 +520,10 @@ namespace SelnoTix.Controller.FlightDataController
                     emailTitle = "Skip flight - " + errorResult.ErrorString;
                     break;
                 case FlightSpecificationErrorCode.ErrorFiguringOutIfUploadIsPossible:
-                case FlightSpecificationErrorCode.UploadFlightAfterCalculation:
+                case FlightSpecificationErrorCode.FlightNotUploadedToCBOrTelrerex:
                     return;
 
-                case FlightSpecificationErrorCode.ErrorEnrouteTerrainAnalysis:
+                case FlightSpecificationErrorCode.ErrorPerformingEnrouteTerrainAnalysis:
                     emailTitle = "Skip flight - EnrouteTerrainAnalysis Error";
                     break;
 
@@ -549,17 +550,17 @@ namespace SelnoTix.Controller.FlightDataController
             {
                 case FlightSpecificationErrorCode.MissingAirportFIR : 
                     return ASEmailTypes.MissingAirportFIR;
-                case FlightSpecificationErrorCode.MissingAircraft :
+                case FlightSpecificationErrorCode.ErrorUnableToFindAircraftForUser :
                     return ASEmailTypes.MissingAircraft;
-                case FlightSpecificationErrorCode.MissingRoute :
+                case FlightSpecificationErrorCode.LocalFlightMissingRouteToDestination :
                     return ASEmailTypes.MissingRouteAuto;
-                case FlightSpecificationErrorCode.InvalidProvider:
+                case FlightSpecificationErrorCode.ErrorFMSProviders:
                     return ASEmailTypes.InvalidProvider;
-                case FlightSpecificationErrorCode.ErrorPreCalculateFlightSpecification:
+                case FlightSpecificationErrorCode.ErrorContinueToPrepareToCalculate:
                     return ASEmailTypes.PreCalculateError;
                 case FlightSpecificationErrorCode.InvalidATCItem18Field:
                     return ASEmailTypes.FlightError;
-                case FlightSpecificationErrorCode.ErrorEnrouteTerrainAnalysis:
+                case FlightSpecificationErrorCode.ErrorPerformingEnrouteTerrainAnalysis:
                     return ASEmailTypes.EnrouteTerrainAnalysisError;
                 default:
                     return ASEmailTypes.None;
@@ -645,7 +646,7 @@ namespace SelnoTix.Controller.FlightDataController
                     (filingToTelrerexEnabled == false && flight.CbLastTotalMinutes < 60))
                 {
                     errorResult.ErrorOccurred = true;
-                    errorResult.ErrorCode = FlightSpecificationErrorCode.UploadFlightAfterCalculation;
+                    errorResult.ErrorCode = FlightSpecificationErrorCode.FlightNotUploadedToCBOrTelrerex;
                     errorResult.ErrorString = FlightSpecificationErrorTexts.FlightAlreadyCalculatedLast60Minutes;
                     return null;
                 }
@@ -656,23 +657,23 @@ namespace SelnoTix.Controller.FlightDataController
             // Each step first sets the error code and text it should be reported under. An
             // exception thrown inside the step then reaches ReportCalculationError with that
             // step's code. Keep this set-before-work order when adding steps.
-            errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPreCalculateFlightSpecification;
+            errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorContinueToPrepareToCalculate;
             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorContinueToPrepareToCalculate;
             string notPrepareToCalculateText = "";
             if (!ShouldContinuePrepareToCalculateFlight(flightSpec, out notPrepareToCalculateText))
             {
-                // This is reported as ErrorPreCalculateFlightSpecification, so the e-mail title
+                // This is reported as ErrorContinueToPrepareToCalculate, so the e-mail title
                 // becomes "Skip flight - " followed by this text (AUTOUPLOAD or NOUPLOAD).
                 throw new Exception(notPrepareToCalculateText);
             }
             #endregion
 
             #region 2/Begin UploadType
-            flightSpec.CalcUploadType = PPSCalcUploadType.AUTO;
+            flightSpec.CalcUploadType = PPSCalcUploadType.AutoDispatch;
             #endregion
 
             #region 3/Begin FMSProvider
-            errorResult.ErrorCode = FlightSpecificationErrorCode.InvalidProvider;
+            errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorFMSProviders;
             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorFMSProviders;
             // Check FMS provider settings
             if (FMSProviderHandler.ValidateFMSProviderSettings(flightSpec, UserSettings) == false)
@@ -919,7 +920,7 @@ namespace SelnoTix.Controller.FlightDataController
 
             #region 16/Begin PrecalculateFlight
             // Flight calculation
-            errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPrecalculateFlight;
+            errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPreCalculateFlight;
             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorPrecalculateFlight;
             // The optimisation pass also supplies the AFTN addresses. They are used only when none
             // were given by the user.
@@ -1888,11 +1889,11 @@ namespace SelnoTix.Controller.FlightDataController
         private void SetUploadReason(IEScheduledFlightAuto iflight, EFlightSpecification flightSpec, ref FlightSpecificationErrorResult errorResult)
         {
             #region Detect UploadRequest settings
-            // The reason starts with the numeric value of PPSCalcUploadType.AUTO. Single-letter
+            // The reason starts with the numeric value of PPSCalcUploadType.AutoDispatch. Single-letter
             // flags for each detected change are appended to it, for example "<AUTO value>TAP" for
             // a time-out, aircraft change and pax change.
             Type T = typeof(PPSCalcUploadType);
-            int ind = (int)Enum.Parse(T, PPSCalcUploadType.AUTO.ToString());
+            int ind = (int)Enum.Parse(T, PPSCalcUploadType.AutoDispatch.ToString());
             string reason = ind.ToString();
             EScheduledFlightAuto eFlight = iflight as EScheduledFlightAuto;
             DateTime nowDateTime = DateTime.UtcNow;
@@ -2040,7 +2041,7 @@ namespace SelnoTix.Controller.FlightDataController
                         {
                             if (cheapestRouteResult.CheapestRoute == null)
                             {
-                                errorResult.ErrorCode = FlightSpecificationErrorCode.MissingRoute;
+                                errorResult.ErrorCode = FlightSpecificationErrorCode.LocalFlightMissingRouteToDestination;
                                 errorResult.ErrorString = flightSpec.ValidateLocalFlightMissingRoute();
                                 errorResult.ErrorOccurred = true;
 
@@ -2532,7 +2533,7 @@ namespace SelnoTix.Controller.FlightDataController
 
         private IFlightCalculator GetFlightCalculator(EFlightSpecification flightSpec)
         {
-            return MFlightCalculatorFactory.Instance.CreateCalculator(FlightCalculatorType.PPSCalculator, flightSpec);
+            return MFlightCalculatorFactory.Instance.CreateCalculator(FlightCalculatorType.DefaultFlightCalculator, flightSpec);
         }
         #endregion
 
@@ -2592,7 +2593,7 @@ namespace SelnoTix.Controller.FlightDataController
 
                 currentStep = "3";
                 CBUploadFlightlogResult uploadResult = uploader.UploadFlightlog(log as EFlightLog);
-                if (uploadResult.Result == CBUploadResult.Failed)
+                if (uploadResult.Result == CBUploadResult.Failure)
                 {
                     message = string.Format("Failed to upload flight to BraraFen (Step={0}).", currentStep);
                     if (!string.IsNullOrEmpty(uploadResult.ResultMessage))
@@ -3053,7 +3054,7 @@ namespace SelnoTix.Controller.FlightDataController
                 {
                     RaiseProgressEvent(flightSpec.MagicStringWithTime, ENROUTETERRAINANALYSISFAILED);
                     errorResult.ErrorOccurred = true;
-                    errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorEnrouteTerrainAnalysis;
+                    errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPerformingEnrouteTerrainAnalysis;
                     errorResult.ErrorString = entr.Error;
 
                     string errorConclusion = entr.GetMessage(EnrouteTerrainAnalysisResultMessageTypes.Conclusion);
@@ -3071,7 +3072,7 @@ namespace SelnoTix.Controller.FlightDataController
                 RaiseProgressEvent(flightSpec.MagicStringWithTime, ENROUTETERRAINANALYSISNOENDPOINT);
                 m_log.CriticalError(ENROUTETERRAINANALYSISNOENDPOINT, entf);
                 errorResult.ErrorOccurred = true;
-                errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorEnrouteTerrainAnalysis;
+                errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPerformingEnrouteTerrainAnalysis;
                 errorResult.ErrorString = ENROUTETERRAINANALYSISNOENDPOINT;
             }
             catch (Exception e)
@@ -3079,7 +3080,7 @@ namespace SelnoTix.Controller.FlightDataController
                 RaiseProgressEvent(flightSpec.MagicStringWithTime, ENROUTETERRAINANALYSISFAILED);
                 m_log.CriticalError(ENROUTETERRAINANALYSISFAILED, e);
                 errorResult.ErrorOccurred = true;
-                errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorEnrouteTerrainAnalysis;
+                errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorPerformingEnrouteTerrainAnalysis;
                 errorResult.ErrorString = ENROUTETERRAINANALYSISFAILED;            
             }
 
