@@ -9,20 +9,19 @@ using SelnoTix.Business.Configuration.Model;
 using SelnoTix.Business.Logic.Aviation.Route.ATCRouteResolver;
 using SelnoTix.ASDocumentUpload.Mediator;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
-using SelnoTix.Domain.ASInterfaces.EntityInterfaces.PPSEXE;
 using SelnoTix.Domain.ASInterfaces.UserInterfaces;
 using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Controller.AutoUploadService;
 using SelnoTix.Controller.AutoUploadService.Interfaces;
 using SelnoTix.Domain.ASInterfaces.ManagerInterfaces;
 using SelnoTix.Domain.ASUploadScheduleFlight.ASEmailHandler;
+using SelnoTix.Domain.ASUploadScheduleFlight.ASUser;
 using SelnoTix.Domain.ASUploadScheduleFlight.Entity;
 using SelnoTix.Domain.ASUploadScheduleFlight.Manager;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.Interfaces;
 using SelnoTix.Utility.ASIoUtility;
 using SelnoTix.Utility.ASUnits.Time;
-using SelnoTix.Utility.ASUnits.ASSpeed;
 using SelnoTix.Utility.ASUnits.Length;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.NavigationDatabase.Entity;
@@ -41,30 +40,25 @@ using SelnoTix.Domain.ASFlight.Entity.FlightOptFlightlevel;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling;
-using SelnoTix.Domain.ASAviationCodes.ASAviationStandards;
 using SelnoTix.Domain.ASFlight;
-using SelnoTix.Domain.ASFlight.FlightMail;
 using SelnoTix.Domain.ASFlight.FlightCalculation;
 using SelnoTix.Domain.ASFlight.Exceptions;
 using SelnoTix.Domain.ASFlight.FlightLog;
-using SelnoTix.Domain.ASFlight.FlightResultATCAdapter;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling;
 using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.FlightRules;
+using SelnoTix.Domain.ASFlight.Entity.SingleEngineOps;
 using SelnoTix.Domain.ASRoute.ExtentionMethods;
 using SelnoTix.Domain.Airport;
-using SelnoTix.Domain.TimeDiff;
 using SelnoTix.Utility.ASErrorHandling;
 using SelnoTix.Domain.Flight;
 using SelnoTix.Domain.Crew;
-using SelnoTix.Domain.ASCalculation.Entity;
 using SelnoTix.NavigationDatabase.Route;
 using System.IO;
 using SelnoTix.Controller.FlightDataController.FMSProvider;
 using SelnoTix.Controller.FlightDataController.NextLegFlightList;
 using SelnoTix.Foundation.WX_NOTAM_Fetcher;
-using SelnoTix.Domain.Airspace;
 using SelnoTix.Controller.FlightDataController.TelrerexUpload;
 using SelnoTix.Controller.FlightDataController.ReducedContingencyFuel;
 using SelnoTix.Domain.ASEnrouteTerrainAnalysis;
@@ -383,7 +377,7 @@ namespace SelnoTix.Controller.FlightDataController
                     }
 
                     // Perform calculation
-                    IFlightLog flightLog = PerformCalculation(autoFlight, flightSpec, EFlightCalculationType.FlightLog, ref errorResult);
+                    IFlightLog flightLog = PerformCalculation(autoFlight, flightSpec, EFlightCalculationType.DispatchCalculation, ref errorResult);
                     if (errorResult.ErrorOccurred)
                     {
                         ReportCalculationError(autoFlight, errorResult, null);
@@ -824,7 +818,7 @@ namespace SelnoTix.Controller.FlightDataController
                     (flightSpec.MelSpecification.PaxLimitAdjusted.HasValue && flightSpec.MelSpecification.PaxLimitAdjusted.Value == true))
                 {
                     // fill mel restrictions
-                    m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.MELRestrictions, flightSpec);
+                    m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.Mel, flightSpec);
                 }
             }
             #endregion
@@ -945,7 +939,7 @@ namespace SelnoTix.Controller.FlightDataController
             errorResult.ErrorCode = FlightSpecificationErrorCode.ErrorSettingERAData;
             errorResult.ErrorString = FlightSpecificationErrorTexts.ErrorSettingERAData;
             ERAHandler currentERAHandler = new ERAHandler(flightSpec, null);
-            m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.ERAData, flightSpec, null, currentERAHandler);
+            m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.EnrouteAlternate, flightSpec, null, currentERAHandler);
             #endregion
 
             #region 19/Begin SetStandardAlternateATCRoute
@@ -1330,7 +1324,7 @@ namespace SelnoTix.Controller.FlightDataController
             #region Check windDataAvailability
             // ETA is departure plus trip time. If that lies after the end of the available wind
             // forecast, the flight is skipped unless AcceptNoWind turns the skip into a warning.
-            DateTime windDataAvailability = WX_NOTAM_Fetcher.GetWindDataAvailability();
+            DateTime windDataAvailability = SelnoTix.Legacy.ControlPanelShared.GetLatestGridWindDate();
             ASTime timeToDestination = flightLog.FlightDestinationTime;
             DateTime estimatedTimeOfArrival = flightSpec.DepartureTime.Add(timeToDestination.TimeSpan);
 
@@ -1475,7 +1469,7 @@ namespace SelnoTix.Controller.FlightDataController
 
                     if (flightSpec.MelSpecification.MaxFlightLevel != null)
                     {
-                        m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.MELRestrictions, flightSpec);
+                        m_FlightDataCompleterEngine.GetAndFillData(FillerDataTypes.Mel, flightSpec);
 
                         string addMelLimitDescription = "";
                         if (flightSpec.MelSpecification.MaxDestRouteFlightLevel != null &&
@@ -1542,17 +1536,17 @@ namespace SelnoTix.Controller.FlightDataController
             {
                 EFlightLogWarning w = obj as EFlightLogWarning;
 
-                if (w != null && w.IsWarning(EFlightLogWarningTypes.LoadAutoOffloaded))
+                if (w != null && w.Type == EFlightLogWarningTypes.LoadAutoOffloaded)
                 {
-                    EmailManager.SendEmail(ASEmailTypes.FlightWarnings, string.Format("Flight with {0} - {1}", w.Header, skipMagicString), string.Format("Flight <{0}> DOF/STD: {1}\r\n  {2}",
-                            skipMagicString, flightSpec.DepartureTime.ToString(DATETIMEFORMAT), w.Message));
+                    EmailManager.SendEmail(ASEmailTypes.FlightWarnings, string.Format("Flight with {0} - {1}", w.Text, skipMagicString), string.Format("Flight <{0}> DOF/STD: {1}\r\n  {2}",
+                            skipMagicString, flightSpec.DepartureTime.ToString(DATETIMEFORMAT), w.Details));
 
                 }
 
-                if (w != null && w.IsWarning(EFlightLogWarningTypes.PaxAutoOffloaded))
+                if (w != null && w.Type == EFlightLogWarningTypes.PaxAutoOffloaded)
                 {
-                    EmailManager.SendEmail(ASEmailTypes.FlightWarnings, string.Format("Flight with {0} - {1}", w.Header, skipMagicString), string.Format("Flight <{0}> DOF/STD: {1}\r\n  {2}",
-                            skipMagicString, flightSpec.DepartureTime.ToString(DATETIMEFORMAT), w.Message));
+                    EmailManager.SendEmail(ASEmailTypes.FlightWarnings, string.Format("Flight with {0} - {1}", w.Text, skipMagicString), string.Format("Flight <{0}> DOF/STD: {1}\r\n  {2}",
+                            skipMagicString, flightSpec.DepartureTime.ToString(DATETIMEFORMAT), w.Details));
                 }
             }
 

@@ -25,6 +25,7 @@ namespace SelnoTix.Domain.ASFlight.Exceptions
     public class ASFlightErrorCalculationException : ASFlightException
     {
         public ASFlightErrorCalculationException(string message) : base(message, SeverityLevel.Error) { }
+        public ASFlightErrorCalculationException(string message, Exception innerException) : base(message, SeverityLevel.Error, innerException) { }
     }
 
     /// <summary>The engine gave no result in time.</summary>

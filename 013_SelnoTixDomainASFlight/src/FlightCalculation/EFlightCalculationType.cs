@@ -20,6 +20,11 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
         /// The calculation is redone and the result
         /// overwrites the uploaded.
         /// </summary>
-        ForceCalculation = 7
+        ForceCalculation = 7,
+
+        /// <summary>
+        /// A calculation that finds the flight's best level and route before its flight log is made.
+        /// </summary>
+        FlightOptimization = 8
     }
 }

@@ -8,6 +8,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling
     public enum FlightSpecificationErrorCode
     {
         NotSet = 0,
+        Unexpected = 1,
 
         /// <summary>
         /// The gaps between numbers are deliberate, so a new code can be placed inside its own
@@ -18,6 +19,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecificationErrorHandling
         ErrorReadingFLTSTD = 96,
 
         ErrorInitializingAirports = 100,
+        MissingAirportFIR = 101,
         ErrorInitializingFlightRules = 105,
         ErrorInitializingRunways = 110,
         ErrorInitializingReclearanceInFlight = 150,

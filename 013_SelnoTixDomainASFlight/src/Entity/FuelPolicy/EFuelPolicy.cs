@@ -17,7 +17,7 @@ namespace SelnoTix.Domain.ASFlight.Entity
             NextLegFuelPolicy = nextLegFuelPolicy;
         }
 
-        public FuelLoadPolicyType PolicyType { get; protected set; }
+        public FuelLoadPolicyType PolicyType { get; set; }
 
         /// <summary>Fuel amount of the policy; the value policy's Value, the relative policy's offset.</summary>
         public abstract ASMass Mass { get; }

@@ -8,6 +8,12 @@ namespace SelnoTix.Domain.ASFlight.Entity.Mel
         public T? Value { get; set; }
     }
 
+    /// <summary>Whether a route's flight level keeps within the MEL's maximum flight level.</summary>
+    public class EMelRouteFlightLevel
+    {
+        public bool Valid { get; set; }
+    }
+
     /// <summary>One open MEL/CDL item of the aircraft: its number, remark, description and the limitation it gives.</summary>
     public class EMelLimitation
     {
@@ -30,5 +36,10 @@ namespace SelnoTix.Domain.ASFlight.Entity.Mel
         public EMelValue<bool> EtopsAllowed { get; set; }
         public EMelValue<int> EtopsMinutes { get; set; }
         public EMelValue<int> AddFuelDeviation { get; set; }
+        public EMelValue<int> MaxFlightLevel { get; set; }
+        public EMelRouteFlightLevel MaxDestRouteFlightLevel { get; set; }
+        public EMelRouteFlightLevel MaxAlt1RouteFlightLevel { get; set; }
+        public EMelRouteFlightLevel MaxAlt2RouteFlightLevel { get; set; }
+        public EMelRouteFlightLevel MaxDAltRouteFlightLevel { get; set; }
     }
 }

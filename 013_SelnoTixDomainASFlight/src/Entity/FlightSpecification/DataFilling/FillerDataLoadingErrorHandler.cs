@@ -24,7 +24,10 @@ namespace SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling
         Mel = 17,
         FuelStatistics = 18,
         ChangeAircraftSettings = 19,
-        PreparationDoc = 20
+        PreparationDoc = 20,
+        PostFill = 21,
+        StandardFooter = 22,
+        SignatureData = 23
     }
 
     /// <summary>

@@ -24,6 +24,8 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         bool ReadyForRecalculation { get; }
         bool UploadedToCBBefore { get; }
         bool HasAircraftLoadTypeChanged { get; }
+        IEAircraftLoad AircraftLoad { get; }
+        IEAircraftLoad CbAircraftLoad { get; }
         bool HasAircraftChanged();
         bool HasCrewChanged();
         bool HasPaxChanged(int paxAuto, int paxDifference);

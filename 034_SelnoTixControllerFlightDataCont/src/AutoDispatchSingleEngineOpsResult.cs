@@ -1,0 +1,16 @@
+namespace SelnoTix.Controller.FlightDataController
+{
+    public enum AutoDispatchSingleEngineOpsState
+    {
+        Ok,
+        Error
+    }
+
+    /// <summary>The single-engine operations of a dispatched flight: how they went, the error text and the report's PDF.</summary>
+    public class AutoDispatchSingleEngineOpsResult
+    {
+        public AutoDispatchSingleEngineOpsState State { get; set; }
+        public string ErrorMessage { get; set; }
+        public string PdfPath { get; set; }
+    }
+}
