@@ -286,6 +286,9 @@ namespace SelnoTix.Controller.FlightDataController
             return TimeSpan.FromMinutes(Math.Round(tripTime.TotalMinutes * (mass.In(new Pound()) / trip.In(new Pound()))));
         }
 
+        /// <summary>The flight's next legs for its fuel policy, from the account's schedule (see NextLegFlightListHandler).</summary>
+        public void BuildFLTNextLegList() => NextLegFlightList.NextLegFlightListHandler.BuildNextLegSpecification(FlightSpec.User, FlightSpec);
+
         private static TimeSpan asTimeSpan(ASTime time) => time == null ? TimeSpan.Zero : TimeSpan.FromMinutes(Math.Round(time.AsTimeSpan().TotalMinutes));
 
         #endregion
