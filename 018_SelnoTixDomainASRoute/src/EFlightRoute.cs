@@ -87,7 +87,7 @@ namespace SelnoTix.Domain.ASRoute
 
         public List<EStay> ATCStayItems { get; set; }
 
-        public ERouteValidationState ValidationState { get; } = new ERouteValidationState();
+        public ERouteValidationState ValidationState { get; set; } = new ERouteValidationState();
 
         public ResolvedATCRoute ResolvedAtcRoute { get; private set; }
 

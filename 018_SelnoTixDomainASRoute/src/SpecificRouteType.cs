@@ -74,5 +74,9 @@ namespace SelnoTix.Domain.ASRoute
         }
 
         public ProcedureSourceType ProcedureType { get; }
+
+        /// <summary>How the source is shown beside the procedure: nothing when none or unknown.</summary>
+        public string SourceDisplayText => ProcedureType == ProcedureSourceType.None || ProcedureType == ProcedureSourceType.Unknown ? string.Empty
+            : ProcedureType == ProcedureSourceType.CompanyMissedApproach ? "Company missed approach" : ProcedureType.ToString();
     }
 }

@@ -88,6 +88,10 @@ namespace SelnoTix.NavigationDatabase.Interfaces
         bool IsFirstPartApproachTransition();
         List<ESIDSTARMultiPartPath> GetCompletePathsWithoutEnrouteTransitions(string runwayIdentifier);
         List<ESIDSTARMultiPartPath> GetCompletePathsFromPartsStartingAt(string pointIdentifier);
+        ByATCType ATCOnly { get; }
+        ASLength DistanceToApproachFix(ESIDSTARPoint approachFix);
+        bool IsStarConnectedToApproach(ISidStarWrapper approach);
+        ASLength CalculateNonConnectedStarApproachDistance(ISidStarWrapper approach);
     }
 
     public interface IMissedApproachWrapper : ISidStarWrapper

@@ -15,7 +15,7 @@ namespace SelnoTix.NavigationDatabase.Route
         public NavigationHandler NavigationHandler { get; private set; }
     }
 
-    public class NavigationHandler
+    public partial class NavigationHandler
     {
         private readonly NavigationRepository m_Repository;
 

@@ -10,7 +10,7 @@ namespace SelnoTix.NavigationDatabase.Route
     /// A procedure as flown from one runway: a SID up to its enroute point, or a STAR or approach
     /// from its enroute point on.
     /// </summary>
-    public class SidStarWrapper : ISidStarWrapper
+    public partial class SidStarWrapper : ISidStarWrapper
     {
         public SidStarWrapper(ESIDSTAR sidStar, IRunway runway, IPoint point)
         {
@@ -142,7 +142,7 @@ namespace SelnoTix.NavigationDatabase.Route
     }
 
     /// <summary>An ATC route text ("ABC DCT DEF UL9 GHI") as the approach chooser reads it.</summary>
-    public class Route
+    public partial class Route
     {
         public Route(string atcRoute)
         {

@@ -88,7 +88,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         /// A route over the ATC route with the SID and STAR it names, else those the calculation
         /// specification chooses (longest, or shortest) joining the route, and an approach to the STAR.
         /// </summary>
-        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification)
+        public EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, IESIDSTARCalculationSpecification sidStarSpecification)
         {
             var route = CreateFlightRoute(flightRules, atcRoute, true);
             ChooseProcedures(route, sidStarSpecification, route.SID == null ? null : route.SID.RunwayIdentifier, route.STAR == null ? null : route.STAR.RunwayIdentifier);
@@ -113,7 +113,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         }
 
         /// <summary>The route takes a new ATC route; its SID and STAR are chosen again as on creation.</summary>
-        public void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved)
+        public void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, IESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved)
         {
             var created = CreateFlightRoute(flightRoute.FlightRules, atcRoute, sidStarSpecification);
             flightRoute.ATCRoute = created.ATCRoute;
@@ -170,7 +170,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
             }
         }
 
-        private void ChooseProcedures(EFlightRoute route, ESIDSTARCalculationSpecification specification, string departureRunway, string destinationRunway)
+        private void ChooseProcedures(EFlightRoute route, IESIDSTARCalculationSpecification specification, string departureRunway, string destinationRunway)
         {
             var source = new SidStarSource(ProcedureSourceType.Preferred);
             if (route.SID == null)
@@ -185,7 +185,7 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
                 specification != null && specification.ShouldAlwaysConnectApproachesToStars, string.Empty, route.STAR.RunwayIdentifier, true, string.Empty);
         }
 
-        private ISidStarWrapper Choose(EFlightRoute route, string runway, bool departure, ESIDSTARCalculationSpecification specification, string preferredIdentifier)
+        private ISidStarWrapper Choose(EFlightRoute route, string runway, bool departure, IESIDSTARCalculationSpecification specification, string preferredIdentifier)
         {
             var airport = departure ? m_DepartureAirport : m_DestinationAirport;
             var procedures = airport?.GetProceduresJoiningRoute(m_DepartureTime, route, runway, departure, specification != null && specification.UseShortestSIDSTAR)
@@ -219,6 +219,12 @@ namespace SelnoTix.Domain.ASRoute.FlightRouteController
         public EPDPRoute CreatePDPRoute(IEFlightRules flightRules, string atcRoute, string pdpPoint)
         {
             return new EPDPRoute(m_DepartureAirport, m_DestinationAirport, CutAt(atcRoute, pdpPoint), atcRoute) { FlightRules = flightRules };
+        }
+
+        /// <summary>The PDP route of a flight route: its rules and ATC route up to the PDP point.</summary>
+        public EPDPRoute CreatePDPRoute(EFlightRoute flightRoute, string pdpPoint)
+        {
+            return CreatePDPRoute(flightRoute.FlightRules, flightRoute.ATCRoute, pdpPoint);
         }
 
         /// <summary>The route up to and including the RCF waypoint; it keeps the whole route as its original.</summary>

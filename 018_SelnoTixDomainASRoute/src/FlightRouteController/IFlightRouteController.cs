@@ -12,17 +12,18 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
     {
         EFlightRoute CreateFlightRoute(IEFlightRules flightRules);
         EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute);
-        EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification);
+        EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, IESIDSTARCalculationSpecification sidStarSpecification);
         EFlightRoute CreateFlightRoute(IEFlightRules flightRules, string atcRoute, bool includeSidStar);
         EFlightRoute CreateCustomFlightRoute(EFlightRoute flightRoute, string atcRoute, bool shouldRouteBeResolved);
         EFlightRoute CreateCustomFlightRoute(IEFlightRules flightRules, string atcRoute, bool shouldRouteBeResolved);
         EFlightRoute CreateCompanyFlightRoute(EFlightRoute flightRoute, string routeId, string routeName, string routeDescription, string routeRemark, bool shouldRouteBeResolved);
         EPDPRoute CreatePDPRoute(IEFlightRules flightRules, string atcRoute, string pdpPoint);
+        EPDPRoute CreatePDPRoute(EFlightRoute flightRoute, string pdpPoint);
         ERCFRoute CreateRCFRoute(IEFlightRules flightRules, string atcRoute, string rcfWaypoint);
         void UpdateATCRouteItemsWithDepartureProcedure(EFlightRoute flightRoute, ISidStarWrapper sid, SidStarSource source);
         void UpdateATCRouteItemsWithArrivalProcedure(EFlightRoute flightRoute, ISidStarWrapper star, SidStarSource source);
         void UpdateATCRouteItems(EFlightRoute flightRoute, IRunway departureRunway, IRunway destinationRunway);
-        void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, ESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved);
+        void UpdateATCRouteItems(EFlightRoute flightRoute, string atcRoute, IESIDSTARCalculationSpecification sidStarSpecification, bool shouldRouteBeResolved);
         void UpdateRouteApproach(EFlightRoute flightRoute);
         ESIDCollection GetSidCollection(IAirport airport);
         ESTARCollection GetStarCollection(IAirport airport);

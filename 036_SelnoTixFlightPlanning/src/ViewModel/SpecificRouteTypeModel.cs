@@ -1161,8 +1161,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
         void AddCustomRoute(EFlightRoute editedRoute)
         {
             var newRoute = RouteDataController.CreateCustomRoute(editedRoute);
-            newRoute.SidSource = editedRoute.SidSource;
-            newRoute.StarSource = editedRoute.StarSource;
+            newRoute.SetSIDWithSource(newRoute.SID, editedRoute.SidSource);
+            newRoute.SetSTARWithSource(newRoute.STAR, editedRoute.StarSource);
             RouteDataController.AddCustomRoute(newRoute);
         }
 

@@ -5,7 +5,8 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.NavigationDatabase.Interfaces;
-using SelnoTix.Utility.ASUnits;
+using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Time;
 
 namespace SelnoTix.Domain.ASFlight.Mediator.Validation
 {

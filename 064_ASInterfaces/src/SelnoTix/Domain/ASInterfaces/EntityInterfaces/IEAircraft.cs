@@ -30,5 +30,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         IEnumerable<string> TemplateEndText { get; }
         IEnumerable<string> TemplateRcfTopText { get; }
         IEnumerable<string> TemplateRcfEndText { get; }
+        string RouteType { get; }
     }
 }

@@ -5,5 +5,6 @@ namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
         string ShortName { get; }
         int Speed { get; set; }
         int Flightlevel { get; set; }
+        string FormatATCRoute(string atcRoute);
     }
 }
