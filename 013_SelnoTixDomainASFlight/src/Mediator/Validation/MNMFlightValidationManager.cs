@@ -1,5 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
+using SelnoTix.Domain.ASFlight.Entity.FlightValidation;
+using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASRoute;
@@ -21,6 +23,12 @@ namespace SelnoTix.Domain.ASFlight.Mediator.Validation
         public string GetATCRoute(EFlightSpecification flightSpec, EFlightRoute route, bool useSpecifiedATCRoutingForFiling)
         {
             return flightSpec == null ? string.Empty : flightSpec.GetATCRoute(route, useSpecifiedATCRoutingForFiling);
+        }
+
+        /// <summary>The calculated flight (its flight log) validated by the Network Manager.</summary>
+        public EFlightValidationResult ValidateFlight(EFlightLog flightLog)
+        {
+            return MNMDTOFlightValidationManager.Instance.ValidateFlight(DTOFlightLogConverter.ToDTOFlightLog(flightLog.Parrent as EFlightSpecification, flightLog));
         }
 
         /// <summary>
