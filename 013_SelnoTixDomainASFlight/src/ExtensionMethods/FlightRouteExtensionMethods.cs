@@ -9,7 +9,7 @@ using SelnoTix.NavigationDatabase.Interfaces;
 namespace SelnoTix.Domain.ASFlight.ExtensionMethods
 {
     /// <summary>What a flight's settings add to one of its routes: the missed approach as an alternate's SID, the account's extra procedure distances.</summary>
-    public static class FlightRouteExtensionMethods
+    public static partial class FlightRouteExtensionMethods
     {
         /// <summary>
         /// An alternate route leaves the destination by the missed approach of the destination

@@ -1,0 +1,6 @@
+namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
+{
+    public interface IEFlightNoUpload
+    {
+    }
+}
