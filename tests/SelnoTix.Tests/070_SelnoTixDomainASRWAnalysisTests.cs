@@ -85,6 +85,22 @@ namespace SelnoTix.Tests
             Assert.False(OnStandIn(() => manager.IsRegistered(new SelnoTix.Domain.Aircraft.EAircraft { TailNumber = "OYZZZ" })));
         }
 
+        // The controller asks the user's runway analysis manager (found by the manager factory) for
+        // the departure's runways and conditions.
+        [Fact]
+        public void RunwayAnalysisControllerLoadsTheDepartureFromTheProvider()
+        {
+            _ws.Put("answers/APGIntegrationService/GetAirportInformation/EKCH.xml",
+                "<ICAO" + Data + ">EKCH</ICAO><Runways" + Data + "><Runway><Name>04L</Name></Runway></Runways><Weather" + Data + "><Altimeter>1009</Altimeter><Temperature>12</Temperature></Weather>");
+            var flight = new SelnoTix.Controller.FlightDataController.CFlightDataController(new EFlightSpecification(_user, Guid.Empty) { DepartureAirport = Airport("EKCH") }, false);
+            var rwa = new SelnoTix.Controller.FlightDataController.CRunwayAnalysisDataController(flight, RunwayAnalysisFlightPhase.Takeoff, "EKCH");
+
+            Assert.False(rwa.AircraftIsSupported);
+            Assert.True(OnStandIn(() => rwa.PreloadAirportData(Airport("EKCH"))));
+            Assert.Equal("04L", ((SelnoTix.Domain.ASRWAnalysis.Entity.ERunway)Assert.Single(rwa.Runways)).Name);
+            Assert.Equal(12, ((EAirportMetCondition)OnStandIn(() => rwa.LoadConditions(Airport("EKCH")))).Temperature);
+        }
+
         [Fact]
         public void AccountWithoutRunwayAnalysisLicenceIsRefused()
         {
