@@ -3,7 +3,7 @@ using SelnoTix.Utility.ASUnits.Length;
 namespace SelnoTix.Domain.ASFlight.Entity.SingleEngineOps
 {
     /// <summary>The single engine operations data of the calculation input.</summary>
-    public static class MSingleEngineOpsReportGenerator
+    public static partial class MSingleEngineOpsReportGenerator
     {
         /// <summary>An altitude as a whole flight level (hundreds of feet, rounded), 0 when not set.</summary>
         public static int ConvertToFlightlevelInteger(ASLength altitude)

@@ -70,7 +70,7 @@ namespace SelnoTix.Domain.ASFlight.Entity.SingleEngineOps
         }
     }
 
-    public static class MSingleEngineOpsCalculator
+    public partial class MSingleEngineOpsCalculator
     {
         /// <summary>Gives each airport with a position the circle it can be reached within: its range less the safety margin, around it.</summary>
         public static void RefreshAirportRanges(List<ISingleEngineOpsAirport> airports)
