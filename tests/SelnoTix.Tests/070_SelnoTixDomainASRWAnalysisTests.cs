@@ -101,6 +101,21 @@ namespace SelnoTix.Tests
             Assert.Equal(12, ((EAirportMetCondition)OnStandIn(() => rwa.LoadConditions(Airport("EKCH")))).Temperature);
         }
 
+        // A take-off analysis request (airport, temperature, QNH, tail) is answered by the provider's runway analysis port.
+        [Fact]
+        public void TakeoffAnalysisComesFromTheProvider()
+        {
+            _ws.Put("answers/RunwayAnalysis/GetTakeOffAnalysis/EKCH.xml", "RWY 22R MTOW 73500");
+            var request = new ERunwayAnalysisRequest(Airport("EKCH"), new SelnoTix.Domain.Aircraft.EAircraft { TailNumber = "OYABC" },
+                RunwayAnalysisFlightPhase.Takeoff, 12, null, null, 0, null);
+
+            var result = (ERunwayAnalysisResult)OnStandIn(() => Manager().GenerateRunwayAnalysis(request));
+
+            Assert.Equal("RWY 22R MTOW 73500", result.TakeoffAnalysis);
+            Assert.Null(result.LandingAnalysis);
+            Assert.Contains(">OYABC<", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(_ws.Kept("RunwayAnalysis/GetTakeOffAnalysis")).Single()));
+        }
+
         [Fact]
         public void AccountWithoutRunwayAnalysisLicenceIsRefused()
         {

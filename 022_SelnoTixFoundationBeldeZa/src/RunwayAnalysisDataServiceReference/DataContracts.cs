@@ -59,7 +59,9 @@ namespace SelnoTix.Foundation.BeldeZa.RunwayAnalysisDataServiceReference
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="PostureType", Namespace="http://www.selnotix.example/apg/data")]
-    public enum PostureType {
+    public enum PostureType : int {
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        None = 0,
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
