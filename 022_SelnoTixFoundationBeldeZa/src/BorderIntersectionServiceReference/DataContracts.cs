@@ -45,6 +45,24 @@ namespace SelnoTix.Foundation.BeldeZa.BorderIntersectionServiceReference
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="IntersectionPoint", Namespace="http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business")]
     public partial class IntersectionPoint {
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
+        public bool IsCountryIntersection { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
+        public bool IsFIRIntersection { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
+        public double Latitude { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=3)]
+        public double Longitude { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(Order=4)]
+        public double AccumulatedDistance { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=5)]
+        public string CountryISO { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=6)]
+        public string CountryName { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=7)]
+        public string FIRICAOCode { get; set; }
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=8)]
+        public string FIRName { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
