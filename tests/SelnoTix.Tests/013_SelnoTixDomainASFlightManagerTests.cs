@@ -203,6 +203,23 @@ namespace SelnoTix.Tests
             Assert.Empty(MSIDSTARAvailabilityManager.GetNoUseStars(m_User, "EKCH"));
         }
 
+        // addprocdist.csv: the extra distance of a procedure at its runway and en-route point; a deleted row is gone from the file.
+        [Fact]
+        public void AdditionalProcedureDistancesReadAndDeleted()
+        {
+            WriteCsv("PilotCsvData", "addprocdist.csv", "Apt;Proc;Rwy;Point;Dist", "EKCH;LANGO1C;22L;LANGO;4.5", "EKCH;LANGO1C;04R;LANGO;2", "ESSA;NILUG1A;01L;NILUG;3");
+            var ekch = SelnoTix.Domain.Airport.AirportManager.GetInstance(DateTime.UtcNow, m_User).GetAirportByICAO("EKCH");
+            var runway = new SelnoTix.NavigationDatabase.Entity.ERunway(new SelnoTix.NavigationDatabase.Entity.EPoint(2, 55.6, 12.6, "", "", "22L", "EK", "0", "", "22L"), ekch, 1, 3300);
+            var manager = Manager<ASInterfaces.ManagerInterfaces.IMAdditionalProcedureDistancesManager>();
+
+            var distance = Assert.Single(manager.GetAdditionalProcedureDistances(ekch, "LANGO1C", runway, "LANGO"));
+            Assert.Equal(4.5, distance.Distance);
+            Assert.Equal(2, manager.GetAdditionalProcedureDistancesForAirport(ekch).Count());
+            manager.DeleteAdditionalDistance(distance);
+            Assert.Empty(manager.GetAdditionalProcedureDistances(ekch, "LANGO1C", runway, "LANGO"));
+            Assert.Equal(new[] { "04R", "01L" }, manager.GetAllAdditionalProcedureDistances().Select(d => ((SelnoTix.Domain.ASFlight.Entity.AdditionalProcedureDistance.EAdditionalProcedureDistance)d).RunwayIdentifier));
+        }
+
         // aptdata.csv's rows for the flight's airports set SID/STAR in the ATC route and the extra
         // procedure distances (the aircraft's own row before the general one); aptinfo.xml adds the
         // airport's important information.
