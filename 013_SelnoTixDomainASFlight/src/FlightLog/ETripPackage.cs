@@ -1,3 +1,4 @@
+using System.Linq;
 using SelnoTix.Utility.ASUnits.ASMass;
 using SelnoTix.Utility.ASUnits.Time;
 
@@ -36,5 +37,12 @@ namespace SelnoTix.Domain.ASFlight.FlightLog
         public ASMass ActualFuel { get; set; }
         public ASMass CompanyFuel { get; set; }
         public ASMass ETOPSMissingFuelAtSomeETP { get; set; } = ASMass.Create();
+
+        /// <summary>Trip, contingency, the larger alternate, holding and company fuel.</summary>
+        public ASMass MinimumRequiredFuel => new[] { TripFuel, ContingencyFuel, Alt1Fuel == null || Alt2Fuel != null && Alt2Fuel > Alt1Fuel ? Alt2Fuel : Alt1Fuel, HoldingFuel, CompanyFuel }
+            .Where(m => m != null).Aggregate(ASMass.Create(), (sum, m) => sum + m);
+
+        /// <summary>Fuel on board at the ramp.</summary>
+        public ASMass TotalFuel => ActualFuel;
     }
 }

@@ -70,7 +70,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         private global::ASInterfaces.UserInterfaces.IUser m_user;
         private RcfSettings m_RcfSettings;
 
-        public bool WasCloneOfUploadedToBrarafen { get; set; } = false;
+        public bool WasCloneOfUploadedToBrarafen { get => m_WasCloneOfUploadedToBrarafen; set { m_WasCloneOfUploadedToBrarafen = value; m_OldFLTNumber = m_FLTNumber; m_OldATCCallsign = m_ATCCallsign; } }
 
         public bool IsCreatedAsNextLegFlight { get; set; } = false;
 
