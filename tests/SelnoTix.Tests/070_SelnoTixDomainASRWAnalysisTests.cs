@@ -124,12 +124,15 @@ namespace SelnoTix.Tests
         }
 
         // The flight goes to the border intersection service; its route points come back as rows,
-        // the first and last as the airports.
+        // the first and last as the airports, with the service's crossings among them by distance.
         [Fact]
         public void BorderIntersectionsOfARouteThroughTheService()
         {
             _ws.Put("answers/BorderIntersectionService/CalculateBorderIntersection.xml",
-                "<Success xmlns=\"http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business\">true</Success>");
+                "<Success xmlns=\"http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business\">true</Success>"
+                + "<IntersectionPoints xmlns=\"http://schemas.datacontract.org/2004/07/SelnoTix.BorderIntersection.Business\"><IntersectionPoint>"
+                + "<IsCountryIntersection>true</IsCountryIntersection><IsFIRIntersection>true</IsFIRIntersection><Latitude>56.5</Latitude>"
+                + "<Longitude>15</Longitude><AccumulatedDistance>100</AccumulatedDistance><CountryISO>SE</CountryISO></IntersectionPoint></IntersectionPoints>");
             var spec = new EFlightSpecification(_user, Guid.Empty) { DepartureAirport = Airport("EKCH"), DestinationAirport = Airport("ESSA") };
             var parameters = new BorderIntersectionParameters
             {
@@ -150,9 +153,10 @@ namespace SelnoTix.Tests
                 new SelnoTix.Domain.BorderIntersection.User { PPSName = "ABCAIR", PPSUserName = "ABCPILOT" }, spec, new EFlightLog(spec) { CalculatedATCRoute = "TUDLO UL1" }, parameters, e => error = e));
 
             Assert.Null(error);
-            Assert.Equal(new[] { BorderIntersectionItemType.DepartureAirport, BorderIntersectionItemType.WayPoint, BorderIntersectionItemType.DestinationAirport },
+            Assert.Equal(new[] { BorderIntersectionItemType.DepartureAirport, BorderIntersectionItemType.WayPoint, BorderIntersectionItemType.CountryAndFIRIntersection, BorderIntersectionItemType.DestinationAirport },
                 result.Items.Select(i => i.BorderIntersectionItemType).ToArray());
             Assert.Equal("UL1", result.Items[1].ConnectionToNextItem);
+            Assert.Equal("SE", result.Items[2].CountryISO);
             Assert.Contains(">TUDLO UL1<", System.IO.File.ReadAllText(System.IO.Directory.GetFiles(_ws.Kept("BorderIntersectionService/CalculateBorderIntersection")).Single()));
         }
     }

@@ -66,7 +66,19 @@ namespace SelnoTix.Domain.BorderIntersection.Managers
                     DistanceFromStart = point.AccumulatedDistance,
                     ConnectionToNextItem = point.ConnectionToNext,
                 });
-                return new BorderIntersectionResult { Items = new ObservableCollection<BorderIntersectionItem>(items.OrderBy(i => i.DistanceFromStart)) };
+                var crossings = (response.IntersectionPoints ?? new Foundation.BeldeZa.BorderIntersectionServiceReference.IntersectionPoint[0]).Select(point => new BorderIntersectionItem
+                {
+                    BorderIntersectionItemType = point.IsCountryIntersection && point.IsFIRIntersection ? BorderIntersectionItemType.CountryAndFIRIntersection
+                        : point.IsCountryIntersection ? BorderIntersectionItemType.CountryIntersection
+                        : BorderIntersectionItemType.FIRIntersection,
+                    Position = new ASSphereCoord2D(point.Latitude, point.Longitude),
+                    DistanceFromStart = point.AccumulatedDistance,
+                    CountryISO = point.CountryISO,
+                    CountryName = point.CountryName,
+                    FIRICAOCode = point.FIRICAOCode,
+                    FIRName = point.FIRName,
+                });
+                return new BorderIntersectionResult { Items = new ObservableCollection<BorderIntersectionItem>(items.Concat(crossings).OrderBy(i => i.DistanceFromStart)) };
             }
             catch (Exception ex)
             {
