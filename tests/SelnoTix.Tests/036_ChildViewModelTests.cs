@@ -37,6 +37,20 @@ namespace SelnoTix.Tests
             Assert.True(controller.HasUserOverridenDefaultERASetting);
         }
 
+        // A clone of an uploaded flight may not be dispatched until its flight number or ATC
+        // callsign differs from the ones it was cloned with.
+        [Fact]
+        public void CloneNeedsNewUniqueValues()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty) { FLTNumber = "SX101", ATCCallsign = "SXA101" };
+            Assert.True(spec.UniqueValuesChanged());
+            spec.WasCloneOfUploadedToBrarafen = true;
+            Assert.False(spec.UniqueValuesChanged());
+            spec.ATCCallsign = "SXA102";
+            Assert.True(spec.UniqueValuesChanged());
+        }
+
         [Theory]
         [InlineData(55.6, 12.6, true)]
         [InlineData(91.0, 12.6, false)]
