@@ -239,7 +239,8 @@ namespace SelnoTix.Controller.FlightDataController
         protected void OnGridMoraCalculationEnded() => GridMoraCalculationEnded?.Invoke(this, EventArgs.Empty);
         protected void OnPDPPointCalculationStarted() => PDPPointCalculationStarted?.Invoke(this, EventArgs.Empty);
         protected void OnPDPPointCalculationEnded() => PDPPointCalculationEnded?.Invoke(this, EventArgs.Empty);
-        public void RaiseLaunchAirportInformationAsChildWindow() => LaunchAirportInformationAsChildWindow?.Invoke(this, EventArgs.Empty);
+        public void RaiseLaunchAirportInformationAsChildWindow(IUser user, string icao, DateTime time) =>
+            LaunchAirportInformationAsChildWindow?.Invoke(this, new LaunchAirportInformationAsChildWindowEventArgs { User = user, ICAO = icao, Time = time });
         protected void OnShowPopupChangeFlightLevelRequested() => OnShowPopupChangeFlightLevel?.Invoke(this, EventArgs.Empty);
 
         protected void OnCalculationStarted() => CalculationStarted?.Invoke(this, EventArgs.Empty);
