@@ -59,6 +59,25 @@ namespace SelnoTix.FlightPlanning.ViewModel.RunwayAnalysis
             RaisePropertyChanged(() => Sessions);
         }
 
+        /// <summary>
+        /// After a change of the flight: when its airports are no longer those of the sessions, the
+        /// old sessions are cleaned up and a session is made for each airport the flight has now.
+        /// </summary>
+        public virtual void Update(EFlightSpecification flightSpec)
+        {
+            var airports = new[] { flightSpec.DepartureAirport, flightSpec.DestinationAirport, flightSpec.ALT1, flightSpec.ALT2, flightSpec.DALT }
+                .Where(a => a != null).Select(a => a.Identifier);
+            if (airports.SequenceEqual(Sessions.Select(s => s.Airport.Identifier)))
+            {
+                return;
+            }
+            foreach (var session in Sessions)
+            {
+                session.Cleanup();
+            }
+            InitializeRunwayAnalysisViewModel();
+        }
+
         protected RunwayAnalysisSessionViewModel DepartureSession => Sessions.FirstOrDefault(s => s.SessionType == RunwayAnalysisSessionType.Departure);
 
         /// <summary>The provider knows the aircraft (and the account is licensed).</summary>
