@@ -25,6 +25,7 @@ namespace SelnoTix.Foundation.BeldeZa
         public const string ScheduledFlightPath = "ScheduledFlightService.svc";
         public const string TELREREXPath = "TELREREXService.asmx";
         public const string NotamDataPath = "NotamDataService.svc";
+        public const string RunwaySelectionPath = "RunwaySelectionService.svc";
 
         public static string ServiceUrl(string path)
         {
@@ -97,5 +98,8 @@ namespace SelnoTix.Foundation.BeldeZa
 
         public static INotamDataService GetNotamDataService() =>
             new NotamDataServiceFactory(CreateSpecificationFor(NotamDataPath)).GetNotamDataService();
+
+        public static IRunwaySelectionService GetRunwaySelectionService() =>
+            new RunwaySelectionServiceFactory(CreateSpecificationFor(RunwaySelectionPath)).GetRunwaySelectionService();
     }
 }

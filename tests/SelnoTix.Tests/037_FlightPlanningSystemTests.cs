@@ -98,5 +98,50 @@ namespace SelnoTix.Tests
                 Directory.Delete(logs, true);
             }
         }
+
+        private const string RunwayData = " xmlns=\"http://schemas.datacontract.org/2004/07/SelnoTix.RunwaySelectionService.Contract.Data\"";
+
+        /// <summary>A flight from EKCH (runways 04L and 22R) whose take-off runway the runway selection stand-in answers.</summary>
+        private SelnoTix.Domain.ASFlight.FlightSpecification.EFlightSpecification RunwaySelectionFlight(bool noUseSid)
+        {
+            _ws.Put("answers/RunwaySelectionService/CalculateSelectedRunwayForTakeOff.xml", "<SelectedRunway" + RunwayData + "><Runway>22R</Runway><Preferred>true</Preferred>"
+                + "<Sids><SidInfo><Exit>LANGO</Exit><Identifier>LANGO1C</Identifier><NoUse>" + (noUseSid ? "true" : "false") + "</NoUse></SidInfo></Sids></SelectedRunway>");
+            var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var ekch = new SelnoTix.NavigationDatabase.Entity.EAirport(1, new SelnoTix.NavigationDatabase.Entity.EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
+            foreach (var rwy in new[] { "RW04L", "RW22R" })
+                ekch.AddRunway(new SelnoTix.NavigationDatabase.Entity.ERunway(new SelnoTix.NavigationDatabase.Entity.EPoint(2, 55.6, 12.6, "", "", rwy, "EK", "0", "", rwy), ekch, 2, 10000));
+            return new SelnoTix.Domain.ASFlight.FlightSpecification.EFlightSpecification(pilot, Guid.Empty) { DepartureAirport = ekch };
+        }
+
+        private T OnStandIn<T>(Func<T> call)
+        {
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try { return call(); }
+            finally { PPS2CBSettings.HTTPPath = old; }
+        }
+
+        /// <summary>The runway selection service's take-off runway becomes the flight's departure runway.</summary>
+        [Fact]
+        public void PreferredRunwayFromTheRunwaySelectionService()
+        {
+            var flight = RunwaySelectionFlight(false);
+            var manager = ASConfiguration.EApplication.UserInstance(flight.User).RunwaySelectionManager;
+
+            OnStandIn(() => { manager.GetPreferredRunways(flight, true); return 0; });
+
+            Assert.Equal("RW22R", flight.DepartureRunway.Identifier);
+            Assert.Contains("EKCH", File.ReadAllText(Directory.GetFiles(_ws.Kept("RunwaySelectionService/CalculateSelectedRunwayForTakeOff")).Last()));
+        }
+
+        /// <summary>The SID/STAR availability rules apply (with RWY2RWY) only when the selection marks a procedure as not to be used.</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void NoUseSidStarsFollowTheSelectionsNoUseFlags(bool noUse)
+        {
+            var flight = RunwaySelectionFlight(noUse);
+            Assert.Equal(noUse, OnStandIn(() => ASConfiguration.EApplication.UserInstance(flight.User).RunwaySelectionManager.GetNoUseSidStars(flight)));
+        }
     }
 }
