@@ -1,17 +1,22 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using ASConfiguration;
 using SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels;
+using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
+using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.Legacy;
 using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>040 ICAO FPL lite: the form's flight log as short ATC text, and its NM validation through the service stand-in.</summary>
+    /// <summary>040 ICAO FPL lite: the form's flight log as short ATC text, its NM validation and its filing through the service stand-in.</summary>
     [Collection("WebServices")]
-    public class ICAOFlightPlanningLiteTests : IClassFixture<WebServicesFixture>
+    public class ICAOFlightPlanningLiteTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
     {
         private readonly WebServicesFixture _ws;
 
@@ -81,6 +86,35 @@ namespace SelnoTix.Tests
 
                 _ws.Put("answers/NMService/FPLValidation.xml", "<IsValid>true</IsValid><IfpsErrors /><InputValidationErrors />");
                 Assert.True(MNMDTOFlightValidationManager.Instance.ValidateFlight(Flight()).IsNMValid);
+            }
+            finally { PPS2CBSettings.HTTPPath = old; }
+        }
+
+        // The dispatch panel files the form's FPL with TELREREX, as the user the form names on the
+        // flight, to the addresses marked to be filed to (its command only adds a WPF wait cursor).
+        [Fact]
+        public void DispatchFilesTheFormsFPLWithTELREREX()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try
+            {
+                var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+                var log = Flight();
+                log.FlightSpecification.UserName = "ABCPILOT";
+                log.FlightSpecification.AccountICAO = user.CurrentAccount.ICAO_ID;
+                var dispatch = new DispatchViewModel(log);
+                dispatch.AFTNAddresses.Add(new EAFTNAddress("EKCHZQZX") { ShouldFileTo = true });
+                dispatch.AFTNAddresses.Add(new EAFTNAddress("ESSAZQZX") { ShouldFileTo = false });
+
+                typeof(DispatchViewModel).GetMethod("UploadFlightToTELREREX", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dispatch, null);
+
+                using (var telrerex = WebServiceFactoryFacade.GetTELREREXService())
+                {
+                    Assert.Equal(DTOFlightLogConverter.GenerateShortATC(log).Replace("\r", ""), telrerex.GetMsgsForFlight(user, 0).Single().Text.Replace("\r", ""));
+                    Assert.Equal("EKCHZQZX", telrerex.GetAllOutgoingFPLAddressesForFlight(user, 0));
+                }
             }
             finally { PPS2CBSettings.HTTPPath = old; }
         }

@@ -63,6 +63,9 @@ namespace SelnoTix.Controller.FlightDataController.TelrerexUpload
         /// <summary>Files the flight plan of a flight from the ICAO flight plan form.</summary>
         public TELREREXUploadFlightResult UploadToTelrerex(EDTOFlightLog flightLog, AFTNAddressesCollection aftnAddresses)
         {
+            // The form names its user and account on the flight (UserName, AccountICAO).
+            CurrentUser = CurrentUser ?? ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().FirstOrDefault(u =>
+                u.UserName.UserName == flightLog.FlightSpecification?.UserName && u.CurrentAccount?.ICAO_ID == flightLog.FlightSpecification.AccountICAO);
             return m_Uploader.Upload(Domain.ASFlight.Mediator.DTOFlightLogConverter.GenerateShortATC(flightLog), aftnAddresses, 0);
         }
 
