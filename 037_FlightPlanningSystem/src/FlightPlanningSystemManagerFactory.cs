@@ -22,7 +22,7 @@ namespace FlightPlanningSystem
     /// Supplies the manager instances for this application; every method casts its owner to the
     /// user-specific repository.
     /// </summary>
-    public class FlightPlanningSystemManagerFactory : MManagerFactory
+    public class FlightPlanningSystemManagerFactory : MManagerFactory, IManagerFactory
     {
         /// <summary>
         /// The aircraft resolver is registered on construction, so it is in the container once the
