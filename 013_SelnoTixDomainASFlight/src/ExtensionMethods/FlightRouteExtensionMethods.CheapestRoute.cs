@@ -39,7 +39,7 @@ namespace SelnoTix.Domain.ASFlight.ExtensionMethods
                 if (routeFromType != TypeOfUseRouteFromSettings.NoDynamicOnlyFiled)
                 {
                     // No route generator is installed: the leg gets the filed routes only.
-                    result.DynamicRouteGenerationResult = new DynamicRouteGenerationResult { ErrorCode = (int)routeFromType, ErrorText = "No dynamic route generation is available; only filed routes are used" };
+                    result.DynamicRouteGenerationResult = new DynamicRouteGenerationResult { ErrorText = "No dynamic route generation is available; only filed routes are used" };
                 }
                 var validRoutes = new List<EFlightRoute>();
                 foreach (EFlightRoute route in FiledRoutes(routeTypeFor, flightSpec, routeTo, departureAirport, destinationAirport, routeManager, sidStarCalculationSpecification, noUseSids, noUseStars, viaPoints, notViaPoints))
