@@ -44,7 +44,7 @@ namespace SelnoTix.Tests
             var spec = new SelnoTix.Domain.ASFlight.Mediator.MFlightFLTLoader(m_User).ToFlightSpec(FLTLoaderTests.Flt("ESSA", "ATC;LANGO DCT ALS", "SID;LANGO1A", "DEPRWY;RW22R", "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S"), "BraraFen", ref errorResult);
             Assert.False(errorResult.ErrorOccurred, errorResult.ErrorString);
             string dir = Directory.CreateDirectory(SelnoTix.Legacy.PPS2CBSettings.get_CompanyDataDir(m_User.CurrentAccount)).FullName;
-            File.WriteAllLines(Path.Combine(dir, "PPSRoute.pps"), new[] { ("EKCHESSA1", "LANGO DCT 5800N01200E DCT ALS"), ("EKCHESSA2", "LANGO DCT ALS"), ("EKCHESSA3", "NOSUCHPT DCT ALS"), ("EKCHESSAB", "LANGO DCT ALS") }
+            File.WriteAllLines(Path.Combine(dir, "PPSRoute.pps"), new[] { ("EKCHESSA3", "NOSUCHPT DCT ALS"), ("EKCHESSA1", "LANGO DCT 5800N01200E DCT ALS"), ("EKCHESSA2", "LANGO DCT ALS"), ("EKCHESSAB", "LANGO DCT ALS") }
                 .Select((r, i) => new clsStoredRoute { Adep = "EKCH", Dest = "ESSA", Name = r.Item1, RouteType = i == 3 ? "B" : "A", FL = "330", Route = r.Item2 }.ToPPSStoredRoute()));
 
             CheapestRouteResult Choose(Dictionary<string, List<string>> noUseSids) => FlightRouteExtensionMethods.GetCheapestRoute(SpecificRouteType.DestinationAirport,
@@ -59,6 +59,10 @@ namespace SelnoTix.Tests
             var nonValid = Assert.Single(result.NonValidRouteValidationResults);
             Assert.Equal(("EKCHESSA3", false), (nonValid.Route.RouteName, nonValid.NAVValidationResult.IsValid));
             Assert.Null(result.DynamicRouteGenerationResult);
+
+            // A standard alternate takes the first company route that passes validation, not the cheapest.
+            Assert.Equal("EKCHESSA1", FlightRouteExtensionMethods.GetFirstStandardAlternateRoute(SpecificRouteType.AlternateAirport, false, spec, "A", spec.DepartureAirport, spec.DestinationAirport,
+                EApplication.UserInstance(m_User).RouteManager as MRouteManager, null, null, spec.GetSidStarCalculationSpecification(string.Empty, string.Empty), null, null, null, null).RouteName);
         }
     }
 }
