@@ -8,7 +8,9 @@
 // from the burn per hour. Speed and burn come from aircraft.txt beside the program (one
 // "aircraft;true airspeed kt;burn per hour;LB or KG" line per aircraft, standing in for the
 // engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed. The
-// main log carries a flight level optimization around the planned level (see CalculateFlight).
+// main log carries a flight level optimization around the planned level (see CalculateFlight);
+// RECALC.TXT and ROUTE.TXT beside it hold the same figures in the layout of 005's RecalcRoute
+// (see WriteRecalcAndRoute).
 // Points of a compared route are coordinates (5530N01245E) or idents from Input\sesion_apt.csv and
 // <NAV data folder>\navpoints.txt ("ident;latitude;longitude").
 using System;
@@ -128,7 +130,7 @@ namespace PPSStandIn
 
         private sealed class Point
         {
-            public string Ident, Type, Fir, Procedure;
+            public string Ident, Type, Fir, Procedure, Airway;
             public double Lat, Lon;
             public int FlightLevel;
         }
@@ -138,6 +140,7 @@ namespace PPSStandIn
             public readonly StringBuilder Log = new StringBuilder("IDENT;PHASE;LAT;LON;FL;LEGDIST;ACCDIST;LEGTIME;ACCTIME;LEGFUEL;ACCFUEL;REMFUEL;TRACK;GS;WIND;PROC\r\n");
             public double Distance, Time, Fuel;
             public readonly List<string> FirEntries = new List<string>();
+            public readonly List<(Point P, double Dist, double Time, double Fuel, double Remaining)> Steps = new List<(Point, double, double, double, double)>();
         }
 
         /// <summary>One log line per point: takeoff at the first, landing at the last, climb and descent next to them, cruise between.</summary>
@@ -151,6 +154,7 @@ namespace PPSStandIn
                 double d = i == 0 ? 0 : Distance(points[i - 1].Lat, points[i - 1].Lon, p.Lat, p.Lon);
                 double t = d / tas * 60, f = burn * t / 60;
                 leg.Distance += d; leg.Time += t; leg.Fuel += f;
+                leg.Steps.Add((p, d, t, f, fuelOnBoard - leg.Fuel));
                 int phase = i == 0 ? 0 : i == points.Count - 1 ? 8 : points.Count >= 4 && i == 1 ? 2 : points.Count >= 4 && i == points.Count - 2 ? 6 : 4;
                 leg.Log.Append(string.Join(";", p.Ident, phase, F(p.Lat, "0.######"), F(p.Lon, "0.######"), p.FlightLevel, F(d), F(leg.Distance), F(t), F(leg.Time),
                     F(f), F(leg.Fuel), F(fuelOnBoard - leg.Fuel), 0, F(tas, "0"), 0, p.Procedure)).Append("\r\n");
@@ -178,7 +182,7 @@ namespace PPSStandIn
                     throw new EngineException("Route point '" + line + "' of " + block + " has no position");
                 points.Add(new Point
                 {
-                    Ident = f[2], Type = f[1], Lat = lat, Lon = lon, Fir = f[7],
+                    Ident = f[2], Type = f[1], Lat = lat, Lon = lon, Fir = f[7], Airway = f[6],
                     FlightLevel = int.TryParse(f[5], out int fl) ? fl : defaultLevel,
                     Procedure = f[1] == "SID" || f[1] == "STAR" ? f[1] : ""
                 });
@@ -252,12 +256,13 @@ namespace PPSStandIn
                 }
                 log.Append("@@END\r\n");
             }
+            var alternates = new Dictionary<string, Leg>();
             foreach (var alt in new[] { ("ALT1", "ROUTEPATHALT1", "FLA1"), ("ALT2", "ROUTEPATHALT2", "FLA2"), ("DALT", "ROUTEPATHDALT", "FLATO") })
             {
                 List<Point> path = RoutePath(lines, alt.Item2, (int)Number(flt, alt.Item3, level));
                 if (path.Count < 2)
                     continue;
-                Leg leg = Fly(path, tas, burn, fuel - taxiFuel - trip.Fuel);
+                Leg leg = alternates[alt.Item1] = Fly(path, tas, burn, fuel - taxiFuel - trip.Fuel);
                 Code("DIST" + alt.Item1, F(leg.Distance));
                 Code("TIME" + alt.Item1, F(leg.Time));
                 Code("FUEL" + alt.Item1, F(leg.Fuel));
@@ -266,6 +271,60 @@ namespace PPSStandIn
 
             File.WriteAllText(Path.Combine(output, Need(action, "MAINLOG", "action.win")), log.ToString());
             File.WriteAllText(Path.Combine(output, Need(action, "FLTLOGDEST", "action.win")), trip.Log.ToString());
+            WriteRecalcAndRoute(output, lines, flt, action, trip, alternates, fuel - taxiFuel, tas, burn, level);
+        }
+
+        /// <summary>
+        /// RECALC.TXT in the VER003 layout that 005's RecalcRoute reads (a header record; DEP,
+        /// DEST, ALT1, ALT2 lines of distance, level, ident, position, variation, elevation, runway
+        /// length; ten quoted ATC field/data line pairs, here the FLT's ATC lines) and ROUTE.TXT
+        /// (VER003, one line of 29 fields per point of the trip). Text is quoted, numbers bare;
+        /// what the engine does not work out (wind, ISA, course, holding, elevation) is 0.
+        /// </summary>
+        private static void WriteRecalcAndRoute(string output, List<string> lines, Dictionary<string, string> flt, Dictionary<string, string> action,
+            Leg trip, Dictionary<string, Leg> alternates, double fuelOnBoard, double tas, double burn, int level)
+        {
+            string T(string key, Dictionary<string, string> from = null) => "\"" + ((from ?? flt).TryGetValue(key, out string v) ? v : "") + "\"";
+            string N(double v) => Math.Round(v).ToString(Ic);
+            alternates.TryGetValue("ALT1", out Leg alt1);
+            var route = trip.Steps;
+            var climb = route.Count >= 4 ? route[1] : default;
+            var descent = route.Count >= 4 ? route[route.Count - 1] : default;
+            var cruise = route.Skip(1).Take(route.Count - 2).Select(s => s.P.FlightLevel).DefaultIfEmpty(level).ToList();
+            double load = Number(flt, "CARGO") + Number(flt, "TOTALPAXWEIGHT"), zfm = Number(flt, "ZEROFUELMASS");
+            double altDist = alt1?.Distance ?? 0, altTime = alt1?.Time ?? 0;
+            var header = new[] { "\"VER003\"", T("FLT"), action.ContainsKey("ACCOUNTNAME") ? T("ACCOUNTNAME", action) : T("ICAOID", action), T("ACFT"), T("ATC"),
+                level.ToString(Ic), N(fuelOnBoard + Number(flt, "TAXIFUEL")), N(Number(flt, "PAX")), "\"" + (flt.TryGetValue("DOF", out string dof) ? dof : "") + (flt.TryGetValue("STD", out string std) ? std : "") + "\"",
+                N(trip.Distance), T("RUTENAME"), T("ROUTESOURCE"), T(flt.ContainsKey("FBOAIRCRAFTTAILNUMBER") ? "FBOAIRCRAFTTAILNUMBER" : "ACFT"), "\"\"", N(load), N(zfm > 0 ? zfm - load : 0),
+                N(climb.Fuel), N(climb.Time), N(descent.Fuel), N(descent.Time), cruise.Min().ToString(Ic), cruise.Max().ToString(Ic),
+                N(trip.Distance + altDist), N(altDist), N(trip.Time), N(altTime), "0", N(fuelOnBoard / burn * 60 - trip.Time - altTime),
+                F(trip.Fuel), "0", F(alt1?.Fuel ?? 0), N(Number(flt, "CARGO")), N(zfm > 0 ? zfm + fuelOnBoard : 0), N(zfm > 0 ? zfm + fuelOnBoard - trip.Fuel : 0),
+                T("FUELPOLICYCODE"), N(Number(flt, "CRUISEPROFILE")), "0" };
+            string Airport(string ident, Leg leg, double distance, int fl, bool end = true)
+            {
+                Point p = leg == null ? null : end ? leg.Steps[leg.Steps.Count - 1].P : leg.Steps[0].P;
+                return string.Join(",", p == null ? "0" : N(distance), p == null ? 0 : fl, "\"" + (p == null ? "" : ident) + "\"", F(p?.Lat ?? 0, "0.######"), F(p?.Lon ?? 0, "0.######"), 0, 0, 0);
+            }
+            alternates.TryGetValue("ALT2", out Leg alt2);
+            var recalc = new List<string> { string.Join(",", header), Airport(flt["DEP"], trip, 0, 0, false), Airport(flt["DEST"], trip, trip.Distance, level),
+                Airport(flt.TryGetValue("ALT", out string a1) ? a1 : "", alt1, trip.Distance + altDist, (int)Number(flt, "FLA1", level)),
+                Airport(flt.TryGetValue("ALT2", out string a2) ? a2 : "", alt2, trip.Distance + (alt2?.Distance ?? 0), (int)Number(flt, "FLA2", level)) };
+            var atc = lines.Where(l => l.StartsWith("ATC") && l.IndexOf(';') > 0).Take(10).ToList();
+            for (int i = 0; i < 10; i++)
+                recalc.AddRange(i < atc.Count ? new[] { "\"" + atc[i].Substring(0, atc[i].IndexOf(';')) + "\"", "\"" + atc[i].Substring(atc[i].IndexOf(';') + 1).Trim() + "\"" } : new[] { "\"\"", "\"\"" });
+            File.WriteAllLines(Path.Combine(output, "RECALC.TXT"), recalc);
+
+            var points = new List<string> { "VER003" };
+            double accDist = 0, accTime = 0, accFuel = 0;
+            for (int i = 0; i < route.Count; i++)
+            {
+                var s = route[i];
+                accDist += s.Dist; accTime += s.Time; accFuel += s.Fuel;
+                points.Add(string.Join(",", i + 1, "\"" + s.P.Ident + "\"", s.P.FlightLevel, 0, 0, 0, N(s.Time), F(s.Fuel), 0, N(s.Dist), 0, "\"" + s.P.Airway + "\"",
+                    F(s.P.Lat, "0.######"), F(s.P.Lon, "0.######"), 0, N(accDist), N(accTime), 0, F(tas, "0"), F(tas, "0"), N(burn), F(trip.Fuel - accFuel), 0, 0,
+                    N(s.Remaining), N(trip.Distance - accDist), N(trip.Time - accTime), 0, 0));
+            }
+            File.WriteAllLines(Path.Combine(output, "ROUTE.TXT"), points);
         }
 
         /// <summary>Position of a route-compare token: a coordinate, or an ident of the session airports or the NAV data points.</summary>

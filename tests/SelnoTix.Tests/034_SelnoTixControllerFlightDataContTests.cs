@@ -373,6 +373,7 @@ namespace SelnoTix.Tests
         public void BatchRecalculatesEachStoredFlightForUpload()
         {
             m_Ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>FLTAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>202405010930</STD>");
+            m_Ws.Put("answers/PPS2CB/PPS8CommitFlight.xml", "<TypeOfUpload>Commit</TypeOfUpload><Result>Success</Result><CBFlightLogIdInt>4712</CBFlightLogIdInt>");
             var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "FLTPILOT");
             new SelnoTix.Domain.Configurations.ECorporateSettings(EApplication.GenericInstance.ApplicationSettings).SaveFeaturesSettings(user.CurrentAccount,
                 new SelnoTix.Domain.Configurations.Entity.Settings.EFeaturesSettings { PPSConsoleTimeoutSeconds = 30 });
@@ -392,8 +393,15 @@ namespace SelnoTix.Tests
                 controller.CalculateAndUploadFlights();
             }
             Assert.Equal("FailRecalculationJob: Flight: ??? - Unknown error occurred receiving flight (FLTstring is null)!", statuses[0]);
-            // The stored flight is converted, recalculated by the engine and handed to the crew briefing upload.
-            Assert.Equal(2, statuses.Count);
+            // The stored flight is converted, recalculated by the engine and uploaded to crew briefing
+            // with the engine's recalc and route figures.
+            Assert.Equal("CompleteRecalculationJob: Flight: ABC123 EKCH-ESSA 202405010930 -  Recalculated and uploaded to BraraFen", statuses[1]);
+            var kept = System.Xml.Linq.XDocument.Parse(File.ReadAllText(Directory.GetFiles(m_Ws.Kept("PPS2CB/UploadRecalcRoute")).Single()));
+            var recalc = System.Xml.Linq.XDocument.Parse(kept.Descendants().Single(e => e.Name.LocalName == "RecalcRouteXML").Value).Root;
+            var points = recalc.Element("RoutePoints").Elements().ToList();
+            Assert.Equal(new[] { "EKCH", "LANGO", "ALS", "ESSA" }, points.Select(p => (string)p.Element("Ident")));
+            Assert.Equal((string)recalc.Element("RouteDistNM"), (string)points.Last().Element("ACCDIST"));
+            Assert.Equal("LANGO DCT ALS", (string)recalc.Element("Route"));
             Assert.Equal(new[] { "ABC123 EKCH-ESSA 202405010930: Recalculating flight", "ABC123 EKCH-ESSA 202405010930: Uploading to Crew Briefing" },
                 progress.Where(m => m.StartsWith("ABC123")));
         }

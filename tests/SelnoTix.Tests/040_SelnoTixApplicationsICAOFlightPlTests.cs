@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ASConfiguration;
 using SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels;
+using SelnoTix.Controller.FlightDataController.TelrerexUpload;
 using SelnoTix.Domain.ASFlight.Entity.FlightAFTNAddresses;
 using SelnoTix.Domain.ASFlight.Mediator;
 using SelnoTix.Domain.ASFlight.Mediator.Validation;
@@ -90,8 +90,9 @@ namespace SelnoTix.Tests
             finally { PPS2CBSettings.HTTPPath = old; }
         }
 
-        // The dispatch panel files the form's FPL with TELREREX, as the user the form names on the
-        // flight, to the addresses marked to be filed to (its command only adds a WPF wait cursor).
+        // The dispatch panel's upload (DispatchViewModel.UploadFlightToTELREREX, whose class holds
+        // WPF fields Mono cannot always load) files the form's FPL with TELREREX, as the user the
+        // form names on the flight, to the addresses marked to be filed to.
         [Fact]
         public void DispatchFilesTheFormsFPLWithTELREREX()
         {
@@ -104,11 +105,11 @@ namespace SelnoTix.Tests
                 var log = Flight();
                 log.FlightSpecification.UserName = "ABCPILOT";
                 log.FlightSpecification.AccountICAO = user.CurrentAccount.ICAO_ID;
-                var dispatch = new DispatchViewModel(log);
-                dispatch.AFTNAddresses.Add(new EAFTNAddress("EKCHZQZX") { ShouldFileTo = true });
-                dispatch.AFTNAddresses.Add(new EAFTNAddress("ESSAZQZX") { ShouldFileTo = false });
+                var addresses = new AFTNAddressesCollection { new EAFTNAddress("EKCHZQZX") { ShouldFileTo = true }, new EAFTNAddress("ESSAZQZX") { ShouldFileTo = false } };
 
-                typeof(DispatchViewModel).GetMethod("UploadFlightToTELREREX", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dispatch, null);
+                var result = new CTelrerexUploadController(new TELREREXUploader()).UploadToTelrerex(log, addresses);
+
+                Assert.Equal(CBUploadResult.Success, result.Result);
 
                 using (var telrerex = WebServiceFactoryFacade.GetTELREREXService())
                 {
