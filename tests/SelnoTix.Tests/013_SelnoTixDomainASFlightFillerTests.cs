@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ASConfiguration;
@@ -7,9 +8,13 @@ using SelnoTix.Domain.ASFlight.Entity.FlightSpecification.DataFilling;
 using SelnoTix.Domain.ASFlight.FlightLog;
 using SelnoTix.Domain.ASFlight.FlightSpecification;
 using SelnoTix.Domain.ASInterfaces.DependencyInjection;
+using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Domain.ManagerFactory;
 using SelnoTix.Legacy;
+using SelnoTix.NavigationDatabase.Interfaces;
+using SelnoTix.Utility.ASGeometry.Coordinates;
+using SelnoTix.Utility.ASGeometry.Primitives;
 using Unity;
 using Xunit;
 
@@ -18,19 +23,22 @@ namespace SelnoTix.Tests
     /// <summary>
     /// The flight data completion engine and its fillers over a new account's files.
     /// </summary>
-    public class FlightDataFillerTests : IDisposable
+    public class FlightDataFillerTests : IClassFixture<SqlServerFixture>, IDisposable
     {
+        private readonly SqlServerFixture m_Sql;
         private readonly string m_Root = Path.Combine(Path.GetTempPath(), "FlightFillers_" + Guid.NewGuid().ToString("N"));
         private readonly GlobalState m_State = new GlobalState();
         private readonly ASInterfaces.UserInterfaces.IUser m_User;
         private readonly string m_AccountDir;
 
-        public FlightDataFillerTests()
+        public FlightDataFillerTests(SqlServerFixture sql)
         {
+            m_Sql = sql;
+            string account = "FIL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
             var configuration = Directory.CreateDirectory(Path.Combine(m_Root, "ProgramData", "Configuration")).FullName;
-            m_AccountDir = Directory.CreateDirectory(Path.Combine(m_Root, "Shared", "FILLACC")).FullName;
+            m_AccountDir = Directory.CreateDirectory(Path.Combine(m_Root, "Shared", account)).FullName;
             File.WriteAllText(Path.Combine(configuration, "Users.xml"),
-                $"<Users><Account Id='2' ICAO='FIL' Name='FILLACC' Path='{m_AccountDir}'><User Id='8' Name='FILLPILOT' Password='#c2VjcmV0'/></Account></Users>");
+                $"<Users><Account Id='2' ICAO='FIL' Name='{account}' Path='{m_AccountDir}'><User Id='8' Name='FILLPILOT' Password='#c2VjcmV0'/></Account></Users>");
             foreach (var (key, value) in new[] { ("ProgramFilesPath", Path.Combine(m_Root, "ProgramFiles")), ("ProgramDataPath", Path.Combine(m_Root, "ProgramData")),
                          ("SharedDataPath", Path.Combine(m_Root, "Shared")), ("AppVersionPath", "SelnoTixTests\\" + Path.GetFileName(m_Root)) })
                 MSettingsManager.Instance().SaveSetting("PPS", "PPS8", key, value);
@@ -142,6 +150,39 @@ namespace SelnoTix.Tests
             Assert.True(spec.IsERAFlight);
             Assert.True(spec.IncludeEETInATCRemarks);
             Assert.False(spec.IncludeSIDSTARInATCRoute);
+        }
+
+        // The ERA search of the flight: here every airport but ESGG lies within its area.
+        private class EraArea : IEERAHandler, IEFlightDataFillerHandler
+        {
+            public IEnumerable<IAirport> GetUserERAAirports(List<IAirport> airportList) => airportList.Where(a => a.Identifier != "ESGG");
+            public IEnumerable<IAirport> GetUserERAAirports_NoRunwayLengthFilter(List<IAirport> airportList) => GetUserERAAirports(airportList);
+            public IEnumerable<IAirport> GetERAAirports(string searchString) => Enumerable.Empty<IAirport>();
+            public IEnumerable<IAirport> GetERAAirports_NoRunwayLengthFilter(string searchString) => Enumerable.Empty<IAirport>();
+            public ICoordinate GetDecisionPosition() => null;
+            public ASPoint GetDecisionPoint() => null;
+        }
+
+        // An ERA flight gets the first of the account's en-route alternates for it that the ERA
+        // search accepts; a flight without ERA keeps none.
+        [Theory]
+        [InlineData(true, "ENGM")]
+        [InlineData(false, null)]
+        public void EnrouteAlternateFromTheAccountsListWithinTheEraArea(bool eraFlight, string eraAirport)
+        {
+            string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
+            m_Sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
+            m_Sql.Execute(catalog, "INSERT INTO Point (Id, Latitude, Longitude, Identifier, ICAO, MagneticVariation, Name) VALUES " +
+                "(1, 57.663, 12.280, 'ESGG', 'ES', '3', 'LANDVETTER'), (2, 60.194, 11.100, 'ENGM', 'EN', '2', 'GARDERMOEN');" +
+                "INSERT INTO Airport (Id, Point, IATA, IFR, LongestRunwayLength) VALUES (1, 1, 'GOT', 1, 108), (2, 2, 'OSL', 1, 118);");
+            File.WriteAllLines(Path.Combine(m_AccountDir, "eraalt.csv"), new[] { "Reg;Type;Dep;Dest;Airports;6;7;8;9;10;11", "OYABC;;;;ESGG ENGM;;;;;;" });
+            var spec = Flight();
+            spec.IsERAFlight = eraFlight;
+
+            using (ASRouteTests.UseAsConfiguredNAV2(m_Sql.ConnectionString(catalog)))
+                new FlightDataCompletionEngine(m_User).GetAndFillData(FillerDataTypes.EnrouteAlternate, spec, null, new EraArea());
+
+            Assert.Equal(eraAirport, spec.ERAAirport?.Identifier);
         }
     }
 }
