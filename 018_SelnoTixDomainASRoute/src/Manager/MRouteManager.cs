@@ -92,7 +92,7 @@ namespace SelnoTix.Domain.ASRoute
                     continue;
                 if (departureTime < stored.ValidFrom || departureTime > stored.ValidTo)
                     continue;
-                if (IsNotUsable(noUseSids, departureAirport, stored.SIDIdent) || IsNotUsable(noUseStars, destinationAirport, stored.STARIdent))
+                if (IsNotUsable(noUseSids, stored.SIDIdent) || IsNotUsable(noUseStars, stored.STARIdent))
                 {
                     log?.DebugFormat("Company route {0} skipped: SID '{1}' or STAR '{2}' not to be used", stored.Name, stored.SIDIdent, stored.STARIdent);
                     continue;
@@ -121,14 +121,12 @@ namespace SelnoTix.Domain.ASRoute
             (string.Equals(ident.Trim(), airport.ICAO, StringComparison.OrdinalIgnoreCase) ||
              string.Equals(ident.Trim(), airport.Identifier, StringComparison.OrdinalIgnoreCase));
 
-        private static bool IsNotUsable(Dictionary<string, List<string>> notToUse, IAirport airport, string procedure)
+        private static bool IsNotUsable(Dictionary<string, List<string>> notToUse, string procedure)
         {
             if (notToUse == null || string.IsNullOrWhiteSpace(procedure))
                 return false;
-            List<string> list;
-            if (!notToUse.TryGetValue(airport.ICAO ?? string.Empty, out list) && !notToUse.TryGetValue(airport.Identifier ?? string.Empty, out list))
-                return false;
-            return list != null && list.Any(p => string.Equals(p, procedure.Trim(), StringComparison.OrdinalIgnoreCase));
+            // The airport's lists are keyed by runway; a procedure named for any of its runways is not to be used.
+            return notToUse.Values.Any(list => list != null && list.Any(p => string.Equals(p, procedure.Trim(), StringComparison.OrdinalIgnoreCase)));
         }
 
         private static int ParseLevel(string level, int none)
