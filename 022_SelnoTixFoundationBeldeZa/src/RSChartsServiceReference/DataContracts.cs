@@ -3,6 +3,8 @@ namespace SelnoTix.Foundation.BeldeZa.RSChartsServiceReference
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class OutputItem {
+        public eChartType ChartType { get; set; }
+        public byte[] PDF { get; set; }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

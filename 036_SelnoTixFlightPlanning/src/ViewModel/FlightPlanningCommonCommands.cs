@@ -1,13 +1,13 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Xml.Linq;
-using System.Xml.Serialization;
 using GalaSoft.MvvmLight.Command;
 using SelnoTix.Controller.FlightDataController;
 using SelnoTix.Domain.ASFlight.MainLogDataHelper;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Foundation.BeldeZa.RSChartsServiceReference;
 using SelnoTix.Foundation.BeldeZa.WebServiceFactory;
+using SelnoTix.Legacy;
 
 namespace SelnoTix.FlightPlanning.ViewModel
 {
@@ -26,7 +26,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             m_FlightDataController = flightDataController;
             RecalculateFlightCommand = new RelayCommand(() => m_FlightDataController.PerformCalculation(), () => m_FlightDataController != null);
             OpenRouteAnalysisCommand = new RelayCommand(OpenRouteAnalysis, () => m_FlightDataController?.FlightSpec?.FlightRoute != null);
-            ViewDefaultRSChartPackageCommand = ChartCommand(eChartType.WindChart_DefaultFL, eChartType.CrossSection, eChartType.SwxChart);
+            ViewDefaultRSChartPackageCommand = ChartCommand(DefaultRsChartsViewModel.DefaultChartSet);
             ViewDefaultWindTemperatureChartCommand = ChartCommand(eChartType.WindChart_DefaultFL);
             ViewSignificantWXChartCommand = ChartCommand(eChartType.SwxChart);
             ViewCrossSectionChartCommand = ChartCommand(eChartType.CrossSection);
@@ -59,28 +59,37 @@ namespace SelnoTix.FlightPlanning.ViewModel
             Process.Start(file);
         }
 
-        /// <summary>The charts of the calculated route, asked from the RS chart service, each saved and opened.</summary>
+        /// <summary>The charts of the calculated route, asked from the RS chart service, each saved as PDF and opened.</summary>
         private void ViewCharts(eChartType[] charts)
         {
             var spec = m_FlightDataController.FlightSpec;
-            var routeXml = new XElement("Route",
-                new XAttribute("ADEP", spec.DepartureAirport?.Identifier ?? string.Empty),
-                new XAttribute("ADES", spec.DestinationAirport?.Identifier ?? string.Empty),
-                new XAttribute("FL", spec.Flightlevel),
-                m_FlightDataController.FlightLog.CalculatedATCRoute ?? spec.FlightRoute?.ATCRoute).ToString();
+            foreach (var item in GetCharts(m_FlightDataController, charts) ?? new List<OutputItem>())
+            {
+                var file = Path.Combine(Path.GetTempPath(), string.Format("{0}_{1}.pdf", spec.CreateDefaultFilename(), item.ChartType));
+                File.WriteAllBytes(file, item.PDF);
+                Process.Start(file);
+            }
+        }
+
+        /// <summary>
+        /// The charts of the flight's calculated route from the RS chart service: the route goes as
+        /// the recalc route XML of the calculation's recalc and route files, as the crew briefing
+        /// upload sends it. Null while the flight has no calculated route.
+        /// </summary>
+        internal static List<OutputItem> GetCharts(CFlightDataController flightDataController, eChartType[] charts)
+        {
+            var content = flightDataController?.FlightLog?.MainLogContent;
+            if (string.IsNullOrEmpty(content?.RecalcFileContent) || string.IsNullOrEmpty(content.RouteFileContent))
+            {
+                return null;
+            }
+            var route = new RecalcRoute();
+            route.LoadRecalcData(content.RecalcFileContent);
+            route.LoadRouteData(content.RouteFileContent);
             var factory = new RSChartsServiceFactory(WebServiceFactoryFacade.CreateSpecification(WebServiceFactoryFacade.ServiceUrl(RSChartsPath)));
             using (var service = factory.GetRSChartsService())
             {
-                var items = service.GetSelectedChartItemList(spec.User, charts, routeXml);
-                for (int i = 0; i < items.Count; i++)
-                {
-                    var file = Path.Combine(Path.GetTempPath(), string.Format("{0}_Chart{1}.xml", spec.CreateDefaultFilename(), i + 1));
-                    using (var stream = File.Create(file))
-                    {
-                        new XmlSerializer(typeof(OutputItem)).Serialize(stream, items[i]);
-                    }
-                    Process.Start(file);
-                }
+                return service.GetSelectedChartItemList(flightDataController.FlightSpec.User, charts, Serialization.SerializeObjectToXML(route, typeof(RecalcRoute)));
             }
         }
     }
