@@ -36,7 +36,7 @@ namespace SelnoTix.Tests
         {
             var getters = typeof(WebServiceFactoryFacade).GetMethods(BindingFlags.Public | BindingFlags.Static)
                 .Where(m => m.Name.StartsWith("Get") && m.Name.EndsWith("Service") && m.GetParameters().Length == 0).ToList();
-            Assert.Equal(12, getters.Count);
+            Assert.Equal(13, getters.Count);
             var endpoints = WithHttpPath("http://127.0.0.1:8088/", () => getters.Select(m =>
             {
                 object wrapper = m.Invoke(null, null);
