@@ -120,4 +120,66 @@ namespace SelnoTix.Tests
             Assert.All(batches.SelectMany(b => b.Item1), text => Assert.Contains("24010KT", text ?? "(null)"));
         }
     }
+
+    /// <summary>036 charts preview: the default RS charts of the flight's calculated route (stubs/WebServices).</summary>
+    [Collection("WebServices")]
+    public class DefaultRsChartsTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        // The preview item holds WPF elements, which Mono cannot load: the PDF its refresh shows is taken here.
+        private sealed class Charts : DefaultRsChartsViewModel
+        {
+            public Charts(CFlightDataController controller) : base(controller) { }
+            public byte[] Pdf() => CreatePdf(FlightDataController.FlightSpec);
+        }
+
+        public DefaultRsChartsTests(DomainInstallationFixture installation, WebServicesFixture ws)
+        {
+            _ws = ws;
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+        }
+
+        // The default set is asked for the recalc route of the calculation; the charts the service
+        // sends are joined page by page into the one PDF the preview shows.
+        [Fact]
+        public void PreviewJoinsTheDefaultChartsOfTheCalculatedRoute()
+        {
+            string Pdf(int pages)
+            {
+                var doc = new PdfSharp.Pdf.PdfDocument();
+                for (int i = 0; i < pages; i++) doc.AddPage();
+                var stream = new System.IO.MemoryStream();
+                doc.Save(stream, false);
+                return Convert.ToBase64String(stream.ToArray());
+            }
+            _ws.Put("answers/RSCharts/GetSelectedChartItemList_PPS.xml", "<OutputItem><ChartType>WindChart_DefaultFL</ChartType><PDF>" + Pdf(2) +
+                "</PDF></OutputItem><OutputItem><ChartType>SwxChart</ChartType><PDF>" + Pdf(1) + "</PDF></OutputItem>");
+            var recalc = new RecalcRoute { ATCIdent = "ABC123", Route = "EKCH M611 ESSA" };
+            for (int i = 0; i < recalc.ATCValues.Length; i++) recalc.ATCValues[i] = new ATC();
+            string recalcFile = System.IO.Path.GetTempFileName(), routeFile = System.IO.Path.GetTempFileName();
+            recalc.WriteRecalcFile(recalcFile);
+            recalc.WriteRouteFile(routeFile);
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            var controller = new CFlightDataController(new EFlightSpecification(user, Guid.Empty), true);
+            controller.FlightLog = new SelnoTix.Domain.ASFlight.FlightLog.EFlightLog(controller.FlightSpec) { MainLogContent = new SelnoTix.Domain.ASFlight.FlightLog.EFlightLogFileContent
+                { RecalcFileContent = System.IO.File.ReadAllText(recalcFile), RouteFileContent = System.IO.File.ReadAllText(routeFile) } };
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            byte[] pdf;
+            try
+            {
+                pdf = new Charts(controller).Pdf();
+            }
+            finally
+            {
+                PPS2CBSettings.HTTPPath = old;
+            }
+
+            Assert.Equal(3, PdfSharp.Pdf.IO.PdfReader.Open(new System.IO.MemoryStream(pdf), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+            var sent = System.Xml.Linq.XElement.Load(System.IO.Directory.GetFiles(_ws.Kept("RSCharts/GetSelectedChartItemList_PPS")).Single()).Descendants().ToList();
+            Assert.Equal(new[] { "WindChart_DefaultFL", "CrossSection", "SwxChart" }, sent.Where(e => e.Name.LocalName == "eChartType").Select(e => e.Value));
+            Assert.Equal("EKCH M611 ESSA", System.Xml.Linq.XElement.Parse(sent.Single(e => e.Name.LocalName == "recalcRouteXML").Value).Element("Route").Value);
+        }
+    }
 }
