@@ -247,7 +247,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         private IEReserveFuelSpecification m_FuelReserveSpecification;
         private EHoldingFuelSpecification m_HoldingFuelSpecification;
 
-        private EnrouteTerrainAnalysisResult m_EnrouteTerrainAnalysisReport;
+        private EnrouteTerrainAnalysisResult m_EnrouteTerrainAnalysisReport = new EnrouteTerrainAnalysisResult();
 
         private bool m_IsReclearenceFlight;
         private bool m_ForceTOCTOD;
