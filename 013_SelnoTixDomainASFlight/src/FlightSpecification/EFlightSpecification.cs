@@ -160,7 +160,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         private List<IAirport> m_ExOPSAirportList;
 
         //PDP Enroute alternate
-        private IEnumerable<IEStandardAlternateAirport> m_StandardAlternateAirportList;
+        private IEnumerable<IEStandardAlternateAirport> m_StandardAlternateAirportList = new List<IEStandardAlternateAirport>();
         private IEnumerable<IEFlightRoute> m_StandardAlternateATCRouteList;
         private IEnumerable<IAirport> m_AdequateAirportList;
         private IEnumerable<IAirport> m_AvailableAdequateAirportList;
