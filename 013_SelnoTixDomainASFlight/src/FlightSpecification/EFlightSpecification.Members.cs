@@ -872,7 +872,21 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
 
         public ASMass DryOperatingMass { get; set; }
 
-        public ASMass TakeOffMassLimit { get; set; }
+        private ASMass m_TakeOffMassLimit;
+
+        /// <summary>The take-off mass limit given to the flight; else the lowest limit known for it (structural, user, runway analysis, terrain analysis, MEL).</summary>
+        public ASMass TakeOffMassLimit
+        {
+            get
+            {
+                ASMass lowest = m_TakeOffMassLimit;
+                foreach (ASMass limit in new[] { TakeOffMassLimitStructural, TakeOffMassLimitUserSpecified, TakeOffMassLimitRunwayAnalysis, TakeOffMassLimitEnrouteTerrainAnalysis, TakeOffMassLimitMel })
+                    if (m_TakeOffMassLimit == null && limit != null && limit.In<Pound>() > 0 && (lowest == null || limit.In<Pound>() < lowest.In<Pound>()))
+                        lowest = limit;
+                return lowest;
+            }
+            set { m_TakeOffMassLimit = value; }
+        }
 
         public ASMass TakeOffMassLimitStructural { get; set; }
 
