@@ -1,7 +1,9 @@
 namespace SelnoTix.Controller.FlightDataController
 {
+    /// <summary>NotPerformed (the default) when the aircraft prints no single-engine report.</summary>
     public enum AutoDispatchSingleEngineOpsState
     {
+        NotPerformed,
         Ok,
         Error
     }

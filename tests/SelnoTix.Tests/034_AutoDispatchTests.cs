@@ -119,6 +119,7 @@ namespace SelnoTix.Tests
             Array.Clear(bytes, 1074, 54);
             Encoding.ASCII.GetBytes("REG/OYABC").CopyTo(bytes, 3074);
             Encoding.ASCII.GetBytes("B738").CopyTo(bytes, 1009); // its ICAO type, for the flight plan
+            bytes[453] = (byte)'Y'; // it prints the single engine report
             BitConverter.GetBytes(130000f).CopyTo(bytes, 2008); // its max zero fuel mass
             File.WriteAllBytes(ac6, bytes);
             var settings = (IUserSettings)new Settings(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).GetTransparentProxy();
@@ -128,7 +129,8 @@ namespace SelnoTix.Tests
                 SelnoTix.Controller.RouteDataController.StoredRouteExtensions.ToPPSStoredRoute(new SelnoTix.StoredRoutesFoundation.clsStoredRoute { Adep = "EKCH", Dest = "ESSA", Name = "EKCHESSA1", RouteType = "A", FL = "330", Route = "LANGO DCT ALS" }) + "\r\n");
             var flt = new FLTFileReader().GetFLTFileFromString(string.Join("\r\n", "ppsfltver;5", "FLT;ABC123", "DOF;20300101", "STD;0930", "DEP;EKCH", "DEST;ESSA",
                 "ALT;ESGG", "ACFT;OYABC", "FL;330", "CMD;JDOE", "PAX;120", "FUELPOLICYCODE;1", "FUELPOLICYVALUE;1000", "ATC;LANGO DCT ALS", "SID;LANGO1A",
-                "DEPRWY;RW22R", "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S", "AFTNAddresses;ESSAZQZX"));
+                "DEPRWY;RW22R", "CRUISEPROFILE;1", "ATCTYPEOFFLIGHT;S", "AFTNAddresses;ESSAZQZX",
+                "STARTSEOPSAPTS;", "EKCH;400;350;1000", "ENDSEOPSAPTS;"));
             var schedule = new Schedule();
             schedule.Flights.Add(new EScheduledFlightAuto { FLT = flt, MagicString = "ABC123 EKCH-ESSA", Std = new DateTime(2030, 1, 1, 9, 30, 0), Registration = "OYABC",
                 Cmd = "JDOE", TotalPax = 120, ReadyForCalculation = true });
@@ -145,9 +147,12 @@ namespace SelnoTix.Tests
                 Assert.Contains("Uploading to BraraFen", progress);
                 // Warned, not skipped: the schedule allows an underfuelled flight.
                 Assert.Contains(smtp.Mails, m => m.Contains("Subject: [RouteCheckWarning] Warning - Flight Underfueled - ABC123 EKCH-ESSA"));
-                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight"));
+                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight") || m.Contains("[SingleEngineOpsError]"));
             }
             Assert.Single(Directory.GetFiles(Path.Combine(m_Ws.DataFolder, "kept", "PPS2CB", "PPS8CommitFlight")));
+            // The aircraft prints a single engine report: it goes to the documents portal with the log.
+            string report = Assert.Single(Directory.GetFiles(Path.Combine(m_Ws.DataFolder, "kept", "documents"), "SingleEngineOps_*.pdf", SearchOption.AllDirectories));
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(report), 0, 4));
             using (var telrerex = WebServiceFactoryFacade.GetTELREREXService())
             {
                 // Filed before the crew briefing upload, so under no crew briefing id yet.
