@@ -120,6 +120,8 @@ namespace SelnoTix.Tests
             Encoding.ASCII.GetBytes("REG/OYABC").CopyTo(bytes, 3074);
             Encoding.ASCII.GetBytes("B738").CopyTo(bytes, 1009); // its ICAO type, for the flight plan
             bytes[453] = (byte)'Y'; // it prints the single engine report
+            Encoding.ASCII.GetBytes("CABIN").CopyTo(bytes, 3099); // a cabin for 150 pax
+            BitConverter.GetBytes((short)150).CopyTo(bytes, 3107);
             BitConverter.GetBytes(130000f).CopyTo(bytes, 2008); // its max zero fuel mass
             File.WriteAllBytes(ac6, bytes);
             var settings = (IUserSettings)new Settings(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).GetTransparentProxy();
@@ -147,7 +149,7 @@ namespace SelnoTix.Tests
                 Assert.Contains("Uploading to BraraFen", progress);
                 // Warned, not skipped: the schedule allows an underfuelled flight.
                 Assert.Contains(smtp.Mails, m => m.Contains("Subject: [RouteCheckWarning] Warning - Flight Underfueled - ABC123 EKCH-ESSA"));
-                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight") || m.Contains("[SingleEngineOpsError]"));
+                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight") || m.Contains("[SingleEngineOpsError]") || m.Contains("OFFLOADED"));
             }
             Assert.Single(Directory.GetFiles(Path.Combine(m_Ws.DataFolder, "kept", "PPS2CB", "PPS8CommitFlight")));
             // The aircraft prints a single engine report: it goes to the documents portal with the log.
