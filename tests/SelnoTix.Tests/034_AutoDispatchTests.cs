@@ -39,6 +39,7 @@ namespace SelnoTix.Tests
 
             public Smtp()
             {
+                m_Listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 m_Listener.Start();
                 Task.Run(() =>
                 {
@@ -101,10 +102,13 @@ namespace SelnoTix.Tests
 
         public void Dispose() => m_Engine.Dispose();
 
-        // A new scheduled flight, short of fuel where the schedule allows it: calculated by the
-        // engine, uploaded to crew briefing, its plan filed with TELREREX, and the shortage e-mailed.
-        [Fact]
-        public void ScheduledFlightIsUploadedAndFiledWithAnUnderfuelWarning()
+        // A new scheduled flight, short of fuel: where the schedule allows it, it is calculated by
+        // the engine, filed with TELREREX, uploaded to crew briefing and the shortage e-mailed as a
+        // warning; where it does not, the flight is skipped with that e-mail.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ScheduledFlightShortOfFuelIsUploadedAndFiledOnlyWhereAllowed(bool allowUnderfuel)
         {
             m_Ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>FLTAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>203001010930</STD>");
             m_Ws.Put("answers/PPS2CB/PPS8CommitFlight.xml", "<TypeOfUpload>Commit</TypeOfUpload><Result>Success</Result><CBFlightLogIdInt>4712</CBFlightLogIdInt>");
@@ -112,7 +116,7 @@ namespace SelnoTix.Tests
             new SelnoTix.Domain.Configurations.ECorporateSettings(EApplication.GenericInstance.ApplicationSettings).SaveFeaturesSettings(user.CurrentAccount,
                 new SelnoTix.Domain.Configurations.Entity.Settings.EFeaturesSettings { PPSConsoleTimeoutSeconds = 30 });
             string companySettings = Directory.CreateDirectory(EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(PPSDataType.CompanySettings, user.CurrentAccount).Path).FullName;
-            File.WriteAllText(Path.Combine(companySettings, "ScheduledFlightPlanningSettings.json"), "{ \"AllowUnderfuel\": true, \"AcceptNoWind\": true }");
+            File.WriteAllText(Path.Combine(companySettings, "ScheduledFlightPlanningSettings.json"), "{ \"AllowUnderfuel\": " + (allowUnderfuel ? "true" : "false") + ", \"AcceptNoWind\": true }");
             // The aircraft's registration for item 18 comes with its configuration's remark (its other-info line left empty); its max zero fuel mass takes the pax.
             string ac6 = Path.Combine(user.CurrentAccount.Path.Path, "Assets", "OYABC.AC6");
             var bytes = File.ReadAllBytes(ac6);
@@ -145,11 +149,17 @@ namespace SelnoTix.Tests
                 controller.ProgressUpdated += (s, e) => progress.Add(e.Message);
                 controller.CalculateAndUploadFlights();
 
-                Assert.Contains("Uploading to TELREREX", progress);
-                Assert.Contains("Uploading to BraraFen", progress);
-                // Warned, not skipped: the schedule allows an underfuelled flight.
+                Assert.DoesNotContain(smtp.Mails, m => m.Contains("[SingleEngineOpsError]") || m.Contains("OFFLOADED"));
+                if (!allowUnderfuel)
+                {
+                    Assert.Contains(smtp.Mails, m => m.Contains("Subject: [RouteCheckWarning] Skip flight - Flight Underfueled - ABC123 EKCH-ESSA"));
+                    Assert.DoesNotContain("Uploading to TELREREX", progress);
+                    Assert.DoesNotContain("Uploading to BraraFen", progress);
+                    return;
+                }
+                Assert.Equal(new[] { "Uploading to TELREREX", "Uploading to BraraFen" }, progress.Where(m => m.StartsWith("Uploading")));
                 Assert.Contains(smtp.Mails, m => m.Contains("Subject: [RouteCheckWarning] Warning - Flight Underfueled - ABC123 EKCH-ESSA"));
-                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight") || m.Contains("[SingleEngineOpsError]") || m.Contains("OFFLOADED"));
+                Assert.DoesNotContain(smtp.Mails, m => m.Contains("Skip flight"));
             }
             Assert.Single(Directory.GetFiles(Path.Combine(m_Ws.DataFolder, "kept", "PPS2CB", "PPS8CommitFlight")));
             // The aircraft prints a single engine report: it goes to the documents portal with the log.
