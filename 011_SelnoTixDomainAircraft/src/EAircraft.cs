@@ -105,7 +105,7 @@ namespace SelnoTix.Domain.Aircraft
 	}
 
 	/// <summary>
-	/// One other-information line: the indicator before the first '/' and the text after it.
+	/// One other-information line: the indicator before the first '/' and the whole item-18 entry.
 	/// </summary>
 	public class EATCOtherInfo : IEATCOtherInfo
 	{
@@ -113,7 +113,7 @@ namespace SelnoTix.Domain.Aircraft
 		{
 			int slash = line.IndexOf('/');
 			Title = slash < 0 ? "" : line.Substring(0, slash);
-			Information = line.Substring(slash + 1);
+			Information = line;
 		}
 
 		public string Title { get; }

@@ -50,7 +50,7 @@ namespace SelnoTix.Tests
             Assert.Equal(AircraftHoldingRules.Jet, type.HoldingRule);
             Assert.IsType<EJetEnginge>(type.Engine);
             Assert.Equal(174200, type.MaxTakeOffMass.In(new Pound()), 3);
-            Assert.Equal("TEST", ((EAircraftATCInfo)aircraft.ATCInfo).OtherInfo.Single().Information);
+            Assert.Equal("RMK/TEST", ((EAircraftATCInfo)aircraft.ATCInfo).OtherInfo.Single().Information);
             var etops = aircraft.GetEtopsCertificates().Single();
             Assert.Equal((800.0, 120.0, true), (etops.EmergencyFlightDistance.In(new NauticalMile()), etops.EmergencyFlightTime.TimeSpan.TotalMinutes, etops.DrawCircleOnCB));
 
