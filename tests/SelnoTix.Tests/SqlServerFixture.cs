@@ -131,6 +131,8 @@ namespace SelnoTix.Tests
             {
             }
             _process.Dispose();
+            // A later fixture may get this port again: its pooled connections to the stopped server must not be reused.
+            SqlConnection.ClearAllPools();
             try { Directory.Delete(DataFolder, true); } catch (IOException) { }
         }
     }
