@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Selnotix.Domain.Item18;
 using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASEnrouteTerrainAnalysis;
@@ -879,11 +880,10 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
         {
             get
             {
-                ASMass lowest = m_TakeOffMassLimit;
-                foreach (ASMass limit in new[] { TakeOffMassLimitStructural, TakeOffMassLimitUserSpecified, TakeOffMassLimitRunwayAnalysis, TakeOffMassLimitEnrouteTerrainAnalysis, TakeOffMassLimitMel })
-                    if (m_TakeOffMassLimit == null && limit != null && limit.In<Pound>() > 0 && (lowest == null || limit.In<Pound>() < lowest.In<Pound>()))
-                        lowest = limit;
-                return lowest;
+                if (m_TakeOffMassLimit != null)
+                    return m_TakeOffMassLimit;
+                return new[] { TakeOffMassLimitStructural, TakeOffMassLimitUserSpecified, TakeOffMassLimitRunwayAnalysis, TakeOffMassLimitEnrouteTerrainAnalysis, TakeOffMassLimitMel }
+                    .Where(limit => limit != null && limit.In<Pound>() > 0).OrderBy(limit => limit.In<Pound>()).FirstOrDefault();
             }
             set { m_TakeOffMassLimit = value; }
         }
