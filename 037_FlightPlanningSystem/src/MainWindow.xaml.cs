@@ -138,8 +138,6 @@ namespace FlightPlanningSystem
             }
 
             var temp = new KeyValuePair<object, object>(new Style(), "RadRibbonWindowStyle");
-            // Throws if no merged dictionary contains the key, since FirstOrDefault then gives
-            // null.
             var radRibbonWindowStyle = Application.Current.Resources.MergedDictionaries.FirstOrDefault(x => x.Contains(temp.Value))["RadRibbonWindowStyle"] as Style;
             Style = radRibbonWindowStyle;
         }
