@@ -1,5 +1,7 @@
 using System.Windows;
 using FlightPlanningSystem.ViewModel;
+using SelnoTix.UIInfrastructure.Interfaces;
+using Unity;
 
 namespace FlightPlanningSystem
 {
@@ -19,6 +21,9 @@ namespace FlightPlanningSystem
         static partial void RegisterWaitingModuleSpecifications()
         {
             Register<SelnoTix.FlightPlanning.FlightPlanningModuleSpecification>();
+            // MainViewModel.EditFlight builds FlightPlanningModule from the shell's services, the flight as its
+            // constructorArgument: the module's specification is the registered one.
+            Infrastructure.ServiceLocator.Services.RegisterInstance(Infrastructure.ModuleContainer.Modules.Resolve<IModuleSpecification>(nameof(SelnoTix.FlightPlanning.FlightPlanningModuleSpecification)));
             Register<SelnoTix.FlightPlanning.DraftFlightModuleSpecification>();
             Register<SelnoTix.Applications.ICAOFlightPlanningLite.ICAOFplLiteModuleSpecification>();
             Register<SelnoTix.EtopsAreaManager.EtopsAreaModuleSpecification>();
