@@ -63,9 +63,10 @@ namespace Infrastructure.BaseClasses
 
     public abstract class UserDependentModuleSpecificationBase : ModuleSpecificationBase, IUserDependentModuleSpecification
     {
+        // Per-user buttons need the launch definition's per-user text.
         public virtual bool StartAsMultipleUsers
         {
-            get { return true; }
+            get { return (LaunchDefintion as RibbonLaunchDefinition)?.UserChildTemplate != null; }
         }
 
         public virtual IEnumerable<IEnviromenteCheck> GenerateEnviromenteChecks(IUser user)
