@@ -771,8 +771,8 @@ namespace LanraBex
                 IUser newuser;
                 if (!CheckDescriptionAndContactName()) return;
                 SaveDescriptionAndContactInfo();
-                PPSName = Conversions.ToString(MyService.ValidatePassword(TbUsername.Text, TbPassword.Text));
-                // An empty name from ValidatePassword means the credentials were rejected. If the
+                PPSName = MyService.GetUserPPSName(new LegacyPPSUser(0, TbUsername.Text, TbPassword.Text, null, true));
+                // An empty name from GetUserPPSName means the credentials were rejected. If the
                 // username is also empty, the account's user is cleared.
                 if (string.IsNullOrEmpty(PPSName))
                 {
