@@ -1,5 +1,6 @@
 // Stands in for Janus.Windows.UI.Tab: a tab control whose SelectedTabChanged event names the page
-// left and the page chosen (the handler may send the user back to the page left); pages carry a
+// left and the page chosen (the handler may send the user back to the page left), raised too for
+// the page shown first when the control is created; pages carry a
 // Key and can be hidden (TabVisible) and shown again in their place.
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -40,10 +41,12 @@ namespace Janus.Windows.UI.Tab
 			SelectedTabChanged?.Invoke(this, new TabEventArgs(previous, left));
 		}
 
+		// The page shown first is selected too, with no page left (the forms load it then).
 		protected override void OnCreateControl()
 		{
 			base.OnCreateControl();
 			previous = (UITabPage)SelectedTab;
+			if (previous != null) SelectedTabChanged?.Invoke(this, new TabEventArgs(previous, null));
 		}
 	}
 
