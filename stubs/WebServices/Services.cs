@@ -184,12 +184,13 @@ namespace WebServicesStandIn
                 case "UpdateEOBT": case "RequestATCDLA": case "RequestATCCNL": case "RequestATCFPL": return Request(c);
                 case "GetTELREREXSettings":
                     string user = Check(c)[0];
-                    return Store.Read(s => s.Settings.TryGetValue(user, out string xml) ? XElement.Parse(xml).Elements().ToArray() : new XElement[0]);
+                    // A user who saved none: nothing active, no message types (empty lists).
+                    return Store.Read(s => s.Settings.TryGetValue(user, out string xml) ? XElement.Parse(xml).Elements().ToArray() : new[] { new XElement("SMSMessageTypes"), new XElement("EmailMessageTypes") });
                 case "SetTELREREXSettings":
                     string setter = Check(c)[0];
                     var settings = new XElement("s", c.Element("Settings", "TELREREXSettings", "telrerexSettings")?.Elements().Select(Unqualified));
                     Store.Change(s => s.Settings[setter] = settings.ToString());
-                    return "OK";
+                    return "ok";
                 case "GetTestAddressList": return Store.Lines("telrerex/testaddresses.txt").ToList();
                 case "GetATCUnitAddressList": return Store.Lines("telrerex/atcunitaddresses.txt").ToList();
                 case "GetTELREREXNotifyTypes": Check(c); return Store.Lines("telrerex/notifytypes.txt").ToList();
