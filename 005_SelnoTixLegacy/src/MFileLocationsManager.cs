@@ -350,8 +350,8 @@ namespace SelnoTix.Legacy
         {
             try
             {
-                // Programs uses this value as the working directory when it launches the control
-                // panel, group upload, PPS and wizard programs.
+                // Programs uses this path's folder as the working directory when it launches the
+                // control panel, group upload, PPS and wizard programs.
                 return m_Adapter.GetPPS8ProgramExeFilePath();
             }
             catch (Exception err5)

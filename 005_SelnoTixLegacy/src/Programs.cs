@@ -146,7 +146,7 @@ namespace SelnoTix.Legacy
 			{
 				// This overload reports failures itself and returns null, so the catch here only
 				// sees errors raised while resolving the paths.
-				StartProgram(MFileLocationsManager.Instance().LanraBexExeFilePath(), MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), Arguments);
+				StartProgram(MFileLocationsManager.Instance().LanraBexExeFilePath(), Path.GetDirectoryName(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath()), Arguments);
 
 			}
 			catch (Exception err)
@@ -160,7 +160,7 @@ namespace SelnoTix.Legacy
 		public static void StartGroupUpload(){
 			try
 			{
-				StartProgram(MFileLocationsManager.Instance().GroupUploadExeFilePath(), MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), "");
+				StartProgram(MFileLocationsManager.Instance().GroupUploadExeFilePath(), Path.GetDirectoryName(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath()), "");
 			}
 			catch{}
 		}
@@ -168,7 +168,7 @@ namespace SelnoTix.Legacy
 		public static void StartFlightPlanningSystem(){
 			try
 			{
-				StartProgram(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), "");
+				StartProgram(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), Path.GetDirectoryName(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath()), "");
 			}
 			catch{}
 		}
@@ -178,7 +178,7 @@ namespace SelnoTix.Legacy
 			try
 			{
                 // wizardConfigName is not passed to the program.
-                StartProgram(MFileLocationsManager.Instance().GetPPS8WizardExeFilePath(), MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath(), "");
+                StartProgram(MFileLocationsManager.Instance().GetPPS8WizardExeFilePath(), Path.GetDirectoryName(MFileLocationsManager.Instance().GetPPS8ProgramExeFilePath()), "");
 			}
 			catch{}
 		}
