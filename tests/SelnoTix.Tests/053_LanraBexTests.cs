@@ -32,30 +32,42 @@ namespace SelnoTix.Tests
             o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
 
-        /// <summary>Runs the action, closing each message box it opens.</summary>
-        internal static void Dismissing(Action action)
+        /// <summary>Runs the action, closing each message box it opens; gives how many it closed.</summary>
+        internal static int Dismissing(Action action)
         {
+            int closed = 0;
             using (var timer = new Timer { Interval = 100 })
             {
-                timer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.Close(); };
+                timer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { box.Close(); closed++; } };
                 timer.Start();
                 action();
             }
+            return closed;
+        }
+
+        /// <summary>The control panel as started with the page's argument, its user signed in as a program run is.</summary>
+        private static Form1 StartedOn(string page) => StartedOn(page, out _);
+
+        private static Form1 StartedOn(string page, out int boxes)
+        {
+            var domain = ASConfiguration.EApplication.GenericInstance.ApplicationSettings;
+            domain.CurrentUser = domain.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var app = typeof(Form1).Assembly.GetType("LanraBex.My.MyProject").GetField("Application", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            typeof(Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase).GetProperty("InternalCommandLine", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(app, new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { page }));
+            var form = new Form1();
+            boxes = Dismissing(form.Show);
+            return form;
         }
 
         [Fact]
         public void ProgramSettingsPageOpensFromItsArgumentWithTheStoredSettingsAndSavesThemBack()
         {
             var domain = ASConfiguration.EApplication.GenericInstance.ApplicationSettings;
-            domain.CurrentUser = domain.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT"); // signed in, as a program run is
-            var user = PPS2CBSettings.GetCurrentUser();
+            var user = domain.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
             new clsPPSSettings(user) { AvoidFIR = "EGTT LFFF" }.Save();
-            var app = typeof(Form1).Assembly.GetType("LanraBex.My.MyProject").GetField("Application", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            typeof(Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase).GetProperty("InternalCommandLine", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(app, new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { "ppsProgramSettings" }));
-            using (var form = new Form1())
+            using (var form = StartedOn("ppsProgramSettings"))
             {
-                Dismissing(form.Show);
                 var page = Assert.IsType<PPSProgramSettings>(Assert.Single(form.MdiChildren));
                 var settings = (clsPPSSettings)((PropertyGrid)Member(page, "PropertyGrid1")).SelectedObject;
                 Assert.Equal("EGTT LFFF", settings.AvoidFIR);
@@ -65,6 +77,68 @@ namespace SelnoTix.Tests
             var saved = new clsPPSSettings(user);
             saved.Load();
             Assert.Equal("EDGG", saved.AvoidFIR);
+        }
+
+        [Fact]
+        public void CredentialsPageKeepsAnAccountOnlyUnderTheNameTheServiceAnswersForItsPassword()
+        {
+            _ws.Put("users.txt", "ABCPILOT;fresh;ABCAIR\n"); // the user's password, changed on the portal
+            foreach (var (password, ppsName) in new[] { ("wrong", ""), ("fresh", "ABCAIR") })
+            {
+                using (var form = StartedOn("credentials"))
+                {
+                    var page = Assert.IsType<Credentials>(Assert.Single(form.MdiChildren));
+                    var user = PPS2CBSettings.GetCurrentUser();
+                    ((TextBox)Member(page, "TextDescription")).Text = "Desk one";
+                    ((TextBox)Member(page, "TextContactName")).Text = "Ann";
+                    ((TextBox)Member(page, "TbPassword")).Text = password;
+                    Dismissing(() => Call(page, "UiButtonOK_Click", null, EventArgs.Empty));
+                    Assert.Equal(ppsName, (string)Member(page, "PPSName") ?? "");
+                    Assert.Equal(ppsName, ((Label)Member(page, "LabelPPSName")).Text);
+                    Assert.Equal(ppsName == "", ReferenceEquals(user, PPS2CBSettings.GetCurrentUser())); // saved only when accepted
+                }
+            }
+        }
+
+        [Fact]
+        public void AdvancedSettingsFirstTabShowsTheStoredUploadSettingAndSavesItBack()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            PPS2CBSettings.ForceSilent = true;
+            using (var form = StartedOn("advancedSettings"))
+            {
+                var page = Assert.IsType<AdvancedSettings>(Assert.Single(form.MdiChildren));
+                var silent = (CheckBox)Member(page, "CheckBoxSilent");
+                Assert.True(silent.Checked);
+                silent.Checked = false;
+                Dismissing(() => Call(page, "UiButtonOK_Click", null, EventArgs.Empty));
+            }
+            Assert.False(PPS2CBSettings.ForceSilent);
+        }
+
+        [Fact]
+        public void AmexsysPageOpensEmptyForAUserWithNoSettingsAndShowsWhatItSaved()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            _ws.Put("telrerex/notifytypes.txt", "FPL\nDLA\n");
+            using (var form = StartedOn("amexsySettings", out int boxes))
+            {
+                var page = Assert.IsType<TELREREXSettings>(Assert.Single(form.MdiChildren));
+                Assert.Equal(0, boxes);
+                Assert.Empty(((ListBox)Member(page, "lstEmailSelectMsg")).Items);
+                ((CheckBox)Member(page, "CheckBoxNotifyEmail")).Checked = true;
+                ((TextBox)Member(page, "txtEmailAddress")).Text = "ops@abc.example";
+                Call(page, "SelectEmailMessageType", "DLA");
+                Assert.Equal(0, Dismissing(() => Call(page, "UiButtonOK_Click", null, EventArgs.Empty)));
+                Assert.Empty(form.MdiChildren); // saved and closed
+            }
+            using (var form = StartedOn("amexsySettings"))
+            {
+                var page = Assert.IsType<TELREREXSettings>(Assert.Single(form.MdiChildren));
+                Assert.True(((CheckBox)Member(page, "CheckBoxNotifyEmail")).Checked);
+                Assert.Equal("ops@abc.example", ((TextBox)Member(page, "txtEmailAddress")).Text);
+                Assert.Equal(new[] { "DLA" }, ((ListBox)Member(page, "lstEmailSelectMsg")).Items.Cast<string>());
+            }
         }
 
         [Fact]
