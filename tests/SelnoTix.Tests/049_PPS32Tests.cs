@@ -66,5 +66,30 @@ namespace SelnoTix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TheMainProgramItemStartsTheProgramInItsFolder()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(_installation.Root, "ProgramFiles", "PPS8Program")).FullName;
+            string exe = Path.Combine(folder, "FlightPlanningSystem.exe"), ran = Path.Combine(folder, "ran.txt");
+            File.WriteAllText(exe, "#!/bin/sh\npwd > ran.txt\n"); // the program: notes where it runs
+            Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+            try
+            {
+                using (var tray = new TrayForm())
+                {
+                    var item = (System.Windows.Forms.ToolStripMenuItem)LanraBexTests.Member(tray, "ToolStripMenuItemPPS");
+                    LanraBexTests.Call(tray, "ContextMenuStrip1_Opening", null, new CancelEventArgs());
+                    LanraBexTests.Call(tray, "ContextMenuStrip1_ItemClicked", null, new System.Windows.Forms.ToolStripItemClickedEventArgs(item));
+                }
+                for (int i = 0; i < 100 && !(File.Exists(ran) && new FileInfo(ran).Length > 0); i++) Thread.Sleep(100);
+                Assert.Equal(folder, File.ReadAllText(ran).Trim());
+            }
+            finally
+            {
+                File.Delete(exe);
+                File.Delete(ran);
+            }
+        }
     }
 }
