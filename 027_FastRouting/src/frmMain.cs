@@ -248,7 +248,9 @@ namespace FastRouting
             if (Positions.Count == 0) Positions.Add(new clsPosition(50, 10));
             Map.Initialize(new clsPosition(Positions.Min(p => p.Latitude) - 1, Positions.Min(p => p.Longitude) - 1), new clsPosition(Positions.Max(p => p.Latitude) + 1, Positions.Max(p => p.Longitude) + 1));
             SetRoute(Route, Airways);
-            Map.UpdateMap(Route);
+            // Showing an airway: no ADEP or DEST, so only the airway is drawn.
+            if (FastroutingData.StartData.StartUpMode != FastroutingMode.ShowAirway)
+                Map.UpdateMap(Route);
             Map.DrawRouteItems(Route);
             if (FastroutingData.StartData.StartUpMode == FastroutingMode.ShowAirway)
             {

@@ -171,6 +171,46 @@ namespace SelnoTix.Tests
                 clsMain.Splash.Dispose();
             }
         }
+
+        /// <summary>
+        /// A ShowAirway INI (airway UN1 of the small airway network) started as clsMain does it: no
+        /// ADEP or DEST, the airway drawn (UN1 by NEARO; UN2 by FARRO is not).
+        /// </summary>
+        [Fact]
+        public void ShowAirwayIniDrawsTheAirway()
+        {
+            string catalog = FastRoutingAutorouteTests.AirwayNetwork(_sql, out _);
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
+            {
+                var navDataSet = new ENAVDataSet(catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", catalog);
+                NAVDataHelper.Instance(navDataSet).NavigationDataHelperInstance = NavigationDataHelper.Instance(_sql.ConnectionString(catalog));
+                ViewHandler.CurrentView = new PPSData.clsView();
+                StartData.ADEP = StartData.DEST = null;
+                StartData.StrAdep = StartData.StrDest = null;
+                StartData.ATCRoute = null;
+                Assert.True(MainParses(Ini("SHOWAIRWAY;UN1", "STD;" + DateTime.UtcNow.ToString("yyyyMMddHHmm"), "USER;ABCPILOT")));
+                StartData.NAVDataSet = navDataSet;
+                StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));
+                string errors = "";
+                using (var timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                    timer.Start();
+                    typeof(clsMain).GetMethod("ShowAirway", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                var main = (frmMain)clsMain.MainForm;
+                Assert.Equal("", errors);
+                bool Drawn(double lat, double lon)
+                {
+                    var p = MapData.NewMapPoint(new clsPosition(lat, lon));
+                    return main.Map.Image.GetPixel(p.x, p.y).ToArgb() != SelnoTix.Legacy.MapItems.Colors.WaterColor.ToArgb();
+                }
+                Assert.True(Drawn((55.9 + 57.5) / 2, (13.2 + 15.3) / 2));
+                Assert.False(Drawn((55.9 + 56.4) / 2, (13.2 + 17.6) / 2));
+                main.Dispose();
+                PPSData.FastroutingData.AWYData.AirwayAllDirections = PPSData.FastroutingData.AWYData.OtherLevels = false;
+            }
+        }
     }
 
     /// <summary>The autoroute dialog (under Xvfb) on a small airway network, for the installation's pilot.</summary>
@@ -181,10 +221,10 @@ namespace SelnoTix.Tests
         public FastRoutingAutorouteTests(DomainInstallationFixture installation, SqlServerFixture sql) { _sql = sql; }
 
         /// <summary>
-        /// The map EKCH to ESSA on a small airway network (DEPPO, then UN1 by NEARO (shorter) or UN2 by
-        /// FARRO (a VOR), to ARRPO), opened as clsMain does it; Answer fills each dialog that opens meanwhile.
+        /// The small airway network in a new NAV2 catalog (DEPPO, then UN1 by NEARO (shorter) or UN2 by
+        /// FARRO (a VOR), to ARRPO), for the installation's pilot with the account's CSV files.
         /// </summary>
-        private void OnMap(Action<Form> Answer, Action<frmMain> Body)
+        internal static string AirwayNetwork(SqlServerFixture _sql, out ASInterfaces.UserInterfaces.IUser pilot)
         {
             string catalog = "NAV2_" + Guid.NewGuid().ToString("N");
             _sql.CreateCatalog(catalog, "007_SelnoTixNavigationDatabase/schema/nav2.sql");
@@ -193,9 +233,19 @@ namespace SelnoTix.Tests
                 "(14,55.8,13.4,'ESAA','','ALPHA','ES','3','',''),(15,56.0,13.0,'ESAA','','BRAVO','ES','3','','');" +
                 "INSERT INTO Airport VALUES (1,1,'CPH',1,3600,1,17,1),(2,2,'ARN',1,3300,1,137,1); INSERT INTO Waypoint VALUES (10,10,'C',0),(11,11,'C',0),(13,13,'C',0),(14,14,'C',0),(15,15,'C',0); INSERT INTO VHFNavaid VALUES (1,12,1);" +
                 "INSERT INTO Airway VALUES (1,'UN1'),(2,'UN2'); INSERT INTO AirwaySegment VALUES (1,1,1,10,11,0,'FL245','FL460','',''),(2,1,2,11,13,0,'FL245','FL460','',''),(3,2,1,10,12,0,'FL245','FL460','',''),(4,2,2,12,13,0,'FL245','FL460','','');");
-            var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
             AccountCsvFiles(pilot);
             MSettingsManager.Instance().SaveSetting("PPS", "PPS8", "NAV2ConnectionString", _sql.ConnectionString("{0}"));
+            return catalog;
+        }
+
+        /// <summary>
+        /// The map EKCH to ESSA on a small airway network (DEPPO, then UN1 by NEARO (shorter) or UN2 by
+        /// FARRO (a VOR), to ARRPO), opened as clsMain does it; Answer fills each dialog that opens meanwhile.
+        /// </summary>
+        private void OnMap(Action<Form> Answer, Action<frmMain> Body)
+        {
+            string catalog = AirwayNetwork(_sql, out var pilot);
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(catalog)))
             {
                 var navDataSet = new ENAVDataSet(catalog, DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", catalog);
