@@ -6,7 +6,7 @@ namespace FastRouting
         {
             base.InitializeParser();
             // The copied keys are SHOWAIRWAY and the route fields; a SHOWROUTE line is not in this
-            // list, so it is not copied.
+            // list, so it is copied only as the route when there is no ATCROUTE line.
             AddKey(IniFileParser.IniFileKeys.SHOWAIRWAY);
             AddKey(IniFileParser.IniFileKeys.ADEP);
             AddKey(IniFileParser.IniFileKeys.DEST);
@@ -31,6 +31,9 @@ namespace FastRouting
                         ParseResult.AddContent(Key.ToString(), IniFileLines[Key.ToString()]);
                     }
                 }
+                // Without an ATCROUTE line the route is the SHOWROUTE value, where 054's FastroutingIniFactory writes it.
+                if (!IniFileLines.ContainsKey(IniFileParser.IniFileKeys.ATCROUTE.ToString()))
+                    ParseResult.AddContent(IniFileParser.IniFileKeys.ATCROUTE.ToString(), IniFileLines[IniFileParser.IniFileKeys.SHOWROUTE.ToString()]);
                 return true;
             }
             return false;

@@ -112,6 +112,27 @@ namespace SelnoTix.Tests
             Assert.Equal("DCT HMS", StartData.ATCRoute);
         }
     
+        /// <summary>054's FastroutingIniFactory writes a ShowRoute INI with the route on its SHOWROUTE line: the start takes that route.</summary>
+        [Fact]
+        public void ShowRouteIniOfTheIniFactoryCarriesItsRoute()
+        {
+            var pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var factory = PPSData.FastroutingIniFactory.Instance();
+            factory.IniFileDir = new SelnoTix.Utility.ASIoUtility.ASDirectory(_dir, @"C:\fr", true);
+            try
+            {
+                string args = factory.GetFastRoutingArgs(PPSData.FastroutingIniFactory.StartUpMode.ShowRoute, pilot, Guid.NewGuid(), "EKCH", "ESSA", 350,
+                    new DateTime(2026, 1, 2, 10, 30, 0), "B738", new SelnoTix.Utility.ASIoUtility.ASDirectory(_dir), false, "", "HMS DCT NOR", "");
+                Assert.True(MainParses(args.Trim('"')));
+                Assert.Equal(PPSData.FastroutingMode.ShowRoute, StartData.StartUpMode);
+                Assert.Equal(("EKCH", "HMS DCT NOR"), (StartData.StrAdep, StartData.ATCRoute));
+            }
+            finally
+            {
+                factory.IniFileDir = null;
+            }
+        }
+
         /// <summary>
         /// The main path (under Xvfb): a Normal INI EKCH-ESSA over HMS and NOR, the main window opened as
         /// clsMain does it, the route drawn through the navaids, the map's layers toggled.
