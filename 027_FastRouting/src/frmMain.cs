@@ -49,6 +49,7 @@ namespace FastRouting
             Size = new Size(1000, 700);
             stsMain.Items.Add(lblStatus);
             ToolStripMenuItem mnuFile = new ToolStripMenuItem("&File");
+            mnuFile.DropDownItems.Add("&Accept route", null, (s, e) => AcceptRoute());
             mnuFile.DropDownItems.Add("E&xit", null, (s, e) => Close());
             ToolStripMenuItem mnuEdit = new ToolStripMenuItem("&Edit");
             mnuEdit.DropDownItems.Add(mnuUndo);
@@ -79,6 +80,22 @@ namespace FastRouting
             FormClosing += (s, e) => SaveSizeAndLocation();
             // Main runs the message loop without a main form: closing this window ends it.
             FormClosed += (s, e) => Application.Exit();
+        }
+
+        /// <summary>
+        /// Hands the route to the program that started FastRouting: 005's result file in the output
+        /// folder, in the start INI's lines; the ATC route is the first point after ADEP, then each
+        /// airway and point up to the last before DEST.
+        /// </summary>
+        public void AcceptRoute()
+        {
+            clsRouteObjects Route = FastroutingData.StartData.RouteObjects;
+            int First = Route.Count() > 0 && Route.Items[0].Type == MapItemType.APT ? 1 : 0;
+            IEnumerable<System.Data.DataRow> Rows = FastroutingData.StartData.RouteDataSet.Tables[0].Rows.Cast<System.Data.DataRow>().Skip(First).Take(RouteEnd(Route) - First);
+            string ATCRoute = string.Join(" ", Rows.Select((r, i) => i == 0 ? r[1].ToString() : r[0] + " " + r[1]));
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(FastroutingData.StartData.OutputDir, SelnoTix.Legacy.MFileLocationsManager.Instance().FastroutingResultFileName()), new[] {
+                "ADEP;" + FastroutingData.StartData.StrAdep, "DEST;" + FastroutingData.StartData.StrDest, "FLIGHTLEVEL;" + FastroutingData.StartData.FlightLevel, "ATCROUTE;" + ATCRoute });
+            Fastrouting_Action("Route accepted: " + ATCRoute);
         }
 
         /// <summary>Shows the session's action log, which the dialog prints, copies or clears.</summary>
@@ -488,7 +505,7 @@ namespace FastRouting
                 Airways.Add(Airway);
             }
             string ATCRoute = FastroutingData.StartData.ATCRoute ?? "";
-            if (FastroutingData.StartData.NAVDataSet != null && Last != null && ATCRoute != "NEWROUTE")
+            if (FastroutingData.StartData.NAVDataSet != null && Last != null && !ATCRoute.Equals("NEWROUTE", StringComparison.OrdinalIgnoreCase))
             {
                 NAVDataHelper Helper = NAVDataHelper.Instance(FastroutingData.StartData.NAVDataSet);
                 foreach (string Word in ATCRoute.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))

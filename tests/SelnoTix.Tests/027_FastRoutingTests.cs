@@ -257,6 +257,8 @@ namespace SelnoTix.Tests
             pilot = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
             AccountCsvFiles(pilot);
             MSettingsManager.Instance().SaveSetting("PPS", "PPS8", "NAV2ConnectionString", _sql.ConnectionString("{0}"));
+            // The map's data views are read for the current account: the current user as the PPS login sets it.
+            MSettingsManager.Instance().SaveCurrentUserAppVarSetting("CurrentUser", pilot.UserName.UserName);
             return catalog;
         }
 
@@ -340,6 +342,30 @@ namespace SelnoTix.Tests
                 main.Undo();
                 Assert.Equal("NEARO", StartData.RouteObjects.Items[2].Id);
             });
+        }
+
+        /// <summary>
+        /// The route found, accepted (File > Accept route): 005's result file in the start's output
+        /// folder holds it in the start INI's lines, the ATC route from the first point to the last.
+        /// </summary>
+        [Fact]
+        public void AcceptedRouteIsWrittenToTheOutputFolder()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "fr-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                OnMap(f => { }, main =>
+                {
+                    StartData.OutputDir = dir;
+                    main.StartAutoRoute();
+                    main.AcceptRoute();
+                });
+                Assert.Equal(new[] { "ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;350", "ATCROUTE;DEPPO UN1 NEARO UN1 ARRPO" }, File.ReadAllLines(Path.Combine(dir, "ATCOUT.PPS")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         /// <summary>
