@@ -161,6 +161,30 @@ namespace SelnoTix.Tests
             }
         }
 
+        // StartFastRouting runs the fast-routing generator (here it finds no FastRouting.exe); the
+        // route accepted in FastRouting (its result file in the output folder, in the start INI's
+        // lines) is read back as the leg's Fastrouting route at the level chosen there.
+        [Fact]
+        public void FastRoutingResultComesBackAsAFastroutingRoute()
+        {
+            var spec = Load();
+            var controller = new CDestinationRouteDataController(m_Flight.User, new SelnoTix.Controller.FlightDataController.CFlightDataController(spec, false), null);
+            var updating = new List<RouteTypeFlags>();
+            var done = new System.Threading.ManualResetEventSlim();
+            controller.UpdatingRoutes += f => updating.Add(f);
+            controller.RouteUpdateCompleted += (s, e) => done.Set();
+            controller.StartFastRouting();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Equal(RouteTypeFlags.Fastrouting, Assert.Single(updating));
+
+            string dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fr-" + Guid.NewGuid().ToString("N"))).FullName;
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(dir, "ATCOUT.PPS"), new[] { "ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;310", "ATCROUTE;LANGO DCT ALS" });
+            var route = Assert.Single(new FastroutingGenerator(controller).ReadResultFile(dir));
+            System.IO.Directory.Delete(dir, true);
+            Assert.Equal(("LANGO DCT ALS", 310, "ESSA"), (route.ATCRoute, route.FlightLevel, route.DestinationAirport.Airport.Identifier));
+            Assert.Equal(FastroutingGenerator.RouteSource, route.RouteSource);
+        }
+
         // Each leg answers for its own airports and announces only its own route's change.
         [Fact]
         public void AlternateLegFollowsItsAirportsAndRoute()

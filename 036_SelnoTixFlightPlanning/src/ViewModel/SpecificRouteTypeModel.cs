@@ -669,7 +669,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                             (
                                 (r.RouteSource != null &&
                                 (r.RouteSource.Equals(ERouteSource.CustomRouteSource) ||
-                                r.RouteSource.Equals(ERouteSource.FastroutingRouteSource)))
+                                r.RouteSource.Equals(FastroutingGenerator.RouteSource)))
                             ||
                                 r == FlightSelectedRoute && r.DepartureAirport != null && r.DestinationAirport != null &&
                                 r.DepartureAirport.Airport == RouteDataController.DepartureAirport &&
@@ -1498,7 +1498,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 if (route != null)
                 {
                     if (route is ECustomFlightRoute
-                        || (route.RouteSource != null && route.RouteSource.Equals(ERouteSource.FastroutingRouteSource)))
+                        || (route.RouteSource != null && route.RouteSource.Equals(FastroutingGenerator.RouteSource)))
                     {
                         // Selecting the added route and then re-selecting FlightSelectedRoute runs
                         // selection twice on worker tasks; the second call re-runs the

@@ -50,6 +50,7 @@ namespace SelnoTix.Controller.RouteDataController
             Settings = settings;
             RouteTypeFlags = RouteTypeFlags.Default | RouteTypeFlags.Custom;
             m_Factories.Add(new CompanyRouteFactory(this));
+            m_Factories.Add(new FastroutingGenerator(this));
             if (flightDataController != null)
             {
                 flightDataController.FlightSpecificationChanged += OnFlightSpecificationChanged;
