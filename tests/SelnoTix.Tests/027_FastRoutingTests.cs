@@ -153,6 +153,7 @@ namespace SelnoTix.Tests
                 StartData.ADEP = null;
                 StartData.DEST = null;
                 StartData.CurrentUser = null;
+                MSettingsManager.Instance().SaveCurrentUserAppVarSetting("CurrentUser", "ABCPILOT"); // as the PPS login sets it
                 Assert.True(MainParses(Ini("ADEP;EKCH", "DEST;ESSA", "FLIGHTLEVEL;350", "ATCROUTE;DCT HMS DCT NOR DCT", "USER;ABCPILOT")));
                 StartData.NAVDataSet = navDataSet;
                 StartData.BorderDataSet = new EBorderDataSet("B", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "027", _sql.ConnectionString(catalog));

@@ -27,8 +27,8 @@ namespace SelnoTix.Controller.RouteDataController
     /// <summary>
     /// The routes of one leg of the flight held by the flight data controller: the leg's airports,
     /// runways, flight level and selected route come from the flight specification, the available
-    /// routes from the route factories (company routes of the account's route store), and custom
-    /// routes the user adds. Subclasses name the leg.
+    /// routes from the route factories (company routes of the account's route store, the route made
+    /// in FastRouting), and custom routes the user adds. Subclasses name the leg.
     /// </summary>
     public abstract class CRouteDataController : ICRouteDataController, IDisposable
     {
