@@ -200,7 +200,9 @@ namespace WebServicesStandIn
                 // ETOPS areas and the weather and NOTAMs of their airports.
                 case "GetEROPSAreaNamesFromDB":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
-                    return Table(new[] { "AreaName" }, Store.Read(s => Areas(s, c).Keys.OrderBy(k => k).Select(k => new object[] { k }).ToList()));
+                    // Asked for, the two common entries come first: the current list and none.
+                    var common = c["boIncludeCommonAreaNames"] == "true" ? new[] { "[ Current list (from file) ]", "[ None ]" } : new string[0];
+                    return Table(new[] { "AreaName" }, Store.Read(s => common.Concat(Areas(s, c).Keys.OrderBy(k => k)).Select(k => new object[] { k }).ToList()));
                 case "GetEROPSAreaAptICAOsFromDB":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Rejected;
                     return Store.Read(s => Areas(s, c).TryGetValue(c["sTheArea"], out string apts) ? apts : string.Empty);
@@ -230,7 +232,9 @@ namespace WebServicesStandIn
                     });
                 case "LoadAreaAptsCodesAndNames":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
-                    return AirportTable(Codes(c["sEROPSAreaAptICAOsDelimited"]).Select(Store.Airport).Where(a => a != null));
+                    // The alternates specifier's own table (boForm_SpecifyApts) has the heading and Usable too.
+                    bool specify = c["boForm_SpecifyApts"] == "true";
+                    return AirportTable(Codes(c["sEROPSAreaAptICAOsDelimited"]).Select(Store.Airport).Where(a => a != null), specify, specify);
                 case "AptCodeValidationAndLookup":
                     if (Store.User(c["sUserName"], c["sPW"]) == null) return Table(new[] { "Message" }, new[] { new object[] { Rejected } });
                     // The airport's row and a row naming the code type that matched; one row naming
@@ -238,8 +242,8 @@ namespace WebServicesStandIn
                     string code = c["sAptICAOorIATA"].Trim().ToUpperInvariant();
                     var found = Store.Airport(code);
                     string matched = found == null ? (code.Length == 3 ? "IATA code" : "ICAO code") : found[0].ToUpperInvariant() == code ? "ICAO code" : "IATA code";
-                    var lookup = AirportTable(found == null ? new string[0][] : new[] { found });
-                    lookup.Tables[0].Rows.Add(matched, "", "");
+                    var lookup = AirportTable(found == null ? new string[0][] : new[] { found }, heading: true);
+                    lookup.Tables[0].Rows.Add(matched, "", "", "");
                     lookup.AcceptChanges();
                     return lookup;
                 case "LoadWXForAptICAO": return Lookup(c, "metar", "taf");
@@ -321,8 +325,29 @@ namespace WebServicesStandIn
             return Table(new[] { "sAptICAO", column }, codes.Select(i => new object[] { i, string.Join("\n", folders.Select(f => Store.Text(f, i)).Where(t => t != null)) }).ToList());
         }
 
-        private static DataSet AirportTable(IEnumerable<string[]> airports) =>
-            Table(new[] { "IATA", "ICAO", "Name" }, airports.Select(a => new object[] { a.ElementAtOrDefault(1) ?? "", a[0], a.ElementAtOrDefault(2) ?? "" }).ToList());
+        /// <summary>Airports as IATA, ICAO and Name, with their heading (AptHeading) when asked, led by
+        /// Usable (none ticked yet) when asked.</summary>
+        private static DataSet AirportTable(IEnumerable<string[]> airports, bool heading, bool usable = false)
+        {
+            var columns = heading ? new[] { "IATA", "ICAO", "Name", "AptHeading" } : new[] { "IATA", "ICAO", "Name" };
+            var ds = Table(columns, airports.Select(a => new object[] { a.ElementAtOrDefault(1) ?? "", a[0].ToUpperInvariant(), a.ElementAtOrDefault(2) ?? "", Heading(a) }.Take(columns.Length).ToArray()).ToList());
+            if (!usable) return ds;
+            var column = ds.Tables[0].Columns.Add("Usable", typeof(bool));
+            column.SetOrdinal(0);
+            foreach (DataRow row in ds.Tables[0].Rows) row["Usable"] = false;
+            ds.AcceptChanges();
+            return ds;
+        }
+
+        /// <summary>The heading over an airport's weather and NOTAMs: "Airport  ICAO (IATA)  Name", two
+        /// spaces after "Airport" (the specifier scrolls to that text); past 65 characters the name goes
+        /// on a second line.</summary>
+        private static string Heading(string[] a)
+        {
+            string iata = a.ElementAtOrDefault(1) ?? "", name = a.ElementAtOrDefault(2) ?? "";
+            string code = "Airport  " + a[0].ToUpperInvariant() + (iata.Length > 0 ? " (" + iata.ToUpperInvariant() + ")" : "");
+            return name.Length == 0 ? code : code + (code.Length + 2 + name.Length > 65 ? "\n" : "  ") + name;
+        }
 
         private static IEnumerable<string> Codes(string delimited) =>
             Regex.Split(delimited ?? "", @"[^A-Za-z0-9]+").Where(s => s.Length > 0);
