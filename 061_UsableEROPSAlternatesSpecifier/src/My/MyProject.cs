@@ -13,6 +13,10 @@ namespace UsableEROPSAlternatesSpecifier.My
         [STAThread]
         internal static void Main()
         {
+            // No UI synchronization context: Mono's web requests started on the UI thread post
+            // their connection work to it, so the forms' next synchronous call there (TestConnect)
+            // would wait for a connection that the blocked UI thread never hands back.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             ASConfiguration.EApplication.StartApplication(SelnoTix.Domain.ManagerFactory.MManagerFactory.Instance);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
