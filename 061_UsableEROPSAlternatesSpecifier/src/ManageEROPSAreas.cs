@@ -1342,7 +1342,8 @@ namespace UsableEROPSAlternatesSpecifier
         }
 
         /// <summary>
-        /// With no sorted column and no argument, sorts by ICAO ascending.
+        /// With no argument, sorts by ICAO, ascending when no column is sorted yet (Mono's grid keeps
+        /// its sorted column when the next area's table is bound).
         /// </summary>
         public void UpdateSortClmn(string sAptCodeTypeEntered = "")
         {
@@ -1360,7 +1361,7 @@ namespace UsableEROPSAlternatesSpecifier
                     Direction = ListSortDirection.Descending;
                 }
 
-                dgrApts.Sort(dgrApts.Columns[sAptCodeTypeEntered], Direction);
+                dgrApts.Sort(dgrApts.Columns[string.IsNullOrEmpty(sAptCodeTypeEntered) ? "ICAO" : sAptCodeTypeEntered], Direction);
             }
             else
 
