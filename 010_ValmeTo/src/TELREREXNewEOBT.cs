@@ -48,7 +48,6 @@ namespace ValmeTo
             // btnOk
             // 
             this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(251, 12);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
@@ -276,6 +275,9 @@ namespace ValmeTo
             {
                 Interaction.MsgBox(ex.ToString(), MsgBoxStyle.OkOnly);
             }
+            // OK closes only on a valid EOBT; the button itself sets no result (on Mono a button's
+            // result closes the dialog before this handler runs).
+            if (!objCancel.Cancel) this.DialogResult = DialogResult.OK;
         }
 
         private void btnCancel_GotFocus(object sender, EventArgs e)
