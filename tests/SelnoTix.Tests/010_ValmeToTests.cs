@@ -58,6 +58,41 @@ namespace SelnoTix.Tests
             }
         }
 
+        [Fact]
+        public void OkOnTwentyFourHundredKeepsTheDialogOpenAndOnAValidEobtClosesIt()
+        {
+            var fpl = new FPLListItem { ATCId = "ACM123", ATCDep = "EGLL", ATCTime = "2330", ATCDest = "LFPG", ATCDOF = DateTime.UtcNow.Date };
+            using (var form = new TELREREXNewEOBT { FPL = fpl })
+            using (var timer = new Timer { Interval = 200 })
+            {
+                var eobt = (MaskedTextBox)form.Controls.Find("txtNewEOBT", true).Single();
+                string caption = null;
+                bool openAfterOk = false;
+                int tick = 0;
+                timer.Tick += (s, e) =>
+                {
+                    // First OK with 24:00 (its message answered), then, if still open, OK with 00:30.
+                    if (++tick == 1)
+                    {
+                        eobt.Text = "2400";
+                        caption = Answering(DialogResult.OK, ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick);
+                    }
+                    else if (tick == 2)
+                    {
+                        openAfterOk = form.Visible;
+                        eobt.Text = "0030";
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    }
+                };
+                timer.Start();
+                var result = form.ShowDialog();
+                timer.Stop();
+                Assert.NotNull(caption);
+                Assert.True(openAfterOk);
+                Assert.Equal(DialogResult.OK, result);
+            }
+        }
+
         [Theory]
         [InlineData("EGLLZPZX LFFFZQZX", false, true, false)]
         [InlineData("EGLLZPZX KZZZTEST", true, true, true)]

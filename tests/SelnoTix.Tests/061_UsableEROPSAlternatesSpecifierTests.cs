@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SelnoTix.Foundation.BeldeZa;
 using SelnoTix.Legacy;
@@ -21,7 +22,7 @@ namespace SelnoTix.Tests
         {
             _ws = ws;
             _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
-            _ws.Put("airports.txt", "EGLL;LHR;London Heathrow\nBIKF;KEF;Keflavik\n");
+            _ws.Put("airports.txt", "EGLL;LHR;London Heathrow\nBIKF;KEF;Keflavik\nCYQX;YQX;Gander International\nEINN;SNN;Shannon\n");
         }
 
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
@@ -30,7 +31,7 @@ namespace SelnoTix.Tests
         private static List<string> Pump(Func<List<string>, bool> done, Action action)
         {
             var captions = new List<string>();
-            using (var timer = new Timer { Interval = 100 })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
@@ -43,7 +44,7 @@ namespace SelnoTix.Tests
                 timer.Start();
                 action();
                 var watch = Stopwatch.StartNew();
-                while (!done(captions) && watch.Elapsed < TimeSpan.FromSeconds(30)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                while (!done(captions) && watch.Elapsed < TimeSpan.FromSeconds(30)) { Application.DoEvents(); Thread.Sleep(20); }
             }
             return captions;
         }
@@ -83,6 +84,57 @@ namespace SelnoTix.Tests
                 var grid = Find<DataGridView>(form, "dgrApts");
                 Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (r.Cells["ICAO"].Value as string) == "ZZZZ");
             }
+        }
+
+        [Fact]
+        public void TickedAlternatesOfAChosenAreaAreWrittenToEropsAltTxt()
+        {
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            ASConfiguration.EApplication.GenericInstance.ApplicationSettings.CurrentUser = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            foreach (var icao in new[] { "EGLL", "BIKF", "CYQX", "EINN" })
+            {
+                _ws.Put("metar/" + icao + ".txt", "METAR " + icao + " 021020Z 24010KT 9999 FEW030 12/08 Q1015");
+                _ws.Put("notam/" + icao + ".txt", "A0001/26 NOTAMN " + icao + " RWY 09/27 CLSD");
+            }
+            var service = WebServiceFactoryFacade.GetEROPSAltsSpecifierService().Client;
+            service.InsertAreaNameInDB("NAT", "ABCPILOT", "secret", "ABCAIR");
+            Assert.Equal(1, service.UpdateAreaNameAptsInDB("NAT", "BIKF>CYQX>EINN", "ABCPILOT", "secret", "ABCAIR"));
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "eropsalt-" + Guid.NewGuid().ToString("N"))).FullName;
+            Directory.CreateDirectory(Path.Combine(dir, "C:"));
+            var ini = Path.Combine(dir, @"C:\flight.ini");
+            File.WriteAllText(ini, "OUTPUTDIR;" + dir + "\r\nCURRENTAPTLIST;EGLL,BIKF\r\n");
+            // As the program starts (My.MyProject.Main): no UI synchronization context on the form's thread.
+            var context = SynchronizationContext.Current;
+            bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                using (var form = new SpecifyApts())
+                {
+                    form.InitializeCommDir(ini);
+                    var areas = Find<ComboBox>(form, "ddlEROPSArea");
+                    var grid = Find<DataGridView>(form, "dgrApts");
+                    var wx = Find<RichTextBox>(form, "rtxWXBody");
+                    var notams = Find<RichTextBox>(form, "rtxNOTAMsBody");
+                    // Started on the current list; then the area is chosen, and its airports, weather and NOTAMs load.
+                    Assert.Empty(Pump(c => c.Count > 0 || (wx.Text.Contains("METAR EGLL") && notams.Text.Contains("EGLL")), form.Show));
+                    // The area is chosen in the list, so the focus leaves the grid first, as a click there does.
+                    areas.Focus();
+                    Assert.Empty(Pump(c => c.Count > 0 || (wx.Text.Contains("METAR CYQX") && notams.Text.Contains("EINN")), () => areas.SelectedValue = "NAT"));
+                    var rows = grid.Rows.Cast<DataGridViewRow>().ToDictionary(r => (string)r.Cells["ICAO"].Value);
+                    Assert.Equal(new[] { "BIKF", "CYQX", "EINN" }, rows.Keys.OrderBy(k => k));
+                    rows["EINN"].Cells["Usable"].Value = true;
+                    rows["CYQX"].Cells["Usable"].Value = true;
+                    Find<Button>(form, "btnApply").PerformClick();
+                }
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+            Assert.Equal("CYQX,EINN", File.ReadAllText(Path.Combine(dir, "EROPSAlt.txt")));
         }
     }
 }
