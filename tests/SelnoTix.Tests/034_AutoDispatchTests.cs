@@ -171,6 +171,7 @@ namespace SelnoTix.Tests
                 var filed = telrerex.GetMsgsForFlight(user, 0).Single().Text.Replace("\r", "");
                 Assert.StartsWith("(FPL-ABC123-IS\n-B738/", filed);
                 Assert.Contains("-EKCH0930\n", filed);
+                Assert.Matches(@"\n-ESSA\d{4} ESGG\n", filed); // the engine gives no ATC alternate: the flight's own, by its four-letter code
                 Assert.Contains("REG/OYABC", filed);
                 Assert.Equal("ESSAZQZX", telrerex.GetAllOutgoingFPLAddressesForFlight(user, 0));
             }

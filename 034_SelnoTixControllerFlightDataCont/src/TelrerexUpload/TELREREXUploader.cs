@@ -62,11 +62,11 @@ namespace SelnoTix.Controller.FlightDataController.TelrerexUpload
                 code(MainlogDoubleCode.ATCRULE, spec?.FlightRules?.ToString() ?? "I"), code(MainlogDoubleCode.ATCTYPE, "S"));
             fpl.AppendFormat("-{0}{1}/{2}-{3}/{4}\r\n", spec != null && spec.NumberOfAircrafts > 1 ? spec.NumberOfAircrafts.ToString() : "", code(MainlogDoubleCode.ATCTOA, spec?.AircraftType?.ICAOId),
                 code(MainlogDoubleCode.ATCWAKE, "M"), code(MainlogDoubleCode.ATCEQUI, "S"), code(MainlogDoubleCode.ATCSSR, "C"));
-            fpl.AppendFormat("-{0}{1}\r\n", code(MainlogDoubleCode.ATCDEP, code(MainlogDoubleCode.DEP, spec?.DepartureAirport?.ICAO)),
+            fpl.AppendFormat("-{0}{1}\r\n", code(MainlogDoubleCode.ATCDEP, code(MainlogDoubleCode.DEP, spec?.DepartureAirport?.Identifier)),
                 code(MainlogDoubleCode.ATCTIME, spec?.DepartureTime.ToString("HHmm")));
             fpl.AppendFormat("-{0}{1} {2}\r\n", code(MainlogDoubleCode.ATCSPEED, "N0450"), level, code(MainlogDoubleCode.ROUTE, flightLog.CalculatedATCRoute ?? "DCT"));
-            fpl.AppendFormat("-{0}{1}", code(MainlogDoubleCode.ATCDEST, code(MainlogDoubleCode.DEST, spec?.DestinationAirport?.ICAO)), eet);
-            foreach (string alternate in new[] { code(MainlogDoubleCode.ATCALT1, spec?.ALT1?.ICAO), code(MainlogDoubleCode.ATCALT2, spec?.ALT2?.ICAO) })
+            fpl.AppendFormat("-{0}{1}", code(MainlogDoubleCode.ATCDEST, code(MainlogDoubleCode.DEST, spec?.DestinationAirport?.Identifier)), eet);
+            foreach (string alternate in new[] { code(MainlogDoubleCode.ATCALT1, spec?.ALT1?.Identifier), code(MainlogDoubleCode.ATCALT2, spec?.ALT2?.Identifier) })
             {
                 if (!string.IsNullOrWhiteSpace(alternate))
                 {
