@@ -3,9 +3,10 @@
 // folder (Input, Output, Temp), the weather folder and the NAV data folder, it waits for signal.win
 // in Input, reads action.win (UTF-16 "prefix;value" lines) and the FLT or route-compare file it
 // names, and writes the result files into the output folder it names, then signal.win there; on
-// input it cannot calculate it writes Temp\PPS_ERR.txt instead. The calculation is plain: leg
-// distances along the great circle between the route points, times from the cruise speed, fuel
-// from the burn per hour. Speed and burn come from aircraft.txt beside the program (one
+// input it cannot calculate it writes Temp\PPS_ERR.txt instead. Each answer file is written whole
+// under another name and then moved into place, so it never appears half-written. The calculation
+// is plain: leg distances along the great circle between the route points, times from the cruise
+// speed, fuel from the burn per hour. Speed and burn come from aircraft.txt beside the program (one
 // "aircraft;true airspeed kt;burn per hour;LB or KG" line per aircraft, standing in for the
 // engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed. The
 // main log carries a flight level optimization around the planned level (see CalculateFlight);
@@ -78,12 +79,25 @@ namespace PPSStandIn
                     CalculateFlight(input, output, action);
                 else
                     throw new EngineException("Unknown action " + todo);
-                File.WriteAllText(Path.Combine(output, "signal.win"), DateTime.UtcNow.ToString("o", Ic));
+                Answer(Path.Combine(output, "signal.win"), f => File.WriteAllText(f, DateTime.UtcNow.ToString("o", Ic)));
             }
             catch (Exception e)
             {
-                File.WriteAllText(Path.Combine(s_Temp, "PPS_ERR.txt"), e is EngineException ? e.Message : e.ToString());
+                Answer(Path.Combine(s_Temp, "PPS_ERR.txt"), f => File.WriteAllText(f, e is EngineException ? e.Message : e.ToString()));
             }
+        }
+
+        /// <summary>
+        /// Writes an answer file whole under another name, then moves it into place: the adapter
+        /// reads a file as soon as it sees it, so it never sees one half-written.
+        /// </summary>
+        private static void Answer(string path, Action<string> write)
+        {
+            string part = path + ".part";
+            write(part);
+            if (File.Exists(path))
+                File.Delete(path);
+            File.Move(part, path);
         }
 
         private static Dictionary<string, string> ReadPairs(IEnumerable<string> lines)
@@ -269,8 +283,8 @@ namespace PPSStandIn
                 log.Append("@@START").Append(alt.Item1).Append("LOG\r\n").Append(leg.Log).Append("@@END\r\n");
             }
 
-            File.WriteAllText(Path.Combine(output, Need(action, "MAINLOG", "action.win")), log.ToString());
-            File.WriteAllText(Path.Combine(output, Need(action, "FLTLOGDEST", "action.win")), trip.Log.ToString());
+            Answer(Path.Combine(output, Need(action, "MAINLOG", "action.win")), f => File.WriteAllText(f, log.ToString()));
+            Answer(Path.Combine(output, Need(action, "FLTLOGDEST", "action.win")), f => File.WriteAllText(f, trip.Log.ToString()));
             WriteRecalcAndRoute(output, lines, flt, action, trip, alternates, fuel - taxiFuel, tas, burn, level);
         }
 
@@ -312,7 +326,7 @@ namespace PPSStandIn
             var atc = lines.Where(l => l.StartsWith("ATC") && l.IndexOf(';') > 0).Take(10).ToList();
             for (int i = 0; i < 10; i++)
                 recalc.AddRange(i < atc.Count ? new[] { "\"" + atc[i].Substring(0, atc[i].IndexOf(';')) + "\"", "\"" + atc[i].Substring(atc[i].IndexOf(';') + 1).Trim() + "\"" } : new[] { "\"\"", "\"\"" });
-            File.WriteAllLines(Path.Combine(output, "RECALC.TXT"), recalc);
+            Answer(Path.Combine(output, "RECALC.TXT"), f => File.WriteAllLines(f, recalc));
 
             var points = new List<string> { "VER003" };
             double accDist = 0, accTime = 0, accFuel = 0;
@@ -324,7 +338,7 @@ namespace PPSStandIn
                     F(s.P.Lat, "0.######"), F(s.P.Lon, "0.######"), 0, N(accDist), N(accTime), 0, F(tas, "0"), F(tas, "0"), N(burn), F(trip.Fuel - accFuel), 0, 0,
                     N(s.Remaining), N(trip.Distance - accDist), N(trip.Time - accTime), 0, 0));
             }
-            File.WriteAllLines(Path.Combine(output, "ROUTE.TXT"), points);
+            Answer(Path.Combine(output, "ROUTE.TXT"), f => File.WriteAllLines(f, points));
         }
 
         /// <summary>Position of a route-compare token: a coordinate, or an ident of the session airports or the NAV data points.</summary>
@@ -370,8 +384,8 @@ namespace PPSStandIn
                 Leg leg = Fly(points, tas, burn, 0);
                 results.Add(string.Join(";", f[0], F(leg.Fuel), F(leg.Time), 0, 0, 0));
             }
-            File.WriteAllText(Path.Combine(output, Need(action, "ROUTECMPRESULT", "action.win")),
-                "FUELUNIT;" + (unit == "KG" ? "Kg" : "lbs") + "\r\nCURRENCY;EUR\r\nRESULTS;\r\n" + string.Join("\r\n", results));
+            Answer(Path.Combine(output, Need(action, "ROUTECMPRESULT", "action.win")), f => File.WriteAllText(f,
+                "FUELUNIT;" + (unit == "KG" ? "Kg" : "lbs") + "\r\nCURRENCY;EUR\r\nRESULTS;\r\n" + string.Join("\r\n", results)));
         }
     }
 }
