@@ -34,6 +34,9 @@ namespace FastRouting
         /// </summary>
         public static void Main()
         {
+            // No UI synchronization context: Mono's web requests started on the UI thread post
+            // their connection work to it, which the blocked UI thread never runs.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             try
             {
                 EApplication.StartApplication(FastRoutingManagerFactory.Instance);

@@ -46,6 +46,9 @@ namespace LanraBex
 		[STAThread]
 		public static void Main()
 		{
+			// No UI synchronization context: Mono's web requests started on the UI thread post
+			// their connection work to it, which the blocked UI thread never runs.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			Application.Run(new Form1());
 		}
 

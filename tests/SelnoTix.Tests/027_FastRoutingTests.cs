@@ -408,4 +408,73 @@ namespace SelnoTix.Tests
             });
         }
     }
+
+    /// <summary>Navigation > ADEP/DEST WX/NOTAMs of the main window (under Xvfb), against the web-service stand-in.</summary>
+    [Collection("WebServices")]
+    public class FastRoutingWXNotamTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+        public FastRoutingWXNotamTests(DomainInstallationFixture installation, WebServicesFixture ws) { _ws = ws; }
+
+        private static string Body(Form form, string name) => form.Controls.Find(name, true).Single().Text;
+
+        [Fact]
+        public void AdepAndDestMenuItemsShowTheAirportsWeatherAndNotams()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            _ws.Put("airports.txt", "EDDH;HAM;Hamburg\nESGG;GOT;Goteborg Landvetter\n");
+            _ws.Put("metar/EDDH.txt", "METAR EDDH 021020Z 24010KT 9999 FEW030 12/08 Q1015");
+            _ws.Put("taf/ESGG.txt", "TAF ESGG 021100Z 0212/0312 22012KT 9999 BKN020");
+            _ws.Put("notam/ESGG.txt", "A0002/26 NOTAMN ESGG RWY 03/21 CLSD");
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            StartData.StrAdep = "EDDH";
+            StartData.StrDest = "ESGG";
+            StartData.CurrentUser = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            // As the program starts (clsMain.Main): no UI synchronization context on the forms' thread.
+            var context = System.Threading.SynchronizationContext.Current;
+            bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                using (var main = new frmMain())
+                {
+                    main.Show();
+                    var nav = (ToolStripMenuItem)main.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Navigation");
+                    string errors = "";
+                    frmAPTWXNotam Open(string item)
+                    {
+                        var watch = System.Diagnostics.Stopwatch.StartNew();
+                        nav.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { errors += box.Text; box.Close(); }
+                        Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "the web calls waited " + watch.Elapsed);
+                        return main.OwnedForms.OfType<frmAPTWXNotam>().Last();
+                    }
+                    using (var timer = new Timer { Interval = 200 })
+                    {
+                        timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList().ForEach(f => { errors += f.Text; f.Close(); });
+                        timer.Start();
+                        using (var adep = Open("ADEP &WX/NOTAMs..."))
+                        {
+                            Assert.Contains("METAR EDDH", Body(adep, "txtWX"));
+                            Assert.Equal("", Body(adep, "txtNOTAM").Trim());
+                        }
+                        using (var dest = Open("DEST W&X/NOTAMs..."))
+                        {
+                            Assert.Contains("TAF ESGG", Body(dest, "txtWX"));
+                            Assert.Contains("RWY 03/21 CLSD", Body(dest, "txtNOTAM"));
+                            Assert.EndsWith("ESGG", dest.Text);
+                        }
+                    }
+                    Assert.Equal("", errors);
+                }
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+                StartData.StrAdep = StartData.StrDest = null;
+            }
+        }
+    }
 }
