@@ -91,6 +91,16 @@ namespace SelnoTix.Tests
             }
         }
 
+        /// <summary>Settings read on two threads at once (as the dispatch's uploads do) all come back.</summary>
+        [Fact]
+        public void SettingsAreReadOnTwoThreadsAtOnce()
+        {
+            MSettingsManager.Instance().SaveSetting("PPS", "TestThreads", "Key", "Value");
+            var readers = Enumerable.Range(0, 2).Select(_ => System.Threading.Tasks.Task.Run(() =>
+                Enumerable.Range(0, 200).All(i => "Value".Equals(MSettingsManager.Instance().GetSetting("PPS", "TestThreads", "Key", "none"))))).ToArray();
+            Assert.All(readers, r => Assert.True(r.Result));
+        }
+
         [Fact]
         public void LocalMachineSettingsOtherThanServerNavConnectThrowInPPS8()
         {

@@ -20,6 +20,7 @@ namespace SelnoTix.Foundation.ConfigurationsFoundation
         {
             m_BasePath = BasePath;
             m_Recursive = Recursive;
+            lock (FSettingsTree.RegistryLock)
             using (RegistryKey key = CreateIfMissing ? Registry.CurrentUser.CreateSubKey(BasePath) : Registry.CurrentUser.OpenSubKey(BasePath))
             {
                 if (key == null)
@@ -59,9 +60,16 @@ namespace SelnoTix.Foundation.ConfigurationsFoundation
         public List<FSettingsTree> Nodes = new List<FSettingsTree>();
         public List<FSettingsLeaf> Items = new List<FSettingsLeaf>();
 
+        /// <summary>
+        /// Registry keys are opened here one thread at a time: Mono's registry shares one handle
+        /// between the keys of a path open at once, and closing one of them spoils the others.
+        /// </summary>
+        internal static readonly object RegistryLock = new object();
+
         internal static FSettingsTree Read(FSettingsTree Parent, string KeyPath, string Name, bool Recursive)
         {
             FSettingsTree tree = new FSettingsTree { Parent = Parent, KeyPath = KeyPath, Name = Name };
+            lock (RegistryLock)
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyPath))
             {
                 if (key == null)
@@ -128,6 +136,7 @@ namespace SelnoTix.Foundation.ConfigurationsFoundation
         /// </summary>
         public void RefreshValue()
         {
+            lock (FSettingsTree.RegistryLock)
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Parent.KeyPath))
             {
                 Value = key?.GetValue(Name);
@@ -139,6 +148,7 @@ namespace SelnoTix.Foundation.ConfigurationsFoundation
         /// </summary>
         public void UpdateValue(string NewValue)
         {
+            lock (FSettingsTree.RegistryLock)
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Parent.KeyPath))
             {
                 key.SetValue(Name, NewValue ?? "");
