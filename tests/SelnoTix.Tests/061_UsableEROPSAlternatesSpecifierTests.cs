@@ -131,6 +131,8 @@ namespace SelnoTix.Tests
             }
             finally
             {
+                // The form's load hands the process's unhandled UI-thread exceptions to the program's handler, which ends the program: not past this test.
+                Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(SpecifyApts).Assembly.GetType("UsableEROPSAlternatesSpecifier.Main").GetMethod("UnhandledEvents"));
                 WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
                 SynchronizationContext.SetSynchronizationContext(context);
             }
