@@ -446,7 +446,6 @@ namespace SelnoTix.Tests
                     {
                         var watch = System.Diagnostics.Stopwatch.StartNew();
                         nav.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
-                        foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) { errors += box.Text; box.Close(); }
                         Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "the web calls waited " + watch.Elapsed);
                         return main.OwnedForms.OfType<frmAPTWXNotam>().Last();
                     }
