@@ -256,6 +256,12 @@ namespace AircraftConfiguration.ViewModels
         {
             AircraftConfigurationCopyViewModel.Show = false;
 
+            if (AircraftConfigurationCopyViewModel.NewAircraftName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            {
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Error, "Unable to create a copy of an Aircraft: the new name contains invalid characters!");
+                return;
+            }
+
             string sourceFilename = Path.Combine(AircraftConfigurationCopyViewModel.AircraftDirectory, AircraftConfigurationCopyViewModel.OriginalAircraftName + ".AC6");
             string destinationFilename = Path.Combine(AircraftConfigurationCopyViewModel.AircraftDirectory, AircraftConfigurationCopyViewModel.NewAircraftName + ".AC6");
 
@@ -484,6 +490,12 @@ namespace AircraftConfiguration.ViewModels
         private void RenameAircraft()
         {
             AircraftConfigurationRenameViewModel.Show = false;
+
+            if (AircraftConfigurationRenameViewModel.NewAircraftName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            {
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Error, "Unable to rename an Aircraft: the new name contains invalid characters!");
+                return;
+            }
 
             string originalFilename = Path.Combine(AircraftConfigurationRenameViewModel.AircraftDirectory, AircraftConfigurationRenameViewModel.OriginalAircraftName + ".AC6");
             string newFilename = Path.Combine(AircraftConfigurationRenameViewModel.AircraftDirectory, AircraftConfigurationRenameViewModel.NewAircraftName + ".AC6");
