@@ -26,21 +26,19 @@ namespace AircraftEditor
         public void InitializeModule()
         {
             // A null or foreign argument makes this return early, which leaves Content unset;
-            // Dispose reads Content.DataContext, so it is reached only when this method did its
-            // work.
+            // Dispose therefore reads Content null-safely.
             if(!(_constructorArgument is EditAircraftRequest editAircraftRequest))return;
             var aircraftData = editAircraftRequest.AircraftData;
             var availableAircraft = editAircraftRequest.AvailableAircraft;
             RefreshAircraftData = editAircraftRequest.RefreshAction;
-            // AircraftData is read here before the null check on the Key line, so that check never
-            // guards a null AircraftData.
-            AssociatedUser = aircraftData.User;
+            // AircraftData may be null here as well as on the Key line, so it is read null-safely.
+            AssociatedUser = aircraftData?.User;
             _RibbonContent = new ObservableCollection<ASRibbonContextPageGroup>();
             RibbonContextTitle = "Edit Aircraft";
             var content = new AircraftEditorView();
             Content = content;
             var viewModel = new AircraftEditorViewModel(this, aircraftData, availableAircraft) {
-                Title = $"Edit Aircraft ({aircraftData.AircraftName})"
+                Title = $"Edit Aircraft ({aircraftData?.AircraftName})"
             };
             // Removing before adding keeps the handler attached once if this method runs again on
             // the same view model.
@@ -78,7 +76,7 @@ namespace AircraftEditor
 
         public override void Dispose()
         {
-            var viewModel = Content.DataContext as AircraftEditorViewModel;
+            var viewModel = Content?.DataContext as AircraftEditorViewModel;
             viewModel?.Dispose();
             base.Dispose();
         }
