@@ -522,11 +522,11 @@ namespace AircraftEditor
 
         private void UpdateATCInfoOtherInformation(byte[] bytes, List<OtherInfo> otherInfo)
         {
-            // Only as many lines as are given get written, and lines that are no longer present
-            // keep their old text.
-            for (var infoIndex = 0; infoIndex < otherInfo.Count; ++infoIndex)
+            // Slots beyond the lines given are written empty, so lines that are no longer present
+            // are cleared.
+            for (var infoIndex = 0; infoIndex < Math.Max(otherInfo.Count, OtherInformationFilePositions.Count); ++infoIndex)
             {
-                var otherInformation = otherInfo[infoIndex].Information;
+                var otherInformation = infoIndex < otherInfo.Count ? otherInfo[infoIndex].Information : string.Empty;
 
                 UpdateATCInfoOtherInformation(bytes, infoIndex, otherInformation);
             }
@@ -2276,9 +2276,8 @@ namespace AircraftEditor
 
             var isaMinus20 = -20;
             var weightLimitationWithIsaMinus20 = weightLimits.WeightLimitData.Where(w => w.IsaDeviation == isaMinus20).ToList();
-            // These three loops start at 1, so the first entry of each list is never written,
-            // while the ISA -10 loop starts at 0.
-            for (var index = 1; index < weightLimitationWithIsaMinus20.Count; index++)
+            // These three loops start at 0, like the ISA -10 loop.
+            for (var index = 0; index < weightLimitationWithIsaMinus20.Count; index++)
             {
                 var fieldIndex = firstField + 4 + ((index + 1) * extraOffset) - extraOffset;
                 var calculatedWeight = Math.Round(GetWeightInLbs(weightLimitationWithIsaMinus20[index].WeightLimitation), 0,
@@ -2289,7 +2288,7 @@ namespace AircraftEditor
 
             var isaPlus10 = 10;
             var weightLimitationWithIsaPlus10 = weightLimits.WeightLimitData.Where(w => w.IsaDeviation == isaPlus10).ToList();
-            for (var index = 1; index < weightLimitationWithIsaPlus10.Count; index++)
+            for (var index = 0; index < weightLimitationWithIsaPlus10.Count; index++)
             {
                 var fieldIndex = firstField + 8 + ((index + 1) * extraOffset) - extraOffset;
                 var calculatedWeight = Math.Round(GetWeightInLbs(weightLimitationWithIsaPlus10[index].WeightLimitation), 0,
@@ -2300,7 +2299,7 @@ namespace AircraftEditor
 
             var isaPlus20 = 20;
             var weightLimitationWithIsaPlus20 = weightLimits.WeightLimitData.Where(w => w.IsaDeviation == isaPlus20).ToList();
-            for (var index = 1; index < weightLimitationWithIsaPlus20.Count; index++)
+            for (var index = 0; index < weightLimitationWithIsaPlus20.Count; index++)
             {
                 var fieldIndex = firstField + 12 + ((index + 1) * extraOffset) - extraOffset;
                 var calculatedWeight = Math.Round(GetWeightInLbs(weightLimitationWithIsaPlus20[index].WeightLimitation), 0,
