@@ -35,7 +35,12 @@ namespace AircraftEditor
             double tenthvalue = Math.Round(value, 1, MidpointRounding.AwayFromZero);
             // The invariant culture always writes a dot as the decimal separator, whatever the
             // machine locale.
-            return AddPadding(tenthvalue.ToString(CultureInfo.InvariantCulture),padding, maxLength);
+            string tenthstring = tenthvalue.ToString(CultureInfo.InvariantCulture);
+            if (tenthstring.Length > maxLength)
+            {
+                throw new Exception("The value as string (" + tenthstring + ") is longer than the maximum length that can be used to store the data in the file");
+            }
+            return AddPadding(tenthstring, padding, maxLength);
         }
 
         private static string AddPadding(string retval, PaddingType padding, int length)
