@@ -187,6 +187,7 @@ namespace AircraftEditor.ViewModel
             if (ShouldReplaceAnExistingConfigurationOnOtherAircraft && OtherAircraftConfigurationToReplace != null)
             {
                 newConfigurationId = OtherAircraftConfigurationToReplace.Id;
+                SelectedAircraftToCopyTo.Type?.ConfigurationList.Configurations.Remove(OtherAircraftConfigurationToReplace);
             }
             
             var newConfiguration = configuration.Clone(newConfigurationId, NewConfigurationName);
