@@ -205,6 +205,8 @@ namespace SelnoTix.AircraftEditor
             set
             {
                 _autoloadPax = value;
+                IsPaxPriorityVisible =
+                    AircraftViewerPaxCompartmentSpecification.ShouldPaxPriorityBeVisible(_autoloadPax);
                 // Pushes the strategy to the compartments before notifying, so their priority
                 // visibility and errors already match when the view refreshes.
                 AfterPaxLoadStrategyChanged();
@@ -390,8 +392,8 @@ namespace SelnoTix.AircraftEditor
                     StationValue = paxcompartment.Station.BaseValue,
                     IsPriorityVisible = paxcompartment.IsPriorityVisible
                 };
-                // Added after the collection was assigned, so the copy raises no
-                // ConfigurationDataChanged.
+                // Added after the collection was assigned, so the copy is subscribed here.
+                paxCompartmentSpec.PropertyChanged += clonedConfig.PaxCompartmentChanged;
                 clonedConfig.PaxCompartments.Add(paxCompartmentSpec);
             }
 
@@ -405,6 +407,7 @@ namespace SelnoTix.AircraftEditor
                     Identifier = cargoCompartment.Identifier,
                     MaxWeight = cargoCompartment.MaxWeight
                 };
+                cargoCompartmentSpec.PropertyChanged += clonedConfig.CargoCompartmentChanged;
                 clonedConfig.CargoCompartments.Add(cargoCompartmentSpec);
             }
 
@@ -420,6 +423,7 @@ namespace SelnoTix.AircraftEditor
                     Identifier = crewCompartment.Identifier,
                     Weight = crewCompartment.Weight
                 };
+                crewCompartmentSpec.PropertyChanged += clonedConfig.CrewCompartmentChanged;
                 clonedConfig.CrewCompartments.Add(crewCompartmentSpec);
             }
 
