@@ -84,10 +84,10 @@ namespace WPFModule.AirportInformation.Services
                 airportInformation = _dataConverter.ConvertToAirportInformationData(data);
                 if (AllAirports != null)
                 {
-                    // The new cache entry is returned itself, not a clone, so later edits to it
-                    // change the cache until another lookup.
+                    // The new cache entry is returned as a clone, so later edits to it
+                    // stay out of the cache.
                     AllAirports[data.ICAO.ToUpper()] = (AirportInformationData)airportInformation;
-                    return AllAirports[data.ICAO.ToUpper()];
+                    return AllAirports[data.ICAO.ToUpper()].Clone();
                 }
             }
             return (AirportInformationData)airportInformation;
