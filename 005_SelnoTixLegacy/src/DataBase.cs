@@ -212,13 +212,17 @@ namespace SelnoTix.Legacy
 									DataTable tblFlightRelatedMsgsFound2 = dsFlightRelatedMsgsFound.Tables["dtFlightRelatedMsgsFound"];
 									if (rMsgRecord.Read())
 									{
-										if (!string.IsNullOrEmpty(Strings.Trim(rMsgRecord.GetString(7))))
+										DataRow rowMsgFound = FindMsgRow(tblFlightRelatedMsgsFound2, rMsgRecord.GetGuid(0).ToString());
+										if (rowMsgFound != null)
 										{
-											tblFlightRelatedMsgsFound2.Rows[0][9] = "Important";
-										}
-										else if (Conversions.ToBoolean(Operators.ConditionalCompareObjectNotEqual(tblFlightRelatedMsgsFound2.Rows[0][9], "Important", false)))
-										{
-											tblFlightRelatedMsgsFound2.Rows[0][9] = "Ordinary";
+											if (!string.IsNullOrEmpty(Strings.Trim(rMsgRecord.GetString(7))))
+											{
+												rowMsgFound[9] = "Important";
+											}
+											else if (Conversions.ToBoolean(Operators.ConditionalCompareObjectNotEqual(rowMsgFound[9], "Important", false)))
+											{
+												rowMsgFound[9] = "Ordinary";
+											}
 										}
 										if (boGetAllGuids == true)
 										{
@@ -259,6 +263,18 @@ namespace SelnoTix.Legacy
 				}
 			}
 			return dsFlightRelatedMsgsFound;
+		}
+
+		private static DataRow FindMsgRow(DataTable tbl, string sMsgID)
+		{
+			foreach (DataRow row in tbl.Rows)
+			{
+				if (Conversions.ToString(row[2]) == sMsgID)
+				{
+					return row;
+				}
+			}
+			return null;
 		}
 
 		public static string DefaultChartConnString = "Data Source=.\\PPSClient;AttachDbFilename=C:\\PPSTemp\\PPSChart.mdf;Integrated Security=True;Connect Timeout=120;User Instance=True";
