@@ -132,11 +132,15 @@ namespace SelnoTix.Legacy
             return Id == other.Id;
         }
 
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as IUser);
+        }
+
         /// <summary>
-        /// Declared with "new", so it hides object.GetHashCode only when called through this type;
-        /// hash collections use the inherited hash.
+        /// Overrides object.GetHashCode, so hash collections hash by Id.
         /// </summary>
-        public new int GetHashCode()
+        public override int GetHashCode()
         {
             return this.Id.GetHashCode();
         }
