@@ -348,7 +348,7 @@ namespace SelnoTix.Legacy
 							point.ISA = Conversions.ToShort(Lines[5]);
 							point.LegTime = Conversions.ToInteger(Lines[6]);
 							point.FuelUsed = GetDoubleFromString(Lines[7]);
-							point.LegCourse = Conversions.ToDouble(Lines[8]);
+							point.LegCourse = GetDoubleFromString(Lines[8]);
 							point.LegDistance = Conversions.ToShort(Lines[9]);
 							point.LegCAT = Conversions.ToShort(Lines[10]);
 							point.LegNAME = Lines[11];
@@ -366,7 +366,7 @@ namespace SelnoTix.Legacy
 							point.MinReqFuel = GetDoubleFromString(Lines[21]);
 							point.FuelFlowPerEng = (long)Math.Round(GetDoubleFromString(Lines[22]));
 							point.Temperature = (short)Math.Round(GetDoubleFromString(Lines[23]));
-							point.RemainingFuel = Conversions.ToDouble(Lines[24]);
+							point.RemainingFuel = GetDoubleFromString(Lines[24]);
 							point.DistRemaining = Conversions.ToShort(Lines[25]);
 							point.TimeRemaining = (short)Math.Round(GetDoubleFromString(Lines[26]));
 							// MORA and frequency are optional trailing fields. Shorter lines, from
@@ -448,7 +448,7 @@ namespace SelnoTix.Legacy
 							point.ISA = Conversions.ToShort(Lines[5]);
 							point.LegTime = Conversions.ToInteger(Lines[6]);
 							point.FuelUsed = GetDoubleFromString(Lines[7]);
-							point.LegCourse = Conversions.ToDouble(Lines[8]);
+							point.LegCourse = GetDoubleFromString(Lines[8]);
 							point.LegDistance = Conversions.ToShort(Lines[9]);
 							point.LegCAT = Conversions.ToShort(Lines[10]);
 							point.LegNAME = Lines[11];
@@ -464,7 +464,7 @@ namespace SelnoTix.Legacy
 							point.MinReqFuel = GetDoubleFromString(Lines[21]);
 							point.FuelFlowPerEng = (long)Math.Round(GetDoubleFromString(Lines[22]));
 							point.Temperature = (short)Math.Round(GetDoubleFromString(Lines[23]));
-							point.RemainingFuel = Conversions.ToDouble(Lines[24]);
+							point.RemainingFuel = GetDoubleFromString(Lines[24]);
 							point.DistRemaining = Conversions.ToShort(Lines[25]);
 							point.TimeRemaining = (short)Math.Round(GetDoubleFromString(Lines[26]));
 							if(Lines.Length > 27) {
