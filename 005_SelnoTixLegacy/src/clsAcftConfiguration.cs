@@ -659,7 +659,7 @@ namespace SelnoTix.Legacy
                         pCrewStationsList.Add(Station);
                     }
                     // Add Cabin Attendants, if any.
-                    if ((CrewNb > 2) & (CrewNb < 8))
+                    if (CrewNb > 2)
                     {
                         int MaxStation = CrewNb - 2;
                         // With CrewNb below 8 this cap is never reached, since CrewNb − 2 is at
@@ -1883,8 +1883,9 @@ namespace SelnoTix.Legacy
                             }
                             else
                             {
-                                Station.UpdatePax(PaxPerCabinRow);
-                                CabinRowsNb -= PaxPerCabinRow;
+                                int PaxToAdd = Math.Min(PaxPerCabinRow, CabinRowsNb);
+                                Station.UpdatePax(PaxToAdd);
+                                CabinRowsNb -= PaxToAdd;
                                 if (ExcessPax > 0)
                                 {
                                     // Excess is only topped up to the station's MaxPax. The
@@ -1940,7 +1941,8 @@ namespace SelnoTix.Legacy
 
         private List<clsAcftStation> OrderByPaxNumberPriority(List<clsAcftStation> PaxStationList)
         {
-            SortedList<int, clsAcftStation> SortedList = new SortedList<int, clsAcftStation>();
+            SortedList<long, clsAcftStation> SortedList = new SortedList<long, clsAcftStation>();
+            int Position = 0;
             try
             {
                 foreach (var currentPax in PaxStationList)
@@ -1950,22 +1952,24 @@ namespace SelnoTix.Legacy
                     {
                         if (Information.IsNumeric(Station.PaxPriority))
                         {
-                            // SortedList.Add throws on a duplicate key. Two stations with the same
-                            // number, or two with no numeric priority (both keyed int.MaxValue),
-                            // make the ordering fail and end up as a wrapped Exception.
-                            SortedList.Add(Conversions.ToInteger(Station.PaxPriority), Station);
+                            // Each key carries the station's list position as a tie-breaker, so
+                            // stations sharing a number, or with no numeric priority, keep their
+                            // list order.
+                            SortedList.Add(Conversions.ToInteger(Station.PaxPriority) * (long)PaxStationList.Count + Position, Station);
                         }
                         else
                         {
                             // A station without a numeric priority is ordered after every numbered
                             // one.
-                            SortedList.Add(int.MaxValue, Station);
+                            SortedList.Add(int.MaxValue * (long)PaxStationList.Count + Position, Station);
                         }
                     }
                     else
                     {
-                        SortedList.Add(int.MaxValue, Station);
+                        SortedList.Add(int.MaxValue * (long)PaxStationList.Count + Position, Station);
                     }
+
+                    Position++;
                 }
 
                 return new List<clsAcftStation>(SortedList.Values);
@@ -1980,31 +1984,35 @@ namespace SelnoTix.Legacy
         {
   
             SortedList<string, clsAcftStation> SortedList = new SortedList<string, clsAcftStation>();
+            int Position = 0;
             try
             {
                 foreach (var currentPax in PaxStationList)
                 {
                     clsAcftStation Station = currentPax;
                     // PaxPriority is trimmed before the check, so a null priority throws here.
-                    // Only the first character is the key, and stations sharing a first letter, or
-                    // more than one keyed "Z", make Add throw.
+                    // Only the first character is the key; the station's list position follows it
+                    // as a tie-breaker, so stations sharing a first letter, or keyed "Z", keep
+                    // their list order.
                     if (!string.IsNullOrEmpty(Station.PaxPriority.Trim()))
                     {
                         if (Station.PaxPriority.Length >= 1)
                         {
-                            SortedList.Add(Station.PaxPriority.Substring(0, 1), Station);
+                            SortedList.Add(Station.PaxPriority.Substring(0, 1) + Position.ToString("D6"), Station);
                         }
                         else
                         {
                             // A station without a letter is keyed "Z", which ordinal string
                             // ordering puts after "A"–"Y" and before lowercase keys.
-                            SortedList.Add("Z", Station);
+                            SortedList.Add("Z" + Position.ToString("D6"), Station);
                         }
                     }
                     else
                     {
-                        SortedList.Add("Z", Station);
+                        SortedList.Add("Z" + Position.ToString("D6"), Station);
                     }
+
+                    Position++;
                 }
 
                 return new List<clsAcftStation>(SortedList.Values);
