@@ -145,9 +145,8 @@ namespace SelnoTix.Domain.Airport
                             string airportICAO = string.Intern(readString.Substring(0, 4));
                             string metarText = readString.Substring(5);
                             airportWX = new EAirportWX(airportICAO, metarText, "", "");
-                            // METARs are parsed first and added without a check, so a repeated key
-                            // throws and the whole run ends in the catch below.
-                            result.Add(airportWX.Identifier, airportWX);
+                            // METARs are parsed first; for a repeated key the last line is kept.
+                            result[airportWX.Identifier] = airportWX;
                         }
                     }
                     readString = stringReader.ReadLine();
