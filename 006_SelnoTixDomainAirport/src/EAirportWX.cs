@@ -155,7 +155,7 @@ namespace SelnoTix.Domain.Airport
                 {
                     // Takes the first temperature/dew point pair; only the part before the slash
                     // is used. "M05/M10" gives -5, "12/08" gives 12.
-                    Match match = Regex.Match(MetarText, @"M?\d{1,2}\/M?\d{1,2}");
+                    Match match = Regex.Match(MetarText, @"(?<![\w/])M?\d{1,2}\/M?\d{1,2}(?![\w/])");
                     if (match.Success)
                     {
                         string prearyFolder = match.Value.Trim().ToUpperInvariant();
