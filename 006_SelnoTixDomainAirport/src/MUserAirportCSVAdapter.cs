@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using SelnoTix.Domain.ASInterfaces.AdapterInterfaces;
@@ -132,8 +133,9 @@ namespace SelnoTix.Domain.Airport
                     double lon = 0.0;
                     // A coordinate that does not parse becomes 0, which places the airport at 0/0
                     // without an error.
-                    double.TryParse(airport.Lat, out lat);
-                    double.TryParse(airport.Lon, out lon);
+                    // A comma is read as the decimal separator, as the map's reader of this file does.
+                    double.TryParse(airport.Lat.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out lat);
+                    double.TryParse(airport.Lon.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out lon);
                     
                     var nPoint = new EPoint(-1, lat, lon, airport.Fir, airport.Fir, airport.ID, "", airport.Var.ToString(), "", airport.Name);
                     // Every user airport is treated as civil, not IFR, not an airport of entry,
