@@ -71,7 +71,7 @@ namespace SelnoTix.NavigationDatabase.Entity {
             if (flightLevel != null) {
                 int result;
                 // The numeric check runs first, so an input such as "XX100" also yields 100.
-                if (int.TryParse(flightLevel.Substring(2), out result)) {
+                if (flightLevel.Length >= 2 && int.TryParse(flightLevel.Substring(2), out result)) {
                     return result;
                 }
 
