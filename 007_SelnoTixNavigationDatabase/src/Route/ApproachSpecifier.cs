@@ -265,7 +265,7 @@ namespace SelnoTix.NavigationDatabase.Route
                 else
                 {
                     // With a star, only approaches that begin at the star's last point qualify.
-                    if (approach.Path.Any() && approach.Path.FirstPoint().Identifier == starPoint)
+                    if (approach.Path != null && approach.Path.Any() && approach.Path.FirstPoint().Identifier == starPoint)
                     {
                         result.Add(approach);
                     }                        
