@@ -1799,7 +1799,7 @@ public string GetShortATCText(System.Data.DataRow oRow)
     string sFPLRmrks = "";
     if (!string.IsNullOrEmpty(sATCRem))
     {
-        sFPLRmrks = " N/" + sATCRem;
+        sFPLRmrks = " N/" + sATCRem + " ";
     }
 
     // PIC is mandatory in the original data model
@@ -1974,7 +1974,7 @@ protected void CreateFullATCFormPdfDoc()
             sATCEqui = sATCEqui + sATCSSR;
         }
 
-        int iTotLenOfEquipAndSSRStrings = sATCEqui.Length + sATCSSR.Length;
+        int iTotLenOfEquipAndSSRStrings = sATCEqui.Length;
         if (iTotLenOfEquipAndSSRStrings > 33)
         {
             if (iTotLenOfEquipAndSSRStrings < 37)
