@@ -255,9 +255,10 @@ namespace SELNOTIX
                 ArrayList arrayList = new ArrayList();
                 foreach (DataRow dataRow in dataTable.Rows)
                 {
-                    // A DBNull "text" value becomes "" through Conversions.ToString, which then
-                    // makes RemoveAnyExtraLnBreaksEtc throw.
-                    arrayList.Add(RemoveAnyExtraLnBreaksEtc(Conversions.ToString(dataRow["text"])));
+                    // A DBNull or empty "text" value is added as "" without cleaning, since
+                    // RemoveAnyExtraLnBreaksEtc throws on empty text.
+                    string sMsgText = dataRow.IsNull("text") ? "" : Conversions.ToString(dataRow["text"]);
+                    arrayList.Add(Strings.Len(sMsgText) == 0 ? "" : RemoveAnyExtraLnBreaksEtc(sMsgText));
                 }
                 foreach (string text3 in arrayList)
                 {
@@ -438,9 +439,9 @@ namespace SELNOTIX
             {
                 get
                 {
-                    // DateTime.Now is local time, but the note labels it "Z". The stamp is taken
-                    // each time the property is read, not when the search ran.
-                    return "(WX search performed " + Strings.Format(DateTime.Now, "yyyy-MM-dd HH:mm:ss") + " Z, for METAR, TAF, LONG TAF and SIGMET.)";
+                    // The stamp is UTC, labelled "Z". It is taken each time the property is read,
+                    // not when the search ran.
+                    return "(WX search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " Z, for METAR, TAF, LONG TAF and SIGMET.)";
                 }
             }
 
@@ -452,7 +453,7 @@ namespace SELNOTIX
             {
                 get
                 {
-                    string text = "(NOTAM search performed " + Strings.Format(DateTime.Now, "yyyy-MM-dd HH:mm:ss") + " Z.\r\nSearched for NOTAMs with validity within the time period STD + 12 hours.\r\n";
+                    string text = "(NOTAM search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " Z.\r\nSearched for NOTAMs with validity within the time period STD + 12 hours.\r\n";
                     bool flag = !this.c_boHideFIRNOTAMs;
                     if (flag)
                     {

@@ -883,7 +883,7 @@ namespace UsableEROPSAlternatesSpecifier
             c_iStartNewHdgSearchAt = 0;
             txtWXSearchHeading.Clear();
             rtxWXBody.Clear();
-            txtWXSearchHeading.Text = "(WX search performed " + Strings.Format(DateAndTime.Now, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for METAR, TAF and LONG TAF.) ";
+            txtWXSearchHeading.Text = "(WX search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for METAR, TAF and LONG TAF.) ";
             RichTextBox oRtfBox = rtxWXBody;
             string r_sAptICAO;
             string r_sAllWXForAnApt;
@@ -955,7 +955,7 @@ namespace UsableEROPSAlternatesSpecifier
             c_iStartNewHdgSearchAt = 0;
             txtNOTAMsSearchHeading.Clear();
             rtxNOTAMsBody.Clear();
-            txtNOTAMsSearchHeading.Text = "(NOTAMs search performed " + Strings.Format(DateAndTime.Now, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for any apt ICAO NOTAMs.) ";
+            txtNOTAMsSearchHeading.Text = "(NOTAMs search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for any apt ICAO NOTAMs.) ";
             RichTextBox oRtfBox = rtxNOTAMsBody;
             string r_sAptICAO;
             string r_sAllNOTAMsForAnApt;
@@ -1448,7 +1448,7 @@ namespace UsableEROPSAlternatesSpecifier
         {
             txtWXSearchHeading.Clear();
             rtxWXBody.Clear();
-            txtWXSearchHeading.Text = "(WX search performed " + Strings.Format(DateAndTime.Now, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for METAR, TAF and LONG TAF.) ";
+            txtWXSearchHeading.Text = "(WX search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for METAR, TAF and LONG TAF.) ";
             // Built from the grid, so the airport table must already be bound. With no rows, no
             // request is made and the box stays cleared.
             DataSet dsAllAptICAOsOfCurrentArea = GetAllAptICAOsOfCurrentArea();
@@ -1463,7 +1463,7 @@ namespace UsableEROPSAlternatesSpecifier
         {
             txtNOTAMsSearchHeading.Clear();
             rtxNOTAMsBody.Clear();
-            txtNOTAMsSearchHeading.Text = "(NOTAMs search performed " + Strings.Format(DateAndTime.Now, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for any apt ICAO NOTAMs.) ";
+            txtNOTAMsSearchHeading.Text = "(NOTAMs search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " UTC. Searched for any apt ICAO NOTAMs.) ";
             DataSet dsAllAptICAOsOfCurrentArea = GetAllAptICAOsOfCurrentArea();
             if ((dsAllAptICAOsOfCurrentArea.Tables[0].Rows.Count > 0))
             {
