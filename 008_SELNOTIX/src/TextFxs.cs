@@ -318,7 +318,7 @@ namespace SELNOTIX
 
         /// <summary>
         /// Returns null when the link has no "?" or the name appears nowhere in it. With several
-        /// parameters, the first one containing name + "=" wins, and its value is everything after
+        /// parameters, the first one starting with name + "=" wins, and its value is everything after
         /// its first "=". For example, "p?a=1&amp;fid=7" with "fid" gives "7". Matching is
         /// case-sensitive.
         /// </summary>
@@ -339,7 +339,7 @@ namespace SELNOTIX
                     foreach (string sTempLoopVar_asOption in asOptions)
                     {
                         sOption = sTempLoopVar_asOption;
-                        if (Strings.InStr(sOption, sQueryStringName + "=", CompareMethod.Binary) > 0)
+                        if (Strings.InStr(sOption, sQueryStringName + "=", CompareMethod.Binary) == 1)
                         {
                             sQSValue = Strings.Mid(sOption, Strings.InStr(sOption, "=", CompareMethod.Binary) + 1);
                             break;
@@ -358,7 +358,7 @@ namespace SELNOTIX
 
         /// <summary>
         /// Returns the link unchanged when it has no "?" or the name is absent. With several
-        /// parameters and no option holding name + "=", the result is null.
+        /// parameters and no option starting with name + "=", the result is null.
         /// </summary>
         public static string ReplaceQueryStringValue(string sLink, string sQueryStringName, string sReplacementValue)
         {
@@ -382,15 +382,14 @@ namespace SELNOTIX
                     foreach (string sTempLoopVar_asOption in asOptions)
                     {
                         sOption = sTempLoopVar_asOption;
-                        if (Strings.InStr(sOption, sQueryStringName + "=", CompareMethod.Binary) > 0)
+                        if (Strings.InStr(sOption, sQueryStringName + "=", CompareMethod.Binary) == 1)
                         {
-                            // j points just past the first occurrence of the name anywhere in the
-                            // link, so Left also keeps the "=". For "p?a=1&fid=7&b=2" and "fid",
-                            // the name starts at 7 and j = 10. The left part is "p?a=1&fid=", the
-                            // old value "7" is skipped and "&b=2" follows, giving
-                            // "p?a=1&fid=9&b=2" for "9". The name must not occur earlier in the
-                            // link, e.g. in the path.
-                            j = Strings.InStr(sLink, sQueryStringName, CompareMethod.Binary) + Strings.Len(sQueryStringName);
+                            // j points just past the name of the first parameter in the query
+                            // named exactly so, so Left also keeps the "=". For "p?a=1&fid=7&b=2"
+                            // and "fid", the name starts at 7 and j = 10. The left part is
+                            // "p?a=1&fid=", the old value "7" is skipped and "&b=2" follows, giving
+                            // "p?a=1&fid=9&b=2" for "9".
+                            j = i + Strings.InStr("&" + sEverythingAfterQSBeginning, "&" + sQueryStringName + "=", CompareMethod.Binary) + Strings.Len(sQueryStringName);
                             sLeftPart = Strings.Left(sLink, j);
                             sOldQueryStringValue = Strings.Mid(sOption, Strings.InStr(sOption, "=", CompareMethod.Binary) + 1);
 
