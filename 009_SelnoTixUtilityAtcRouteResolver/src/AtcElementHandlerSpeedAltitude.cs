@@ -90,7 +90,8 @@ namespace SelnoTix.Utility.AtcRouteResolver
             string result = string.Empty;
             if (ContainsSpeedAltitudeChangeReport(atcItem))
             {
-                var match = rexSpeed.Matches(atcItem);
+                var tail = atcItem.Substring(atcItem.LastIndexOf('/') + 1);
+                var match = rexSpeed.Matches(tail.Substring(0, rexAltitude.Match(tail).Index));
                 if (match.Count > 0)
                 {
                     result = match[0].Value;
