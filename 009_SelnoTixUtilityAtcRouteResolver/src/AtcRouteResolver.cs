@@ -297,7 +297,7 @@ namespace SelnoTix.Utility.AtcRouteResolver
         /// </summary>
         double GetNavPointPenalty(RoutePoint point) {
             switch (point.Type) {
-                case PointType.Waypoint: return 10;
+                case PointType.Waypoint: return 0;
                 case PointType.NDB: return 20;
                 case PointType.Terminal: return 40;
             }
