@@ -154,7 +154,8 @@ namespace ValmeTo
         public SelnoTix.Foundation.BeldeZa.TELREREXServiceReference.FPLListItem FPL;
         public DelayAction Action = DelayAction.NewEOBT;
         /// <summary>
-        /// Stays 0 unless the user accepts a DOF change in the preview. It is then set to -1 or +1.
+        /// Stays 0 unless the user accepts a DOF change in the preview. It is then set to -1 or +1,
+        /// or back to 0 when the original DOF is restored.
         /// </summary>
         public int DayAdd = 0;
         /// <summary>
@@ -397,6 +398,11 @@ namespace ValmeTo
                             iDayAdd = -1;
                         }
 
+
+                        // A time back on the original day restores the original DOF after an
+                        // earlier accepted change.
+                        if (string.IsNullOrEmpty(sNewDOF) && DayAdd != 0)
+                            sNewDOF = "DOF/" + FPL.ATCDOF.ToString("yyMMdd");
 
                         //Check if DOF needs to be changed
                         if (!string.IsNullOrEmpty(sNewDOF))
