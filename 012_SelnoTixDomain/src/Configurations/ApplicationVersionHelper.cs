@@ -36,9 +36,10 @@ namespace SelnoTix.Domain.Configurations {
                         if (sub.StartsWith("SP")) {
                             Int32 sp = 0;
                             if (Int32.TryParse(sub.Replace("SP", ""), out sp)) {
-                                // Both SP checks match a part like "SP2", so "5.1.SP2" gives
-                                // 5.1.20000.2.
+                                // A part like "SP2" is scaled, so "5.1.SP2" gives
+                                // 5.1.20000.0.
                                 tmp.Add(sp * 10000);
+                                continue;
                             }
                         }
                         if (sub.Contains("SP")) {
