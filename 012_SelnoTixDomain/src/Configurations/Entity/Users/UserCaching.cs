@@ -60,7 +60,7 @@ namespace SelnoTix.Domain.Configurations.Entity.Users
                 string decryptedLine = DecryptString(fileLine);
                 // Matching needs the exact user name between the semicolons, and the comparison is
                 // case-sensitive.
-                if (!decryptedLine.Contains(string.Format(UserCacheUsernameFormat, user.UserName.UserName)))
+                if (!IsLineForUser(decryptedLine, user.UserName.UserName))
                 {
                     newFileLines.Add(EncryptString(decryptedLine));
                 }
@@ -98,7 +98,7 @@ namespace SelnoTix.Domain.Configurations.Entity.Users
                     if (decryptedLine.Contains(";"))
                     {
                         string userNamePart = string.Format(UserCacheUsernameFormat, userName);
-                        if (decryptedLine.Contains(userNamePart))
+                        if (IsLineForUser(decryptedLine, userName))
                         {
                             // The date is the text before the first semicolon of the plain line
                             // "date;user;password".
@@ -247,7 +247,7 @@ namespace SelnoTix.Domain.Configurations.Entity.Users
                 foreach (var fileLine in fileLines)
                 {
                     string decryptedLine = DecryptString(fileLine);
-                    if (!decryptedLine.Contains(string.Format(UserCacheUsernameFormat, user.UserName.UserName)))
+                    if (!IsLineForUser(decryptedLine, user.UserName.UserName))
                     {
                         newFileLines.Add(EncryptString(decryptedLine));
                     }
@@ -331,5 +331,15 @@ namespace SelnoTix.Domain.Configurations.Entity.Users
         }
 
         private FileInfo GetLocalUserCacheFile() => new FileInfo(Path.Combine(GetLocalUserCacheLocation().Path, UserCacheFileName));
+
+        /// <summary>
+        /// True when the user name field, which starts at the first semicolon, is exactly this user.
+        /// </summary>
+        private static bool IsLineForUser(string decryptedLine, string userName)
+        {
+            int firstSemicolon = decryptedLine.IndexOf(";", StringComparison.Ordinal);
+            return firstSemicolon >= 0 &&
+                   decryptedLine.IndexOf(string.Format(UserCacheUsernameFormat, userName), StringComparison.Ordinal) == firstSemicolon;
+        }
     }
 }
