@@ -523,7 +523,7 @@ namespace SelnoTix.Domain.Configurations
         private CSVIntegrityResult CheckCSVFileIntegrity_StandardViaNotVia(IUser user)
         {
             var columns = 11;
-            var csvFileName = "sidstaravlb.csv";
+            var csvFileName = "stdvianotvia.csv";
             var csvFile = new ASFileName(Path.Combine(Path.Combine(user.CurrentAccount.Path.Path, PPSDataType.PilotCsvData.ToString()), csvFileName));
             var integrityFile = Path.Combine(m_ConfigurationDir.Name, Path.ChangeExtension(csvFile.FileName, "csc"));
             var result = ASCSVHelper.CheckForValidCSVData(csvFile.Name, integrityFile, columns);
@@ -708,7 +708,7 @@ namespace SelnoTix.Domain.Configurations
                         IntegrityCheckOrRepair(repair, Path.Combine(m_TemplateDir.Name, PPSDataType.PilotCsvData.ToString()), m_ConfigurationDir.Name, Path.Combine(user.CurrentAccount.Path.Path, PPSDataType.PilotCsvData.ToString()), "usernav.csv", 10);
                         break;
                     case CSVAdapterType.stdvianotvia:
-                        IntegrityCheckOrRepair(repair, Path.Combine(m_TemplateDir.Name, PPSDataType.PilotCsvData.ToString()), m_ConfigurationDir.Name, Path.Combine(user.CurrentAccount.Path.Path, PPSDataType.PilotCsvData.ToString()), "sidstaravlb.csv", 11);
+                        IntegrityCheckOrRepair(repair, Path.Combine(m_TemplateDir.Name, PPSDataType.PilotCsvData.ToString()), m_ConfigurationDir.Name, Path.Combine(user.CurrentAccount.Path.Path, PPSDataType.PilotCsvData.ToString()), "stdvianotvia.csv", 11);
                         break;
                     case CSVAdapterType.eraalt:
                         IntegrityCheckOrRepair(repair, m_TemplateDir.Name, m_ConfigurationDir.Name, user.CurrentAccount.Path.Path, "eraalt.csv", 11);
