@@ -87,7 +87,7 @@ namespace SelnoTix.Domain.Users {
             get { return m_IsActiveAutoUploadAccount; }
             set {
                 m_IsActiveAutoUploadAccount = value;
-                RaisePropertyChanged("IsActiveAutoUpload");
+                RaisePropertyChanged("IsActiveAutoUploadAccount");
             }
         }
 
@@ -138,6 +138,7 @@ namespace SelnoTix.Domain.Users {
             {
                 m_EnableAlternateFilingAccount = value ;
                 RaisePropertyChanged("EnableAlternateFilingAccount");
+                RaisePropertyChanged("IsValid");
             }
         }
 
@@ -154,6 +155,7 @@ namespace SelnoTix.Domain.Users {
             {
                 m_AlternateFilingAccount = value;
                 RaisePropertyChanged("AlternateFilingAccount");
+                RaisePropertyChanged("IsValid");
             }
         }
 
