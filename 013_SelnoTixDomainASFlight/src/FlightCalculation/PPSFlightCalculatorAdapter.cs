@@ -158,12 +158,12 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
         protected virtual void CheckData(INAVDataSet navSet, string WxPath)
         {
             // Check for updated NAV data
-            if (!ReferenceEquals(m_PPSProcessInstance.NavDataSet, navSet))
+            if (m_PPSProcessInstance != null && !ReferenceEquals(m_PPSProcessInstance.NavDataSet, navSet))
             {
                 stopProcess();
             }
             // Check for wx data folder change
-            else if (!WxPath.Equals(m_PPSProcessInstance.InitWxDataPath, StringComparison.CurrentCultureIgnoreCase))
+            else if (m_PPSProcessInstance != null && !WxPath.Equals(m_PPSProcessInstance.InitWxDataPath, StringComparison.CurrentCultureIgnoreCase))
             {
                 stopProcess();
             }
@@ -1142,6 +1142,9 @@ namespace SelnoTix.Domain.ASFlight.FlightCalculation
         /// </summary>
         protected virtual void stopProcess(int timeoutInSeconds = 30)
         {
+            if (m_PPSProcessInstance == null)
+                return;
+
             Process.Refresh();
 
             if (!Process.HasExited)
