@@ -343,7 +343,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
             {
                 if (RCFAlternate.Identifier == destinationAirport.Identifier)
                 {
-                    return RCFFlightRouteController;
+                    return RCFAlternateFlightRouteController;
                 }
             }
             
@@ -468,7 +468,7 @@ namespace SelnoTix.Domain.ASFlight.FlightSpecification
 
         /// <summary>
         /// Same rules as the destination controller, applied to the RCF alternate leg.
-        /// GetFlightRouteController never returns this controller.
+        /// GetFlightRouteController returns this controller when asked for the RCF alternate.
         /// </summary>
         internal void CreateRCFAlternateFlightRouteController(IAirport departureAirport, IAirport destinationAirport)
         {
