@@ -84,8 +84,8 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                 return new List<IAirport>();
             }
 
-            // The range is stored in a static property, so it is shared by all users' managers and
-            // the buffer uses whatever the last call set.
+            // The range is stored on this user's manager, so the buffer uses the range of this
+            // user's last call.
             AircraftAdequateRangeInNM = flightSpec.AdequateDistance.In(new NauticalMile(),-1);
 
             var listOfUserDefinedAdequateAirports = _userdefinedAdequateAirportsAdapter.GetAdequateAirports().ToList();
@@ -158,13 +158,13 @@ namespace SelnoTix.Domain.ASFlight.Mediator
             return listOfDriftdownAirports;
         }
 
-        private static double AircraftAdequateRangeInNM { get; set; }
+        private double AircraftAdequateRangeInNM { get; set; }
 
         /// <summary>
         /// Converts the adequate range from nautical miles to metres at 1852 m per NM, e.g. 120 NM
         /// gives 222240 m.
         /// </summary>
-        private static int GetBufferDistanceInMeters()
+        private int GetBufferDistanceInMeters()
         {
             return (int)Math.Round((AircraftAdequateRangeInNM * 1852), 0);
         }
