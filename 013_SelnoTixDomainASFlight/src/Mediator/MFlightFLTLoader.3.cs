@@ -35,10 +35,9 @@ namespace SelnoTix.Domain.ASFlight.Mediator
     {
         private void InitializeAircraftCruiseProfile(FLTFile FLT, EFlightSpecification flightSpec, IERecalcFlightSpecification recalcFlight, ref FlightSpecificationErrorResult errorResult)
         {
-            // The second half of this condition can only be true when the first half already is,
-            // so a cruise profile string in the file is the only thing that selects this branch;
-            // recalcFlight alone does not.
-            if (!string.IsNullOrEmpty(FLT.CruiseProfile) || ((!string.IsNullOrEmpty(FLT.CruiseProfile)) && (recalcFlight != null)))
+            // A cruise profile string in the file, or a recalculation request carrying a profile
+            // id other than -1, selects this branch.
+            if (!string.IsNullOrEmpty(FLT.CruiseProfile) || ((recalcFlight != null) && (recalcFlight.CruiseProfileId != -1)))
             {
                 bool conversionRes = true;
                 int cruiseProfileId = 0;
@@ -424,9 +423,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
             if (!string.IsNullOrEmpty(FLT.TakeOffAlternate))
             {
                 IAirport airport = GetAirportManagerInstance(flightSpec.DepartureTime).GetAirportByICAO(FLT.TakeOffAlternate);
-                if (airport == null)
-                    throw new ASFlightException(string.Format("TakeOff alternate Airport: {0} not found", FLT.TakeOffAlternate), SeverityLevel.Error);
-                if (IsUserAirportValid(airport))
+                if (airport != null && IsUserAirportValid(airport))
                 {
                     flightSpec.DALT = airport;
                 }
