@@ -261,8 +261,8 @@ namespace SelnoTix.Domain.ASFlight.Mediator
 			)
 		{
 			var entryPosition = new ASSphereCoord2D(opsSequence.EntryLatitude, opsSequence.EntryLongitude);
-			// Both positions are read from the sequence's entry coordinates.
-			var exitPosition = new ASSphereCoord2D(opsSequence.EntryLatitude, opsSequence.EntryLongitude);
+			// Each position is read from the sequence's own entry or exit coordinates.
+			var exitPosition = new ASSphereCoord2D(opsSequence.ExitLatitude, opsSequence.ExitLongitude);
 
 			return  new SingleEngineOpsSequence
 				(
