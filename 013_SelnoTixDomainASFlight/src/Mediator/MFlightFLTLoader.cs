@@ -327,9 +327,9 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                     // In the non-JAR case, the second alternate is measured from ALT1 instead of
                     // from the destination. The same choice of reference airport and runway is
                     // made again when the ALT2 route is built. UseNONJARCalculation is only
-                    // assigned from the file further down, so here it holds the specification's
-                    // current value.
-                    if (flightSpecification.UseNONJARCalculation)
+                    // assigned from the file further down, so the file's NONJAR flag is read
+                    // directly here.
+                    if (FLT.NONJAR)
                     {
                         referenceAirport = flightSpecification.ALT1;
                     }
@@ -680,7 +680,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
 
                 var referenceAirport = flightSpecification.DestinationAirport;
                 var referenceRunway = FLT.DestinationRunway;
-                if (flightSpecification.UseNONJARCalculation)
+                if (FLT.NONJAR)
                 {
                     referenceAirport = flightSpecification.ALT1;
                     referenceRunway = FLT.ALT1Runway;
@@ -1204,7 +1204,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator
             flightSpecification.DisableFuelChecks = FLT.DisableFuelChecks;
             flightSpecification.FuelCheckAtLeastEvery = FLT.FuelCheckAtLeastEvery;
             // UseNONJARCalculation is assigned from the file only here. The alternate flight
-            // levels and routes above used the specification's earlier value.
+            // levels and routes above read the file's NONJAR flag directly.
             flightSpecification.UseNONJARCalculation = FLT.NONJAR;
             flightSpecification.DisableETOPS_E_ENT_E_EXT = FLT.DisableETOPS_E_ENT_E_EXT;
             flightSpecification.DisableETPPoints = FLT.DisableETPPoints;
