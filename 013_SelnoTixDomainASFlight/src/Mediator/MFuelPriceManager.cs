@@ -108,8 +108,8 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                 }
 
                 // Destination prices ignore the matcher and pick any price for the destination
-                // airport; a null destination airport would throw here.
-                var destinationPrices = GetAllFuelPrices().Where(f => f.Airport?.Identifier == flightSpec.DestinationAirport.Identifier);
+                // airport; a null destination airport matches no price.
+                var destinationPrices = GetAllFuelPrices().Where(f => flightSpec.DestinationAirport != null && f.Airport?.Identifier == flightSpec.DestinationAirport.Identifier);
                 if (destinationPrices != null && destinationPrices.Any())
                 {
                     var destPrices = destinationPrices.OrderByDescending(f => (f as IMatchWeightEnabledEntity)?.MatchWeight ?? 1);
@@ -149,9 +149,9 @@ namespace SelnoTix.Domain.ASFlight.Mediator
                     var fuelPriceCostPerGallon = ASMoney.Create(new Dollar(), flightSpec.DepartureFuelPrice / 100.0);
 
                     flightSpec.FuelCostPerGallon = fuelPriceCostPerGallon;
-                    // Per-pound cost always uses jet fuel density here, even for AVGAS aircraft,
+                    // Per-pound cost uses the density selected for the aircraft's fuel type,
                     // e.g. $5.24/gal over 6.7 lb/gal gives about $0.78/lb.
-                    flightSpec.FuelCostPerLbs = fuelPriceCostPerGallon / ASConfiguration.EApplication.GenericInstance.ApplicationSettings.JetFuelDensityLbsPerUsGallon;
+                    flightSpec.FuelCostPerLbs = fuelPriceCostPerGallon / fuelPriceDensity;
                     flightSpec.FuelCostPerLiter = fuelPriceCostPerGallon / ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GallonLiterFactor;
                 }
 
