@@ -185,12 +185,12 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 IECrew captain = aircraftStructure.CrewCompartmentList.GetCrewByType(CrewType.eCaptain)[0];
                 retval.Captain = captain.CrewMember?.CrewMemberID ?? "";
                 retval.Captain = retval.Captain == null ? "" : retval.Captain;
-                crewNames += captain.CrewMember.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                crewNames += captain.CrewMember?.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewWeights += GetCrewWeight(flightSpec, captain) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewArms += GetArmByCrewType(aircraftStructure, CrewType.eCaptain, captain.CrewRole.Name) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                gsmNumbers += captain.CrewMember.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                idNumbers += captain.CrewMember.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                roles += captain.CrewMember.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                gsmNumbers += captain.CrewMember?.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                idNumbers += captain.CrewMember?.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                roles += captain.CrewMember?.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
             }
             else
             {
@@ -209,12 +209,12 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 IECrew copilot = aircraftStructure.CrewCompartmentList.GetCrewByType(CrewType.eCopilot)[0];
                 retval.CoPilot = copilot.CrewMember?.CrewMemberID ?? "";
                 retval.CoPilot = retval.CoPilot == null ? "" : retval.CoPilot;
-                crewNames += copilot.CrewMember.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                crewNames += copilot.CrewMember?.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewWeights += GetCrewWeight(flightSpec, copilot) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewArms += GetArmByCrewType(aircraftStructure, CrewType.eCopilot, copilot.CrewRole.Name) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                gsmNumbers += copilot.CrewMember.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                idNumbers += copilot.CrewMember.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                roles += copilot.CrewMember.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                gsmNumbers += copilot.CrewMember?.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                idNumbers += copilot.CrewMember?.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                roles += copilot.CrewMember?.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
             }
             else
             {
@@ -261,12 +261,12 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                     default:
                         break;
                 }
-                crewNames += attendantCrew.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                crewNames += attendantCrew?.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewWeights += GetCrewWeight(flightSpec, attendant) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewArms += GetArmByCrewType(aircraftStructure, CrewType.eCabinAttendant, attendant.CrewRole.Name) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                gsmNumbers += attendantCrew.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                idNumbers += attendantCrew.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                roles += attendantCrew.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                gsmNumbers += attendantCrew?.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                idNumbers += attendantCrew?.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                roles += attendantCrew?.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewCounter++;
             }
 
@@ -303,12 +303,12 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                     default:
                         break;
                 }
-                crewNames += additionalCrew.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                crewNames += additionalCrew?.FullName + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewWeights += GetCrewWeight(flightSpec, a) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewArms += GetArmByCrewType(aircraftStructure, CrewType.eAdditional, a.CrewRole.Name) + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                gsmNumbers += additionalCrew.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                idNumbers += additionalCrew.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
-                roles += additionalCrew.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                gsmNumbers += additionalCrew?.GSMNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                idNumbers += additionalCrew?.IDNumber + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
+                roles += additionalCrew?.Role + FORMAT_FLTStructure.cmFLT_FieldDelimiter;
                 crewCounter++;
             }
             // Same padding up to 9 delimiters. The two additional crew slots then end at a fixed
