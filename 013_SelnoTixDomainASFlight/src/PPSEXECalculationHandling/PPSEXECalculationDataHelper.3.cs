@@ -197,7 +197,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                             if (route.SID.Path.Points.Any())
                             {
                                 var lastSIDPoint = route.SID.Path.Points.Last();
-                                if (lastSIDPoint.Identifier != firstATCRouteWaypointIdentifier)
+                                if (route.SID.Path.Points.All(p => p.Identifier != firstATCRouteWaypointIdentifier))
                                 {
                                     var waypoint = waypointsInDatabaseWithSameATCRouteFixName
                                         .OrderBy(w => CalculateDistance(w.Position, lastSIDPoint.Position)).First();
@@ -290,7 +290,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
 
                                 fltSidStarRouteData.STARPoints.Add(fltPoint);
 
-                                if (lastPoint != null)
+                                if (lastPoint != null && esidstarPoint.Identifier != fltSidStarRouteData.ArrivalPointIdentifier)
                                 {
                                     procedureDistance += CalculateDistance(lastPoint.Position, esidstarPoint.Position);
                                 }
