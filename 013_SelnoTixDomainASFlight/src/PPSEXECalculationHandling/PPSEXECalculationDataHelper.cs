@@ -532,7 +532,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 }
                 EStructure structure = aircraftState.Structure as EStructure;
                 // Counts by passenger type are sent only for the detailed load type.
-                if (flightSpec.SelectedLoadType.TypeId == 1)
+                if (flightSpec.SelectedLoadType == null || flightSpec.SelectedLoadType.TypeId == 1)
                 {
                     retval.NumberOfMales = structure.PaxCompartmentList.TotalNumberOf(PaxTypes.MaleAdult).ToString();
                     retval.NumberOfFemales = structure.PaxCompartmentList.TotalNumberOf(PaxTypes.FemaleAdult).ToString();
@@ -691,7 +691,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 = flightSpec.ContingencyFuelSettings?.ContingencyFuelDestAltPercentage.ToString();
 
             retval.IsERAAirportRequired
-                = flightSpec.ContigencySpecification != null && flightSpec.ContingencyFuelSettings.IsERAAirportRequired;
+                = flightSpec.ContigencySpecification != null && flightSpec.ContingencyFuelSettings?.IsERAAirportRequired == true;
 
             retval.RCFFuelDPDest = flightSpec.RcfSettings?.RCFFuelDPDestPercentage.ToString();
             retval.RCFFuelDepRCFDest2 = flightSpec.RcfSettings?.RCFFuelDepRCFDest2Percentage.ToString();
@@ -1271,7 +1271,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                         // level, replacing the value set earlier.
                         retval.FL = MFlightLevelCalculator.CalculateFlightLevel(flightSpec, flightSpec.DepartureAirport, flightSpec.DestinationAirport, route.FlightLevel).ToString();
                     }
-                    if (flightSpec.FlightLevelOptimizationSpecification.EnableFlightlevelOptimization)
+                    if (flightSpec.FlightLevelOptimizationSpecification?.EnableFlightlevelOptimization == true)
                     {
                         // The route's limits pass through unchanged, -1 included, unless both are
                         // set. When both are set, only the maximum goes through the calculator.
@@ -1293,7 +1293,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                     // Optimisation is also forced when the ATC route contains "F999" anywhere
                     // except in its first space-separated token. Example: "N0450F350 AAA DCT
                     // BBB/N0450F999" triggers it, but "N0450F999 AAA" does not.
-                    if (route != null && (flightSpec.FlightLevelOptimizationSpecification.EnableFlightlevelOptimization || (route.ATCRoute.Split(new[] { ' ' }).FirstOrDefault()?.Contains("F999") == false && route.ATCRoute.Contains("F999"))))
+                    if (route != null && (flightSpec.FlightLevelOptimizationSpecification?.EnableFlightlevelOptimization == true || (route.ATCRoute.Split(new[] { ' ' }).FirstOrDefault()?.Contains("F999") == false && route.ATCRoute.Contains("F999"))))
                     {
                         // If the route gives no band (either bound at -1), both limits go out as
                         // "0". The route-compare branch differs: it passes the route's -1 through.
