@@ -36,7 +36,7 @@ namespace SelnoTix.LegacyFoundation.LanvaDex
             sb.AppendFormat(GetFLTLine(nameof(routeCompareFile.ROUTES), ""));
             // The route text is appended raw with no prefix, trimming or line ending, so it runs
             // to the end of the file after the "ROUTES;" line.
-            sb.AppendFormat(routeCompareFile.ROUTES);
+            sb.Append(routeCompareFile.ROUTES);
 
             try
             {
