@@ -849,16 +849,16 @@ namespace SelnoTix.Domain.ASNAV.Mediator.Parsers
                 //Ensuring the year is set correctly
                 var year = DateTime.Now.Year;
                 // The message carries no year, so the current year is assumed. A date more than
-                // 200 days from today is moved one year forward or back, so a message near the
-                // turn of the year lands in the right year.
+                // 200 days from today is moved forward or back by whole years until it is within
+                // 200 days, so a message near the turn of the year lands in the right year.
                 if (intDay == 1 && intMonth == 1)
                     --year;
                 dt = new DateTime(year, intMonth, intDay);
 
-                if (((dt - DateTime.UtcNow).TotalDays < -200))
+                while (((dt - DateTime.UtcNow).TotalDays < -200))
                     dt = dt.AddYears(1);
 
-                else if (((dt - DateTime.UtcNow).TotalDays > 200))
+                while (((dt - DateTime.UtcNow).TotalDays > 200))
                     dt = dt.AddYears(-1);
             }
 
