@@ -1312,10 +1312,9 @@ namespace SelnoTix.Domain.ASNAV
             {
                 var longestSid = sid.GetLongestSID();
 
-                // A null nonValidSids skips every SID, so a call without the list returns null
-                // unless a result is already cached. SIDs for which IsSidByATCType holds are also
-                // skipped.
-                if (longestSid == null || longestSid.Distance == null || longestSid.EnroutePoint.Identifier != pointId || nonValidSids == null || nonValidSids.Contains(longestSid.SID.Identifier) || IsSidByATCType(longestSid))
+                // SIDs listed in nonValidSids, when a list is given, are skipped. SIDs for which
+                // IsSidByATCType holds are also skipped.
+                if (longestSid == null || longestSid.Distance == null || longestSid.EnroutePoint.Identifier != pointId || (nonValidSids != null && nonValidSids.Contains(longestSid.SID.Identifier)) || IsSidByATCType(longestSid))
                 {
                     continue;
                 }
@@ -1496,7 +1495,7 @@ namespace SelnoTix.Domain.ASNAV
                     if (sidClosure.DOW.IndexOf("7", StringComparison.Ordinal) < 0)
                         return false;
                 }
-                else if (sidClosure.DOW.IndexOf(((DayOfWeek)((int)stdDateTime.DayOfWeek + 1)).ToString(),
+                else if (sidClosure.DOW.IndexOf(((int)stdDateTime.DayOfWeek).ToString(),
                              StringComparison.Ordinal) < 0)
                     return false;
             }
@@ -1803,7 +1802,7 @@ namespace SelnoTix.Domain.ASNAV
 
                 var longestStar = star.GetLongestSTAR();
 
-                if (longestStar == null || longestStar.Distance == null || longestStar.EnroutePoint.Identifier != pointId || nonValidStars == null || nonValidStars.Contains(longestStar.STAR.Identifier) || IsStarByATCType(longestStar, pointId))
+                if (longestStar == null || longestStar.Distance == null || longestStar.EnroutePoint.Identifier != pointId || (nonValidStars != null && nonValidStars.Contains(longestStar.STAR.Identifier)) || IsStarByATCType(longestStar, pointId))
                 {
                     continue;
                 }
@@ -2020,7 +2019,7 @@ namespace SelnoTix.Domain.ASNAV
                     if (starClosure.DOW.IndexOf("7", StringComparison.Ordinal) < 0)
                         return false;
                 }
-                else if (starClosure.DOW.IndexOf(((DayOfWeek)((int)stdDateTime.DayOfWeek + 1)).ToString(),
+                else if (starClosure.DOW.IndexOf(((int)stdDateTime.DayOfWeek).ToString(),
                              StringComparison.Ordinal) < 0)
                     return false;
             }
