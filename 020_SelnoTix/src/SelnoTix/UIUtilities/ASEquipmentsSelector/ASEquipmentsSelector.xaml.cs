@@ -274,23 +274,19 @@ namespace SelnoTix.UIUtilities.ASEquipmentsSelector
 
         private void OnEquipmentsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // The sender is an ObservableCollection, so this cast to EquipmentParameters yields
-            // null and the next line dereferences it.
-            ObservableCollection<ASEquipSelectorItem> bindingSourceItems = (sender as EquipmentParameters).Equipments;
-            if (e.Action == NotifyCollectionChangedAction.Reset)
-                bindingSourceItems.Clear();
+            // The sender is the bound collection itself and already holds the change, so only the
+            // item handlers and the preview are updated here.
             if (e.NewItems != null)
                 foreach (ASEquipSelectorItem item in e.NewItems)
                 {
                     item.PropertyChanged += OnEquipmentItemChanged;
-                    bindingSourceItems.Add(item);
                 }
             if (e.OldItems != null)
                 foreach(ASEquipSelectorItem item in e.OldItems)
                 {
                     item.PropertyChanged -= OnEquipmentItemChanged;
-                    bindingSourceItems.Remove(item);
                 }
+            equipCodePreviewTxtBox.Text = ASEquipmentsUtility.Instance.GenerateEquipmentsCode(EquipmentsSource, NoEquipsChecked);
         }
 
         private void OnEquipmentItemChanged(object sender, EventArgs e)
