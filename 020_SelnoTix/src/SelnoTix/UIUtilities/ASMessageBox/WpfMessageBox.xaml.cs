@@ -108,6 +108,7 @@ namespace SelnoTix.UIUtilities.ASMessageBox
                 messageBox.Owner.RaiseEvent(new RoutedEventArgs(ASChildWindowBase.ASChildWindowBase.ChildWindowOpened));
             }
 
+            messageBoxResult = MessageBoxResult.No;
             messageBox.ShowModal();
             return messageBoxResult;
         }
@@ -230,12 +231,12 @@ namespace SelnoTix.UIUtilities.ASMessageBox
         {
             messageBoxResult = result;
 
-            if (messageBox.Owner == Application.Current.MainWindow)
+            if (Owner == Application.Current.MainWindow)
             {
-                messageBox.Owner.RaiseEvent(new RoutedEventArgs(ASChildWindowBase.ASChildWindowBase.ChildWindowClosed));
+                Owner.RaiseEvent(new RoutedEventArgs(ASChildWindowBase.ASChildWindowBase.ChildWindowClosed));
             }
 
-            messageBox.Close();
+            Close();
             messageBox = null;
         }
 
