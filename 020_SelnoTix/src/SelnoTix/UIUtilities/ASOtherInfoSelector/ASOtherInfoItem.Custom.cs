@@ -138,9 +138,9 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             set
             {
                 otherAirportWindowVisibility = value;
-                // Every visibility change reloads the code from the item value, discarding unsaved
-                // edits in the code box.
-                OtherAirportCode = base.ItemValue;
+                // Every visibility change reloads the code from the item value (blank when the value
+                // is coordinate text), discarding unsaved edits in the code box.
+                OtherAirportCode = CodeFromItemValue();
                 RaisePropertyChanged(() => OtherAirportWindowVisibility);
             }
         }
@@ -190,7 +190,8 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                         if (string.IsNullOrWhiteSpace(OtherAirportCode))
                         {
                             ASSphereCoord3D coord = new ASSphereCoord3D(lat, lon, elev);
-                            base.ItemValue = coord.ToIcaoString();
+                            coordinateItemValue = coord.ToIcaoString();
+                            base.ItemValue = coordinateItemValue;
                         }
                         else
                         {
@@ -216,7 +217,8 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                         }
                         RaisePropertyChanged(() => OtherAirport);
                         RaisePropertyChanged(() => ItemValue);
-                        // Hiding the window copies the item value back into the code field.
+                        // Hiding the window copies the item value back into the code field, or blanks it
+                        // when the value is coordinate text.
                         OtherAirportWindowVisibility = Visibility.Hidden;
                     }
                     else
@@ -266,7 +268,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
         private void CancelOtherAirport()
         {
             OtherAirportWindowVisibility = Visibility.Hidden;
-            OtherAirportCode = base.ItemValue;
+            OtherAirportCode = CodeFromItemValue();
 
             if (otherAirport?.Position != null)
             {
@@ -290,6 +292,16 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             RaisePropertyChanged(() => Elevation);
         }
 
+        private string CodeFromItemValue()
+        {
+            if (!string.IsNullOrEmpty(coordinateItemValue) && base.ItemValue == coordinateItemValue)
+            {
+                return "";
+            }
+            return base.ItemValue;
+        }
+
+        private string coordinateItemValue;
         private double? latitude;
         private double? longitude;
         private int? elevation;
