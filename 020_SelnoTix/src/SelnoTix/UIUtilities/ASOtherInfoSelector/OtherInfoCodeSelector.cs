@@ -131,8 +131,8 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
 
         }
         /// <summary>
-        /// This only adds items. Codes in the selection that are missing from codeText stay
-        /// selected, and codes already selected are matched by Code so they are not added twice.
+        /// Codes in the selection that are missing from codeText are removed, and codes already
+        /// selected are matched by Code so they are not added twice.
         /// </summary>
         private static void UpdateSelectedItems(OtherInfoCodeSelector selector, string codeText)
         {
@@ -147,6 +147,13 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             List<OtherInfoCode> availableItems = GetAvailableItems(selector.Items);
             List<OtherInfoCode> newItems = GetItemsFromString(codeText, availableItems, selector.MultipleSelectionSeparator);
             List<OtherInfoCode> selectedItems = selector.SelectedItems.OfType<OtherInfoCode>().ToList();
+
+            selector.SelectionChanged -= selector.OnSelectionChanged;
+            foreach (OtherInfoCode stale in selectedItems.Where(s => !newItems.Any(n => n.Code == s.Code)).ToList())
+            {
+                selector.SelectedItems.Remove(stale);
+            }
+            selector.SelectionChanged += selector.OnSelectionChanged;
 
             foreach (OtherInfoCode i in
                 from newItem in newItems
