@@ -19,6 +19,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
         public event EventHandler DialogResultChanged;
 
         private string _otherInfoPreviewText;
+        private bool _isNoOtherInfoSelected;
 
         public ObservableCollection<OtherInfoCode> STSItems { get; } = GenerateSTSItems();
         public ObservableCollection<OtherInfoCode> PBNItems { get; } = GeneratePBNItems();
@@ -27,6 +28,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
         public OtherInformationViewModel(Item18Container item18Container, List<string> disabledFields = null)
         {
             Item18Container = item18Container;
+            _isNoOtherInfoSelected = item18Container?.NoOtherInformationSelected ?? false;
             DisabledFields = disabledFields;
 
             // Airport items are appended after the coded items, so the DEP, DEST and ALTN lookups
@@ -72,6 +74,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             // matches what the user last saw.
             var updatedContainer =
                 ASOtherInfoUtility.CreateUpdatedItem18Container(Item18Container, OtherInfoItems, RemarkInfoItems);
+            updatedContainer.NoOtherInformationSelected = _isNoOtherInfoSelected;
             return new OtherInformationSelectorResult(updatedContainer);
         }
 
@@ -95,12 +98,12 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
         public bool IsNoOtherInfoSelected
         {
             // A null container reads as false, and the setter then ignores writes.
-            get => Item18Container?.NoOtherInformationSelected ?? false;
+            get => Item18Container != null && _isNoOtherInfoSelected;
             set
             {
                 if(Item18Container == null)
                     return;
-                Item18Container.NoOtherInformationSelected = value;
+                _isNoOtherInfoSelected = value;
                 OtherInfoPreviewText = GetConcatenatedItemsString();
                 RaisePropertyChanged("IsNoOtherInfoSelected");
                 // The items panel is enabled only while "no other information" is unset, so that
@@ -199,6 +202,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             // The whole container is rebuilt on every change; with no-other-information set, the
             // text depends on how the utility handles that flag.
             var updatedContainer = ASOtherInfoUtility.CreateUpdatedItem18Container(Item18Container, OtherInfoItems, RemarkInfoItems);
+            updatedContainer.NoOtherInformationSelected = _isNoOtherInfoSelected;
             return updatedContainer.ToString();
         }
 
