@@ -112,7 +112,7 @@ namespace SelnoTix.UIUtilities
         /// </summary>
         protected void validateAndSetTime(string str, bool shouldSetToNullOnParseFail = true)
         {
-            if (str.Length == 4 )
+            if (str.Length == 4 && !str.Contains(':'))
                 str = str.Substring(0,2) + ":" + str.Substring(2,2);
             else if (str.Length == 5 && str.Contains("-"))
                 str = str.Replace('-', ':');
