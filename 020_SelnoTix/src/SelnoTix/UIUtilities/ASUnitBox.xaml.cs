@@ -24,8 +24,8 @@ namespace SelnoTix.UIUtilities
 
         /// <summary>
         /// requireUpdate means the text was edited since the last commit to Value. It is cleared
-        /// only after Value has been set, because setting Value rewrites the text and raises
-        /// TextChanged again.
+        /// after the text has been rewritten from Value, because setting Value rewrites the text
+        /// and raises TextChanged again.
         /// </summary>
         private bool requireUpdate = false;
         private bool needsUpdateOnLostFocus = false;
@@ -179,9 +179,9 @@ namespace SelnoTix.UIUtilities
                 return;
             }
 
-            // Checks the text as if the input were appended at the end, whatever the caret
-            // position or selection.
-            string text = tb.Text + e.Text;
+            // Checks the text as it will be after the input replaces the selection at the caret
+            // position.
+            string text = tb.Text.Remove(tb.SelectionStart, tb.SelectionLength).Insert(tb.SelectionStart, e.Text);
 
             if (!Regex.IsMatch(text, Mask))
             {
@@ -242,8 +242,8 @@ namespace SelnoTix.UIUtilities
 
         private void valueBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Any text change, including the one RefreshBox makes, marks the box as needing a
-            // commit.
+            // Any text change marks the box as needing a commit; RefreshBox clears the mark after
+            // it rewrites the text.
             requireUpdate = true;
             needsUpdateOnLostFocus = false;
         }
@@ -319,6 +319,9 @@ namespace SelnoTix.UIUtilities
             if (couldParseDoubleInDefaultUnit)
             {
                 var chosenUnit = getCurrentlyUsedUnit();
+                // Without a unit there is nothing to build the value in, so the text stays pending.
+                if (chosenUnit == null)
+                    return;
                 this.Value = chosenUnit.CreateMeasurement(valueAfterUnitChosen);
                 // Must come after setting Value, because the refresh it triggers sets the text and
                 // raises TextChanged.
@@ -434,6 +437,7 @@ namespace SelnoTix.UIUtilities
             string valueString = Value.In(currUnit, NumberOfDecimals).ToString(CultureInfo.InvariantCulture);
 
             valueBox.Text = valueString;
+            requireUpdate = false;
             valueLabel.Text = valueString;
             unitAbbreviationTextBlock.Text = currUnit.Abrevation;
             listBox.ItemsSource = displayItems;
