@@ -237,9 +237,9 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
 
                     fuel = InterpolateFuel(basePerformanceData, fract, index);
                     distance = InterpolateDistance(basePerformanceData, fract, index);
-                    // Scales distance by the aircraft fuel deviation as a percentage, e.g. a
-                    // deviation of 5 gives 105 / 100 = 1.05 times the table distance.
-                    distance = (100.0 + aircraftFuelDeviation) / 100.0 * distance;
+                    // Scales fuel by the aircraft fuel deviation as a percentage, e.g. a
+                    // deviation of 5 gives 105 / 100 = 1.05 times the table fuel.
+                    fuel = (100.0 + aircraftFuelDeviation) / 100.0 * fuel;
 
                     // A zero climb time forces the distance to zero, whatever the interpolation
                     // between rows gave.
