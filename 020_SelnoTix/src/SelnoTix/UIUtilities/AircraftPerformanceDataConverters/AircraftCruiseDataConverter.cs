@@ -555,7 +555,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
             double fuel;
             if (fueltemp > 0)
             {
-                fuel = InterpolateValue(CruiseFuel_IsaPlus_MaxWeight[fuelx], CruiseFuel_IsaPlus_MaxWeight[fuelx + 1], fract);
+                fuel = InterpolateValue(CruiseFuel_IsaPlus_MaxWeight[fuelx], CruiseFuel_IsaPlus_MaxWeight[Math.Min(fuelx + 1, CruiseFuel_IsaPlus_MaxWeight.Length - 1)], fract);
                 // Dividing by maxIsa gives the change per degree. Multiplying by the deviation
                 // then scales that change to the requested temperature.
                 fuel = (fuel - fuels) / maxIsa;
@@ -564,7 +564,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
             }
             if (fueltemp < 0)
             {
-                fuel = InterpolateValue(CruiseFuel_IsaMinus_MaxWeight[fuelx], CruiseFuel_IsaMinus_MaxWeight[fuelx + 1], fract);
+                fuel = InterpolateValue(CruiseFuel_IsaMinus_MaxWeight[fuelx], CruiseFuel_IsaMinus_MaxWeight[Math.Min(fuelx + 1, CruiseFuel_IsaMinus_MaxWeight.Length - 1)], fract);
                 // minIsa and fueltemp are both negative, so the signs cancel. A deviation of -10
                 // against a reference at -20 applies half the reference change.
                 fuel = (fuel - fuels) / minIsa;
@@ -587,14 +587,14 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
             double speed;
             if (isaDeviation > 0)
             {
-                speed = InterpolateValue(CruiseSpeed_IsaPlus_MaxWeight[index], CruiseSpeed_IsaPlus_MaxWeight[index + 1], fract);
+                speed = InterpolateValue(CruiseSpeed_IsaPlus_MaxWeight[index], CruiseSpeed_IsaPlus_MaxWeight[Math.Min(index + 1, CruiseSpeed_IsaPlus_MaxWeight.Length - 1)], fract);
                 speed = (speed - baseSpeed) / maxIsa;
                 speed *= isaDeviation;
                 factor = (baseSpeed + speed) / baseSpeed;
             }
             if (isaDeviation < 0)
             {
-                speed = InterpolateValue(CruiseSpeed_IsaMinus_MaxWeight[index], CruiseSpeed_IsaMinus_MaxWeight[index + 1], fract);
+                speed = InterpolateValue(CruiseSpeed_IsaMinus_MaxWeight[index], CruiseSpeed_IsaMinus_MaxWeight[Math.Min(index + 1, CruiseSpeed_IsaMinus_MaxWeight.Length - 1)], fract);
                 speed = (speed - baseSpeed) / minIsa;
                 speed *= isaDeviation;
                 factor = (baseSpeed + speed) / baseSpeed;
@@ -615,7 +615,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
                 return 0;
             }
             var start = GetWeightInPounds(performanceData[flightLevelIndex].FuelBurnPerHour);
-            var end = GetWeightInPounds(performanceData[flightLevelIndex + 1].FuelBurnPerHour);
+            var end = GetWeightInPounds(performanceData[Math.Min(flightLevelIndex + 1, performanceData.Count - 1)].FuelBurnPerHour);
             return InterpolateValue(start, end, fraction);
         }
 
@@ -626,7 +626,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
                 return 0;
             }
             var start = performanceData[flightLevelIndex].SpeedInKnots;
-            var end = performanceData[flightLevelIndex + 1].SpeedInKnots;
+            var end = performanceData[Math.Min(flightLevelIndex + 1, performanceData.Count - 1)].SpeedInKnots;
             return InterpolateValue(start, end, fraction);
         }
 
