@@ -48,7 +48,7 @@ namespace SelnoTix.UIUtilities.AircraftViewer.DescentProfiles
                     UpdatePerformanceDataFlightlevels(oldValue, newValue);
                 }
 
-                RaisePropertyChanged(nameof(PerformanceDataPropertyChanged));
+                RaisePropertyChanged(nameof(PerformanceData));
             }
         }
 
