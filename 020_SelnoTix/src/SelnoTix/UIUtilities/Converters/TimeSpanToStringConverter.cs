@@ -56,11 +56,10 @@ namespace SelnoTix.UIUtilities.Converters
                 return Binding.DoNothing;
             }
 
-            // A zero span shows nothing. Binding.DoNothing leaves the target as it was, so the
-            // previous text stays visible.
+            // A zero span shows nothing. An empty string clears any previous text on the target.
             if (returnSpan == TimeSpan.Zero)
             {
-                return Binding.DoNothing;
+                return string.Empty;
             }
 
             // The colons are quoted literals. "hh" is only the hours part (0-23), so whole days
