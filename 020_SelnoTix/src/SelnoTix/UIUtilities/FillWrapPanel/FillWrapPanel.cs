@@ -170,6 +170,8 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
                         //Don't wrapp if its size is to big 
                         if (DoubleGreaterThan(childSize.U, uvConstraint.U))
                         {
+                            currentLine.Size = childSize;
+                            lineInfos.Add(currentLine);
                             currentLine = new LineInfo();
                             wrapInfoPanelSize.U = Math.Max(childSize.U, wrapInfoPanelSize.U);
                             wrapInfoPanelSize.V += childSize.V;
@@ -213,7 +215,7 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
             // When elements can be widened, the panel asks for the full constraint width so that
             // the fill space exists.
             if (atLeastOneElementCanHasItsWidthExpanded)
-                return new Size(constraint.Width, wrapInfoPanelSize.Height);
+                return new Size(double.IsInfinity(constraint.Width) ? wrapInfoPanelSize.Width : constraint.Width, wrapInfoPanelSize.Height);
             else
                 return new Size(wrapInfoPanelSize.Width, wrapInfoPanelSize.Height);
         }
@@ -258,14 +260,18 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
                         curLineSize = sz;
 
                         //Don't wrapp if its size is to big 
-                        if (DoubleGreaterThan(sz.U + 4, uvFinalSize.U))
+                        if (DoubleGreaterThan(sz.U, uvFinalSize.U))
                         {
-                            ArrangeLine(firstInLine, accumulatedV, sz.V, i, ++i, useItemU, itemU, uvFinalSize);
+                            ArrangeLine(firstInLine, accumulatedV, sz.V, i, i + 1, useItemU, itemU, uvFinalSize);
+                            firstInLine++;
                             accumulatedV += sz.V;
                             curLineSize = new UVSize(Orientation);
+                            lastInLine = i + 1;
                         }
-
-                        lastInLine = i;
+                        else
+                        {
+                            lastInLine = i;
+                        }
                     }
                     else
                     {
@@ -314,13 +320,15 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
                     {
                         if (i == end - 1)
                         {
-                            (elementNoWidthSet as FrameworkElement).Width += correctionPerElement;
+                            FrameworkElement fillElement = elementNoWidthSet as FrameworkElement;
+                            if (fillElement != null && double.IsNaN(fillElement.Width))
+                                fillElement.Width += correctionPerElement;
 
                             child.Arrange(new Rect(
                             isHorizontal ? u : v,
                             isHorizontal ? v : u,
-                            isHorizontal ? layoutSlotU + correctionPerElement : lineV + correctionPerElement,
-                            isHorizontal ? lineV : layoutSlotU));
+                            isHorizontal ? layoutSlotU + correctionPerElement : lineV,
+                            isHorizontal ? lineV : layoutSlotU + correctionPerElement));
                             u += layoutSlotU;
                         }
                         else
@@ -347,7 +355,8 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
                 {
                     // The item size of a hidden or null child is added to the spare space so that
                     // the filler also takes up its room.
-                    correctionPerElement += itemU;
+                    if (useItemU)
+                        correctionPerElement += itemU;
                 }
             }
         }
