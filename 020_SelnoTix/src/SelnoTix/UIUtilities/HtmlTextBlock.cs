@@ -33,8 +33,8 @@ namespace SelnoTix.UIUtilities
             eo.Inlines.Clear();
             var tree = new HtmlTagTree();
             HtmlParser parser;
-            // A null Html makes StringReader throw.
-            using (TextReader reader = new StringReader(e.NewValue as string))
+            // A null Html is read as empty text.
+            using (TextReader reader = new StringReader((e.NewValue as string) ?? string.Empty))
             {
                 parser = new HtmlParser(tree);
                 parser.Parse(reader);
