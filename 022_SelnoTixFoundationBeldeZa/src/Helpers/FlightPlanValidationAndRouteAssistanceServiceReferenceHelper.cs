@@ -85,9 +85,9 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
 					flightTime = GetEET(distanceInNauticalMiles, cruiseSpeed);
 				}
 				
-				// atcRoute must not be null on this path, because Contains is called on it
-				// directly.
-				if (atcRoute.Contains("STAY"))
+				// atcRoute may be null on this path, so it is checked before Contains is called
+				// on it.
+				if (atcRoute != null && atcRoute.Contains("STAY"))
 				{
 					EDTOTime stayTime = GetTotalStayTime(atcRoute);
 					flightTime = AddStayTime(flightTime, stayTime);
