@@ -623,7 +623,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
                         if (dicCHGData.ContainsKey(CodeNum))
                         {
                             // Empty values are skipped because replacing an empty string throws. A
-                            // null value from GetCHGDataForCHGCode still reaches Replace.
+                            // field that GetCHGDataForCHGCode cannot read comes back empty and is kept.
                             if ((dicFPLData[CodeNum] != "") & (dicCHGData[CodeNum] != ""))
                             {
                                 // Replace acts on every occurrence, so field text that repeats
@@ -738,7 +738,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
                         }
                         // A leading dash is added so the value lines up with the FPL field
                         // extracted by GetFPLDataForCHGCode. When neither a dash nor ")" follows,
-                        // idx2 is -1, Substring throws, and the catch returns null.
+                        // idx2 is -1, Substring throws, and the catch returns an empty string.
                         rtn = "-" + CHGText.Substring(idx1, (idx2 - idx1));
                     }
                 }
@@ -746,7 +746,7 @@ namespace SelnoTix.Foundation.BeldeZa.Helpers
             }
             catch (Exception)
             {
-                return null;
+                return "";
             }
         }
 
