@@ -49,7 +49,7 @@ namespace SelnoTix.Foundation.BeldeZa.NotamDataServiceReference {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         OmitTrafficQalifiers = 7,
         [System.Runtime.Serialization.EnumMemberAttribute()]
-        Undefined = 7,
+        Undefined = 0,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
