@@ -11,12 +11,34 @@ namespace SelnoTix.Foundation.BeldeZa
     {
         /// <summary>
         /// Each instance owns one WCF proxy built from the default endpoint in the configuration
-        /// file, and Dispose closes it.
+        /// file, and Dispose closes it, or aborts it when it cannot be closed.
         /// </summary>
         readonly RunwayRetrievalServiceClient _runwayRetrievalServiceClient = new RunwayRetrievalServiceClient();
         public void Dispose()
         {
-            _runwayRetrievalServiceClient?.Close();
+            if (_runwayRetrievalServiceClient == null)
+            {
+                return;
+            }
+
+            if (_runwayRetrievalServiceClient.State == CommunicationState.Faulted)
+            {
+                _runwayRetrievalServiceClient.Abort();
+                return;
+            }
+
+            try
+            {
+                _runwayRetrievalServiceClient.Close();
+            }
+            catch (CommunicationException)
+            {
+                _runwayRetrievalServiceClient.Abort();
+            }
+            catch (TimeoutException)
+            {
+                _runwayRetrievalServiceClient.Abort();
+            }
         }
 
         /// <summary>
