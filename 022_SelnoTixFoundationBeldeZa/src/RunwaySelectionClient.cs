@@ -18,7 +18,14 @@ namespace SelnoTix.Foundation.BeldeZa
         {
             // After Close the proxy cannot be used again, so this client must not be reused after
             // disposal.
-            _etr?.Close();
+            if (_etr == null) return;
+            try
+            {
+                if (_etr.State == CommunicationState.Faulted) _etr.Abort();
+                else _etr.Close();
+            }
+            catch (CommunicationException) { _etr.Abort(); }
+            catch (TimeoutException) { _etr.Abort(); }
         }
 
         /// <summary>
