@@ -9,8 +9,8 @@ using ASInterfaces.UserInterfaces;
 namespace SelnoTix.Foundation.BeldeZa.Services
 {
     /// <summary>
-    /// Owns the WCF client; Dispose and each NOTAM call close or abort it depending on its faulted
-    /// state.
+    /// Owns the WCF client; Dispose closes or aborts it depending on its faulted state, and a NOTAM
+    /// call aborts it only when the channel has faulted.
     /// </summary>
     public class NotamDataService : Interfaces.INotamDataService, IDisposable
     {
@@ -84,13 +84,9 @@ namespace SelnoTix.Foundation.BeldeZa.Services
                     }
                     finally
                     {
-                        // The client is closed after every call, so a second call on the same
-                        // instance uses a closed channel.
-                        if (m_Client.State != System.ServiceModel.CommunicationState.Faulted)
-                        {
-                            m_Client.Close();
-                        }
-                        else
+                        // The client stays open for further calls and is closed by Dispose; only a
+                        // faulted channel is aborted here.
+                        if (m_Client.State == System.ServiceModel.CommunicationState.Faulted)
                         {
                             m_Client.Abort();
                         }
