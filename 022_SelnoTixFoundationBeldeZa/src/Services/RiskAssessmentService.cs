@@ -102,11 +102,17 @@ namespace SelnoTix.Foundation.BeldeZa.Services
         private string ConvertData(string data)
         {
             // 8 is the length of "link":" so start points at the value's first character. If the
-            // key is absent, IndexOf gives -1 and start becomes 7, not a failure.
-            var start = data.IndexOf(@"""link"":""", StringComparison.OrdinalIgnoreCase) + 8;
+            // key is absent, or the value has no closing quote, this throws.
+            var keyIndex = data.IndexOf(@"""link"":""", StringComparison.OrdinalIgnoreCase);
+            var start = keyIndex + 8;
             // The value is taken to end at the next quote; an escaped quote inside it would cut it
             // short.
-            var end = data.IndexOf(@"""", start, StringComparison.OrdinalIgnoreCase);
+            var end = keyIndex < 0 ? -1 : data.IndexOf(@"""", start, StringComparison.OrdinalIgnoreCase);
+            if (end < 0)
+            {
+                Log.CriticalError("Risk Assessment Link could not be retrieved.");
+                throw new Exception("Risk Assessment Link could not be retrieved.");
+            }
 
             // Directly encoding the output string returned an incorrect string e.g /a-console
             // so we just replace the escaped content on the data rather than encode the resulting string
