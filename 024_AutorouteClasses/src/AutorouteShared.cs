@@ -155,9 +155,9 @@ namespace AutorouteClasses
 
                     for (int i = 0; i <= Route.RouteSegments.Count - 1; i++)
                     {
-                        // Each leg ends at the segment's start point, not its end, so the last
-                        // segment's own length is not added. Example: ADEP, then segments starting
-                        // at A and B, sum ADEP-A plus A-B.
+                        // Each leg ends at the segment's start point; the last segment's own
+                        // length is added after the loop. Example: ADEP, then segments A-B and
+                        // B-C, sum ADEP-A plus A-B plus B-C.
                         TempSeg = new clsAutoRouteSegment(TempSeg.SlutId, TempSeg.SlutPos, 0,
                             Route.RouteSegments[i].StartId, Route.RouteSegments[i].StartPos, 0,
                             AutorouteStartData.CalcMethod, AutorouteStartData.Flightlevel,
@@ -167,6 +167,16 @@ namespace AutorouteClasses
 
                         TotalDist = TotalDist + TempSeg.Dist;
                     }
+
+                    TempSeg = new clsAutoRouteSegment(TempSeg.SlutId, TempSeg.SlutPos, 0,
+                        Route.RouteSegments[Route.RouteSegments.Count - 1].SlutId,
+                        Route.RouteSegments[Route.RouteSegments.Count - 1].SlutPos, 0,
+                        AutorouteStartData.CalcMethod, AutorouteStartData.Flightlevel,
+                        AutorouteStartData.ATCFlightlevel, ASType.DCT);
+
+                    AutorouteStartData.GetDistanceCalculator().CalcDist(TempSeg);
+
+                    TotalDist = TotalDist + TempSeg.Dist;
                 }
 
                 // RouteDistance is only written on success; with no start items and no segments it
