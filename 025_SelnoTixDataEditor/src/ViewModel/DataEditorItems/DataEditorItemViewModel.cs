@@ -510,6 +510,13 @@ namespace SelnoTix.DataEditor.ViewModel.DataEditorItems
             try
             {
                 await SaveData_Async();
+
+                // SaveData_Async reports its errors through ErrorMessage without rethrowing, so an
+                // empty message means the file was written.
+                if (string.IsNullOrEmpty(ErrorMessage))
+                {
+                    IsDirty = false;
+                }
             }
             catch (Exception ex)
             {
@@ -520,9 +527,6 @@ namespace SelnoTix.DataEditor.ViewModel.DataEditorItems
             finally
             {
                 SetBusyStatus(false, string.Empty);
-                // IsDirty is cleared even when saving failed, because SaveData_Async reports its
-                // errors without rethrowing.
-                IsDirty = false;
             }
         }
 
