@@ -323,6 +323,11 @@ namespace SelnoTix.EtopsAreaManager
 
         void LoadAirportsCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                ShowEtopsError();
+                return;
+            }
             if (e.Result is EtopsArea)
             {
                 EtopsArea area = (EtopsArea)e.Result;
@@ -424,8 +429,8 @@ namespace SelnoTix.EtopsAreaManager
                 return;
             }
 
-            // The manager is called even for an unsaved area, using its original name.
-            if (!m_etopsAreaManager.DeleteArea(m_editArea.OriginalName))
+            // The manager is called only for a stored area, using its original name.
+            if (m_editArea.ExistsInDb && !m_etopsAreaManager.DeleteArea(m_editArea.OriginalName))
             {
                 ShowEtopsError();
                 return;
@@ -433,10 +438,13 @@ namespace SelnoTix.EtopsAreaManager
 
             // An unsaved area was never added to Areas, so only stored areas are removed from the
             // list.
-            if (m_editArea.ExistsInDb)
+            bool existsInDb = m_editArea.ExistsInDb;
+            EditArea = null;
+            if (existsInDb)
             {
                 m_areas.Remove(m_selectedArea);
             }
+            SelectedArea = null;
         }
 
         private bool SaveArea()
