@@ -355,7 +355,10 @@ namespace FastRouting
 				}
 				if (!DefaultPrinter) {
 					openFileDialog1.PrinterSettings = Printsettings;
-					openFileDialog1.ShowDialog();
+					if (openFileDialog1.ShowDialog() != DialogResult.OK) {
+						sb.Length = 0;
+						return;
+					}
 					Printsettings = openFileDialog1.PrinterSettings;
 				}
 				Pd = new PrintDocument();
@@ -378,6 +381,7 @@ namespace FastRouting
 				if (s1 < e.MarginBounds.Height) {
 					Printing = sb;
 					e.Graphics.DrawString(Printing.ToString(), clsMain.PrintFont, clsMain.PrintBrush, 10f, 10f);
+					sb.Length = 0;
 					e.HasMorePages = false;
 				}
 				else {
