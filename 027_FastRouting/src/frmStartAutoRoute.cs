@@ -847,11 +847,11 @@ namespace FastRouting
                     AutorouteClasses.clsAutorouteStartData autorouteStartData = CreateStartData();
                     frmMain.AutoRouteStartData = autorouteStartData;
                     AutoGen = new SelnoTix.Legacy.AutoFastroutingWrapper.AutoFastroutingGenerator(ConvertUser(CurrentUser), ConvertStartData(autorouteStartData));
-                    // AutoGen's setter has already subscribed both handlers, so these lines attach
-                    // them a second time and every action and found route is handled twice.
-                    // Removing either set of subscriptions changes how often the status list and
-                    // the caller's Autoroute_Action receive each message.
+                    // AutoGen's setter has already subscribed both handlers, so each is removed
+                    // before it is attached here and every action and found route is handled once.
+                    AutoGen.Autoroute_Action -= Autoroute_Autoroute_Action;
                     AutoGen.Autoroute_Action += Autoroute_Autoroute_Action;
+                    AutoGen.Autoroute_RouteFound -= Autoroute_Autoroute_RouteFound;
                     AutoGen.Autoroute_RouteFound += Autoroute_Autoroute_RouteFound;
                     System.Collections.Generic.List<SelnoTix.Legacy.AutoFastroutingWrapper.AutorouteStartRouteItem> autorouteStartRouteItems = GetAutorouteStartRouteItems(autorouteStartData);
                     AutoGen.AddStartRouteItems(autorouteStartRouteItems);
@@ -985,8 +985,8 @@ namespace FastRouting
             }
 
             // This compares position2 with a position built from position1's latitude and
-            // position2's own longitude. Only the latitudes decide the result.
-            if (position2.Equals(new Navigation.clsPosition(position1.Latitude, position2.Longitude)))
+            // longitude.
+            if (position2.Equals(new Navigation.clsPosition(position1.Latitude, position1.Longitude)))
             {
                 return true;
             }
