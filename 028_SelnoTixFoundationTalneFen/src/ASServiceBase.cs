@@ -29,6 +29,7 @@ namespace SelnoTix.Foundation.TalneFen
             catch(Exception e)
             {
                 m_log.CriticalError("Error initializing WCF host", e);
+                throw;
             }
 
 
