@@ -158,8 +158,8 @@ public class PPS8CBFlightlogUploader : CBFlightLogUploaderBase, ICBFlightlogUplo
         }
         RecalcRoute RecalcObject = new RecalcRoute();
 
-        // Load failures are only logged, so a partly loaded object can still be returned and pass
-        // the null check in PrepareFlightlogUpload.
+        // Load failures are logged and yield null, so a partly loaded object does not pass the null
+        // check in PrepareFlightlogUpload.
         try
         {            
             RecalcObject.LoadRecalcData(Flightlog.MainLogContent.RecalcFileContent);
@@ -167,6 +167,7 @@ public class PPS8CBFlightlogUploader : CBFlightLogUploaderBase, ICBFlightlogUplo
         catch (Exception ex)
         {
             ASLogManager.Instance.GetLogger(GetType()).Debug($"Error loading RecalcData {ex.ToString()} {Constants.vbCrLf} {Flightlog.MainLogContent.RecalcFileContent}");
+            return null;
         }
         try
         {
@@ -175,6 +176,7 @@ public class PPS8CBFlightlogUploader : CBFlightLogUploaderBase, ICBFlightlogUplo
         catch (Exception ex)
         {
             ASLogManager.Instance.GetLogger(GetType()).Debug($"Error loading RouteData {ex.ToString()} {Constants.vbCrLf} {Flightlog.MainLogContent.RouteFileContent}");
+            return null;
         }
         return RecalcObject;
 
