@@ -342,7 +342,7 @@ namespace CALVELIA.SELNOTIX
 		
 		public static byte[] ConvertStreamToByteBuffer(Stream theStream)
 		{
-			if (theStream.Position > 0L & theStream.CanSeek)
+			if (theStream.CanSeek && theStream.Position > 0L)
 				theStream.Position = 0L;
 			
 			int b;
@@ -598,7 +598,7 @@ namespace CALVELIA.SELNOTIX
 					Buffer.Append(Lin);
 					Buffer.Append("\r\n");
 				}
-				while (Operators.CompareString(Lin, null, false) != 0);
+				while (Lin != null);
 				MyStream.Close();
 				return Buffer.ToString();
 			}
@@ -666,7 +666,7 @@ namespace CALVELIA.SELNOTIX
 			ADODB.Connection objCon = DataBase.ADODBSqlConnection(db);
 			ADODB.Recordset RsFile = new ADODB.Recordset();
 			string SafeFileID = Strings.Replace(FileID, "'", "''", 1, -1, CompareMethod.Binary);
-			Interaction.MsgBox((object)("Select * from " + (string)TableName + " WHERE FILEID='" + SafeFileID + "'"), MsgBoxStyle.OkOnly, null);
+			Debug.WriteLine("Select * from " + (string)TableName + " WHERE FILEID='" + SafeFileID + "'");
 			RsFile.Open((string)("Select * from " + (string)TableName + " WHERE FILEID='" + SafeFileID + "'"), objCon, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
 			if (RsFile.EOF)
 				RsFile.AddNew(System.Reflection.Missing.Value, System.Reflection.Missing.Value);
@@ -675,6 +675,7 @@ namespace CALVELIA.SELNOTIX
 			RsFile.Fields["FILEDATA"].AppendChunk(b);
 			RsFile.Update(System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 			RsFile.Close();
+			objCon.Close();
 			return SaveFileToDatabase;
 		}
 		
@@ -722,8 +723,8 @@ namespace CALVELIA.SELNOTIX
 		
 		public static string ReadTextFile(string filename)
 		{
-			StreamReader dr = new StreamReader(filename, System.Text.Encoding.Default);
-			return dr.ReadToEnd();
+			using (StreamReader dr = new StreamReader(filename, System.Text.Encoding.Default))
+				return dr.ReadToEnd();
 		}
 		
 		
@@ -892,6 +893,7 @@ namespace CALVELIA.SELNOTIX
 			RSfile.Fields["FileCompressionType"].Value = FileInfo.FileCompressionType;
 			RSfile.Update(System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 			RSfile.Close();
+			objCon.Close();
 			return true;
 		}
 		
@@ -906,7 +908,7 @@ namespace CALVELIA.SELNOTIX
 		
 		public static  bool DBWriteStream(string s, FileInfoClass FileInfo)
 		{
-			return FileIO.DBWriteStream(s, FileInfo);
+			return FileIO.DBWriteBuffer(System.Text.Encoding.Default.GetBytes(s), FileInfo);
 		}
 		
 		
