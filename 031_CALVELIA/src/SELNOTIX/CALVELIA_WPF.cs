@@ -57,7 +57,14 @@ namespace CALVELIA.SELNOTIX
         {
             SoapFormatter sf = new SoapFormatter();
             FileStream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read);
-            return sf.Deserialize(fs);
+            try
+            {
+                return sf.Deserialize(fs);
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
         public static void SaveObjectToDatabase(object ObjectToSave, string APPNAME, string OBJECTNAME)
         {
@@ -91,10 +98,20 @@ namespace CALVELIA.SELNOTIX
             SqlCommand cmd = new SqlCommand("SELECT TOP 1 OBJECT FROM OBJECTDB WHERE APPNAME=@APPNAME AND OBJECTNAME=@OBJECTNAME", cn);
             cmd.Parameters.AddWithValue("@APPNAME", (object)AppName ?? "");
             cmd.Parameters.AddWithValue("@OBJECTNAME", (object)ObjectName ?? "");
-            SqlDataReader rdr = cmd.ExecuteReader();
+            SqlDataReader rdr = null;
+            byte[] inBytes;
+            try
+            {
+                rdr = cmd.ExecuteReader();
 
-            rdr.Read();
-            byte[] inBytes = (byte[])rdr["OBJECT"];
+                rdr.Read();
+                inBytes = (byte[])rdr["OBJECT"];
+            }
+            finally
+            {
+                if (rdr != null) rdr.Close();
+                cn.Close();
+            }
             MemoryStream memStream = new MemoryStream();
             memStream.Write(inBytes, 0, inBytes.Length);
             memStream.Seek(0, SeekOrigin.Begin);
@@ -120,10 +137,11 @@ namespace CALVELIA.SELNOTIX
             {
                 rs.Open("SELECT * FROM SELNOTIXSetting " +
                  "WHERE AppName='" + SqlQuote(AppName) + "' AND Section='" + SqlQuote(Section) + "' AND Key='" + SqlQuote(Key) + "'",
-                 Missing.Value, ADODB.CursorTypeEnum.adOpenUnspecified, ADODB.LockTypeEnum.adLockUnspecified, -1);
+                 cn, ADODB.CursorTypeEnum.adOpenUnspecified, ADODB.LockTypeEnum.adLockUnspecified, -1);
                 if (rs.EOF) rs.AddNew(Missing.Value, Missing.Value);
 
                 rs.Fields["Setting"].Value = Setting;
+                rs.Update(Missing.Value, Missing.Value);
             }
             catch (Exception ex)
             {
@@ -145,7 +163,7 @@ namespace CALVELIA.SELNOTIX
             {
                 rs.Open("SELECT * FROM SELNOTIXSetting " +
                  "WHERE AppName='" + SqlQuote(AppName) + "' AND Section='" + SqlQuote(Section) + "' AND Key='" + SqlQuote(Key) + "'",
-                 Missing.Value, ADODB.CursorTypeEnum.adOpenUnspecified, ADODB.LockTypeEnum.adLockUnspecified, -1);
+                 cn, ADODB.CursorTypeEnum.adOpenUnspecified, ADODB.LockTypeEnum.adLockUnspecified, -1);
 
                 if (rs.EOF) return DefaultSetting;
 
@@ -554,7 +572,14 @@ namespace CALVELIA.SELNOTIX
                 SqlCommand cmd = new SqlCommand("INSERT INTO SMS_MESSAGE ([USER],NUMBER,MESSAGE,SENT) VALUES ('AS-TECH-SUP',@NUMBER,@MESSAGE,0)", cn);
                 cmd.Parameters.AddWithValue("@NUMBER", (object)PhoneNumber ?? "");
                 cmd.Parameters.AddWithValue("@MESSAGE", (object)Text ?? "");
-                cmd.ExecuteNonQuery();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    cn.Close();
+                }
 
             }
             catch (Exception ex)
