@@ -42,7 +42,7 @@ namespace CALVELIA.SELNOTIX
                 sPostbackScript.Append("function SetScrollLocation () {");
                 sPostbackScript.Append("     " + sFormID + ".scrollTop = " + scrollLocation.ToString(CultureInfo.InvariantCulture) + ";");
                 sPostbackScript.Append("}");
-                sPostbackScript.Append(sFormID + ".onload=SetScrollLocation ;");
+                sPostbackScript.Append("SetScrollLocation ();");
                 sPostbackScript.Append("</script>");
                 context.RegisterStartupScript("setScroll", sPostbackScript.ToString());
             }
