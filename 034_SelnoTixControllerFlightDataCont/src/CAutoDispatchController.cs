@@ -2317,7 +2317,7 @@ namespace SelnoTix.Controller.FlightDataController
         /// <summary>
         /// Finds the cheapest route between two airports, honouring the feature flags, the excluded
         /// SIDs/STARs and the standard via/not-via points. Calculation errors are rethrown with the
-        /// route type added. Other exceptions are logged at debug level only.
+        /// route type added. Other exceptions are logged at debug level and rethrown.
         /// </summary>
         private CheapestRouteResult GetCheapestRoute(SpecificRouteType iRouteTypeFor, TypeOfUseRouteFromSettings iRouteFromType, bool iUseSpecifiedATCRoutingForFilingFromRouteSetting, EFlightSpecification iFlightSpec,
             string iRouteTo, IAirport iDepartureAirport, IAirport iDestinationAirport,
@@ -2357,6 +2357,7 @@ namespace SelnoTix.Controller.FlightDataController
             catch (Exception e)
             {
                 m_log.Debug("GetCheapestRoute: ", e);
+                throw;
             }
 
             // A failed dynamic route generation is logged but not treated as an error; the result
