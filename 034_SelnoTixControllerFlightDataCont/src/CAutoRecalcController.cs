@@ -585,6 +585,7 @@ namespace SelnoTix.Controller.FlightDataController
                     FeaturesSettings features = ConfigurationHelper.GetConfiguration(flightSpec.User).Features;
                     sidStarCalcSpec.ShouldAlwaysConnectApproachesToStars = features.ShouldAlwaysConnectApproachesToStarsBool;
                     sidStarCalcSpec.ShouldAddApproachEnrouteTransitionsToSTARList = features.AllowUsingEnrouteTransitionApproachesInsteadOfSTARsBool;
+                    sidStarCalcSpec.ShouldUseMissedApproachForAlternateRoutes = features.ShouldUseMissedApproachForAlternateRoutesBool;
                     // "Y" is passed through as the route-to value for company route lookup.
                     EFlightRoute route = GetRoute(flightSpec, "Y", flightSpec.DestinationAirport, flightSpec.ALT1, EFlightRule.GetFlightRules(SpecificRouteType.Alternate1, flightSpec), sidStarCalcSpec, noUseSids, noUseStars);
                     if (route != null)
@@ -629,8 +630,8 @@ namespace SelnoTix.Controller.FlightDataController
                     FeaturesSettings features = ConfigurationHelper.GetConfiguration(flightSpec.User).Features;
                     sidStarCalcSpec.ShouldAlwaysConnectApproachesToStars = features.ShouldAlwaysConnectApproachesToStarsBool;
                     sidStarCalcSpec.ShouldAddApproachEnrouteTransitionsToSTARList = features.AllowUsingEnrouteTransitionApproachesInsteadOfSTARsBool;
-                    // Only the alternate 2 lookup sets the missed-approach option. Alternate 1
-                    // leaves it at whatever the calculation specification already holds.
+                    // Both alternate lookups set the missed-approach option from the account
+                    // features.
                     sidStarCalcSpec.ShouldUseMissedApproachForAlternateRoutes = features.ShouldUseMissedApproachForAlternateRoutesBool;
                     EFlightRoute route = GetRoute(flightSpec, "Y", altRouteFrom, flightSpec.ALT2, EFlightRule.GetFlightRules(SpecificRouteType.Alternate2, flightSpec), sidStarCalcSpec, noUseSids, noUseStars);
                     if (route != null)
