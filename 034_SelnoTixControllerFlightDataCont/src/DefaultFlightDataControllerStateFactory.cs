@@ -11,6 +11,7 @@ namespace SelnoTix.Controller.FlightDataController
     {
         private Timer m_calculationTimer;
         private IFlightDataController m_controller;
+        private System.Threading.SynchronizationContext m_syncContext;
 
         public DefaultFlightDataControllerStateFactory(IFlightDataController controller)
         {
@@ -51,13 +52,21 @@ namespace SelnoTix.Controller.FlightDataController
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread, not the UI thread, and acts on whatever state the
-        /// controller holds when it fires.
+        /// Runs on a thread-pool thread and hands the delayed action to the synchronization
+        /// context captured when the timer was started, where it acts on the current state.
         /// </summary>
         private void M_calculationTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             m_calculationTimer.Stop();
-            m_controller.State.DelayedAction();
+            var context = m_syncContext;
+            if (context != null)
+            {
+                context.Post(_ => m_controller.State.DelayedAction(), null);
+            }
+            else
+            {
+                m_controller.State.DelayedAction();
+            }
         }
 
         /// <summary>
@@ -66,6 +75,7 @@ namespace SelnoTix.Controller.FlightDataController
         /// </summary>
         public void ResetTimedAction()
         {
+            m_syncContext = System.Threading.SynchronizationContext.Current ?? m_syncContext;
             m_calculationTimer.Stop();
             m_calculationTimer.Start();
         }
