@@ -39,9 +39,8 @@ namespace SelnoTix.Controller.FlightDataController.Validation
         public static FlightCalculationValidationResult NavValidateSelectedRoutes(EFlightSpecification flightSpec)
         {
 
-            // A missing or empty destination route clears its result but leaves the cached route
-            // string. If the same route comes back later it is not checked again, and its result
-            // stays null.
+            // A missing or empty destination route clears its result and its cached route
+            // string. If the same route comes back later it is checked again.
             if (flightSpec.FlightRoute != null && !String.IsNullOrEmpty(flightSpec.FlightRoute.ATCRoute))
             {
                 if (m_Selected_DestinationATCRoute == null || !m_Selected_DestinationATCRoute.Equals(flightSpec.FlightRoute.ATCRoute))
@@ -67,6 +66,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation
             else
             {
                 m_Selected_DestinationATCRouteResult = null;
+                m_Selected_DestinationATCRoute = null;
             }
 
             // ALT1, ALT2 and the decision alternate follow the same cache-and-check pattern as the
@@ -92,6 +92,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation
             else
             {
                 m_Selected_Alt1ATCRouteResult = null;
+                m_Selected_Alt1ATCRoute = null;
             }
 
             if (flightSpec.ALT2Route != null && !String.IsNullOrEmpty(flightSpec.ALT2Route.ATCRoute))
@@ -115,6 +116,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation
             else
             {
                 m_Selected_Alt2ATCRouteResult = null;
+                m_Selected_Alt2ATCRoute = null;
             }
 
             if (flightSpec.DALTRoute != null && !String.IsNullOrEmpty(flightSpec.DALTRoute.ATCRoute))
@@ -139,6 +141,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation
             else
             {
                 m_Selected_DaltATCRouteResult = null;
+                m_Selected_DaltATCRoute = null;
             }
 
             // Joins the labels of the failing routes with ", ". For example, a failing destination
