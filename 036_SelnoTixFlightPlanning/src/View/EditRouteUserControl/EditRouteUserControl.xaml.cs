@@ -27,9 +27,9 @@ namespace SelnoTix.FlightPlanning.View.EditRouteUserControl
 		{
 			Regex regex = new Regex("[^0-9]+");
 			bool parsedSuccessfully = int.TryParse(e.Text, out int outValue);
-			bool onlyContainsNumbers = regex.IsMatch(e.Text);
-			bool isTooLarge = parsedSuccessfully && Convert.ToInt32(e.Text) > 999;
-			bool isOutOfRange = onlyContainsNumbers && parsedSuccessfully && !isTooLarge && Convert.ToInt32(e.Text) > 0;
+			bool onlyContainsNumbers = !regex.IsMatch(e.Text);
+			bool isTooLarge = parsedSuccessfully && outValue > 999;
+			bool isOutOfRange = !(onlyContainsNumbers && parsedSuccessfully && !isTooLarge);
 			e.Handled = isOutOfRange;
 		}
 
@@ -57,7 +57,8 @@ namespace SelnoTix.FlightPlanning.View.EditRouteUserControl
 
 			if (!string.IsNullOrEmpty(selectedText))
 			{
-				textAfter = textAfter.Replace(selectedText, "");
+				var selectedIndex = textAfter.IndexOf(selectedText, StringComparison.Ordinal);
+				if (selectedIndex >= 0) textAfter = textAfter.Remove(selectedIndex, selectedText.Length);
 			}
 
 			// Line breaks become single spaces so the pasted route stays on one line. For example,
