@@ -147,12 +147,12 @@ namespace SelnoTix.FlightPlanning.View
 			if (darkMode) mapLayer = _darkMap;
 			else mapLayer = _lightMap;
 
-			// Removing and re-adding moves the chosen base map to the end of the provider list;
-			// the other base map is left in place.
-			if (RadMap.Providers.Contains(mapLayer))
-				RadMap.Providers.Remove(mapLayer);
+			// Both base maps are removed and the chosen one is put back at the start of the
+			// provider list, so the overlays stay drawn on top of it.
+			RadMap.Providers.Remove(_lightMap);
+			RadMap.Providers.Remove(_darkMap);
 
-			RadMap.Providers.Add(mapLayer);
+			RadMap.Providers.Insert(0, mapLayer);
 
 		}
 
