@@ -453,6 +453,7 @@ namespace SelnoTix.FlightPlanning.ViewModel.AdequateAirports
                 SetSelectedFlattenedDisplayNotams();
 
                 RaisePropertyChanged(() => AreAllAirportsSelected);
+                ApplyAdequateAirportsToFlightCommand.RaiseCanExecuteChanged();
             }
         }
 
