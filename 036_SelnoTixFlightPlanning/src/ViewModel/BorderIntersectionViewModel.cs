@@ -193,7 +193,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
         }
 
         /// <summary>
-        /// Replacing the collection clears the marked waypoints and moves the event handlers from
+        /// Replacing the collection keeps only the marked waypoints that belong to the current
+        /// calculation and moves the event handlers from
         /// the old items to the new ones, so old items no longer change marks or remarks. Permit
         /// reactions are switched off while this runs. The finally block switches them back on and
         /// raises the change even on the early returns.
@@ -207,9 +208,14 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 try
                 {
-                    MarkedBorderIntersectionItems.Clear();
+                    if (value != null)
+                    {
+                        var currentItems = _calculatedBorderIntersectionItems;
+                        MarkedBorderIntersectionItems.RemoveAll(item => currentItems == null || !currentItems.Contains(item));
+                        AtcRoutePoints = GenerateAtcRoutePointsString();
+                    }
                     _reactToPermitChange = false;
-                    // Setting the same instance does nothing more, but the marks are still cleared
+                    // Setting the same instance does nothing more, but the marks are still checked
                     // and a change is still raised from the finally block.
                     if (_calculatedCollection == value) { return; }
 
@@ -820,7 +826,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 _calculatedBorderIntersectionItems = _calculatedRoutes[calculatedATCRoute];
 
-                Filter(_calculatedBorderIntersectionItems);
+                var cachedItems = _calculatedBorderIntersectionItems;
+                Application.Current.Dispatcher.BeginInvoke((Action)(() => Filter(cachedItems)));
 
                 IsCalculating = false;
                 s_Log.Debug("Calculation already found for current route, using cache");
@@ -839,7 +846,8 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     _calculatedBorderIntersectionItems = result.Items;
                     PopulatePermitCombo();
 
-                    Filter(_calculatedBorderIntersectionItems);
+                    var resultItems = _calculatedBorderIntersectionItems;
+                    Application.Current.Dispatcher.BeginInvoke((Action)(() => Filter(resultItems)));
                     // DCT routes are never stored in the cache. The cache keeps its own copy of
                     // the unfiltered items.
                     if (calculatedATCRoute != EFlightRoute.DCTString)
