@@ -519,6 +519,7 @@ namespace SelnoTix.FlightPlanning.ViewModel.ContingencyFuel
                 {
                     ASLogManager.Instance.GetLogger(typeof(ContingencyFuelViewModel))
                         .DebugFormat("PPS-4449 - RCF is not available due to no suitable RCFAirports found");
+                    return false;
                 }
 
                 return true;
