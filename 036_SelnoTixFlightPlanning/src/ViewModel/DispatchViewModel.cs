@@ -3153,12 +3153,13 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 if (!(m_FlightDataController?.FlightSpec is EFlightSpecification flightSpecification)
                     || flightSpecification.DepartureAirport == null
-                    || flightSpecification.DestinationAirport == null)
+                    || flightSpecification.DestinationAirport == null
+                    || flightSpecification.FlightRoute == null)
                 {
                     return false;
                 }
 
-                // Assumes a route is set once both airports exist.
+                // A route is required as well as both airports.
                 var fl = flightSpecification.FlightRoute.FlightLevel;
                 var depLatitude = flightSpecification.DepartureAirport.Position.Latitude;
                 var destLatitude = flightSpecification.DestinationAirport.Position.Latitude;
