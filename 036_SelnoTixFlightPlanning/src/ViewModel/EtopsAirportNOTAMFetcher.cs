@@ -20,7 +20,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
     {
         /// <summary>
         /// This is static, so every fetcher instance shares the same airports. Each item reports to
-        /// the instance that added it.
+        /// every instance that added it.
         /// </summary>
         private static readonly ConcurrentDictionary<string, EtopsAirportNOTAMFetcherItem> m_Airports = new ConcurrentDictionary<string, EtopsAirportNOTAMFetcherItem>();
         private readonly BackgroundWorker m_BackgroundWorker;
@@ -48,6 +48,15 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 var newAptNOTAM = new EtopsAirportNOTAMFetcherItem(airport, this.User);
                 newAptNOTAM.NOTAMUpdated += EtopsAirportNOTAMFetcherItem_NOTAMUpdated;
                 m_Airports.TryAdd(airport.Identifier, newAptNOTAM);
+            }
+            else
+            {
+                EtopsAirportNOTAMFetcherItem existingAptNOTAM;
+                if (m_Airports.TryGetValue(airport.Identifier, out existingAptNOTAM))
+                {
+                    existingAptNOTAM.NOTAMUpdated -= EtopsAirportNOTAMFetcherItem_NOTAMUpdated;
+                    existingAptNOTAM.NOTAMUpdated += EtopsAirportNOTAMFetcherItem_NOTAMUpdated;
+                }
             }
         }
         public void RemoveAirport(IAirport airport)

@@ -21,7 +21,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
     {
         /// <summary>
         /// This is static, so every fetcher instance shares the same airports. Each item reports to
-        /// the instance that added it.
+        /// every instance that added it.
         /// </summary>
         private static readonly ConcurrentDictionary<string, EtopsAirportWXFetcherItem> m_Airports = new ConcurrentDictionary<string, EtopsAirportWXFetcherItem>();
         private readonly BackgroundWorker m_BackgroundWorker;
@@ -49,6 +49,15 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 var newAptWX = new EtopsAirportWXFetcherItem(airport, this.User);
                 newAptWX.WXUpdated += EtopsAirportWXFetcherItem_WXUpdated;
                 m_Airports.TryAdd(airport.Identifier, newAptWX);
+            }
+            else
+            {
+                EtopsAirportWXFetcherItem existingAptWX;
+                if (m_Airports.TryGetValue(airport.Identifier, out existingAptWX))
+                {
+                    existingAptWX.WXUpdated -= EtopsAirportWXFetcherItem_WXUpdated;
+                    existingAptWX.WXUpdated += EtopsAirportWXFetcherItem_WXUpdated;
+                }
             }
         }
         public void RemoveAirport(IAirport airport)
