@@ -72,16 +72,25 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
                 // The text must hold "\nSA", "\nFC" and "\nFT" in that order. For "X\nSA obs\nFC
                 // fc\nFT ft", SA starts at 4 with length 8 - 3 = 5, giving " obs\n", which becomes
-                // "obs". A missing marker makes Substring throw, so a later field and HasWXInfo
-                // keep their old values.
-                this.SA = WXText.Substring(WXText.IndexOf("\nSA") + 3, WXText.IndexOf("\nFC") - (WXText.IndexOf("\nSA") + 2)).Replace("\n", "").Trim();
-                this.FC = WXText.Substring(WXText.IndexOf("\nFC") + 3, WXText.IndexOf("\nFT") - (WXText.IndexOf("\nFC") + 2)).Replace("\n", "").Trim();
+                // "obs". A missing marker leaves SA, FC and FT at their previous values and
+                // HasWXInfo false.
+                if (WXText.IndexOf("\nSA") < 0 || WXText.IndexOf("\nFC") < 0 || WXText.IndexOf("\nFT") < 0)
+                {
+                    this.HasWXInfo = false;
+                    return;
+                }
+                var sa = WXText.Substring(WXText.IndexOf("\nSA") + 3, WXText.IndexOf("\nFC") - (WXText.IndexOf("\nSA") + 2)).Replace("\n", "").Trim();
+                var fc = WXText.Substring(WXText.IndexOf("\nFC") + 3, WXText.IndexOf("\nFT") - (WXText.IndexOf("\nFC") + 2)).Replace("\n", "").Trim();
                 // FT runs to the end of the text. Lines are joined with no space between them.
-                this.FT = WXText.Substring(WXText.IndexOf("\nFT") + 3).Replace("\n", "").Trim();
+                var ft = WXText.Substring(WXText.IndexOf("\nFT") + 3).Replace("\n", "").Trim();
+                this.SA = sa;
+                this.FC = fc;
+                this.FT = ft;
                 this.HasWXInfo = true;
             }
             catch (Exception exc)
             {
+                this.HasWXInfo = false;
                 m_Log.DebugFormat("Exception occurred in BackgroundWorker DoWork Method: {0}", exc);
             }
         }
