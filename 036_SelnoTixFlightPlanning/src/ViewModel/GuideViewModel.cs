@@ -320,7 +320,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                             // Mass & Balance can only be entered when the selected load type has
                             // TypeId 1; otherwise the move is dropped silently after the checks
                             // and recalculations above have already run.
-                            if ((controller.FlightSpec.SelectedLoadType.TypeId == 1) || (guideItemType != GuideItemTypes.MassAndBalance))
+                            if ((controller.FlightSpec.SelectedLoadType != null && controller.FlightSpec.SelectedLoadType.TypeId == 1) || (guideItemType != GuideItemTypes.MassAndBalance))
                             {
                                 m_SelectedGuideItem = guideItemType;
 
