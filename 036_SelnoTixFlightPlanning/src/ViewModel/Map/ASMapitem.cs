@@ -9,8 +9,16 @@ namespace SelnoTix.FlightPlanning.ViewModel.Map
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		public string Description { get; set; }
+		private string _description;
+		public string Description { get { return _description; } set { _description = value; OnPropertyChanged("Description"); } }
 
-		public double Opacity { get; set; }
+		private double _opacity;
+		public double Opacity { get { return _opacity; } set { _opacity = value; OnPropertyChanged("Opacity"); } }
+
+		private void OnPropertyChanged(string propertyName)
+		{
+			var handler = PropertyChanged;
+			if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
+		}
 	}
 }
