@@ -948,7 +948,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 // Only approaches on the STAR's own runway are considered when attaching an
                 // approach to the STAR item.
-                var availableApproaches = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRoute, "", starWrapper, sidCalcSpec.ShouldAlwaysConnectApproachesToStars).Where(a => a.RunwayIdentifier == starWrapper.RunwayIdentifier);
+                var availableApproaches = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRoute, "", starWrapper, sidCalcSpec?.ShouldAlwaysConnectApproachesToStars ?? ConfigurationUtilities.ConfigurationHelper.GetConfiguration(RouteDataController.User).Features.ShouldAlwaysConnectApproachesToStarsBool).Where(a => a.RunwayIdentifier == starWrapper.RunwayIdentifier);
 
                 RouteDataController.User.UpdateAdditionalProcedureDistance(starWrapper);
                 var starItem = GetStarDisplayItem(starWrapper, availableApproaches.ToList(), availabilityList);
@@ -959,7 +959,10 @@ namespace SelnoTix.FlightPlanning.ViewModel
             // ForceUseNamedStar fix for available stars (to get all)
             if (!result.Any() && selectedRoute.STAR != null)
             {
-                sidCalcSpec.ForceUseNamedStar = true;
+                if (sidCalcSpec != null)
+                {
+                    sidCalcSpec.ForceUseNamedStar = true;
+                }
                 // The extra false argument passed to this second conversion is passed through as
                 // is.
                 var navigationRouteForDefaultValues = NewNavConversionMethods.ConvertRoute(m_NavManager, selectedRoute, noUseSids, noUseStars, sidCalcSpec, false);
@@ -967,7 +970,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
                 if (starWrapper != null)
                 {
-                    var availableApproaches = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRouteForDefaultValues, "", starWrapper, sidCalcSpec.ShouldAlwaysConnectApproachesToStars).Where(a => a.RunwayIdentifier == starWrapper.RunwayIdentifier);
+                    var availableApproaches = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRouteForDefaultValues, "", starWrapper, sidCalcSpec?.ShouldAlwaysConnectApproachesToStars ?? ConfigurationUtilities.ConfigurationHelper.GetConfiguration(RouteDataController.User).Features.ShouldAlwaysConnectApproachesToStarsBool).Where(a => a.RunwayIdentifier == starWrapper.RunwayIdentifier);
 
                     var starItem = GetStarDisplayItem(selectedRoute.STAR, availableApproaches.ToList(), availabilityList);
                     result.Add(starItem);
@@ -1250,11 +1253,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
             possibleStars = possibleStars.Where(s => s.RunwayIdentifier == star.Runway).ToList();
 
             // The longest variant is the default. shouldUseLongest=false switches to the shortest.
-            var ret = possibleStars.OrderByDescending(s => s.Distance).First();
+            var ret = possibleStars.OrderByDescending(s => s.Distance).FirstOrDefault();
 
             if (!shouldUseLongest)
             {
-                ret = possibleStars.OrderBy(s => s.Distance).First();
+                ret = possibleStars.OrderBy(s => s.Distance).FirstOrDefault();
             }
 
             return ret;
@@ -1637,7 +1640,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             (IEnumerable<ApproachDisplayItem> availableApproaches, IESIDSTARCalculationSpecification sidstarCalculationOptions)
         {
             ApproachDisplayItem ret = null;
-            if (availableApproaches == null || !availableApproaches.Any())
+            if (availableApproaches == null || !availableApproaches.Any() || sidstarCalculationOptions == null)
             {
                 return ret;
             }
@@ -1755,7 +1758,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 // With a resolved STAR, its runway replaces the controller's destination runway.
                 // The filter below then always narrows to that runway.
                 destinationRunwayIdentifier = starWrapper.RunwayIdentifier;
-                wrappers = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRoute, destinationRunwayIdentifier, starWrapper, sidCalcSpec.ShouldAlwaysConnectApproachesToStars);
+                wrappers = m_NavHandler.GetProcedureSpecifier(specifierKey).AvailableApproaches(navigationRoute, destinationRunwayIdentifier, starWrapper, sidCalcSpec?.ShouldAlwaysConnectApproachesToStars ?? ConfigurationUtilities.ConfigurationHelper.GetConfiguration(RouteDataController.User).Features.ShouldAlwaysConnectApproachesToStarsBool);
             }
 
             // Without a STAR, the runway filter applies only when the app setting is on and a
