@@ -1501,12 +1501,12 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         || (route.RouteSource != null && route.RouteSource.Equals(FastroutingGenerator.RouteSource)))
                     {
                         // Selecting the added route and then re-selecting FlightSelectedRoute runs
-                        // selection twice on worker tasks; the second call re-runs the
-                        // after-selection steps for whatever route the controller holds by then.
+                        // selection twice on worker tasks; the second call starts only once the
+                        // first is done and re-runs the after-selection steps for the route the
+                        // controller holds by then.
                         // Only a single custom or Fastrouting route triggers this auto-selection;
                         // a batch never changes the selection here.
-                        SelectRoute(route);
-                        SelectRoute(FlightSelectedRoute);
+                        SelectRouteWithCallback(route, selected => SelectRoute(FlightSelectedRoute));
                         if (FlightSelectedRoute != null &&
                             RouteDataController.Flightlevel != FlightSelectedRoute.FlightLevel)
                         {
@@ -2478,6 +2478,22 @@ namespace SelnoTix.FlightPlanning.ViewModel
             UpdateAvailableRoutes(ImmutableList<EFlightRoute>.Empty);
 
             ClearCommands();
+
+            if (RouteDataController != null)
+            {
+                RouteDataController.RouteChanged -= controller_RouteChanged;
+                RouteDataController.RouteRunwaysChanged -= Controller_RouteRunwaysChanged;
+                if (RouteDataController.FlightDataController != null)
+                {
+                    RouteDataController.FlightDataController.RouteCompareInProgress -= Controller_RouteCompareInProgress;
+                    RouteDataController.FlightDataController.RouteCompareCompleted -= Controller_RouteCompareCompleted;
+                }
+            }
+
+            if (Parent != null)
+            {
+                Parent.m_ShowAllRouteTypesEvent -= this.ShowAllRouteTypesChanged;
+            }
 
             Parent = null;
             SaveRouteRequestReceived = null;
