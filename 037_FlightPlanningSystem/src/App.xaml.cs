@@ -245,8 +245,11 @@ namespace FlightPlanningSystem
         private void TaskScheduler_UnhandledException(object sender, UnobservedTaskExceptionEventArgs e)
         {
             LogException("TaskScheduler", e.Exception);
-            showCrashBox();
-            Shutdown();
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                showCrashBox();
+                Shutdown();
+            }));
         }
 
         /// <summary>
