@@ -37,9 +37,9 @@ namespace FlightPlanningSystem
             const string placeholder = @"\%ApplicationName\%";
             var applicationName = GetApplicationName();
             // The placeholder match ignores case, and doubled backslashes left by substitution are
-            // collapsed to single ones.
-            return Regex.Replace(expandEnvironmentVariables, placeholder, applicationName,
-                RegexOptions.IgnoreCase).Replace(@"\\", @"\");
+            // collapsed to single ones, except a leading pair that marks a network share.
+            return Regex.Replace(Regex.Replace(expandEnvironmentVariables, placeholder, applicationName,
+                RegexOptions.IgnoreCase), @"(?<!^)\\\\", @"\");
         }
 
         private static string GetApplicationName()
