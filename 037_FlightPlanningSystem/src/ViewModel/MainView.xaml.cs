@@ -371,7 +371,7 @@ namespace FlightPlanningSystem.ViewModel
             }
 
             module = moduleSpec.CreateModule();
-            return false;
+            return true;
         }
 
         private bool TryCreateModule(SelnoTix.UIInfrastructure.Interfaces.IUserDependentModuleSpecification moduleSpec, ASInterfaces.UserInterfaces.IUser user, out UIInfrastructure.Interfaces.IModule module)
