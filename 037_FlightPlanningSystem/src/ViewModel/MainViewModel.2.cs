@@ -487,7 +487,7 @@ namespace FlightPlanningSystem.ViewModel
 		{
 			get
 			{
-				return RecentDraftFlightItems.Count > 0;
+				return RecentDraftFlightItems.Count == 0;
 			}
 		}
 
