@@ -59,13 +59,13 @@ namespace FlightPlanningSystem.ViewModel
 
                 ARibbonPage tab;
                 // Page names are matched by exact text against the built-in Home and Data pages
-                // first. An unknown name creates a new page, but that page is never added to
-                // result.Pages.
+                // first. An unknown name creates a new page, which is added to result.Pages.
                 if (!tabs.ContainsKey(ribbonLaunchDef.PageName))
                 {
                     tab = new ARibbonPage() { Groups = new ObservableCollection<ARibbonGroup>() };
                     tab.Text = ribbonLaunchDef.PageName;
                     tabs.Add(ribbonLaunchDef.PageName, tab);
+                    result.Pages.Add(tab);
                 }
                 else
                 {
