@@ -632,9 +632,9 @@ namespace FlightPlanningSystem.ViewModel
                 if (this.m_PPSMessages == null)
                 {
                     this.m_PPSMessages = new ObservableCollection<PPSMessage>();
+                    this.m_PPSMessages.Add(new PPSMessage("No messages available"));
                 }
 
-                this.m_PPSMessages.Add(new PPSMessage("No messages available"));
                 return this.m_PPSMessages;
             }
         }
@@ -657,6 +657,11 @@ namespace FlightPlanningSystem.ViewModel
                 INAVDataSet currentDataSet = currentNav2Data.GetMostRecentValidNAVDataSet(
                     DateTime.UtcNow,
                     true);
+                if (currentDataSet == null)
+                {
+                    return false;
+                }
+
                 // This collects every installed data set that has exactly the same validity window
                 // as the current one, so re-issues of the same cycle are compared.
                 List<INAVDataSet> allDataSetsForCycle =
