@@ -186,6 +186,7 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                     // Substring(5) removes the five-character "Area_" prefix, leaving e.g. "37".
                     string areaName = AreaNumber.ToString().Substring(5);
                     string pointID = areaName + "-" + Conversions.ToString(accumulatedPoints) + "-";
+                    accumulatedPoints++;
                 }
                 // Resets the longitude before the next row; the for loop sets it again before
                 // first use anyway.
