@@ -267,6 +267,8 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                         if (closestPoint.PointLon == currentArea.EndLon)
                         {
                             currentArea = new GridArea(currentArea.EastNeighbourArea);
+                            gridArea = new GridArea(currentArea.NorthNeighbourArea);
+                            gridArea2 = new GridArea(currentArea.SouthNeighbourArea);
                             closestPoint.PointLon = currentArea.StartLon;
                         }
 
