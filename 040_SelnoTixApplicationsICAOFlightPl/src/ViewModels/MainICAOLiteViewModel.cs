@@ -2355,16 +2355,26 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
             }
             if (m_FlightSpec.ALT1 != null)
             {
-                var airport = AirportManagerInstance.GetAirportByICAO(m_FlightSpec.ALT1.Identifier);
-                m_SelectedAlt1Airport = SingleAirportToDisplayItem(AssociatedUser,
-                    airport as EAirport);
+                if (m_FlightSpec.ALT1.Identifier.Equals("ZZZZ", StringComparison.InvariantCultureIgnoreCase))
+                    m_SelectedAlt1Airport = new NewAirportDisplayItem() { Airport = m_otherAltnAirport };
+                else
+                {
+                    var airport = AirportManagerInstance.GetAirportByICAO(m_FlightSpec.ALT1.Identifier);
+                    m_SelectedAlt1Airport = SingleAirportToDisplayItem(AssociatedUser,
+                        airport as EAirport);
+                }
             }
 
             if (m_FlightSpec.ALT2 != null)
             {
-                var airport = AirportManagerInstance.GetAirportByICAO(m_FlightSpec.ALT2.Identifier);
-                m_SelectedAlt2Airport = SingleAirportToDisplayItem(AssociatedUser,
-                    airport as EAirport);
+                if (m_FlightSpec.ALT2.Identifier.Equals("ZZZZ", StringComparison.InvariantCultureIgnoreCase))
+                    m_SelectedAlt2Airport = new NewAirportDisplayItem() { Airport = m_otherAltnAirport };
+                else
+                {
+                    var airport = AirportManagerInstance.GetAirportByICAO(m_FlightSpec.ALT2.Identifier);
+                    m_SelectedAlt2Airport = SingleAirportToDisplayItem(AssociatedUser,
+                        airport as EAirport);
+                }
             }
 
             m_LevelValue = FormatFlightLevel(m_FlightSpec.Flightlevel, m_SelectedLevelUnit);
@@ -2736,6 +2746,8 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
         /// </summary>
         private void ValidateFlight()
         {
+            if (this.m_BackgroundWorker.IsBusy)
+                return;
             this.m_BackgroundWorker.RunWorkerAsync();
         }
 
@@ -2877,6 +2889,10 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                     // "ALTN" and "ALTN2" in RemoveOtherAirport and UpdateItem18Airport match
                     // whatever casing the caller passed.
                     _otherAirports[airportFieldName] = w.PromptResult.ToUpperInvariant();
+                    if (airportFieldName == "ALTN2")
+                        UpdateItem18AlternateAirport(airportFieldName, true);
+                    else
+                        UpdateItem18Airport(airportFieldName);
                 },
                 ModalBackground = GetModalBackgroundBrush()
             });
@@ -3185,6 +3201,8 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                         return CruisingLevelUnit.S;
                     case EDTOFlightLevelUnit.Meters:
                         return CruisingLevelUnit.M;
+                    case EDTOFlightLevelUnit.Altitude:
+                        return CruisingLevelUnit.A;
                 }
             }
 
