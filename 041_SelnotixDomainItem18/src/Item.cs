@@ -91,7 +91,7 @@ namespace Selnotix.Domain.Item18
         public string GetEntryValueTextWithPrefix<T>() where T : Item18Entry
         {
             var entry = GetEntry<T>();
-            return entry != null ? $"entry{entry}" : string.Empty;
+            return entry != null ? $"{entry.GetType().Name}/{entry}" : string.Empty;
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Selnotix.Domain.Item18
                     case "DOF":
                         // Example: 240614 parses as 14 June 2024.
                         if (DateTime.TryParseExact(value, "yyMMdd", CultureInfo.InvariantCulture,
-                                DateTimeStyles.AssumeUniversal, out var date))
+                                DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var date))
                             AddEntry(new DOF(date, source));
                         else
                             ErrorResponse.AddInvalidFormat(errors, "DOF", value, "yyMMdd - Example 240614");
