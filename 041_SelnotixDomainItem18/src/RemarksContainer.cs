@@ -99,13 +99,13 @@ namespace Selnotix.Domain.Item18
         /// </summary>
         public void AddFromString(string remarks, Item18Sources source)
         {
-            var taxi = SubRemarksRegEx.Match(remarks).Groups["taxi"].Value;
+            var taxi = SubRemarksRegEx.Matches(remarks).Cast<Match>().Select(m => m.Groups["taxi"].Value).FirstOrDefault(v => !string.IsNullOrEmpty(v));
             if (!string.IsNullOrEmpty(taxi))
             {
                 AddEntry(new TAXI(taxi, source));
             }
 
-            var tow = SubRemarksRegEx.Match(remarks).Groups["tow"].Value;
+            var tow = SubRemarksRegEx.Matches(remarks).Cast<Match>().Select(m => m.Groups["tow"].Value).FirstOrDefault(v => !string.IsNullOrEmpty(v));
             if (!string.IsNullOrEmpty(tow))
             {
                 AddEntry(new TOW(tow, source));
