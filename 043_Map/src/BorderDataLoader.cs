@@ -104,8 +104,6 @@ namespace Map
                             DrawBorderShape_Event?.Invoke(currentBorderShape);
 
                         }
-                        // Draw the last shape
-                        DrawBorderShape_Event?.Invoke(currentBorderShape);
 
                         FastRouting_Action_Event?.Invoke("Border loaded.");
                     }
