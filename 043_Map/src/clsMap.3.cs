@@ -378,7 +378,7 @@ namespace Map
                         {
                             if (rItem.Position.CompareTo(to.Position))
                             {
-                                NewRouteLine(objects, oldPos, (clsMapItem)to, Colors.RouteLineAWYColor, true, performDistanceCalculation);
+                                NewRouteLine(objects, oldPos, toItem, Colors.RouteLineAWYColor, true, performDistanceCalculation);
                             }
                             else
                             {
@@ -613,10 +613,13 @@ namespace Map
             const string CLS_NAME = "Map - clsMap";
             try
             {
-                // An empty identifier first draws the route chosen by from/to alone; execution
-                // then continues and draws a second route through the identifier search.
+                // An empty identifier draws only the route chosen by from/to alone; the
+                // identifier search is not used then.
                 if (string.IsNullOrEmpty(srsIdentifier))
+                {
                     CreateRouteBySRS(objects, fromItem, toItem, performDistanceCalculation);
+                    return;
+                }
 
                 clsMapItem item = GetMapItem(toItem);
                 clsSRSData srsData = FindSRSInSRSList(srsIdentifier, fromItem, item);
