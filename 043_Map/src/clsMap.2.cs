@@ -237,12 +237,15 @@ namespace Map
       {
         // With nothing saved, the map starts from a blank bitmap of the map size. The Graphics is
         // then recreated for the new Image.
+        var OldImage = Image;
+        g?.Dispose();
         if (_bit == null)
           Image = new Bitmap(MapWidth, MapHeight);
         else
           Image = (Bitmap)_bit.Clone();
 
         g = Graphics.FromImage(Image);
+        OldImage?.Dispose();
       }
       catch (Exception ex)
       {

@@ -285,6 +285,8 @@ namespace Map
         {
             try
             {
+                var OldImage = Image;
+                g?.Dispose();
                 if (_RubberbandBit is null)
                 {
                     Image = new Bitmap((int)PPSData.FastroutingData.MapData.MapWidth, (int)PPSData.FastroutingData.MapData.MapHeight);
@@ -298,6 +300,7 @@ namespace Map
 
 
                 g = Graphics.FromImage(Image);
+                OldImage?.Dispose();
             }
             catch (Exception ex)
             {
