@@ -399,7 +399,7 @@ namespace Map
                                 {
                                     clsStarData Star = (clsStarData)(Item.Item);
                                     
-                                    if (IsSIDAvailable(m_CurrentUser, PPSData.FastroutingData.StartData.STDDate, PPSData.FastroutingData.StartData.ADEP,
+                                    if (IsSTARAvailable(m_CurrentUser, PPSData.FastroutingData.StartData.STDDate, PPSData.FastroutingData.StartData.ADEP,
                                                        PPSData.FastroutingData.StartData.DEST, Star.ID, Star.FirstPoint().ID, PPSData.FastroutingData.StartData.ACFTType))
                                     {
                                         int StarCount = 0;
@@ -700,7 +700,8 @@ namespace Map
                                     {
                                         // A STAR adds the gap from the previous position to its
                                         // first point, plus its own Dist.
-                                        Distance += LastPosition.GCDistanceTo(Star.FirstPoint().Position);
+                                        if (LastPosition is object)
+                                            Distance += LastPosition.GCDistanceTo(Star.FirstPoint().Position);
                                         LastPosition = Star.FirstPoint().Position;
                                     }
 
