@@ -879,7 +879,10 @@ namespace Map
 				{
 					// The click reports the last position seen by MouseMove, not the release
 					// point.
-					Map_Clicked?.Invoke(CurrentPos.Position, e);
+					if (CurrentPos != null)
+					{
+						Map_Clicked?.Invoke(CurrentPos.Position, e);
+					}
 					// Clearing the box stops later moves from starting a drag without a new press.
 					dragBoxFromMouseDown = Rectangle.Empty;
 					Map_Mouse_Clicked = false;
