@@ -254,7 +254,7 @@ namespace SelnoTix.Legacy.NavItems
 
                 // A message that says NO TRACK ends with no points and no routes, but the header
                 // fields have already been set.
-                if (trs.ToUpperInvariant().Contains(" NO TRACK "))
+                if ((" " + trs.ToUpperInvariant()).Contains(" NO TRACK "))
                     return;
 
                 string[] spl = trs.Split((char)' ');
