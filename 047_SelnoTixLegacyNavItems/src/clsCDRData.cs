@@ -401,10 +401,9 @@ namespace SelnoTix.Legacy.NavItems
                     }
                     else
                     {
-                        // On the second pass, the start is also taken from ValidTo's hour and
-                        // minute, so the time on the ValidTo day from midnight up to that hour and
-                        // minute is left unchanged.
-                        PeriodStart = Avail.PeriodStart.AddHours(CRAM.ValidTo.Hour).AddMinutes(CRAM.ValidTo.Minute);
+                        // On the second pass, the period starts at the beginning of the ValidTo
+                        // day.
+                        PeriodStart = Avail.PeriodStart;
                     }
                     // The days are compared by day of month only. A notice that spans exactly one
                     // month or more, so that the day numbers match, is treated as a single-day
