@@ -120,8 +120,8 @@ namespace NavLookup.Converter
         #region Convert Class
 
         /// <summary>
-        /// Unlike ConvertToAtcRoutePoint, this overload also fills VHFNavAidType, so the NAVAID
-        /// kind survives a round trip only through this method.
+        /// Like ConvertToAtcRoutePoint, this overload also fills VHFNavAidType, so the NAVAID
+        /// kind survives a round trip through this method.
         /// </summary>
         public static IATCRoutePoint ConvertATCRoutePoint(RoutePoint atcRoutePoint)
         {
@@ -189,8 +189,8 @@ namespace NavLookup.Converter
         }
 
         /// <summary>
-        /// Leaves VHFNavAidType at its default, so converting a NAVAID built here back with
-        /// ConvertATCRoutePoint(IATCRoutePoint) depends on that default value.
+        /// Fills VHFNavAidType from the point type, so converting a NAVAID built here back with
+        /// ConvertATCRoutePoint(IATCRoutePoint) keeps the aid kind.
         /// </summary>
         private static IATCRoutePoint ConvertToAtcRoutePoint(RoutePoint routePoint)
         {
@@ -209,6 +209,7 @@ namespace NavLookup.Converter
                 MagneticVariation = routePoint.MagneticVariation,
                 Name = routePoint.Name,
                 Type = GetNavPointType(routePoint.Type),
+                VHFNavAidType = GetVHFNavaidType(routePoint.Type),
                 ATCSource = routePoint.ATCSource,
                 Connection = routePoint.Connection,
                 Distance_previous = routePoint.DistanceFromPreviousPoint,
