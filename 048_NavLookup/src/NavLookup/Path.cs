@@ -28,11 +28,12 @@ namespace NavLookup
         public List<SelnoTix.Domain.ASInterfaces.NavLookup.IATCRoutePoint> Points
         {
             get { return m_Points; }
-            // Setting replaces m_Points with the given list, then adds each item converted back to
-            // the same list through AddPoint, so it also grows _points.
+            // Setting starts both lists afresh, then adds each item of the given list converted
+            // through AddPoint, so both lists hold the same route.
             set
             {
-                m_Points = value;
+                m_Points = value == null ? null : new List<SelnoTix.Domain.ASInterfaces.NavLookup.IATCRoutePoint>();
+                _points = new List<RoutePoint>();
                 if (value != null)
                     foreach (var item in value)
                     {
@@ -42,8 +43,7 @@ namespace NavLookup
         }
 
         /// <summary>
-        /// The Points setter runs before _points is created; this works only because the new list
-        /// it gets is empty.
+        /// The Points setter creates both lists; _points is then created afresh here.
         /// </summary>
         public Path() : base()
         {
