@@ -56,6 +56,7 @@ namespace PPS8Wizards.ViewModel.WizardPages
             }
             else if (e.PropertyName == "AccountsToBeRegistered")
             {
+                RaisePropertyChanged(() => AccountsToBeRegistered);
                 // Null-checked, since the context's collection may not be set yet.
                 HasAccounts = AccountsToBeRegistered != null && AccountsToBeRegistered.Count > 0;
             }
