@@ -156,7 +156,10 @@ namespace PPS8Wizards.ViewModel.WizardPages
                 if (!string.IsNullOrEmpty(Username) && !string.IsNullOrEmpty(Password))
                 {
                     MessageText = ValidateMessage;
-                    userAccountWorker.RunWorkerAsync();
+                    if (!userAccountWorker.IsBusy)
+                    {
+                        userAccountWorker.RunWorkerAsync();
+                    }
                 }
                 else
                 {
