@@ -412,8 +412,11 @@ namespace PPS8Wizards.ViewModel.WizardPages
                         MessageBoxImage.Error
                 );
 
-                // With no current user this line throws, since currentUser is null.
-                currentUser.HasBeenValidated = false;
+                // With no current user there is nothing to mark as not validated.
+                if (currentUser != null)
+                {
+                    currentUser.HasBeenValidated = false;
+                }
                 CanSaveUser = false;
             }
         }
