@@ -26,9 +26,9 @@ public class clsColorScheme
     /// ColorTranslator.FromHtml reads this string as a named or HTML colour, not as a VB hex
     /// literal.
     /// </summary>
-    public System.Drawing.Color WaterColor { get; set; } = System.Drawing.ColorTranslator.FromHtml("&HFAFAFF");
+    public System.Drawing.Color WaterColor { get; set; } = System.Drawing.ColorTranslator.FromHtml("#FAFAFF");
 
-    public System.Drawing.Color ChartColor { get; set; } = System.Drawing.ColorTranslator.FromHtml("&HFFFDFA");
+    public System.Drawing.Color ChartColor { get; set; } = System.Drawing.ColorTranslator.FromHtml("#FFFDFA");
 
     public System.Drawing.Color FIRColor { get; set; } = System.Drawing.Color.Violet;
 
