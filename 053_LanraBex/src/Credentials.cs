@@ -44,6 +44,7 @@ namespace LanraBex
         private TextBox _TBppspath;
         private UIGroupBox _UiGroupBox1;
         private bool dirty;
+        private bool saveSucceeded;
         private bool FirstTimeCalled;
         private IControlPanelService MyService;
 
@@ -362,6 +363,7 @@ namespace LanraBex
             _UiButtonBrowse.Click += new EventHandler(UiButtonBrowse_Click);
             _Label2 = new Label();
             _TBppspath = new TextBox();
+            _TBppspath.TextChanged += new EventHandler(CredentialsTextChanged);
             _LabelPPSName = new Label();
             ((ISupportInitialize)_UiGroupBox1).BeginInit();
             _UiGroupBox1.SuspendLayout();
@@ -723,8 +725,8 @@ namespace LanraBex
         }
 
         /// <summary>
-        /// Only the contact name, description, username and password boxes are wired here. Edits to
-        /// the contact phone or the path alone do not set dirty.
+        /// Only the contact name, description, username, password and path boxes are wired here. Edits to
+        /// the contact phone alone do not set dirty.
         /// </summary>
         private void CredentialsTextChanged(object sender, EventArgs e)
         {
@@ -736,9 +738,13 @@ namespace LanraBex
             try
             {
                 SaveUser();
-                // PPSName comes from SaveUser. If SaveUser returned at the description check,
-                // PPSName keeps the value from an earlier save. The executable is set only on
-                // first-time setup, with a validated name and an existing file.
+                if (!saveSucceeded)
+                {
+                    DialogResult = DialogResult.None;
+                    return;
+                }
+                // PPSName comes from SaveUser. The executable is set only on first-time setup,
+                // with a validated name and an existing file.
                 if (FirstTimeCalled && !string.IsNullOrEmpty(PPSName) && File.Exists(TBppspath.Text))
                     PPS2CBSettings.SetPPSExecutable(TBppspath.Text);
                 // Null names compare as empty strings. The environment is rebuilt only when the
@@ -748,8 +754,7 @@ namespace LanraBex
                 else
                     MessageBox.Show("Settings saved.\r\nPlease be aware that this DOES NOT change your active account. To change your active account, please use the SELNOTIX Control Panel.",
                                     "Settings saved", MessageBoxButtons.OK);
-                // SaveUser handles its own exceptions, so this line runs even when saving failed.
-                // Closing may then still prompt if dirty was left set.
+                // Reached only when SaveUser reported a successful save.
                 Close();
             }
             catch (Exception exceptionObject)
@@ -769,6 +774,7 @@ namespace LanraBex
             try
             {
                 IUser newuser;
+                saveSucceeded = false;
                 if (!CheckDescriptionAndContactName()) return;
                 SaveDescriptionAndContactInfo();
                 PPSName = MyService.GetUserPPSName(new LegacyPPSUser(0, TbUsername.Text, TbPassword.Text, null, true));
@@ -814,6 +820,7 @@ namespace LanraBex
                         }
                     }
                 }
+                saveSucceeded = !string.IsNullOrEmpty(PPSName) || string.IsNullOrEmpty(TbUsername.Text);
                 // Cleared on every path that gets past the description check, including rejected
                 // or removed credentials, so Closing does not prompt afterwards.
                 dirty = false;
