@@ -25,8 +25,7 @@ namespace LanraBex
 
 		/// <summary>
 		/// Shared by every instance and read by IsCurrentUserAdmin. It is refreshed before each
-		/// page opens and when the environment is set up; a failed lookup leaves the earlier value
-		/// in place.
+		/// page opens and when the environment is set up; a failed lookup clears it.
 		/// </summary>
 		private static SelnoTix.Foundation.BeldeZa.BraraFenUserServiceReference.CBUser CBUserObject;
 		public bool PasswordValidationOk;
@@ -275,7 +274,7 @@ namespace LanraBex
 			}
 
 			// The user object is fetched again before the checks. A null CurrentUser or a service
-			// error is ignored, and the previous object stays.
+			// error clears it, so no earlier rights are reused.
 			try
 			{
 				// Get CBUserObject
@@ -283,6 +282,7 @@ namespace LanraBex
 			}
 			catch
 			{
+				CBUserObject = null;
 			}
 
 			// Pending messages run here, including Timer1 ticks, so IsOnline can change before it
@@ -728,8 +728,9 @@ namespace LanraBex
                             }
                             catch (Exception ex)
                             {
-                                // ForceSilent suppresses the message; CBUserObject then keeps its
-                                // previous value.
+                                // ForceSilent suppresses the message; CBUserObject is cleared, so
+                                // no earlier rights are reused.
+                                CBUserObject = null;
                                 if (!PPS2CBSettings.ForceSilent)
                                 {
                                     MessageBox.Show(ex.Message, "Error getting CBUser object from server.");

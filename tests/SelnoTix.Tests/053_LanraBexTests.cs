@@ -12,10 +12,11 @@ namespace SelnoTix.Tests
 {
     /// <summary>053 LanraBex under Xvfb: a page from the command line, the proxy test, the database manager.</summary>
     [Collection("WebServices")]
-    public class LanraBexTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>, IClassFixture<SqlServerFixture>
+    public class LanraBexTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>, IClassFixture<SqlServerFixture>, IDisposable
     {
         private readonly WebServicesFixture _ws;
         private readonly SqlServerFixture _sql;
+        private readonly bool _autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 
         public LanraBexTests(DomainInstallationFixture installation, WebServicesFixture ws, SqlServerFixture sql)
         {
@@ -23,6 +24,8 @@ namespace SelnoTix.Tests
             _sql = sql;
             PPS2CBSettings.HTTPPath = _ws.Url;
         }
+
+        public void Dispose() => WindowsFormsSynchronizationContext.AutoInstall = _autoInstall;
 
         internal static object Member(object o, string name) =>
             (object)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(o)
@@ -55,6 +58,9 @@ namespace SelnoTix.Tests
             var app = typeof(Form1).Assembly.GetType("LanraBex.My.MyProject").GetField("Application", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             typeof(Microsoft.VisualBasic.ApplicationServices.ConsoleApplicationBase).GetProperty("InternalCommandLine", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(app, new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { page }));
+            // As the program starts (Form1.Main): no UI synchronization context on the forms' thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             var form = new Form1();
             boxes = Dismissing(form.Show);
             return form;
