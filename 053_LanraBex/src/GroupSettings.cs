@@ -798,10 +798,11 @@ namespace LanraBex
 						this.ButtonCreateGroupSchedule.Visible = false;
 						this.ButtonGroupUpload.Visible = false;
 					} else {
-						// This change re-enters this handler because HandleEvents is true. Case 0
-						// then deletes both markers, so declining ends in No Group even if another
-						// mode was set before.
-						this.UiComboBoxGroupMode.SelectedIndex = 0;
+						// Events are held off while the selection is set back from the marker
+						// files, so declining keeps the mode that was set before.
+						this.HandleEvents = false;
+						this.SetGroupUI();
+						this.HandleEvents = true;
 					}
 					break;
 				case 2:
@@ -825,7 +826,9 @@ namespace LanraBex
 						this.ButtonGroupUpload.Visible = true;
 
 					} else {
-						this.UiComboBoxGroupMode.SelectedIndex = 0;
+						this.HandleEvents = false;
+						this.SetGroupUI();
+						this.HandleEvents = true;
 					}
 					break;
 			}
