@@ -51,14 +51,13 @@ namespace LanraBex
                     else
                         CheckBoxWindowsUpdates.Checked = false;
 
-                    string items;
-                    items = ComboBox1.Items.ToString();
+                    var items = ComboBox1.Items;
                     {
                         var withBlock = items;
-                        for (int n = 0; n < withBlock.Length; n++)
+                        for (int n = 0; n < withBlock.Count; n++)
                         {
                             if (Microsoft.VisualBasic.Strings.InStr(allText, withBlock[n].ToString(), Microsoft.VisualBasic.CompareMethod.Binary) > 0)
-                                ComboBox1.Text = allText;
+                                ComboBox1.Text = withBlock[n].ToString();
                         }
                     }
 
