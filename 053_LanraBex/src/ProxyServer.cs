@@ -623,8 +623,8 @@ namespace LanraBex
 
 		/// <summary>
 		/// A single catch covers the whole block, so one failing assignment skips every later one.
-		/// A timeout outside the track bar's 3000–60000 range throws there and leaves the proxy
-		/// fields and combo unset.
+		/// A timeout outside the track bar's 3000–60000 range is shown at the nearest end of that
+		/// range.
 		/// </summary>
 		void InitProxySettings()
 		{
@@ -634,7 +634,7 @@ namespace LanraBex
 				this.RadioYes.Checked = MyProxySettings.SpecificProxy;
 
 				this.TextBoxHTTPServer.Text = MyProxySettings.HttpPath;
-				this.TrackBarTimeout.Value = MyProxySettings.IpTimeOut;
+				this.TrackBarTimeout.Value = Math.Max(this.TrackBarTimeout.Minimum, Math.Min(this.TrackBarTimeout.Maximum, MyProxySettings.IpTimeOut));
 
 				this.TextAddress.Text = MyProxySettings.ProxyAddress;
 				this.TextPort.Text = MyProxySettings.ProxyPort;
@@ -730,7 +730,8 @@ namespace LanraBex
 
 				if (Network.IsConnected) {
 					lblNotConnected.Text = "";
-					LabelMessage.Text = CurrentlyConnectedText;
+					if (ConnectionSucceeded)
+						LabelMessage.Text = CurrentlyConnectedText;
 				} else {
 					lblNotConnected.Text = "There is no internet connection!";
 				}
