@@ -275,6 +275,16 @@ namespace LanraBex
 		{
 			try
 			{
+				if (Filename.ToLower().EndsWith(".mdf"))
+				{
+					try
+					{
+						DropDatabase(Filename);
+					}
+					catch
+					{
+					}
+				}
 				// This stops the instance around the single file, in the same way as
 				// DeleteDBFiles.
 				StopDatabaseServer(txtPPSServerInstanceName.Text);
@@ -288,13 +298,6 @@ namespace LanraBex
 				}
 				if (Filename.ToLower().EndsWith(".mdf"))
 				{
-					try
-					{
-						DropDatabase(Filename);
-					}
-					catch
-					{
-					}
 					// The log file name is derived from the data file name. For example,
 					// C:\Temp\PN1234.mdf becomes c:\temp\pn1234_log.ldf. Lowercasing does not
 					// matter for Windows paths.
