@@ -27,6 +27,7 @@ namespace PPSData
         private FileInfo pCSVFileName;
         private List<string> pCSCLines = new List<string>();
         private string pDataDescription = "";
+        private string pCSVHeaderLine;
 
         private DataColumnCollection Columns
         {
@@ -233,7 +234,8 @@ namespace PPSData
         /// </summary>
         private void CreateDatasetColumns(StreamReader CSVFile)
         {
-            var SplitColumnNames = new List<string>(Strings.Split(CSVFile.ReadLine(), ";", Compare: CompareMethod.Binary));
+            pCSVHeaderLine = CSVFile.ReadLine();
+            var SplitColumnNames = new List<string>(Strings.Split(pCSVHeaderLine, ";", Compare: CompareMethod.Binary));
             SplitColumnNames.Insert(0, "LineNumber");
             CreateDatasetColumns(SplitColumnNames);
         }
@@ -475,7 +477,7 @@ namespace PPSData
                 var theFile = Microsoft.VisualBasic.FileIO.FileSystem.OpenTextFileWriter(FileName.FullName, append: false);
                 try
                 {
-                    theFile.WriteLine(GetColumnNames(true));
+                    theFile.WriteLine(GetHeaderLine());
                     foreach (DataRow RowItr in CSVDataset.Tables["CSVFile"].Rows)
                     {
                         var loopTo = CSVDataset.Tables["CSVFile"].Columns.Count - 1;
@@ -577,6 +579,24 @@ namespace PPSData
             }
 
             return outList;
+        }
+
+        /// <summary>
+        /// Uses the CSC column names when they cover the file header; otherwise keeps the header
+        /// line read from the file, followed by the names of any columns added after loading.
+        /// </summary>
+        private string GetHeaderLine()
+        {
+            if (pCSVHeaderLine == null)
+                return GetColumnNames(true);
+            var headerNames = Strings.Split(pCSVHeaderLine, ";", Compare: CompareMethod.Binary);
+            if (CSCLines.Count > 0 && CSCColumns.Count - 1 >= headerNames.Length)
+                return GetColumnNames(true);
+            var names = new List<string>(headerNames);
+            int extra = Columns.Count - 1 - headerNames.Length;
+            for (int i = Math.Max(CSCColumns.Count - extra, 1); i < CSCColumns.Count; i++)
+                names.Add(CSCColumns[i]);
+            return string.Join(";", names);
         }
 
         /// <summary>
