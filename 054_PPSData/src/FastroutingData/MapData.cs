@@ -1153,10 +1153,10 @@ namespace PPSData.FastroutingData
             {
                 // Only change if new Bottom Left Position or Top Right Position are bigger then these 
                 if (BLArrDepPosition is null)
-                    BLArrDepPosition = StartData.OrigBLPos;
+                    BLArrDepPosition = new clsPosition(StartData.OrigBLPos.Latitude, StartData.OrigBLPos.Longitude);
 
                 if (TRArrDepPosition is null)
-                    TRArrDepPosition = StartData.OrigTRPos;
+                    TRArrDepPosition = new clsPosition(StartData.OrigTRPos.Latitude, StartData.OrigTRPos.Longitude);
 
                 // When OrigBL is west of OrigTR the box does not wrap. Otherwise, positions in the
                 // eastern hemisphere extend the left edge and the rest extend the right.
