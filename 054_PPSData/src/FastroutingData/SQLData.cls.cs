@@ -90,14 +90,14 @@ namespace PPSData.FastroutingData
 							// A box spanning the antimeridian arrives with a positive west edge
 							// and a negative east edge; a plain BETWEEN would match nothing, so
 							// the range is split in two. E.g. Lon1=17000, Lon2=-17000 gives
-							// 17000..18000 or -17000..-18000.
+							// 17000..18000 or -18000..-17000.
 							if (Lon1 > 9000 & Lon2 < -9000)
 							{
-								str = str + " AND ((Lon Between " + Lon1 + " and 18000) or (Lon Between " + Lon2 + " and -18000)) ";
+								str = str + " AND ((Lon Between " + Lon1 + " and 18000) or (Lon Between -18000 and " + Lon2 + ")) ";
 							}
 							else if (Lon2 > 9000 & Lon1 < -9000)
 							{
-								str = str + " AND ((Lon Between " + Lon2 + " and 18000) or (Lon Between " + Lon1 + " and -18000)) ";
+								str = str + " AND ((Lon Between " + Lon2 + " and 18000) or (Lon Between -18000 and " + Lon1 + ")) ";
 							}
 							else
 							{
