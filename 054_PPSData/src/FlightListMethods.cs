@@ -151,7 +151,7 @@ namespace PPSData
                 }
                 else if (System.IO.File.Exists(System.IO.Path.Combine(PPS2CBSettings.get_AssetsDir(), FPL.ATCId + ".ac6")))
                 {
-                    strAcType = strREG; ;
+                    strAcType = Convert.ToString(FPL.ATCId);
                 }
 
                 return strAcType;
