@@ -44,14 +44,14 @@ namespace PPSData
         }
 
         /// <summary>
-        /// Divides by the gallon factor, so the result is gallons per given value: 3.785 in gives
-        /// 1.
+        /// Multiplies by the gallon factor, so the result is litres for the given gallons: 1 in gives
+        /// 3.785.
         /// </summary>
         public static double GallonsToLiter(double GallonValue)
         {
             try
             {
-                return (GallonValue / GallonLiterFactor);
+                return (GallonValue * GallonLiterFactor);
             }
             catch (Exception ex)
             {
@@ -63,8 +63,8 @@ namespace PPSData
         {
             try
             {
-                // Multiplies by the factor, so 1 in gives 3.785.
-                return (LiterValue * GallonLiterFactor);
+                // Divides by the factor, so 3.785 in gives 1.
+                return (LiterValue / GallonLiterFactor);
             }
             catch (Exception ex)
             {
@@ -76,8 +76,8 @@ namespace PPSData
         {
             try
             {
-                // Divides by density: 794 in gives 1000.
-                return (LiterValue / JetFuelDensity);
+                // Multiplies by density: 1000 in gives 794.
+                return (LiterValue * JetFuelDensity);
             }
             catch (Exception ex)
             {
@@ -89,8 +89,8 @@ namespace PPSData
         {
             try
             {
-                // Multiplies by density: 1000 in gives 794.
-                return (KgValue * JetFuelDensity);
+                // Divides by density: 794 in gives 1000.
+                return (KgValue / JetFuelDensity);
             }
             catch (Exception ex)
             {
