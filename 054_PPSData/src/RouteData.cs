@@ -682,10 +682,8 @@ namespace PPSData
                         var loopTo = GetRouteObjectsCount(RouteDataSet) - 1;
                         for (int i = 0; i <= loopTo; i++)
                         {
-                            // The index is passed as a numeric string, which matches no keyword in
-                            // GetRouteListItem, so it always resolves to position 0. This code
-                            // relies on that fallback as written.
-                            Item = GetRouteListItem(RouteDataSet, Objects, Conversions.ToString(GetRouteObjectsCount(RouteDataSet) - (i + 1)));
+                            // The index counts down from the last route item to the first.
+                            Item = GetRouteListItem(Objects, GetRouteObjectsCount(RouteDataSet) - (i + 1));
                             if (Item.Type == MapItemType.SID)
                             {
                                 ID = ((clsSidData)Item.Item).LastPoint().ID;
