@@ -188,10 +188,11 @@ namespace PPSData
                         {
                             if (CurFL > FlightLevel)
                             {
-                                // Both sides read the same slot, so this test is always true and
-                                // the loop breaks with idx on the first level above FlightLevel.
-                                if (Math.Abs(FlightLevel - CurFL) >= Math.Abs(FlightLevel - FlList[idx]))
+                                // When the previous filled level is nearer, idx steps back to it;
+                                // otherwise (also on a tie) idx stays on the first level above FlightLevel.
+                                if ((PrevFL > 0) && (Math.Abs(FlightLevel - CurFL) > Math.Abs(FlightLevel - PrevFL)))
                                 {
+                                    idx--;
                                     break;
                                 }
                                 else
