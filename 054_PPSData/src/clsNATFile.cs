@@ -400,9 +400,13 @@ namespace PPSData
                 // 'split off the time part after the slash
                 if (tmpString.EndsWith("Z"))
                 {
-                    // The time is split off only if a "/" is present. The hour and minute parsing
-                    // below reads tmpStrng from just after that slash.
+                    // The time is split off at a "/", or else at the last space. The hour and minute
+                    // parsing below reads tmpStrng from just after that separator.
                     int slash = tmpString.IndexOf("/");
+                    if (slash < 0)
+                    {
+                        slash = tmpString.LastIndexOf(" ");
+                    }
                     if (slash > 0)
                     {
                         tmpStrng = tmpString.Substring(slash);
@@ -412,8 +416,8 @@ namespace PPSData
 
                 if (Day2 == 0)
                 {
-                    // Val reads the leading digits, so "15 1030Z" gives 15.
-                    Day2 = (int)Math.Round(Conversion.Val(tmpString));
+                    // Val reads the digits before the first space, so "15 1030Z" gives 15.
+                    Day2 = (int)Math.Round(Conversion.Val(tmpString.Split(' ')[0]));
                 }
 
                 // 'check for correct day number (must be between 1 and 31)
@@ -436,6 +440,10 @@ namespace PPSData
                     if (daysToGo < -200L)
                     {
                         natDate = natDate.AddYears(1);
+                        if (DateAndTime.DateDiff(DateInterval.Day, DateTime.Now, natDate, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) < -200L)
+                        {
+                            natDate = natDate.AddYears(1);
+                        }
                     }
                     else if (daysToGo > 200L)
                     {

@@ -241,8 +241,8 @@ namespace WebAutorouteGenerator
         }
 
         /// <summary>
-        /// Parses "DD MON/HHMMZ" or "MON DD/HHMMZ". The year is chosen so that the date falls
-        /// within about 200 days of today.
+        /// Parses "DD MON/HHMMZ" or "MON DD/HHMMZ", or either with a space for the "/". The year is
+        /// chosen so that the date falls within about 200 days of today.
         /// </summary>
         private DateTime NatDate(string strDate)
         {
@@ -361,10 +361,13 @@ namespace WebAutorouteGenerator
                 if (strDateF.EndsWith("Z"))
                 {
                     int iDel = strDateF.IndexOf("/");
+                    if (iDel < 0)
+                    {
+                        iDel = strDateF.LastIndexOf(" ");
+                    }
                     if ((iDel > 0))
                     {
-                        // strHrMin keeps the leading "/", which is removed again below. If no "/"
-                        // is found, strHrMin stays null and the time step throws.
+                        // strHrMin keeps the leading "/" (or space), which is removed again below.
                         strHrMin = strDateF.Substring(iDel);
                         strDateF = Strings.Left(strDateF, iDel);
                     }
@@ -372,7 +375,7 @@ namespace WebAutorouteGenerator
 
                 if ((iDay == 0))
                 {
-                    iDay = (int)Math.Round(Conversion.Val(strDateF));
+                    iDay = (int)Math.Round(Conversion.Val(strDateF.Split(' ')[0]));
                 }
 
                 if ((iDay <= 31))
@@ -393,6 +396,10 @@ namespace WebAutorouteGenerator
                     if ((DiffDays < -200))
                     {
                         RetDate = RetDate.AddYears(1);
+                        if (DateAndTime.DateDiff(DateInterval.Day, DateTime.Now, RetDate, FirstDayOfWeek.Sunday, FirstWeekOfYear.Jan1) < -200L)
+                        {
+                            RetDate = RetDate.AddYears(1);
+                        }
                     }
                     else if ((DiffDays > 200))
                     {
