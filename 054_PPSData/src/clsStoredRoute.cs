@@ -414,7 +414,7 @@ namespace PPSData
                     {
                         if (!string.IsNullOrEmpty(strBefore) & !string.IsNullOrEmpty(strAfter))
                         {
-                            if (strAfter == "DCT" | (arrItem ?? "") != (strAfter ?? ""))
+                            if (strAfter != "DCT" & (arrItem ?? "") != (strAfter ?? ""))
                             {
                                 routeUnique.AppendFormat("{0} ", strAfter);
                             }
@@ -441,8 +441,11 @@ namespace PPSData
                     }
                 }
 
-                // Flushes the two tokens still being held back.
-                routeUnique.AppendFormat("{0} ", strAfter);
+                // Flushes the two tokens still being held back, leaving out a joining "DCT".
+                if (strAfter != "DCT")
+                {
+                    routeUnique.AppendFormat("{0} ", strAfter);
+                }
                 routeUnique.Append(strBefore);
                 return routeUnique.ToString();
             }
