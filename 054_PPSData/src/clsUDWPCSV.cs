@@ -61,8 +61,9 @@ namespace PPSData
 						if (string.IsNullOrEmpty(variation))
 						{
 							variation = "0";
+							var = 0.0f;
 						}
-						else if (float.TryParse(variation, out var) == false)
+						else if (float.TryParse(variation, NumberStyles.Float, CultureInfo.CurrentCulture, out var) == false)
 						{
 							variation = variation.Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 							variation = variation.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
