@@ -390,6 +390,36 @@ namespace PPSData
                             DrawRouteLabels = Value;
                             break;
                         }
+                    case "drawetops0":
+                        {
+                            DrawEtops0 = Value;
+                            break;
+                        }
+                    case "drawetops1":
+                        {
+                            DrawEtops1 = Value;
+                            break;
+                        }
+                    case "drawetops2":
+                        {
+                            DrawEtops2 = Value;
+                            break;
+                        }
+                    case "drawsidstar":
+                        {
+                            DrawSIDSTAR = Value;
+                            break;
+                        }
+                    case "drawrestrareas":
+                        {
+                            DrawRestrAreas = Value;
+                            break;
+                        }
+                    case "drawvulcashareas":
+                        {
+                            DrawVulcAshAreas = Value;
+                            break;
+                        }
                 }
             }
             catch (Exception ex)
