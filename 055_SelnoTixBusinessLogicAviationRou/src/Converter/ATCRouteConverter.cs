@@ -207,8 +207,8 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         }
 
         /// <summary>
-        /// Unlike the RoutePoint overload, this one has no TACAN case, so a TACAN point converted
-        /// here becomes Unknown rather than VHFNavaid, while GetVHFNavaidType still reports TACAN.
+        /// Maps the same kinds as the RoutePoint overload, so a TACAN point converted here becomes
+        /// VHFNavaid, matching the TACAN subtype from GetVHFNavaidType.
         /// </summary>
         internal static NavPointType GetNavPointType(PointType type)
         {
@@ -224,6 +224,9 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
                     return NavPointType.VHFNavaid;
 
                 case PointType.VORDME:
+                    return NavPointType.VHFNavaid;
+
+                case PointType.TACAN:
                     return NavPointType.VHFNavaid;
 
                 case PointType.NDB:
@@ -318,7 +321,7 @@ namespace SelnoTix.Business.Logic.Aviation.Route.Converter
         }
 
         /// <summary>
-        /// Uses the PointType overload of GetNavPointType, so a TACAN point becomes Unknown here,
+        /// Uses the PointType overload of GetNavPointType, so a TACAN point becomes VHFNavaid here,
         /// and no lookup is done.
         /// </summary>
         public static Domain.ASInterfaces.NavLookup.AtcRoutePoint ConvertATCRoutePoint(RoutePoint atcRoutePoint)
