@@ -226,10 +226,13 @@ namespace SelnoTix.Controller.RouteDataController
             //If background work is not busy and args are valid then run the worker
             if (!this.RouteBackgroundUpdateWorker.IsBusy && this.AreArgsValid(args))
             {
-                // If the args are invalid, nothing starts and IsRouteGenerationInProgress stays
-                // true, so later calls only set ShouldRestart until a completed run clears the
-                // flag.
+                // If the args are invalid, nothing starts and IsRouteGenerationInProgress is
+                // cleared, so a later call can start a new run.
                 this.RouteBackgroundUpdateWorker.RunWorkerAsync(args);
+            }
+            else if (!this.AreArgsValid(args))
+            {
+                this.IsRouteGenerationInProgress = false;
             }
 
         }
