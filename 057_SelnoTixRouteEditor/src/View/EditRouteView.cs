@@ -57,9 +57,9 @@ namespace SelnoTix.RouteEditor.View
             var selectedText = textBox.SelectedText;
             if (!string.IsNullOrEmpty(selectedText))
             {
-                // Removes every occurrence of the selected text in the right part, not only the
-                // selection itself.
-                rightText = rightText.Replace(selectedText, "");
+                // Removes only the selection itself, keeping the text on either side of it.
+                leftText = textBox.Text.Substring(0, textBox.SelectionStart);
+                rightText = textBox.Text.Substring(textBox.SelectionStart + textBox.SelectionLength);
             }
 
             //Now clean the text to paste. First replace all carriage returns with spaces
