@@ -111,6 +111,11 @@ namespace SelnoTix.RouteEditor.View
 
         private void SetFirMapProvider(MapPropertiesEventArgs mapPropertiesEventArgs)
         {
+            if (_firMapProvider is null)
+            {
+                return;
+            }
+
             if (mapPropertiesEventArgs.ShouldShowFIRBorders)
             {
                 routesMap.Providers.Add(_firMapProvider);
@@ -216,11 +221,14 @@ namespace SelnoTix.RouteEditor.View
 
         private void RefreshGridViewFilter()
         {
-            // Active column filters are collected before FilterDescriptors.Clear() and reapplied
-            // afterwards. This keeps the user's column filters when only the route filter or nav
-            // cycle changes.
+            // Active column filters are collected, only the non-column descriptors are removed, and
+            // the column filters are reapplied afterwards. This keeps the user's column filters when
+            // only the route filter or nav cycle changes.
             var activeFieldFilters = GetColumnFilters();
-            RouteEditorGridView.FilterDescriptors.Clear();
+            foreach (var descriptor in RouteEditorGridView.FilterDescriptors.Where(d => d is not IColumnFilterDescriptor).ToList())
+            {
+                RouteEditorGridView.FilterDescriptors.Remove(descriptor);
+            }
 
             var mc = GetSelectedRouteFilter();
             RouteEditorGridView.FilterDescriptors.Add(mc);
