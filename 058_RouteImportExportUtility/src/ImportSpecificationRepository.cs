@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Xml.Serialization;
 using RouteImportExportUtility.Converters;
 using RouteImportExportUtility.LegacyTypes;
@@ -160,11 +161,12 @@ namespace RouteImportExportUtility
         private ImportSpecification ReadFromXml(string filename)
         {
             clsImportSpecification legacyImportSpecification = null;
+            Exception readError = null;
             try
             {
                 var xmlSerializer = new XmlSerializer(typeof(clsImportSpecification));
                 // A file that cannot be opened or is not a valid clsImportSpecification is
-                // swallowed here and leaves legacyImportSpecification null.
+                // kept here and rethrown to the caller after this block.
                 try
                 {
                     using (var streamReader = new StreamReader(filename))
@@ -173,14 +175,19 @@ namespace RouteImportExportUtility
                             (clsImportSpecification)xmlSerializer.Deserialize(streamReader);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // ignored
+                    readError = ex;
                 }
             }
             catch (Exception ex)
             {
                 WpfMessageBox.Show(ex.ToString());
+            }
+
+            if (readError != null)
+            {
+                ExceptionDispatchInfo.Capture(readError).Throw();
             }
 
             var newSpecification = CreateImportSpecification(legacyImportSpecification);
