@@ -361,7 +361,7 @@ namespace RouteImportExportUtility
             var routes = new List<ClsRouteListItem>();
             using (var sr = new StreamReader(filename))
             {
-                var tfp = new TextFieldParser(sr.BaseStream, Encoding.ASCII);
+                var tfp = new TextFieldParser(sr.BaseStream, Encoding.UTF8);
                 
                 tfp.SetDelimiters(importSpecification.GetDelimiterValue(importSpecification.FieldDelimiter));
                 // Quote handling is switched on for any qualifier other than None.
@@ -513,9 +513,13 @@ namespace RouteImportExportUtility
             }
             
             var decimalSymbol = importSpecification.DecimalSymbol;
-            // Parsing uses the current culture's number format. Empty or unparsable text gives
-            // NaN.
-            if (double.TryParse(value, out double tempDbl))
+            // Parsing uses the current culture's number format with the specification's decimal
+            // symbol, when one is set. Empty or unparsable text gives NaN.
+            var numberFormat = (NumberFormatInfo)NumberFormatInfo.CurrentInfo.Clone();
+            var symbol = Convert.ToString(decimalSymbol);
+            if (!string.IsNullOrEmpty(symbol))
+                numberFormat.NumberDecimalSeparator = symbol;
+            if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, numberFormat, out double tempDbl))
                 return tempDbl;
             return double.NaN;
         }
