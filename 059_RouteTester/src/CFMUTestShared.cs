@@ -75,8 +75,9 @@ namespace RouteTester
                     {
 
                         // Each error runs from its "-ERROR" marker up to the next hyphen. If no
-                        // hyphen follows, the search stops and that last marker is not added.
+                        // hyphen follows, that last error runs to the end of the text.
                         int nEnd = Response.ToUpper().IndexOf("-", nStart + 1);
+                        if (nEnd < 0) nEnd = Response.Length;
                         if (nEnd > nStart)
                         {
                             // Line breaks are removed so an error wrapped over several lines
