@@ -245,7 +245,8 @@ namespace RouteTester
                 if (!string.IsNullOrEmpty(FPLText))
                 {
 
-                    ClearErrors();
+                    Invoke(new Action(ClearErrors));
+                    FPLValidationSucceeded = false;
                     // This runs on the background worker thread. The form's static fields carry
                     // the input and output, because the worker receives no argument. FPLText must
                     // be set by StartTest before RunWorkerAsync.
@@ -256,17 +257,16 @@ namespace RouteTester
                     {
                         if (result.IsValid)
                         {
-                            // This static flag is never reset before a new test starts. A null
-                            // result therefore keeps the previous outcome, which
-                            // AfterTestCompleted uses to decide whether to close the form.
+                            // This static flag is reset before each test. AfterTestCompleted
+                            // uses it to decide whether to close the form.
                             FPLValidationSucceeded = true;
                             Response = "FPL validation succeeded";
                         }
                         else
                         {
-                            // The data source, the grid and the status colour are touched from the
-                            // worker thread here, not only in RunWorkerCompleted.
-                            HandleNMFailedResponse(result.IfpsErrors.ToList(), result.InputValidationErrors.ToList());
+                            // The data source, the grid and the status colour are updated on the
+                            // UI thread through Invoke.
+                            Invoke(new Action(() => HandleNMFailedResponse(result.IfpsErrors.ToList(), result.InputValidationErrors.ToList())));
                         }
                     }
                 }
