@@ -1024,6 +1024,11 @@ namespace UsableEROPSAlternatesSpecifier
         /// </summary>
         private void btnDeleteApt_Click(object sender, EventArgs e)
         {
+            if (dgrApts.CurrentRow is null)
+            {
+                return;
+            }
+
             // Confirm with user before removing airport
             if (MessageBox.Show("Confirm removal of the selected airport '" + dgrApts.CurrentRow.Cells["Name"].Value + "' ?", "Confirm Airport Removal From ETOPS Area", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
             {
@@ -1116,7 +1121,10 @@ namespace UsableEROPSAlternatesSpecifier
 
             // Set to current cell to the new locarion for the current airport after the sorting
 
-            SetCurrentCell(c_sCurrentAptICAO, dgrApts.CurrentCell.ColumnIndex);
+            if (dgrApts.CurrentCell != null)
+            {
+                SetCurrentCell(c_sCurrentAptICAO, dgrApts.CurrentCell.ColumnIndex);
+            }
         }
 
         /// <summary>
