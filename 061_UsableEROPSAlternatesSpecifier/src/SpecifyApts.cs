@@ -1847,7 +1847,7 @@ namespace UsableEROPSAlternatesSpecifier
             }
             else if (sTheTextToApplyStyleTo.Contains("\r\n"))
             {
-                return sTheTextToApplyStyleTo.Split(Conversions.ToChar("\r\n")).ToList();
+                return sTheTextToApplyStyleTo.Split(new[] { "\r\n" }, StringSplitOptions.None).ToList();
             }
             else if (sTheTextToApplyStyleTo.Contains("\n"))
             {
