@@ -905,6 +905,7 @@ namespace WebAutorouteGenerator
             bool IsMatched = false;
             clsSRSData NATTrack = null;
             clsSRSData NATTrackLast = null;
+            clsSRSData NATTrackFirst = null;
             bool firstLoop = true;
 
             try
@@ -912,8 +913,8 @@ namespace WebAutorouteGenerator
                 if (AutorouteStartData == null || AutorouteStartData.NATSRSList == null)
                     return false;
 
-                // After the loop NATTrack holds the last list entry, whether or not it is an MNPS
-                // track; firstLoop does not affect the result.
+                // After the loop NATTrackFirst and NATTrackLast hold the first and last MNPS tracks
+                // in the list.
                 foreach (clsSRSData SrsItem in AutorouteStartData.NATSRSList)
                 {
                     NATTrack = SrsItem;
@@ -922,18 +923,22 @@ namespace WebAutorouteGenerator
                         if (NATTrack.IsMNPSTrack)
                         {
                             if (firstLoop == true)
+                            {
                                 firstLoop = false;
+                                NATTrackFirst = NATTrack;
+                            }
+                            NATTrackLast = NATTrack;
                         }
                     }
                 }
 
-                if (NATTrack != null)
+                if (NATTrack != null && NATTrack.IsMNPSTrack)
                 {
                     NATTrackLast = NATTrack;
                 }
 
                 // Are either NAT track points the ToPoint of the AR Segement?
-                if (DoesARSegmentJoinNATTrack(NATTrackLast, ARSegment))
+                if (DoesARSegmentJoinNATTrack(NATTrackFirst, ARSegment))
                 {
                     return true;
                 }
