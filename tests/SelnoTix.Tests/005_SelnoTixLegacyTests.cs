@@ -184,6 +184,23 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void RouteFileDecimalsAreReadBackUnscaled()
+        {
+            var route = new RecalcRoute();
+            route.RoutePoints.Add(new RoutePoint { Ident = "EKCH", LegNAME = "DCT", LegCourse = 123.5, RemainingFuel = 1500.5 });
+            string file = Path.Combine(Home, "route.csv");
+            route.WriteRouteFile(file);
+
+            var read = new RecalcRoute();
+            read.ReadRouteFile(file);
+            var loaded = new RecalcRoute();
+            loaded.LoadRouteData(File.ReadAllText(file));
+
+            Assert.Equal(new[] { 123.5, 1500.5 }, new[] { read.RoutePoints[0].LegCourse, read.RoutePoints[0].RemainingFuel });
+            Assert.Equal(new[] { 123.5, 1500.5 }, new[] { loaded.RoutePoints[0].LegCourse, loaded.RoutePoints[0].RemainingFuel });
+        }
+
+        [Fact]
         public void AircraftEditorIniFileHoldsTheGivenValues()
         {
             var account = new LegacyPPSAccount(1, "ACM", true, "ACME", new ASDirectory(Path.Combine(Home, "ACME")));
