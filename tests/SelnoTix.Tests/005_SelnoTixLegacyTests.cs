@@ -201,6 +201,37 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void TenCrewGetTwoPilotsFiveCabinAttendantsAndThreeMore()
+        {
+            byte[] record = new byte[1000];
+            System.Text.Encoding.ASCII.GetBytes("10").CopyTo(record, 34);
+
+            var stations = new clsAcftConfiguration(record).GetCrewStations();
+
+            Assert.Equal(new[] { "Pilot", "Co-Pilot" }.Concat(Enumerable.Repeat("Cabin Att.", 5)).Concat(Enumerable.Repeat("Add. Crew", 3)), stations.Select(s => s.Name));
+        }
+
+        [Theory]
+        [InlineData("1", "1", "2", new[] { 10, 5, 0 })]
+        [InlineData("A", "A", "B", new[] { 5, 5, 5 })]
+        public void PassengerTotalIsSeatedWhenStationsShareAPriority(string first, string second, string third, int[] expected)
+        {
+            byte[] record = new byte[1000];
+            string[] priorities = { first, second, third };
+            for (int n = 0; n < 3; n++)
+            {
+                System.Text.Encoding.ASCII.GetBytes("ROW" + n).CopyTo(record, 99 + n * 44);
+                BitConverter.GetBytes((short)10).CopyTo(record, 107 + n * 44);
+                System.Text.Encoding.ASCII.GetBytes(priorities[n]).CopyTo(record, 113 + n * 44);
+            }
+            var configuration = new clsAcftConfiguration(record);
+
+            configuration.TotalPax = 15;
+
+            Assert.Equal(expected, configuration.GetPaxStations().Select(s => s.ActualPaxNb));
+        }
+
+        [Fact]
         public void AircraftEditorIniFileHoldsTheGivenValues()
         {
             var account = new LegacyPPSAccount(1, "ACM", true, "ACME", new ASDirectory(Path.Combine(Home, "ACME")));
