@@ -28,6 +28,15 @@ namespace SelnoTix.Tests
 
         public void Dispose() => _state.Dispose();
 
+        [Theory]
+        [InlineData("p?xfid=1&fid=7", "7", "p?xfid=1&fid=9")]
+        [InlineData("fid/p?a=1&fid=7&b=2", "7", "fid/p?a=1&fid=9&b=2")]
+        public void QueryStringValueIsTheNamedParameters(string link, string value, string replaced)
+        {
+            Assert.Equal(value, TextFxs.ExtractQueryStringValue(link, "fid"));
+            Assert.Equal(replaced, TextFxs.ReplaceQueryStringValue(link, "fid", "9"));
+        }
+
         /// <summary>All text shown on the pages, and the drawing operators used.</summary>
         private static (string Text, List<string> Ops) Read(byte[] pdf)
         {
