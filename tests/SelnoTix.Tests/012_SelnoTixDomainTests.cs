@@ -143,6 +143,7 @@ namespace SelnoTix.Tests
         [InlineData("8.2.15", "8.2.15.0")]
         [InlineData("12", "12.0")]
         [InlineData("beta", "0.0")]
+        [InlineData("5.1.SP2", "5.1.20000.0")]
         public void VersionTextIsParsed(string text, string expected)
         {
             Assert.Equal(Version.Parse(expected), ApplicationVersionHelper.ParseVersion(text));
