@@ -69,6 +69,14 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void LevelOnlyChangeKeepsTheCarriedSpeed()
+        {
+            var abena = Resolve("N0450F350 TUDLO DCT ABENA/M0800", new SidStarInfo()).Route.Single(p => p.Identifier == "ABENA");
+            Assert.Equal("N0450", abena.Speed);
+            Assert.Equal("M0800", abena.Altitude);
+        }
+
+        [Fact]
         public void UnknownPointFailsWithTheResolverError()
         {
             var failure = Assert.IsType<ResolveFailure>(new RouteResolver(new Nav()).ResolveAtcRoute("EKCH", "ESSA", "TUDLO DCT XYZZY DCT ABENA"));
