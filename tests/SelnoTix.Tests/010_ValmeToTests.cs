@@ -59,6 +59,29 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void NewEobtBackOnTheFiledDayRestoresTheDofAfterAnAcceptedShift()
+        {
+            // A day well ahead, so no time is pushed to the next day: 2300 is the evening before 0100.
+            var dof = DateTime.UtcNow.Date.AddDays(5);
+            var fpl = new FPLListItem { ATCId = "ACM123", ATCDep = "EGLL", ATCTime = "0100", ATCDest = "LFPG", ATCDOF = dof };
+            using (var form = new TELREREXNewEOBT { FPL = fpl })
+            {
+                var preview = (TextBox)form.Controls.Find("txtFPLPreview", true).Single();
+                var eobt = (MaskedTextBox)form.Controls.Find("txtNewEOBT", true).Single();
+                preview.Text = "(FPL-ACM123-IS -C560/M-SDFGRW/C -EGLL0100 -N0450F350 DCT -LFPG0200 -DOF/" + dof.ToString("yyMMdd") + ")";
+                eobt.Text = fpl.ATCTime;
+                form.UpdateFPLPreview();
+                form.Show();
+                Answering(DialogResult.Yes, () => { eobt.Text = "2300"; form.UpdateFPLPreview(); });
+                Assert.Equal(-1, form.DayAdd);
+                Assert.Equal("Change DOF", Answering(DialogResult.Yes, () => { eobt.Text = "0200"; form.UpdateFPLPreview(); }));
+                Assert.Contains("-EGLL0200 ", preview.Text);
+                Assert.Contains("-DOF/" + dof.ToString("yyMMdd") + ")", preview.Text);
+                Assert.Equal(0, form.DayAdd);
+            }
+        }
+
+        [Fact]
         public void OkOnTwentyFourHundredKeepsTheDialogOpenAndOnAValidEobtClosesIt()
         {
             var fpl = new FPLListItem { ATCId = "ACM123", ATCDep = "EGLL", ATCTime = "2330", ATCDest = "LFPG", ATCDOF = DateTime.UtcNow.Date };
