@@ -115,6 +115,19 @@ namespace SelnoTix.Tests
             Assert.Equal(4.10, spec.FuelCostPerGallon.In<Dollar>(), 6);
         }
 
+        // An AVGAS aircraft's cost per pound divides by the AVGAS density (6.0 lb/gal), not jet fuel's.
+        [Fact]
+        public void FuelCostPerPoundOfAnAvgasAircraftUsesTheAvgasDensity()
+        {
+            WriteCsv("", "ppsprice.csv", "Airport;Price;Currency;Types", "EKCH;4.20;;C525");
+            ASServiceLocator.Services.RegisterInstance(typeof(IUserSettings), new FuelPriceSettings().GetTransparentProxy());
+            var spec = Flight("EKCH", "ESSA", "C525");
+            ((EAircraftType)spec.AircraftType).FuelType = SelnoTix.Domain.ASInterfaces.EntityInterfaces.Aircraft.AircraftFuelType.AVGAS;
+
+            Manager<IMFuelPriceManager>().Recalculate(spec);
+            Assert.Equal(0.70, spec.FuelCostPerLbs.In<Dollar>(), 6);
+        }
+
         // The account's own list for the flight (departure EKCH) gives the adequate airports within
         // the aircraft's adequate distance of the direct route EKCH-ESSA whose runway is long
         // enough; the drift-down ones are those its rule marks.
