@@ -140,6 +140,18 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "LANGO", "ALS" }, route.ResolvedAtcRoute.Route.Select(p => p.Identifier).Where(i => i == "LANGO" || i == "ALS"));
         }
 
+        // A take-off alternate the navigation data does not hold is skipped, and the flight still loads.
+        [Fact]
+        public void UnknownTakeOffAlternateIsSkipped()
+        {
+            var errorResult = new FlightSpecificationErrorResult();
+            var spec = new MFlightFLTLoader(m_User).ToFlightSpec(Flt("ESSA", "ATC;DCT", "TOALT;XXXX"), "BraraFen", ref errorResult);
+
+            Assert.False(errorResult.ErrorOccurred);
+            Assert.Equal("ESSA", spec.DestinationAirport.Identifier);
+            Assert.Null(spec.DALT);
+        }
+
         // An airport the navigation data does not hold stops the load at the airport step.
         [Fact]
         public void UnknownAirportGivesTheAirportStepsErrorCode()
