@@ -1,18 +1,25 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using ASConfiguration;
+using SelnoTix.Domain.Aircraft;
 using SelnoTix.Domain.ASInterfaces.SettingsInterfaces;
 using SelnoTix.Domain.Configurations.Entity.Users;
 using SelnoTix.Domain.Configurations.Mediator.User;
 using SelnoTix.UIUtilities.LogIn;
 using Selnotix.Domain.Item18;
+using SelnoTix.UIUtilities.AircraftPerformanceDataConverters;
 using SelnoTix.UIUtilities.AircraftViewer;
 using SelnoTix.UIUtilities.ASEquipmentsSelector;
 using SelnoTix.UIUtilities.ASOtherInfoSelector;
 using SelnoTix.UIUtilities.Converters;
+using SelnoTix.Utility.ASUnits;
 using SelnoTix.Utility.ASUnits.ASMass;
+using SelnoTix.Utility.ASUnits.Length;
+using SelnoTix.Utility.ASUnits.Pressure;
+using SelnoTix.Utility.ASUnits.Time;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -110,6 +117,21 @@ namespace SelnoTix.Tests
             Assert.Equal(inKilograms ? AircraftdataWeightUnit.Kg : AircraftdataWeightUnit.Lbs, weight.Unit);
             Assert.Equal(inKilograms ? 10000 : 22046.2, weight.Value, 0);
             Assert.Equal(22046.2, AircraftViewerASMassConverter.ConvertToASMass(weight).In(new Pound()), 3);
+        }
+
+        // The aircraft's fuel deviation (here 5 %) scales the climb fuel; the climb distance stays
+        // as in the table.
+        [Fact]
+        public void ClimbFuelDeviationScalesTheFuelNotTheDistance()
+        {
+            var profile = new EAircraftClimbProfile { Id = 1, Name = "CLB" };
+            var weight = ASMass.Create<Pound>(150000);
+            profile.AddPerformanceData(weight, new ASISAPoint(new ASFeetFlightLevel(100), 0), new EClimbPerformance { ClimbTime = ASTime.Create<Minute>(10), ClimbFuel = ASMass.Create<Pound>(1000), DistanceCovered = ASLength.Create<NauticalMile>(50) });
+            profile.AddPerformanceData(weight, new ASISAPoint(new ASFeetFlightLevel(200), 0), new EClimbPerformance { ClimbTime = ASTime.Create<Minute>(20), ClimbFuel = ASMass.Create<Pound>(2000), DistanceCovered = ASLength.Create<NauticalMile>(100) });
+            var row = new AircraftClimbDataConverter().ConvertClimbProfiles(new EAircraftClimbProfileList { profile }, 5, new Pound())
+                .Single().PerformanceData.Single(p => p.Flightlevel.Level == 200);
+            Assert.Equal(2100, row.Fuel.Value, 3);
+            Assert.Equal(100, row.DistanceInNM);
         }
 
         // The aircraft's code-42 settings: the codes stored are ticked among all settings, an
