@@ -134,6 +134,19 @@ namespace SelnoTix.Tests
             Assert.Equal(100, row.DistanceInNM);
         }
 
+        // A cruise profile defined at one flight level has no level above it to interpolate to.
+        [Fact]
+        public void CruiseProfileWithOneFlightLevelIsConverted()
+        {
+            var profile = new EAircraftCruiseProfile { Id = 1, Name = "LRC" };
+            var weight = ASMass.Create<Pound>(150000);
+            foreach (int isa in new[] { -10, 0, 10 })
+                profile.AddPerformanceData(weight, new ASISAPoint(new ASFeetFlightLevel(350), isa), new ECruisePerformance { Speed = ASLength.Create<NauticalMile>(450 + isa), FuelBurnPrHour = ASMass.Create<Pound>(5000 + 10 * isa) });
+            var rows = new AircraftCruiseDataConverter().ConvertCruiseProfiles(new EAircraftCruiseProfileList { profile }, 0, 0, new Pound()).Single().PerformanceData;
+            Assert.Equal(new[] { 4900.0, 5000.0, 5100.0 }, rows.OrderBy(r => r.IsaDeviation).Select(r => Math.Round(r.FuelBurnPerHour.Value, 3)));
+            Assert.Equal(new[] { 440.0, 450.0, 460.0 }, rows.OrderBy(r => r.IsaDeviation).Select(r => Math.Round(r.SpeedInKnots, 3)));
+        }
+
         // The aircraft's code-42 settings: the codes stored are ticked among all settings, an
         // unknown code is dropped, and the string written back keeps whole codes within its width.
         [Fact]
