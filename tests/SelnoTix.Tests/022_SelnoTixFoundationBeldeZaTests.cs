@@ -78,6 +78,21 @@ namespace SelnoTix.Tests
             Assert.Equal("(CNL-SLX123-EGLL-EDDF)",
                 new Foundation.BeldeZa.Helpers.TELREREXServiceReferenceHelper().GetICAOCancelstring("(CNL-SLX123-EGLL0800-EDDF-DOF/240315)"));
 
+        // A CHG whose changed field cannot be read (no dash or ")" after it) leaves the plan's
+        // field as it was instead of deleting it.
+        [Fact]
+        public void UnreadableChangeKeepsTheFlightPlanField()
+        {
+            const string fpl = "(FPL-SLX123-IS-A320/M-SDFG/C-EGLL0800-N0450F350 DCT-EDDF0100-DOF/240315 REG/OYABC)";
+            var messages = new System.Collections.Generic.List<Foundation.BeldeZa.TELREREXServiceReference.FPLMessage>
+            {
+                new Foundation.BeldeZa.TELREREXServiceReference.FPLMessage { Type = "FPL", Addr = "EGLLZPZX", MsgDate = new DateTime(2024, 3, 15, 6, 0, 0), Text = fpl },
+                new Foundation.BeldeZa.TELREREXServiceReference.FPLMessage { Type = "CHG", Addr = "EGLLZPZX", MsgDate = new DateTime(2024, 3, 15, 7, 0, 0), Text = "(CHG-SLX123-EGLL0800-EDDF-DOF/240315-18/DOF/240315 REG/OYXYZ" },
+            };
+            var latest = new Foundation.BeldeZa.Helpers.TELREREXServiceReferenceHelper().GetLatestFPLMsgItem(null, messages, false, "", false);
+            Assert.Equal(fpl, latest.Text);
+        }
+
         [Fact]
         public void ScheduledFlightUploadCarriesTheCredentialsHeader()
         {
