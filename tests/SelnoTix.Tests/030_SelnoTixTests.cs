@@ -18,7 +18,7 @@ namespace SelnoTix.Tests
     [Collection("WebServices")]
     public class CBFlightlogUploaderTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {
-        private const string Mainlog = "@@FMSUPLOAD ARINC\r\n@@STARTFMSTEXT\r\nRTE EKCH ESSA\r\nFL350\r\n@@END\r\n@@STARTOPEN\r\nno end";
+        internal const string Mainlog = "@@FMSUPLOAD ARINC\r\n@@STARTFMSTEXT\r\nRTE EKCH ESSA\r\nFL350\r\n@@END\r\n@@STARTOPEN\r\nno end";
         private readonly WebServicesFixture _ws;
 
         public CBFlightlogUploaderTests(DomainInstallationFixture installation, WebServicesFixture ws)
@@ -61,7 +61,7 @@ namespace SelnoTix.Tests
             var spec = new EFlightSpecification(user, Guid.Empty) { ScheduleFlightId = 42 };
             spec.FlightRoute = new EFlightRoute(new EAirport(1, new EPoint(1, 55, 12, "", "", "EKCH", "EK", "0", "", "EKCH")),
                 new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA")), "M611") { OptimizedRouteId = 9 };
-            var log = new EFlightLog(spec) { MainLogContent = new EFlightLogFileContent { MainlogFileContent = Mainlog, RecalcFileContent = "R", RouteFileContent = "EKCH M611 ESSA" } };
+            var log = new EFlightLog(spec) { MainLogContent = LogContent(Mainlog) };
 
             var result = new PPS8CBFlightlogUploader { CurrentUser = user }.UploadFlightlog(log);
 
@@ -71,6 +71,16 @@ namespace SelnoTix.Tests
             Assert.Contains("<ScheduledFlightId>42</ScheduledFlightId>", Kept("AddFlight"));
             Assert.Contains("<OptimizedRouteId>9</OptimizedRouteId>", Kept("PPS8CommitFlight"));
             Assert.Contains("RTE+EKCH+ESSA", File.ReadAllText(Directory.GetFiles(Path.Combine(_ws.DataFolder, "kept", "fms")).Single()));
+        }
+
+        // Recalc and route files as RecalcRoute writes them, so that the uploader reads them back.
+        internal static EFlightLogFileContent LogContent(string mainlog)
+        {
+            var recalc = new RecalcRoute { ATCIdent = "ABC123", Route = "EKCH M611 ESSA" };
+            string recalcFile = Path.GetTempFileName(), routeFile = Path.GetTempFileName();
+            recalc.WriteRecalcFile(recalcFile);
+            recalc.WriteRouteFile(routeFile);
+            return new EFlightLogFileContent { MainlogFileContent = mainlog, RecalcFileContent = File.ReadAllText(recalcFile), RouteFileContent = File.ReadAllText(routeFile) };
         }
 
         // The tray log names the flight NUMBER-ADEP-ADES with the aircraft's maximum take-off mass
@@ -109,6 +119,37 @@ namespace SelnoTix.Tests
             Assert.Contains(">ops@abc.example<", sent);
             Assert.Contains(">FastRouting<", sent);
             Assert.Contains("is underfuelled.", sent);
+        }
+    }
+    /// <summary>030: a flight log whose recalc data cannot be read is not committed (own stand-in, so nothing is kept beside the other uploads).</summary>
+    [Collection("WebServices")]
+    public class CBFlightlogUploaderRecalcTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
+    {
+        private readonly WebServicesFixture _ws;
+
+        public CBFlightlogUploaderRecalcTests(DomainInstallationFixture installation, WebServicesFixture ws)
+        {
+            _ws = ws;
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR\n");
+            PPS2CBSettings.HTTPPath = _ws.Url;
+        }
+
+        [Fact]
+        public void UnreadableRecalcDataFailsTheUploadBeforeCommit()
+        {
+            _ws.Put("answers/PPS2CB/AddFlight.xml", "<PPSName>ABCAIR</PPSName><FlightLogID>ABC123</FlightLogID><STD>202612140600</STD>");
+            _ws.Put("answers/PPS2CB/PPS8CommitFlight.xml", "<TypeOfUpload>Commit</TypeOfUpload><Result>Success</Result><CBFlightLogIdInt>4711</CBFlightLogIdInt>");
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            var spec = new EFlightSpecification(user, Guid.Empty) { ScheduleFlightId = 42 };
+            spec.FlightRoute = new EFlightRoute(new EAirport(1, new EPoint(1, 55, 12, "", "", "EKCH", "EK", "0", "", "EKCH")),
+                new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA")), "M611");
+            var content = CBFlightlogUploaderTests.LogContent(CBFlightlogUploaderTests.Mainlog);
+            content.RecalcFileContent = "VER002,ABC123";
+
+            var result = new PPS8CBFlightlogUploader { CurrentUser = user }.UploadFlightlog(new EFlightLog(spec) { MainLogContent = content });
+
+            Assert.Equal(CBUploadResult.Failure, result.Result);
+            Assert.False(Directory.Exists(_ws.Kept(Path.Combine("PPS2CB", "PPS8CommitFlight"))));
         }
     }
 }

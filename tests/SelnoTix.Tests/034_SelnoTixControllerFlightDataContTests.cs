@@ -305,9 +305,8 @@ namespace SelnoTix.Tests
                 new EAirport(2, new EPoint(2, 59, 18, "", "", "ESSA", "ES", "0", "", "ESSA")), "M611");
             spec.UserSpecifiedAFTNAdresses = new AFTNAddressesCollection { new EAFTNAddress("EKCHZQZX") { ShouldFileTo = true }, new EAFTNAddress("ESSAZQZX") { ShouldFileTo = false } };
             var controller = new CFlightDataController(spec, false);
-            controller.FlightLog = new EFlightLog(spec) { MainLogContent = new EFlightLogFileContent {
-                MainlogFileContent = "@@ATCID ABC123\r\n@@ATCTOA B738\r\n@@DEP EKCH\r\n@@DEST ESSA\r\n@@ROUTE M611\r\n@@ATCFL 350\r\n@@TIMEDEST 65\r\n",
-                RecalcFileContent = "R", RouteFileContent = "EKCH M611 ESSA" } };
+            controller.FlightLog = new EFlightLog(spec) { MainLogContent = CBFlightlogUploaderTests.LogContent(
+                "@@ATCID ABC123\r\n@@ATCTOA B738\r\n@@DEP EKCH\r\n@@DEST ESSA\r\n@@ROUTE M611\r\n@@ATCFL 350\r\n@@TIMEDEST 65\r\n") };
             controller.RegisterForExceptionNotification<ASFlightDataControllerPDFFlightLogException>(ex => { });
 
             controller.DispatchFlight(false, true, true, false);
