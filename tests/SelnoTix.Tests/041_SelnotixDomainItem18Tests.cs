@@ -28,6 +28,16 @@ namespace SelnoTix.Tests
             Assert.StartsWith(error, Assert.Single(errors));
         }
 
+        // A TAXI sub remark that follows a TOW one is kept, not stripped from the text unseen.
+        [Fact]
+        public void EverySubRemarkOfTheRemarkTextIsKept()
+        {
+            var item18 = new Item18Container();
+            Assert.True(item18.TryAddFromString("RMK/TOW:5 TAXI:12 TCAS", Item18Sources.Flight, out var errors), string.Join(";", errors));
+            Assert.Contains("TAXI:12", item18.ToString());
+            Assert.Contains("TOW:5", item18.ToString());
+        }
+
         [Fact]
         public void RoundTripsThroughJson()
         {
