@@ -145,6 +145,27 @@ namespace SelnoTix.Tests
                 Assert.True(FlightRouteNavValidator.GetSelectedRoutesNavValideState);
             }
         }
+
+        // A failing route that is cleared and then selected again is checked again.
+        [Fact]
+        public void FailingRouteSelectedAgainAfterClearingStillFails()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var spec = new EFlightSpecification(user, Guid.Empty) { DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0), Flightlevel = 350 };
+                spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
+                spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.651, 17.918, "", "", "ESSA", "ES", "0", "", "ESSA"));
+
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "NOSLI M611 TUDLO");
+                Assert.True(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+                spec.FlightRoute = null;
+                Assert.False(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "NOSLI M611 TUDLO");
+                Assert.True(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+            }
+        }
     }
 
     /// <summary>034: en-route alternates for the reduced contingency fuel.</summary>
