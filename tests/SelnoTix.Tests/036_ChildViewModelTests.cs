@@ -119,6 +119,41 @@ namespace SelnoTix.Tests
             Assert.Equal(batches[0].Item2, batches[1].Item2);
             Assert.All(batches.SelectMany(b => b.Item1), text => Assert.Contains("24010KT", text ?? "(null)"));
         }
+
+        // A WX reply that lacks one of its SA/FC/FT sections gives no WX info, rather than the
+        // last full reply's flag over a mix of new and old sections.
+        [Fact]
+        public void WXReplyWithoutAllItsSectionsHasNoWXInfo()
+        {
+            string old = PPS2CBSettings.HTTPPath;
+            PPS2CBSettings.HTTPPath = _ws.Url;
+            try
+            {
+                var user = new LegacyPPSUser(1, "pilot", "secret", new LegacyPPSAccount(1, "ACM", true, "ACME", null), true);
+                var item = new EtopsAirportWXFetcherItem(new EAirport(9, new EPoint(9, 55.7, 9.1, "", "", "EKBI", "EK", "0", "", "EKBI")), user);
+                void Fetch(string reply)
+                {
+                    _ws.Put("metar/EKBI.txt", reply);
+                    var done = new ManualResetEventSlim();
+                    EventHandler handler = (s, e) => done.Set();
+                    item.WXUpdated += handler;
+                    item.Update();
+                    Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+                    item.WXUpdated -= handler;
+                }
+
+                Fetch("EKBI\nSA EKBI 140450Z 24010KT\nFC EKBI 1406/1506 24012KT\nFT EKBI 1406/1512 24015KT");
+                Assert.True(item.HasWXInfo);
+                Assert.Equal("EKBI 140450Z 24010KT", item.SA);
+
+                Fetch("EKBI\nSA EKBI 140520Z 30005KT\nFC EKBI 1406/1506 30008KT");
+                Assert.False(item.HasWXInfo);
+            }
+            finally
+            {
+                PPS2CBSettings.HTTPPath = old;
+            }
+        }
     }
 
     /// <summary>036 charts preview: the default RS charts of the flight's calculated route (stubs/WebServices).</summary>
