@@ -143,5 +143,13 @@ namespace SelnoTix.Tests
             var flight = RunwaySelectionFlight(noUse);
             Assert.Equal(noUse, OnStandIn(() => ASConfiguration.EApplication.UserInstance(flight.User).RunwaySelectionManager.GetNoUseSidStars(flight)));
         }
+
+        /// <summary>A log folder setting on a network share keeps its leading double backslash; doubled ones inside are collapsed.</summary>
+        [Fact]
+        public void LogFolderOnANetworkShareStaysOnTheShare()
+        {
+            var resolve = typeof(FlightPlanningSystem.LogFileHelper).GetMethod("ResolveLogFilePathSetting", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            Assert.Equal(@"\\logserver\pps\FlightPlanningSystem", resolve.Invoke(null, new object[] { @"\\logserver\pps\\%ApplicationName%" }));
+        }
     }
 }
