@@ -148,7 +148,7 @@ namespace SelnoTix.Tests
         [Fact]
         public void LogFolderOnANetworkShareStaysOnTheShare()
         {
-            var resolve = typeof(FlightPlanningSystem.LogFileHelper).GetMethod("ResolveLogFilePathSetting", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var resolve = typeof(global::FlightPlanningSystem.LogFileHelper).GetMethod("ResolveLogFilePathSetting", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             Assert.Equal(@"\\logserver\pps\FlightPlanningSystem", resolve.Invoke(null, new object[] { @"\\logserver\pps\\%ApplicationName%" }));
         }
     }
