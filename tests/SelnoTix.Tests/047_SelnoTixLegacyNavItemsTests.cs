@@ -25,6 +25,18 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void CramOverMidnightClosesTheSecondDayUpToItsEnd()
+        {
+            string day = new string('1', 96);
+            var cdr = new clsCDRData("UL7", "A", "B", 245, 460, "", "2", day, day, day, day, day, day, day, DateTime.Today, DateTime.Today.AddDays(30), "/A/B/");
+            var monday = new DateTime(2026, 12, 14);
+            cdr.ApplyCRAM(new clsCRAMData { AirRouteType = "LACDR", ValidFrom = monday.AddHours(22), ValidTo = monday.AddDays(1).AddHours(3) });
+            Assert.Equal("4", cdr.GetState(monday.AddHours(23)));
+            Assert.Equal("4", cdr.GetState(monday.AddDays(1).AddHours(1)));
+            Assert.Equal("1", cdr.GetState(monday.AddDays(1).AddHours(5)));
+        }
+
+        [Fact]
         public void AusotsMessageParsedIntoTrackAndRoutes()
         {
             var track = new clsAUSOTSData("(TDM TRK MY15 240301120001 2403011400 2403012100 YMML TEGOD 20S130E YPDN RTS/YMML ML H119 TEGOD \nYPDN KIMBA RMK/AUSOTS GROUP A)");
