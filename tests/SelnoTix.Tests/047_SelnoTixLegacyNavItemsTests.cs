@@ -46,6 +46,11 @@ namespace SelnoTix.Tests
             Assert.Equal(2, track.Rts.Count);
             Assert.Equal(new[] { "YMML", "ML", "H119", "TEGOD" }, track.Rts[0].AUSOTSPoints.ConvertAll(p => p.ID));
             Assert.Equal("KIMBA", track.Rts[1].LastPoint().ID);
+
+            var none = new clsAUSOTSData("(TDM TRK MY16 240301120001 2403011400 2403012100 NO TRACK RMK/AUSOTS GROUP A)");
+            Assert.Equal("202403012100", none.ValidTo);
+            Assert.Empty(none.AUSOTSPoints);
+            Assert.Empty(none.Rts);
         }
 
         [Fact]
