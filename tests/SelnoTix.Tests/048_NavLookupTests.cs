@@ -64,6 +64,21 @@ namespace SelnoTix.Tests
             var failure = Assert.IsType<ResolveFailure>(new RouteResolver(_service).ResolveAtcRoute("EKCH", "ESSA", "TUDLO DCT XYZZY DCT ABENA"));
             Assert.Equal("XYZZY", Assert.Single(failure.Errors).Token);
         }
+
+        [Fact]
+        public void PathGivenItsPointsHoldsThemOnceInBothLists()
+        {
+            var path = new NavLookup.Path
+            {
+                Points = new System.Collections.Generic.List<SelnoTix.Domain.ASInterfaces.NavLookup.IATCRoutePoint>
+                {
+                    new SelnoTix.Domain.ASInterfaces.NavLookup.AtcRoutePoint { Identifier = "CH001", Lat = 55.7, Lon = 12.8 },
+                    new SelnoTix.Domain.ASInterfaces.NavLookup.AtcRoutePoint { Identifier = "TUDLO", Lat = 56.0, Lon = 13.5 }
+                }
+            };
+            Assert.Equal(new[] { "CH001", "TUDLO" }, path.Points.Select(p => p.Identifier));
+            Assert.Equal(new[] { "CH001", "TUDLO" }, ((SelnoTix.Utility.AtcRouteResolver.Contract.NavLookup.IPath)path).Points.Select(p => p.Identifier));
+        }
     }
 
     [Collection("NAV2 as configured")]
