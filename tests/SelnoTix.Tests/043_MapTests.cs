@@ -116,5 +116,20 @@ namespace SelnoTix.Tests
                 Assert.False(Drawn(57.5, 11.0));
             }
         }
+
+        [Fact]
+        public void RouteDistanceOfAStarWithNoDepartureIsTheStarLength()
+        {
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var map = NewMap();
+                StartData.ADEP = null;
+                var star = new clsStarData("ESMS", "HMS1A", "17", 0);
+                star.ArrPoints.Add(new clsStarPoint("HMS", new clsPosition(56.5, 14.5), "ESMM"));
+                star.ArrPoints.Add(new clsStarPoint("MS001", new clsPosition(55.5, 14.5), "ESMM"));
+                var route = new clsRouteObjects { Items = new List<clsMapItem> { new clsMapItem(star) { Type = MapItemType.Star } } };
+                Assert.Equal(60, map.CalcRouteDistance(route));
+            }
+        }
     }
 }
