@@ -129,6 +129,23 @@ namespace SelnoTix.Tests
             Assert.Equal(2, tracks[0].NATNAR.NATList.Count);
         }
 
+        // The cruise speed is taken at the filled level nearest the request (the higher one on a tie).
+        [Fact]
+        public void AircraftCruiseSpeedAtTheNearestLevel()
+        {
+            var data = new byte[12 * 1000];
+            short[] levels = { 100, 200, 300, 370 }, speeds = { 280, 400, 450, 460 };
+            for (int i = 0; i < 4; i++)
+            {
+                BitConverter.GetBytes(levels[i]).CopyTo(data, 9 * 1000 + 99 + i * 30);
+                BitConverter.GetBytes(speeds[i]).CopyTo(data, 11 * 1000 + 99 + i * 40);
+            }
+            var acft = new clsAcftData();
+            for (int i = 1; i <= 12; i++)
+                acft.Configurations.Add(i, new clsAcftConfiguration(data.Skip((i - 1) * 1000).Take(1000).ToArray()));
+            Assert.Equal((400, 450, 460), (acft.GetCruiseSpeed(210), acft.GetCruiseSpeed(290), acft.GetCruiseSpeed(360)));
+        }
+
         // A restricted airspace of two parts is drawn as its larger part; an implausibly large one is not drawn.
         [Fact]
         public void RestrictedAirspaceDrawnAsItsLargestPart()
