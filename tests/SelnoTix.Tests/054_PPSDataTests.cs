@@ -155,6 +155,18 @@ namespace SelnoTix.Tests
             Assert.Equal((12, 15, 1, 12, 15, 8), (nat.ValidFrom.Month, nat.ValidFrom.Day, nat.ValidFrom.Hour, nat.ValidTo.Month, nat.ValidTo.Day, nat.ValidTo.Hour));
         }
 
+        // A CSV file without a .csc schema keeps its header line when saved.
+        [Fact]
+        public void CsvWithoutSchemaKeepsItsHeaderWhenSaved()
+        {
+            var path = Path.Combine(m_Dir, "noschema.csv");
+            File.WriteAllText(path, "ID;NAME;LAT\r\nMYWP1;HOME;55.5\r\n");
+            var csv = new CSVFile();
+            csv.loadCSV(new FileInfo(path));
+            csv.saveCSV();
+            Assert.Equal(new[] { "ID;NAME;LAT", "MYWP1;HOME;55.5" }, File.ReadAllLines(path));
+        }
+
         // A restricted airspace of two parts is drawn as its larger part; an implausibly large one is not drawn.
         [Fact]
         public void RestrictedAirspaceDrawnAsItsLargestPart()
