@@ -167,6 +167,13 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "ID;NAME;LAT", "MYWP1;HOME;55.5" }, File.ReadAllLines(path));
         }
 
+        // A route's joining DCTs do not make it differ from the same fixes without them.
+        [Fact]
+        public void StoredRouteWithDctIsTheSameUniqueRoute()
+        {
+            Assert.Equal(new clsStoredRoute { Route = "LANGO KEMAX ALS" }.UniqueRoute, new clsStoredRoute { Route = "LANGO DCT KEMAX DCT ALS" }.UniqueRoute);
+        }
+
         // A restricted airspace of two parts is drawn as its larger part; an implausibly large one is not drawn.
         [Fact]
         public void RestrictedAirspaceDrawnAsItsLargestPart()
