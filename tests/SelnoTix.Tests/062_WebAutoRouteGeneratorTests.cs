@@ -58,6 +58,21 @@ namespace SelnoTix.Tests
             Assert.Equal(crosses, AutorouteSegmentsFactory.DoesOppositeNATTrackIntersectWithDCTSegment(start, leg));
         }
 
+        // A leg leaving the first of two MNPS tracks northwards joins the NAT tracks, as one leaving the last does.
+        [Fact]
+        public void SegmentJoiningTheFirstNatTrackIsFound()
+        {
+            var start = new clsAutorouteStartData("nav", new clsAPT(new clsPosition(52, -10), "EINN"), new clsAPT(new clsPosition(50, -60), "CYQX"), AutorouteCalcMethod.Distance, 450, false, false);
+            foreach (var (a, b, lat) in new[] { ("A", "B", 55.0), ("C", "D", 50.0) })
+            {
+                var track = new clsSRSData { IsMNPSTrack = true };
+                track.SRSPoints.AddRange(new[] { new clsSRSData.clsSRSPoint(a, new clsPosition(lat, -40)), new clsSRSData.clsSRSPoint(b, new clsPosition(lat + 1, -20)) });
+                start.NATSRSList.Add(track);
+            }
+            Assert.True(AutorouteSegmentsFactory.DoesARSegmentJoinFirstOrLastNATTrack(start, new clsAutoRouteSegment(Pt("A", 55, -40), Pt("Q", 57, -45), AutorouteCalcMethod.Distance, 350, 350, ASType.DCT)));
+            Assert.True(AutorouteSegmentsFactory.DoesARSegmentJoinFirstOrLastNATTrack(start, new clsAutoRouteSegment(Pt("C", 50, -40), Pt("Q", 52, -45), AutorouteCalcMethod.Distance, 350, 350, ASType.DCT)));
+        }
+
         [Fact]
         public void NatTrackFileParsesTracksAndValidityTimes()
         {
