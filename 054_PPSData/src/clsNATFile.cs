@@ -498,7 +498,7 @@ namespace PPSData
                 tmpString = tmpString.ToUpperInvariant().Replace("DECEMBER", "DEC");
                 // Any three letters followed directly by digits get a space inserted, so "AUG15"
                 // becomes "AUG 15" as NatDate expects.
-                string testRegex = @"[A-Z]{3} *\d*";
+                string testRegex = @"[A-Z]{3} *\d+";
                 MatchCollection tmpMat = Regex.Matches(tmpString, testRegex);
                 if (tmpMat.Count > 0)
                 {

@@ -453,7 +453,7 @@ namespace WebAutorouteGenerator
                 strCheck = strCheck.ToUpperInvariant().Replace("DECEMBER", "DEC");
 
                 // Check af måned
-                string repeatStr = @"[A-Z]{3} *\d*";
+                string repeatStr = @"[A-Z]{3} *\d+";
                 MatchCollection mc = Regex.Matches(strCheck, repeatStr);
                 {
                     for (int i = 0, loopTo = mc.Count - 1; i <= loopTo; i++)
