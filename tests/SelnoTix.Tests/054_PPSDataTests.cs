@@ -146,12 +146,14 @@ namespace SelnoTix.Tests
             Assert.Equal((400, 450, 460), (acft.GetCruiseSpeed(210), acft.GetCruiseSpeed(290), acft.GetCruiseSpeed(360)));
         }
 
-        // A NAT header whose times follow a space ("DEC 15 0100Z") gives the validity period.
+        // A NAT header whose times follow a space ("DEC 15 0100Z"), or whose day comes before the month ("15 DEC/0100Z"), gives the validity period.
         [Fact]
         public void NatHeaderWithSpaceSeparatedTimesRead()
         {
             var nat = new clsNATFile();
             Assert.True(nat.LoadNATHeader("(NAT-1/3 TRACKS FLS 310/390 INCLUSIVE\r\nDEC 15 0100Z TO DEC 15 0800Z\r\nPART ONE OF THREE PARTS-"));
+            Assert.Equal((12, 15, 1, 12, 15, 8), (nat.ValidFrom.Month, nat.ValidFrom.Day, nat.ValidFrom.Hour, nat.ValidTo.Month, nat.ValidTo.Day, nat.ValidTo.Hour));
+            Assert.True(nat.LoadNATHeader("(NAT-1/3 TRACKS FLS 310/390 INCLUSIVE\r\n15 DEC/0100Z TO 15 DEC/0800Z\r\nPART ONE OF THREE PARTS-"));
             Assert.Equal((12, 15, 1, 12, 15, 8), (nat.ValidFrom.Month, nat.ValidFrom.Day, nat.ValidFrom.Hour, nat.ValidTo.Month, nat.ValidTo.Day, nat.ValidTo.Hour));
         }
 

@@ -93,6 +93,10 @@ namespace SelnoTix.Tests
             Assert.Equal(day.AddHours(8), nat.ValidTo);
             Assert.Equal(new[] { "NAT TRACK A", "NAR N123A", "NAR N125B", "NAT TRACK B" }, tracks.Select(t => t.ID));
             Assert.Equal("RIKAL", tracks[0].NATPoints.Last());
+            // a header with the day before the month
+            string dayFirst = day.ToString("dd MMM", CultureInfo.InvariantCulture).ToUpperInvariant();
+            Assert.True(nat.LoadNATHeader("(NAT-1/2 TRACKS FLS 310/390 INCLUSIVE\r\n" + dayFirst + "/0100Z TO " + dayFirst + "/0800Z\r\nPART ONE OF TWO PARTS-"));
+            Assert.Equal((day.AddHours(1), day.AddHours(8)), (nat.ValidFrom, nat.ValidTo));
             Assert.Throws<Exception>(() => nat.Load("TRACKE.PPS"));
 
             File.WriteAllText(Path.Combine(dir, "WX\\AUSOTS.PPS"), "ZCZC\r\n(TDM TRK MY15 240301120001 2403011400 2403012100 YMML TEGOD 20S130E YPDN RTS/YMML ML H119 TEGOD)\r\n" +
