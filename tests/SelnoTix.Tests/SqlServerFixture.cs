@@ -85,7 +85,7 @@ namespace SelnoTix.Tests
             "Data Source=127.0.0.1," + Port + ";Initial Catalog=" + catalog + ";User ID=selnotix;Password=selnotix";
 
         /// <summary>Creates the catalog and loads a schema file into it (a path relative to the
-        /// repository root, e.g. "007_SelnoTixNavigationDatabase/schema/nav2.sql").</summary>
+        /// repository root, e.g. "SelnoTix.NavigationDatabase/schema/nav2.sql").</summary>
         public void CreateCatalog(string catalog, string schemaPath = null)
         {
             Execute("master", "CREATE DATABASE [" + catalog.Replace("]", "]]") + "]");
