@@ -1,5 +1,5 @@
 // Stands in for PPS.EXE, the flight calculation engine, which is not in the repository. It does the
-// engine's file conversation with 013's PPSFlightCalculatorAdapter: started with its communication
+// engine's file conversation with SelnoTix.Domain.ASFlight's PPSFlightCalculatorAdapter: started with its communication
 // folder (Input, Output, Temp), the weather folder and the NAV data folder, it waits for signal.win
 // in Input, reads action.win (UTF-16 "prefix;value" lines) and the FLT or route-compare file it
 // names, and writes the result files into the output folder it names, then signal.win there; on
@@ -10,7 +10,7 @@
 // "aircraft;true airspeed kt;burn per hour;LB or KG" line per aircraft, standing in for the
 // engine's aircraft database); an FBOTRUEAIRSPEED line of the FLT file overrides the speed. The
 // main log carries a flight level optimization around the planned level (see CalculateFlight);
-// RECALC.TXT and ROUTE.TXT beside it hold the same figures in the layout of 005's RecalcRoute
+// RECALC.TXT and ROUTE.TXT beside it hold the same figures in the layout of SelnoTix.Legacy's RecalcRoute
 // (see WriteRecalcAndRoute).
 // Points of a compared route are coordinates (5530N01245E) or idents from Input\sesion_apt.csv and
 // <NAV data folder>\navpoints.txt ("ident;latitude;longitude").
@@ -289,7 +289,7 @@ namespace PPSStandIn
         }
 
         /// <summary>
-        /// RECALC.TXT in the VER003 layout that 005's RecalcRoute reads (a header record; DEP,
+        /// RECALC.TXT in the VER003 layout that SelnoTix.Legacy's RecalcRoute reads (a header record; DEP,
         /// DEST, ALT1, ALT2 lines of distance, level, ident, position, variation, elevation, runway
         /// length; ten quoted ATC field/data line pairs, here the FLT's ATC lines) and ROUTE.TXT
         /// (VER003, one line of 29 fields per point of the trip). Text is quoted, numbers bare;

@@ -1,6 +1,6 @@
 // Stands in for the product's back-end services (the ASMX/basicHttp SOAP services and the JSON APIs
-// that 022 SelnoTix.Foundation.BeldeZa calls), which these machines lack: an ASP.NET Core listener on
-// 127.0.0.1 that answers SOAP 1.1 in the shapes of 022's contracts. What a job sends is kept (in the
+// that SelnoTix.Foundation.BeldeZa calls), which these machines lack: an ASP.NET Core listener on
+// 127.0.0.1 that answers SOAP 1.1 in the shapes of SelnoTix.Foundation.BeldeZa's contracts. What a job sends is kept (in the
 // data folder's kept/ folder), what a job looks up is read from the data folder, the customer-code
 // service always refuses. See README_WebServices.md.
 using System;

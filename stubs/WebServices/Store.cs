@@ -55,7 +55,7 @@ namespace WebServicesStandIn
 
         /// <summary>users.txt: "username;password;PPSName[;rights]". The user whose name (any case)
         /// and password match, or null. The password may come as it is or Base64-encoded (UTF-8), as
-        /// the legacy user (005 LegacyPPSUser.Password) sends it.</summary>
+        /// the legacy user (SelnoTix.Legacy's LegacyPPSUser.Password) sends it.</summary>
         public string[] User(string userName, string password) =>
             Lines("users.txt").Select(l => l.Split(';')).FirstOrDefault(u => u.Length >= 3 && string.Equals(u[0], userName, StringComparison.OrdinalIgnoreCase)
                 && (u[1] == password || Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(u[1])) == password));
