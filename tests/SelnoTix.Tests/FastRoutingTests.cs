@@ -16,7 +16,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    [Collection("NAV2 as configured")] // the start data is static, as 043's map tests use it
+    [Collection("NAV2 as configured")] // the start data is static, as the Map tests use it
     public class FastRoutingTests : IDisposable, IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture> // the application started, as Main does
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "fr-" + Guid.NewGuid().ToString("N"));
@@ -26,7 +26,7 @@ namespace SelnoTix.Tests
         {
             _sql = sql;
             Directory.CreateDirectory(_dir);
-            StartData.StartUpMode = PPSData.FastroutingMode.Normal; // as the program starts (043's map tests leave BuildRoute)
+            StartData.StartUpMode = PPSData.FastroutingMode.Normal; // as the program starts (the Map tests leave BuildRoute)
         }
         public void Dispose() => Directory.Delete(_dir, true);
 
@@ -112,7 +112,7 @@ namespace SelnoTix.Tests
             Assert.Equal("DCT HMS", StartData.ATCRoute);
         }
     
-        /// <summary>054's FastroutingIniFactory writes a ShowRoute INI with the route on its SHOWROUTE line: the start takes that route.</summary>
+        /// <summary>PPSData's FastroutingIniFactory writes a ShowRoute INI with the route on its SHOWROUTE line: the start takes that route.</summary>
         [Fact]
         public void ShowRouteIniOfTheIniFactoryCarriesItsRoute()
         {
@@ -346,7 +346,7 @@ namespace SelnoTix.Tests
         }
 
         /// <summary>
-        /// The route found, accepted (File > Accept route): 005's result file in the start's output
+        /// The route found, accepted (File > Accept route): SelnoTix.Legacy's result file in the start's output
         /// folder holds it in the start INI's lines, the ATC route from the first point to the last.
         /// </summary>
         [Fact]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>033 flight agenda: the schedule saved and read back through the user's manager, and its expansion into dated flights.</summary>
+    /// <summary>Flight agenda: the schedule saved and read back through the user's manager, and its expansion into dated flights.</summary>
     public class FlightAgendaViewModelsTests : IClassFixture<DomainInstallationFixture>
     {
         public FlightAgendaViewModelsTests(DomainInstallationFixture installation)

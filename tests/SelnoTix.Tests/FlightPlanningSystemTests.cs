@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>037 shell: an automatic error report, the log files zipped and sent in Base64 chunks to the error-feedback service stand-in.</summary>
+    /// <summary>The FlightPlanningSystem shell: an automatic error report, the log files zipped and sent in Base64 chunks to the error-feedback service stand-in.</summary>
     [Collection("WebServices")]
     public class FlightPlanningSystemTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
     {

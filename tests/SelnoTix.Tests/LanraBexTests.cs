@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>053 LanraBex under Xvfb: a page from the command line, the proxy test, the database manager.</summary>
+    /// <summary>LanraBex under Xvfb: a page from the command line, the proxy test, the database manager.</summary>
     [Collection("WebServices")]
     public class LanraBexTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>, IClassFixture<SqlServerFixture>, IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>046 navigation database viewer: which airways the common-airways search finds for two navaids.</summary>
+    /// <summary>Navigation database viewer: which airways the common-airways search finds for two navaids.</summary>
     public class NavDatabaseViewerTests
     {
         private static EPoint Pt(int id, string ident) => new EPoint(id, 55 + id, 10, "EKDK", "", ident, "EK", "0", "", ident);

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>049 the tray (PPS32Tray.exe) under Xvfb.</summary>
+    /// <summary>The tray (PPS32Tray.exe) under Xvfb.</summary>
     public class PPS32Tests : IClassFixture<DomainInstallationFixture>
     {
         private readonly DomainInstallationFixture _installation;

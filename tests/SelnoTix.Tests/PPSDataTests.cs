@@ -62,7 +62,7 @@ namespace SelnoTix.Tests
             Assert.Equal("MYWP1;EKDK;0;N55:30.0;E012:15.0;2;U;HOME;;", File.ReadAllLines(file.FullName)[1]);
             var csv = new UDWPCSVFile();
             csv.loadCSV(file);
-            // Read back through the table (GetUDWPList's position parse waits for 047's clsPosition to read "N55:30.0").
+            // Read back through the table (GetUDWPList's position parse waits for SelnoTix.Legacy.NavItems' clsPosition to read "N55:30.0").
             var row = csv.CSVDataset.Tables[0].Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(new object[] { "MYWP1", "EKDK", "0", "N55:30.0", "E012:15.0", "2", "U", "HOME" }, row.ItemArray.Skip(1).Take(8).ToArray());
         }

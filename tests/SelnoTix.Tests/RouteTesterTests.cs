@@ -12,7 +12,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>059 route tester (under Xvfb): an ICAO FPL built for a route over NAV2 data, validated by the NM service stand-in.</summary>
+    /// <summary>Route tester (under Xvfb): an ICAO FPL built for a route over NAV2 data, validated by the NM service stand-in.</summary>
     [Collection("WebServices")]
     public class RouteTesterTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>, IClassFixture<SqlServerFixture>
     {

@@ -21,7 +21,7 @@ namespace SelnoTix.Tests
     {
         private readonly SqlServerFixture _sql;
         private readonly string _suffix = Guid.NewGuid().ToString("N");
-        // 005's test set-up: a temp communications folder and connection strings from the test.
+        // SelnoTix.Legacy's test set-up: a temp communications folder and connection strings from the test.
         private readonly GlobalState _state = SelnoTixLegacyTests.Install();
 
         public SELNOTIXTests(SqlServerFixture sql) { _sql = sql; }

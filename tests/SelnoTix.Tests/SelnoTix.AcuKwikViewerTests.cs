@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>001 AC-U-KWIK viewer: typed codes (IATA turned into ICAO over NAV2 data) sent to the control-panel stand-in, its link fetched as the document.</summary>
+    /// <summary>AC-U-KWIK viewer: typed codes (IATA turned into ICAO over NAV2 data) sent to the control-panel stand-in, its link fetched as the document.</summary>
     [Collection("WebServices")]
     public class AcuKwikViewerTests : IClassFixture<DomainInstallationFixture>, IClassFixture<SqlServerFixture>, IClassFixture<WebServicesFixture>, IDisposable
     {

@@ -79,7 +79,7 @@ namespace SelnoTix.Tests
         }
 
         // An AC6 file with a climb, a cruise, descent and holding (the parts the editor writes back);
-        // the editor's data from 011's reader, edited, saved, and read back by 011's reader.
+        // the editor's data from SelnoTix.Domain.Aircraft's reader, edited, saved, and read back by that reader.
         [Fact]
         public void SavedAircraftIsReadBackWithItsEdits()
         {

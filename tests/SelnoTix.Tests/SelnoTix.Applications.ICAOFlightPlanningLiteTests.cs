@@ -14,7 +14,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>040 ICAO FPL lite: the form's flight log as short ATC text, its NM validation and its filing through the service stand-in.</summary>
+    /// <summary>ICAO FPL lite: the form's flight log as short ATC text, its NM validation and its filing through the service stand-in.</summary>
     [Collection("WebServices")]
     public class ICAOFlightPlanningLiteTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
     {

@@ -27,7 +27,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>034: the batch dispatch of the scheduled flights: calculated, uploaded to crew briefing, filed, warnings e-mailed.</summary>
+    /// <summary>The batch dispatch of the scheduled flights: calculated, uploaded to crew briefing, filed, warnings e-mailed.</summary>
     [Collection("NAV2 as configured")]
     public class AutoDispatchTests : IClassFixture<SqlServerFixture>, IClassFixture<WebServicesFixture>, IDisposable
     {

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>034: the flight data controller's states (idle, applying defaults, awaiting the result).</summary>
+    /// <summary>The flight data controller's states (idle, applying defaults, awaiting the result).</summary>
     public class FlightDataControllerTests : IClassFixture<DomainInstallationFixture>
     {
         private sealed class Controller : IFlightDataController
@@ -71,7 +71,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>034: the flight data controller following its flight.</summary>
+    /// <summary>The flight data controller following its flight.</summary>
     public class CFlightDataControllerTests : IClassFixture<DomainInstallationFixture>, SelnoTix.Utilities.ASDesignPatterns.ASObserverPattern.IObserver
     {
         private readonly List<string> m_Events = new List<string>();
@@ -111,7 +111,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>034: the flight's selected routes checked against the navigation data before a calculation.</summary>
+    /// <summary>The flight's selected routes checked against the navigation data before a calculation.</summary>
     [Collection("NAV2 as configured")]
     public class FlightRouteNavValidatorTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
     {
@@ -168,7 +168,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>034: en-route alternates for the reduced contingency fuel.</summary>
+    /// <summary>En-route alternates for the reduced contingency fuel.</summary>
     [Collection("NAV2 as configured")]
     public class ERAHandlerTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
     {
@@ -206,7 +206,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>034: the SIDs not to use at an airport, from the account's availability rules.</summary>
+    /// <summary>The SIDs not to use at an airport, from the account's availability rules.</summary>
     [Collection("NAV2 as configured")]
     public class SidStarAvailabilityTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
     {
@@ -258,7 +258,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>034: the aircraft of a flight checked before its calculation.</summary>
+    /// <summary>The aircraft of a flight checked before its calculation.</summary>
     public class AircraftValidatorTests : IClassFixture<DomainInstallationFixture>
     {
         // An aircraft whose max takeoff mass lies above the highest weight limit of its cruise
@@ -299,7 +299,7 @@ namespace SelnoTix.Tests
     using SelnoTix.Foundation.BeldeZa;
     using SelnoTix.Legacy;
 
-    /// <summary>034: dispatch of a calculated flight from the flight data controller through the back-end stand-in.</summary>
+    /// <summary>Dispatch of a calculated flight from the flight data controller through the back-end stand-in.</summary>
     [Collection("WebServices")]
     public class FlightDispatchTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {
@@ -351,7 +351,7 @@ namespace SelnoTix.Tests
     using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
     using SelnoTix.Legacy;
 
-    /// <summary>034: a recalculation batch: each stored flight recalculated by the engine and uploaded to crew briefing.</summary>
+    /// <summary>A recalculation batch: each stored flight recalculated by the engine and uploaded to crew briefing.</summary>
     [Collection("NAV2 as configured")]
     public class AutoRecalcTests : IClassFixture<SqlServerFixture>, IClassFixture<WebServicesFixture>, IDisposable
     {

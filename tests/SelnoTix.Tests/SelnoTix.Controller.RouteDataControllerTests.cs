@@ -15,7 +15,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>056: the route service's equipment part built from the aircraft's ICAO items 10, 10b and 18.</summary>
+    /// <summary>The route service's equipment part built from the aircraft's ICAO items 10, 10b and 18.</summary>
     public class RouteDataControllerTests
     {
         private sealed class Item18 : IEATCOtherInfo
@@ -54,7 +54,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>056: a company route of the route store as a flight route over NAV2, checked by the route validator.</summary>
+    /// <summary>A company route of the route store as a flight route over NAV2, checked by the route validator.</summary>
     [Collection("NAV2 as configured")]
     public class StoredRouteConversionTests : IClassFixture<SqlServerFixture>, IClassFixture<DomainInstallationFixture>
     {
@@ -100,7 +100,7 @@ namespace SelnoTix.Tests
 
 namespace SelnoTix.Tests
 {
-    /// <summary>056: the route data controllers of a flight loaded by the FLT loader (its installation and NAV2 catalog).</summary>
+    /// <summary>The route data controllers of a flight loaded by the FLT loader (its installation and NAV2 catalog).</summary>
     [Collection("NAV2 as configured")]
     public class RouteDataControllerFlightTests : IClassFixture<SqlServerFixture>, IDisposable
     {

@@ -23,7 +23,7 @@ using Xunit;
 namespace SelnoTix.Tests
 {
     /// <summary>
-    /// The PPS.EXE bridge of 013 on the engine stand-in: the FLT input, the engine conversation
+    /// The PPS.EXE bridge of SelnoTix.Domain.ASFlight on the engine stand-in: the FLT input, the engine conversation
     /// (action.win, signal.win, PPS_ERR.txt), the main-log, flight-sequence and route comparison
     /// parsers, and the calculation queue.
     /// </summary>
@@ -191,7 +191,7 @@ namespace SelnoTix.Tests
             string engine = Directory.CreateDirectory(Path.Combine(Engine, "2405")).Parent.FullName;
             File.Copy(PPSEngineFixture.StandInExe(), Path.Combine(engine, FPPSProcess.EngineFileName));
             File.WriteAllText(Path.Combine(engine, "aircraft.txt"), "OYABC;450;5500;KG\r\n");
-            // The aircraft's climb and cruise profile LRC (as 011's tests write them), which the flight names.
+            // The aircraft's climb and cruise profile LRC (as SelnoTix.Domain.Aircraft's tests write them), which the flight names.
             string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
             var b = File.ReadAllBytes(ac6);
             Encoding.ASCII.GetBytes("CLIMB").CopyTo(b, 9008); BitConverter.GetBytes((short)100).CopyTo(b, 9099); BitConverter.GetBytes((short)300).CopyTo(b, 9129);

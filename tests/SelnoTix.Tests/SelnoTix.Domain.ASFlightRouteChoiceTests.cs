@@ -15,7 +15,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>013: the route a batch dispatch takes for a leg, chosen among the account's company routes (FLT loader flight, NAV2, engine stand-in).</summary>
+    /// <summary>The route a batch dispatch takes for a leg, chosen among the account's company routes (FLT loader flight, NAV2, engine stand-in).</summary>
     [Collection("NAV2 as configured")]
     public class FlightRouteChoiceTests : IClassFixture<SqlServerFixture>, System.IDisposable
     {

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>013: the en-route terrain analysis through the service stand-in, and the single
+    /// <summary>The en-route terrain analysis through the service stand-in, and the single
     /// engine operations report of a calculated flight.</summary>
     [Collection("WebServices")]
     public class SelnoTixDomainASFlightTerrainTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>

@@ -21,7 +21,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>070: the runway analysis provider (APG) on the back-end stand-in; 036's border intersections.</summary>
+    /// <summary>The runway analysis provider (APG) on the back-end stand-in; SelnoTix.FlightPlanning's border intersections.</summary>
     [Collection("WebServices")]
     public class RunwayAnalysisTests : IClassFixture<WebServicesFixture>, IClassFixture<DomainInstallationFixture>
     {

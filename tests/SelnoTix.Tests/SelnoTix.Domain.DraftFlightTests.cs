@@ -22,7 +22,7 @@ namespace SelnoTix.Tests
         public DraftFlightTests(SqlServerFixture sql)
         {
             m_Flight = new FLTLoaderTests(sql);
-            // The aircraft's cruise profile LRC (as 013's calculation tests write it; the flight names it as 1)
+            // The aircraft's cruise profile LRC (as SelnoTix.Domain.ASFlight's calculation tests write it; the flight names it as 1)
             string ac6 = Path.Combine(m_Flight.Root, "Shared", "FLTAIR", "Assets", "OYABC.AC6");
             var b = File.ReadAllBytes(ac6);
             System.Text.Encoding.ASCII.GetBytes("LRC").CopyTo(b, 11012); System.Text.Encoding.ASCII.GetBytes("74").CopyTo(b, 11039);

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>026 ETOPS areas: the area manager against the web-service stand-in, and the edit copy's change tracking.</summary>
+    /// <summary>ETOPS areas: the area manager against the web-service stand-in, and the edit copy's change tracking.</summary>
     [Collection("WebServices")]
     public class EtopsAreaManagerTests : IClassFixture<WebServicesFixture>, System.IDisposable
     {

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>036 child view models: the contingency fuel choice of the fuel step, the reclearance waypoint dialog's inputs.</summary>
+    /// <summary>Flight planning child view models: the contingency fuel choice of the fuel step, the reclearance waypoint dialog's inputs.</summary>
     public class ChildViewModelTests : IClassFixture<DomainInstallationFixture>
     {
         // The flight's flags pick the contingency type (RCF before custom); applying ERA turns RCF
@@ -69,7 +69,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>036 adequate airports: the WX of the selected airports is fetched in batches (stubs/WebServices).</summary>
+    /// <summary>Adequate airports: the WX of the selected airports is fetched in batches (stubs/WebServices).</summary>
     [Collection("WebServices")]
     public class AdequateAirportWXBatchTests : IClassFixture<WebServicesFixture>
     {
@@ -156,7 +156,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>036 charts preview: the default RS charts of the flight's calculated route (stubs/WebServices).</summary>
+    /// <summary>Charts preview: the default RS charts of the flight's calculated route (stubs/WebServices).</summary>
     [Collection("WebServices")]
     public class DefaultRsChartsTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {

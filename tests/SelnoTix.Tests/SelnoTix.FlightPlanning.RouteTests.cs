@@ -48,7 +48,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>036 route validation window: the route's ATC flight plan validated by the NM service stand-in.</summary>
+    /// <summary>Route validation window: the route's ATC flight plan validated by the NM service stand-in.</summary>
     [Collection("WebServices")]
     public class FlightPlanningRouteValidationTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {
@@ -77,7 +77,7 @@ namespace SelnoTix.Tests
         }
     }
 
-    /// <summary>036 SID/STAR selection: the procedures SelectProcedureViewModel lists come from the city pair's procedure specifier.</summary>
+    /// <summary>SID/STAR selection: the procedures SelectProcedureViewModel lists come from the city pair's procedure specifier.</summary>
     public class FlightPlanningProcedureTests : IClassFixture<SqlServerFixture>
     {
         private readonly NavigationHandler _nav;

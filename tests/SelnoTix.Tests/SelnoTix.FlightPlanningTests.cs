@@ -12,7 +12,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>036 flight planning: border intersection export, saved screen layouts.</summary>
+    /// <summary>Flight planning: border intersection export, saved screen layouts.</summary>
     public class FlightPlanningTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "h9fp" + Guid.NewGuid().ToString("N"));

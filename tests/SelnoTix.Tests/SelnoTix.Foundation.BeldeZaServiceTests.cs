@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>The 022 service wrappers against the back-end stand-in (stubs/WebServices).</summary>
+    /// <summary>The SelnoTix.Foundation.BeldeZa service wrappers against the back-end stand-in (stubs/WebServices).</summary>
     [Collection("WebServices")]
     public class BeldeZaServiceTests : IClassFixture<WebServicesFixture>
     {

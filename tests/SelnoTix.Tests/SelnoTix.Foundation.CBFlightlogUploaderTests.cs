@@ -14,7 +14,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>030 crew-briefing uploader: main-log values and the uploads through the back-end stand-in.</summary>
+    /// <summary>Crew-briefing uploader: main-log values and the uploads through the back-end stand-in.</summary>
     [Collection("WebServices")]
     public class CBFlightlogUploaderTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {
@@ -121,7 +121,7 @@ namespace SelnoTix.Tests
             Assert.Contains("is underfuelled.", sent);
         }
     }
-    /// <summary>030: a flight log whose recalc data cannot be read is not committed (own stand-in, so nothing is kept beside the other uploads).</summary>
+    /// <summary>A flight log whose recalc data cannot be read is not committed (own stand-in, so nothing is kept beside the other uploads).</summary>
     [Collection("WebServices")]
     public class CBFlightlogUploaderRecalcTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>057 route editor: the route list's filters, marking, search and replace, and editing one route.</summary>
+    /// <summary>Route editor: the route list's filters, marking, search and replace, and editing one route.</summary>
     public class SelnoTixRouteEditorTests
     {
         private static clsStoredRoute Stored(string name, string adep, string dest, string route, string cycle) =>

@@ -15,7 +15,7 @@ namespace SelnoTix.Tests
     /// Starts stubs/SqlServer (the SQL Server stand-in) on a free port of 127.0.0.1 with a temp data
     /// folder, and stops it on Dispose. Use as IClassFixture&lt;SqlServerFixture&gt;: point the
     /// program's connection-string setting at ConnectionString(catalog), make the catalog with
-    /// CreateCatalog(catalog, "NNN_Folder/schema/x.sql"), put the test's rows in with Execute and
+    /// CreateCatalog(catalog, "Folder/schema/x.sql"), put the test's rows in with Execute and
     /// read what the program wrote with Scalar.
     /// </summary>
     public sealed class SqlServerFixture : IDisposable

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>061 ETOPS alternates specifier (under Xvfb), signed in as the installation's pilot, against the web-service stand-in.</summary>
+    /// <summary>ETOPS alternates specifier (under Xvfb), signed in as the installation's pilot, against the web-service stand-in.</summary>
     [Collection("WebServices")]
     public class UsableEROPSAlternatesSpecifierTests : IClassFixture<DomainInstallationFixture>, IClassFixture<WebServicesFixture>
     {

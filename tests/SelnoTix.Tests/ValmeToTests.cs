@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SelnoTix.Tests
 {
-    /// <summary>010 ValmeTo (under Xvfb): the new-EOBT dialog, the cancel-and-refile tracker, the bitmap compare.</summary>
+    /// <summary>ValmeTo (under Xvfb): the new-EOBT dialog, the cancel-and-refile tracker, the bitmap compare.</summary>
     public class ValmeToTests
     {
         /// <summary>Runs the action, answering each message box it opens; gives the last box's caption.</summary>
