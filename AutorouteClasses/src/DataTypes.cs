@@ -1,7 +1,7 @@
 namespace AutorouteClasses
 {
-    // The enums of 023's SelnoTix.Legacy.AutorouteClasses (DataTypes.cs, EdgeType.cs, NodeType.cs)
-    // with the same values, in this model's namespace where 024 and 027 name them.
+    // The enums of SelnoTix.Legacy.AutorouteClasses (DataTypes.cs, EdgeType.cs, NodeType.cs)
+    // with the same values, in this model's namespace where AutorouteClasses and FastRouting name them.
 
     /// <summary>The type of the AutorouteItem.</summary>
     public enum AutorouteItemType

@@ -31,7 +31,7 @@ namespace FastRouting
                         ParseResult.AddContent(Key.ToString(), IniFileLines[Key.ToString()]);
                     }
                 }
-                // Without an ATCROUTE line the route is the SHOWROUTE value, where 054's FastroutingIniFactory writes it.
+                // Without an ATCROUTE line the route is the SHOWROUTE value, where PPSData's FastroutingIniFactory writes it.
                 if (!IniFileLines.ContainsKey(IniFileParser.IniFileKeys.ATCROUTE.ToString()))
                     ParseResult.AddContent(IniFileParser.IniFileKeys.ATCROUTE.ToString(), IniFileLines[IniFileParser.IniFileKeys.SHOWROUTE.ToString()]);
                 return true;

@@ -14,7 +14,7 @@ using FastroutingData = PPSData.FastroutingData;
 namespace FastRouting
 {
     /// <summary>
-    /// The FastRouting map window: 043's clsMap drawing in a PictureBox, the start data's route drawn
+    /// The FastRouting map window: Map's clsMap drawing in a PictureBox, the start data's route drawn
     /// on it, menus opening the dialogs. Closing it ends the program.
     /// </summary>
     public class frmMain : Form
@@ -83,7 +83,7 @@ namespace FastRouting
         }
 
         /// <summary>
-        /// Hands the route to the program that started FastRouting: 005's result file in the output
+        /// Hands the route to the program that started FastRouting: SelnoTix.Legacy's result file in the output
         /// folder, in the start INI's lines; the ATC route is the first point after ADEP, then each
         /// airway and point up to the last before DEST.
         /// </summary>

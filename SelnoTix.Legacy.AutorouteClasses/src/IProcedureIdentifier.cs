@@ -1,5 +1,5 @@
-// Missing from 007 (SelnoTix.NavigationDatabase.Interfaces), whose only implementer is
-// AutorouteProcedureIdentifier here: declared beside it until 007 holds it.
+// Missing from SelnoTix.NavigationDatabase (SelnoTix.NavigationDatabase.Interfaces), whose only implementer is
+// AutorouteProcedureIdentifier here: declared beside it until SelnoTix.NavigationDatabase holds it.
 namespace SelnoTix.NavigationDatabase.Interfaces
 {
     public interface IProcedureIdentifier

@@ -4,7 +4,7 @@ using SelnoTix.NavigationDatabase.Interfaces;
 
 namespace NavDatabaseViewer
 {
-    /// <summary>What the airways tab asks of an airway (007's EAirway has no such member).</summary>
+    /// <summary>What the airways tab asks of an airway (SelnoTix.NavigationDatabase's EAirway has no such member).</summary>
     public static class EAirwayExtensions
     {
         /// <summary>Whether both points are points of the airway's segments.</summary>

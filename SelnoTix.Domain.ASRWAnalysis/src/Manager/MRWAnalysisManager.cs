@@ -238,7 +238,7 @@ namespace SelnoTix.Domain.ASRWAnalysis.Manager
             where TChannel : class =>
             new ClientScope<TChannel>(new ClientFactory<TChannel>(path, create).CreateWebServiceClient());
 
-        /// <summary>A client on the given service file of the configured host, built like 022's factories build theirs.</summary>
+        /// <summary>A client on the given service file of the configured host, built like SelnoTix.Foundation.BeldeZa's factories build theirs.</summary>
         private sealed class ClientFactory<TChannel> : WebServiceFactoryBase<TChannel> where TChannel : class
         {
             private readonly Func<BasicHttpBinding, EndpointAddress, ClientBase<TChannel>> r_Create;

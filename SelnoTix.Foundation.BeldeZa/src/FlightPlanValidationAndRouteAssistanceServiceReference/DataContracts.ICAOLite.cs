@@ -3,7 +3,7 @@ using SelnoTix.Foundation.BeldeZa.Helpers;
 
 namespace SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference
 {
-    // Members of the NM service data contracts that the ICAO FPL lite form (040) fills and reads.
+    // Members of the NM service data contracts that the ICAO FPL lite form (SelnoTix.Applications.ICAOFlightPlanningLite) fills and reads.
 
     [System.Runtime.Serialization.DataContractAttribute(Name="EDTOATCFlightSupplementaryInfo", Namespace="http://SelnoTix/TrayWS/NMService/201312")]
     public partial class EDTOATCFlightSupplementaryInfo {

@@ -15,8 +15,8 @@ using SelnoTix.Utility.ASIoUtility;
 namespace SelnoTix.Controller.RouteDataController
 {
     /// <summary>
-    /// The fast-routing route of the leg: FastRouting.exe started on the flight's INI (054's
-    /// FastroutingIniFactory), and when it ends, the route the user accepted there (005's result
+    /// The fast-routing route of the leg: FastRouting.exe started on the flight's INI (PPSData's
+    /// FastroutingIniFactory), and when it ends, the route the user accepted there (SelnoTix.Legacy's result
     /// file in the output folder) as a Fastrouting route.
     /// </summary>
     public class FastroutingGenerator : RouteFactory

@@ -3,7 +3,7 @@ using SelnoTix.Legacy.AutorouteClasses;
 
 namespace SelnoTix.Legacy.AutoFastroutingWrapper.Interfaces
 {
-    // The shapes that FastRouting hands the automatic route generator (062's
+    // The shapes that FastRouting hands the automatic route generator (WebAutoRouteGenerator's
     // AutoFastroutingGenerator over WebAutoRouteGenerator) and gets back from it.
 
     /// <summary>A route the generator found; clsRoute is one.</summary>

@@ -4,8 +4,7 @@ using SelnoTix.Utilities.ASDesignPatterns.TransactionControl;
 using System;
 using System.Collections.Generic;
 
-// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
-// they build once this project may reference 007.
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in SelnoTix.NavigationDatabase.
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces
 {
     public partial interface IEFlightSpecification

@@ -3,8 +3,7 @@ using SelnoTix.Domain.ASInterfaces.EntityInterfaces;
 using SelnoTix.NavigationDatabase.Interfaces;
 using System;
 
-// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
-// they build once this project may reference 007.
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in SelnoTix.NavigationDatabase.
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces
 {
     public partial interface IMRWAnalysisManager

@@ -1,7 +1,6 @@
 using SelnoTix.NavigationDatabase.Interfaces;
 
-// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
-// they build once this project may reference 007.
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in SelnoTix.NavigationDatabase.
 namespace SelnoTix.Domain.ASInterfaces.EntityInterfaces.AirportProcedure
 {
     public partial interface IAdditionalProcedureDistance

@@ -1,8 +1,7 @@
 using SelnoTix.NavigationDatabase.Interfaces;
 using System.Collections.Generic;
 
-// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in 007;
-// they build once this project may reference 007.
+// Members typed with the navigation database interfaces (IAirport, IRunway, ...), which are declared in SelnoTix.NavigationDatabase.
 namespace SelnoTix.Domain.ASInterfaces.ManagerInterfaces.DataReload
 {
     public partial interface IMAirportDataAdapter
