@@ -1234,10 +1234,10 @@ namespace SelnoTix.Domain.ASNAV
 
             foreach (var sidStar in GetSIDsForAirport(apt.Id))
             {
-                List<clsMapItem> obj = ConvertSIDToMapItemList(sidStar);
-                if (obj != null)
+                List<clsMapItem> mapItems = ConvertSIDToMapItemList(sidStar);
+                if (mapItems != null)
                 {
-                    retval.AddRange(obj);
+                    retval.AddRange(mapItems);
                 }
             }
 
@@ -1260,10 +1260,10 @@ namespace SelnoTix.Domain.ASNAV
 
             foreach (var sidStar in GetDepPointsForAirport(apt.Id))
             {
-                List<clsMapItem> obj = ConvertSIDToMapItemList(sidStar);
-                if (obj != null)
+                List<clsMapItem> mapItems = ConvertSIDToMapItemList(sidStar);
+                if (mapItems != null)
                 {
-                    retval.AddRange(obj);
+                    retval.AddRange(mapItems);
                 }
             }
 
@@ -1490,7 +1490,7 @@ namespace SelnoTix.Domain.ASNAV
             if (!string.IsNullOrEmpty(sidClosure.DOW) && int.TryParse(sidClosure.DOW, out dateExtraction))
             {
                 // DOW holds day digits, and Sunday is matched by "7".
-                if ((int)stdDateTime.DayOfWeek == 0)
+                if (stdDateTime.DayOfWeek == DayOfWeek.Sunday)
                 {
                     if (sidClosure.DOW.IndexOf("7", StringComparison.Ordinal) < 0)
                         return false;
@@ -1736,10 +1736,10 @@ namespace SelnoTix.Domain.ASNAV
 
             foreach (var sidStar in GetArrPointsForAirport(apt.Id))
             {
-                List<clsMapItem> obj = ConvertSTARToMapItemList(sidStar);
-                if (obj != null)
+                List<clsMapItem> mapItems = ConvertSTARToMapItemList(sidStar);
+                if (mapItems != null)
                 {
-                    retval.AddRange(obj);
+                    retval.AddRange(mapItems);
                 }
             }
 
@@ -2014,7 +2014,7 @@ namespace SelnoTix.Domain.ASNAV
 
             if (!string.IsNullOrEmpty(starClosure.DOW) && int.TryParse(starClosure.DOW, out dateExtraction))
             {
-                if ((int)stdDateTime.DayOfWeek == 0)
+                if (stdDateTime.DayOfWeek == DayOfWeek.Sunday)
                 {
                     if (starClosure.DOW.IndexOf("7", StringComparison.Ordinal) < 0)
                         return false;
