@@ -695,46 +695,46 @@ namespace SelnoTix.Domain.ASNAV.Mediator.Parsers
         {
             //Sikrer sig at datoerne evt. er opskrevet ved fulde månedsnavne
 
-            string temp = strToCheck;
-            temp = temp.ToUpperInvariant()
+            string normalized = strToCheck;
+            normalized = normalized.ToUpperInvariant()
                        .Replace("JANUARY", "JAN");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("FEBRUARY", "FEB");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("MARCH", "MAR");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("APRIL", "APR");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("JUNE", "JUN");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("JULY", "JUL");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("AUGUST", "AUG");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("SEPTEMBER", "SEP");
             // This must run after SEPTEMBER. Run first, it would turn "SEPTEMBER" into "SEPEMBER",
             // which no later step shortens.
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("SEPT", "SEP");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("OCTOBER", "OCT");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("NOVEMBER", "NOV");
-            temp = temp.ToUpperInvariant()
+            normalized = normalized.ToUpperInvariant()
                        .Replace("DECEMBER", "DEC");
-            MatchCollection matches = Regex.Matches(temp, "[A-Z]{3} *\\d*");
+            MatchCollection matches = Regex.Matches(normalized, "[A-Z]{3} *\\d*");
             for (int i = 0; i <= matches.Count - 1; i++)
             {
                 if (matches[i]
                            .Value.IndexOf(" ", StringComparison.Ordinal)
                     < 0)
                 {
-                    string tmp = matches[i].Value;
-                    tmp = tmp.Insert(3, " ");
-                    temp = temp.Replace(matches[i].Value, tmp);
+                    string spaced = matches[i].Value;
+                    spaced = spaced.Insert(3, " ");
+                    normalized = normalized.Replace(matches[i].Value, spaced);
                 }
             }
-            return temp;
+            return normalized;
         }
 
         /// <summary>
@@ -761,8 +761,8 @@ namespace SelnoTix.Domain.ASNAV.Mediator.Parsers
                                      .Trim();
             //First string might be number - The day, or character sequence - The month.
 
-            int temp;
-            if (int.TryParse(firstPart, out temp)) //If first part is number - Day comes before month
+            int dayNumber;
+            if (int.TryParse(firstPart, out dayNumber)) //If first part is number - Day comes before month
             {
                 intDay = Convert.ToInt32(firstPart);
 
