@@ -66,15 +66,15 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                 }
 
                 SetErrorResultErrorCodeAndErrorString(ref errorResult, ErrorReadingFLTDOF, FlightSpecificationErrorTexts.ErrorReadingFLTDOF);
-                int tmpInt;
-                if (!int.TryParse(FLT.DOF, out tmpInt)) {
+                int dofNumber;
+                if (!int.TryParse(FLT.DOF, out dofNumber)) {
                     errorResult.ErrorOccurred = true;
                     return;
                 }
 
                 SetErrorResultErrorCodeAndErrorString(ref errorResult, ErrorReadingFLTSTD, FlightSpecificationErrorTexts.ErrorReadingFLTSTD);
-                int tmpInt2;
-                if (!int.TryParse(FLT.STD, out tmpInt2)) {
+                int stdNumber;
+                if (!int.TryParse(FLT.STD, out stdNumber)) {
                     errorResult.ErrorOccurred = true;
                     return;
                 }
@@ -121,8 +121,8 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
         /// must not be null.
         /// </summary>
         private void InitializeFuelAndFuelPolicy(FLTFile FLT, EFlightSpecification flightSpec, FlightListSource source, IERecalcFlightSpecification recalcFlight, ref FlightSpecificationErrorResult errorResult) {
-            Double tmpDouble;
-            int tmpInt;
+            Double fuelPolicyValue;
+            int fuelPolicyCode;
             IMassUnit units = new Pound();
             // Plan masses use the aircraft's weight unit only for scheduled flights; every other
             // source reads them as pounds.
@@ -219,8 +219,8 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
             if (!string.IsNullOrWhiteSpace(FLT.FuelPolicyCode)) {
                 // A policy is built only when both the value and the code parse. Otherwise
                 // FuelPolicy is left as it was.
-                if (parsePPSDouble(FLT.FuelPolicyValue, out tmpDouble) && int.TryParse(FLT.FuelPolicyCode, out tmpInt)) {
-                    ASMass tmpMass = ASMass.Create(tmpDouble, units);
+                if (parsePPSDouble(FLT.FuelPolicyValue, out fuelPolicyValue) && int.TryParse(FLT.FuelPolicyCode, out fuelPolicyCode)) {
+                    ASMass tmpMass = ASMass.Create(fuelPolicyValue, units);
 
                     if (recalcFlight != null) {
                         // The recalculated fuel overrides the plan code in three ways. Zero pounds
@@ -229,7 +229,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                         // actual fuel forces Manual with the recalculated mass. If it matches the
                         // plan's actual fuel, the plan code is kept.
                         if (recalcFlight.ActualFuel.Equals(ASMass.Create<Pound>(0))) {
-                            tmpInt = (int)FuelLoadPolicyType.MinFuel;
+                            fuelPolicyCode = (int)FuelLoadPolicyType.MinFuel;
                             // Clearing FuelPolicyCode and MinimumGainLoss on the FLT record makes
                             // the later gain/loss and code blocks skip. This change to the record
                             // is also visible to the caller.
@@ -244,7 +244,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                                 tempmass = ASMass.Create(Math.Round(flightSpec.AircraftState.Structure.FuelTankList.TotalFuelCapacity().In(units)), units);
                             }
                             if (recalcFlight.ActualFuel.Equals(tempmass)) {
-                                tmpInt = (int)FuelLoadPolicyType.MaxFuel;
+                                fuelPolicyCode = (int)FuelLoadPolicyType.MaxFuel;
                                 tmpMass = ASMass.Create<Pound>(0);
                                 FLT.FuelPolicyCode = null;
                                 FLT.MinimumGainLoss = null;
@@ -255,7 +255,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                                 }
                                 ASMass tmpActualMass = ASMass.Create(Math.Round(actualFuel), units);
                                 if (!recalcFlight.ActualFuel.Equals(tmpActualMass)) {
-                                    tmpInt = (int)FuelLoadPolicyType.Manual;
+                                    fuelPolicyCode = (int)FuelLoadPolicyType.Manual;
                                     FLT.FuelPolicyCode = null;
                                     FLT.MinimumGainLoss = null;
                                     FLT.FuelPolicyComment = "Manual Fuel";
@@ -268,7 +268,7 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                     FuelLoadPolicyType fuelLoadPolicyType;
                     // Codes 2 and 6 both map to Manual, and any unknown code falls back to
                     // MinFuel.
-                    switch (tmpInt) {
+                    switch (fuelPolicyCode) {
                         case 0:
                             fuelLoadPolicyType = FuelLoadPolicyType.MinFuel;
                             break;
@@ -323,15 +323,15 @@ namespace SelnoTix.Domain.ASFlight.Mediator {
                     }
 
                     if (!string.IsNullOrEmpty(FLT.FuelPolicyCode)) {
-                        FuelLoadPolicyType temp = flightSpec.FuelPolicy.PolicyType;
-                        int tmpFLT = ((int)flightSpec.FuelPolicy.PolicyType);
-                        int.TryParse(FLT.FuelPolicyCode, out tmpFLT);
-                        if (Enum.IsDefined(typeof(FuelLoadPolicyType), tmpFLT)) {
-                            Enum.TryParse(FLT.FuelPolicyCode, out temp);
+                        FuelLoadPolicyType policyType = flightSpec.FuelPolicy.PolicyType;
+                        int policyCode = ((int)flightSpec.FuelPolicy.PolicyType);
+                        int.TryParse(FLT.FuelPolicyCode, out policyCode);
+                        if (Enum.IsDefined(typeof(FuelLoadPolicyType), policyCode)) {
+                            Enum.TryParse(FLT.FuelPolicyCode, out policyType);
                         }
                     }
                     if (useNextLeg != NextLegFuelPolicySettings.DontUseNextLeg || useTankering == true) {
-                        flightSpec.FuelPolicy.NextLegFuelPolicy = (NextLegFuelPolicySettings)useNextLeg;
+                        flightSpec.FuelPolicy.NextLegFuelPolicy = useNextLeg;
                         flightSpec.NextLegSpecification = new EFLTNextLegFlightSpecification(parsedTempNextLegList, ASMass.Create<Pound>(parsedMinReqFuel_Next), ASMass.Create<Pound>(parsedActFuel_Next));
                     }
 
