@@ -21,7 +21,7 @@ namespace SelnoTix.Domain.Configurations {
 
             // e.g. version = 3.8.4, 4.5.5.2
             String[] subs = version.Split(".".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            List<int> tmp = new List<int>();
+            List<int> parts = new List<int>();
             for (Int32 i = 0; i < 4; i++) {
                 if (subs.Length > i) {
                     String sub = subs[i];
@@ -30,7 +30,7 @@ namespace SelnoTix.Domain.Configurations {
                     // "3.x.4" gives 3.4.0.0. A negative part such as "-1" makes the Version
                     // constructor throw.
                     if (Int32.TryParse(sub, out s)) {
-                        tmp.Add(s);
+                        parts.Add(s);
                     } else {
                         // parse SP versions
                         if (sub.StartsWith("SP")) {
@@ -38,7 +38,7 @@ namespace SelnoTix.Domain.Configurations {
                             if (Int32.TryParse(sub.Replace("SP", ""), out sp)) {
                                 // A part like "SP2" is scaled, so "5.1.SP2" gives
                                 // 5.1.20000.0.
-                                tmp.Add(sp * 10000);
+                                parts.Add(sp * 10000);
                                 continue;
                             }
                         }
@@ -53,18 +53,18 @@ namespace SelnoTix.Domain.Configurations {
                                         ssubInt += sssub;
                                     }
                                 }
-                                tmp.Add(ssubInt);
+                                parts.Add(ssubInt);
                             } else {
-                                Int32 s1 = 0;
-                                if (Int32.TryParse(sub.Replace("SP", ""), out s1)) {
-                                    tmp.Add(s1);
+                                Int32 partNumber = 0;
+                                if (Int32.TryParse(sub.Replace("SP", ""), out partNumber)) {
+                                    parts.Add(partNumber);
                                 }
                             }
                         }
                     }
                 }
             }
-            return new Version(tmp.Count > 0 ? tmp[0] : 0, tmp.Count > 1 ? tmp[1] : 0, tmp.Count > 2 ? tmp[2] : 0, tmp.Count > 3 ? tmp[3] : 0);
+            return new Version(parts.Count > 0 ? parts[0] : 0, parts.Count > 1 ? parts[1] : 0, parts.Count > 2 ? parts[2] : 0, parts.Count > 3 ? parts[3] : 0);
         }
 
 
