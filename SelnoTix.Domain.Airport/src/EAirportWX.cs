@@ -158,18 +158,18 @@ namespace SelnoTix.Domain.Airport
                     Match match = Regex.Match(MetarText, @"(?<![\w/])M?\d{1,2}\/M?\d{1,2}(?![\w/])");
                     if (match.Success)
                     {
-                        string prearyFolder = match.Value.Trim().ToUpperInvariant();
-                        prearyFolder = prearyFolder.Substring(0, prearyFolder.IndexOf("/", StringComparison.Ordinal));
+                        string temperatureText = match.Value.Trim().ToUpperInvariant();
+                        temperatureText = temperatureText.Substring(0, temperatureText.IndexOf("/", StringComparison.Ordinal));
                         int signMultiplier = 1;
-                        if (prearyFolder.StartsWith("M"))
+                        if (temperatureText.StartsWith("M"))
                         {
                             signMultiplier = -1;
-                            prearyFolder = prearyFolder.Substring(1);
+                            temperatureText = temperatureText.Substring(1);
                         }
-                        int temp;
-                        if (int.TryParse(prearyFolder, out temp))
+                        int magnitude;
+                        if (int.TryParse(temperatureText, out magnitude))
                         {
-                            temperatur = temp * signMultiplier;
+                            temperatur = magnitude * signMultiplier;
                         }
                     }
 
