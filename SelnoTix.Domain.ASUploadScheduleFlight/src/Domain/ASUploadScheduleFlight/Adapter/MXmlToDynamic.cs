@@ -57,8 +57,7 @@ namespace SelnoTix.Domain.ASUploadScheduleFlight.Adapter
 				// A repeated element name overwrites the earlier entry, keeping only the last.
 				dic[n.Name.LocalName] = isList ? lst : lst.FirstOrDefault();
 			}
-			dynamic obj = eObj;
-			return obj;
+			return eObj;
 		}
 	}
 }
