@@ -576,8 +576,8 @@ namespace SelnoTix.Controller.FlightDataController
             }
 
             // Cargo offload warnings apply only when cargo offload is allowed and the selected
-            // load type id is 1.
-            if (flightSpec.AllowCargoOffLoad && flightSpec.SelectedLoadType.TypeId == 1)
+            // load type is Cargo.
+            if (flightSpec.AllowCargoOffLoad && flightSpec.SelectedLoadType.TypeId == (int)ELoadTypes.Cargo)
             {
                 if (autoFlight.AircraftLoad != null)
                 {
@@ -1532,9 +1532,9 @@ namespace SelnoTix.Controller.FlightDataController
             #region Warnings
             var WarningMessages = flightLog.WarningMessages;
 
-            foreach (var obj in WarningMessages)
+            foreach (var warning in WarningMessages)
             {
-                EFlightLogWarning w = obj as EFlightLogWarning;
+                EFlightLogWarning w = warning as EFlightLogWarning;
 
                 if (w != null && w.Type == EFlightLogWarningTypes.LoadAutoOffloaded)
                 {
