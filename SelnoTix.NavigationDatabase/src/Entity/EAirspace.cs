@@ -138,11 +138,11 @@ namespace SelnoTix.NavigationDatabase.Entity {
                 return;
             }
 
-            var temp = SIMPLIFICATION_TOLERANCE;
+            var tolerance = SIMPLIFICATION_TOLERANCE;
 
             // The shape is shrunk inward by 4630 m, then simplified with the same tolerance. An
             // airspace narrower than about 9260 m can shrink to an empty geography.
-            this.m_SmallerShape = this.m_Shape.STBuffer(-1 * temp).Reduce(SIMPLIFICATION_TOLERANCE);
+            this.m_SmallerShape = this.m_Shape.STBuffer(-1 * tolerance).Reduce(SIMPLIFICATION_TOLERANCE);
         }
 
         public void InitializeBufferedAirspace() {
@@ -152,10 +152,10 @@ namespace SelnoTix.NavigationDatabase.Entity {
                 return;
             }
 
-            var temp = SIMPLIFICATION_TOLERANCE;
+            var tolerance = SIMPLIFICATION_TOLERANCE;
             // The shape is grown by 3 × 4630 = 13890 m (7.5 NM), then simplified with a 4630 m
             // tolerance.
-            this.m_BufferedShape = this.m_Shape.STBuffer(3 * temp).Reduce(SIMPLIFICATION_TOLERANCE);
+            this.m_BufferedShape = this.m_Shape.STBuffer(3 * tolerance).Reduce(SIMPLIFICATION_TOLERANCE);
         }
 
         #endregion
