@@ -318,7 +318,7 @@ namespace AutorouteClasses
 		{
 			try
 			{
-				clsCALVELIA CALVELIA = new clsCALVELIA((double)ARSegment.StartPos.Latitude, (double)ARSegment.SlutPos.Latitude, (double)ARSegment.StartPos.Longitude, (double)ARSegment.SlutPos.Longitude, FL, ETO,
+				clsCALVELIA CALVELIA = new clsCALVELIA(ARSegment.StartPos.Latitude, ARSegment.SlutPos.Latitude, ARSegment.StartPos.Longitude, ARSegment.SlutPos.Longitude, FL, ETO,
 										   _AutorouteStartData.Speed);
 
 				GetCALVELIAController().CalculateCALVELIA(ref CALVELIA);
@@ -419,10 +419,10 @@ namespace AutorouteClasses
 								ETO = _AutorouteStartData.STD.AddMinutes(_AutorouteStartData.ADEP.Position.GCTimeToPos(ARSegment.StartPos, (double)_AutorouteStartData.Speed));
 							}
 
-							CALVELIA = new clsCALVELIA((double)ARSegment.StartPos.Latitude,
-											   (double)ARSegment.SlutPos.Latitude,
-											   (double)ARSegment.StartPos.Longitude,
-											   (double)ARSegment.SlutPos.Longitude,
+							CALVELIA = new clsCALVELIA(ARSegment.StartPos.Latitude,
+											   ARSegment.SlutPos.Latitude,
+											   ARSegment.StartPos.Longitude,
+											   ARSegment.SlutPos.Longitude,
 											   FL,
 											   ETO,
 											   _AutorouteStartData.Speed);

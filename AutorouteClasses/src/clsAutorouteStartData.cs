@@ -655,8 +655,8 @@ namespace AutorouteClasses
             // coordinate.
             return new List<clsPosition>() {
                 new clsPosition(StartPos.Latitude, StartPos.Longitude),
-                new clsPosition((double)StartPos.Latitude, EndPos.Longitude),
-                new clsPosition(EndPos.Latitude, (double)StartPos.Longitude),
+                new clsPosition(StartPos.Latitude, EndPos.Longitude),
+                new clsPosition(EndPos.Latitude, StartPos.Longitude),
                 new clsPosition(EndPos.Latitude, EndPos.Longitude)
             };
         }
