@@ -1129,7 +1129,7 @@ namespace WebAutorouteGenerator
         internal List<AutorouteDeparturePoint> GetFromItemList(clsAutorouteStartData autorouteStartData)
         {
             List<AutorouteDeparturePoint> navList = new List<AutorouteDeparturePoint>();
-            List<AutorouteDeparturePoint> tempPointList2 = new List<AutorouteDeparturePoint>();
+            List<AutorouteDeparturePoint> pointsWithoutAirways = new List<AutorouteDeparturePoint>();
             try
             {
                 List<AutorouteDeparturePoint> tempPointList = GetInitialDepPointList(autorouteStartData);
@@ -1139,7 +1139,7 @@ namespace WebAutorouteGenerator
                     if (HasAirways(dp.Point))
                         navList.Add(dp);
                     else
-                        tempPointList2.Add(dp);
+                        pointsWithoutAirways.Add(dp);
                 }
 
                 tempPointList.Clear();
@@ -1170,7 +1170,7 @@ namespace WebAutorouteGenerator
 
                 // Points without airways always come after every point with airways, in their
                 // incoming order.
-                navList.AddRange(tempPointList2);
+                navList.AddRange(pointsWithoutAirways);
 
                 //Add adep item list if needed
                 if (autorouteStartData.ShouldAddAdepDepPoint)
@@ -1598,7 +1598,7 @@ namespace WebAutorouteGenerator
         {
             clsPosition tempPos;
             clsPosition pos;
-            List<AutorouteDeparturePoint> temp = new List<AutorouteDeparturePoint>();
+            List<AutorouteDeparturePoint> sortedPoints = new List<AutorouteDeparturePoint>();
 
             try
             {
@@ -1607,9 +1607,9 @@ namespace WebAutorouteGenerator
                     bool added = false;
                     pos = dp.Position;
 
-                    for (int i = 0; i <= temp.Count - 1; i++)
+                    for (int i = 0; i <= sortedPoints.Count - 1; i++)
                     {
-                        tempPos = temp[i].Position;
+                        tempPos = sortedPoints[i].Position;
 
                         //Sort by total distance ADEP to Point + Point to DEST, to prefer points that are more in DEST direction
                         if(AutorouteStartData.ADEP.Position.GCDistanceTo(pos) + pos.GCDistanceTo(AutorouteStartData.EndPosition) < AutorouteStartData.ADEP.Position.GCDistanceTo(tempPos) + tempPos.GCDistanceTo(AutorouteStartData.EndPosition))
@@ -1617,7 +1617,7 @@ namespace WebAutorouteGenerator
                             //Dist to pos smaller than dist to tempPos
                             if(AutorouteStartData.ADEP.Position.GCDistanceTo(pos) < AutorouteStartData.ADEP.Position.GCDistanceTo(tempPos))
                             {
-                                temp.Insert(i, dp);
+                                sortedPoints.Insert(i, dp);
                                 added = true;
                                 break;
                             }
@@ -1626,11 +1626,11 @@ namespace WebAutorouteGenerator
 
                     if (!added)
                     {
-                        temp.Add(dp);
+                        sortedPoints.Add(dp);
                     }
                 }
 
-                return temp;
+                return sortedPoints;
             }
             catch (Exception ex)
             {

@@ -488,8 +488,8 @@ namespace WebAutorouteGenerator
                     .Where(a => a.Segments.Any(s => IsPointInsideOrigBounds(s.From) || IsPointInsideOrigBounds(s.To)))
                     .ToList();
 
-                var adepPos = new ASSphereCoord2D((double) AutorouteStartData.ADEP.Position.Latitude, (double)AutorouteStartData.ADEP.Position.Longitude);
-                var destPos = new ASSphereCoord2D((double) AutorouteStartData.DEST.Position.Latitude, (double)AutorouteStartData.DEST.Position.Longitude);
+                var adepPos = new ASSphereCoord2D(AutorouteStartData.ADEP.Position.Latitude, AutorouteStartData.ADEP.Position.Longitude);
+                var destPos = new ASSphereCoord2D(AutorouteStartData.DEST.Position.Latitude, AutorouteStartData.DEST.Position.Longitude);
                 if (AutorouteShared.RaiseActionEvents)
                 {
                     Autoroute_Action?.Invoke("Adding Dep/Dest Airways");
@@ -860,10 +860,10 @@ namespace WebAutorouteGenerator
             // top-right latitude, bottom-left longitude.
             var pointWithinBounds =
                 SelnoTix.NavigationDataManager.NavigationDataHelper.IsWithinLimits(
-                    point, (double)AutorouteStartData.OrigBLPos.Latitude,
-                    (double)AutorouteStartData.OrigTRPos.Longitude,
-                    (double)AutorouteStartData.OrigTRPos.Latitude,
-                    (double)AutorouteStartData.OrigBLPos.Longitude);
+                    point, AutorouteStartData.OrigBLPos.Latitude,
+                    AutorouteStartData.OrigTRPos.Longitude,
+                    AutorouteStartData.OrigTRPos.Latitude,
+                    AutorouteStartData.OrigBLPos.Longitude);
 
             if (pointWithinBounds)
             {
