@@ -115,9 +115,9 @@ namespace WebAutorouteGenerator
             try
             {
                 clsSRSData srs;
-                int i, loopTo;
-                loopTo = SRSList.Count - 1;
-                for (i = 0; i <= loopTo; i++)
+                int i, lastIndex;
+                lastIndex = SRSList.Count - 1;
+                for (i = 0; i <= lastIndex; i++)
                 {
                     srs = SRSList[i];
 
@@ -163,9 +163,9 @@ namespace WebAutorouteGenerator
 
                 double distance;
 
-                int loopTo1;
-                loopTo1 = SRSList.Count - 1;
-                for (i = 0; i <= loopTo1; i++)
+                int lastDistanceIndex;
+                lastDistanceIndex = SRSList.Count - 1;
+                for (i = 0; i <= lastDistanceIndex; i++)
                 {
                     distance = 0;
 

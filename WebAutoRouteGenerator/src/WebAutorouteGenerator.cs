@@ -591,7 +591,7 @@ namespace WebAutoRouteGenerator
                 return pseudoWaypoints;
             }
 
-            for (int i = 0, loopTo = matches.Count - 1; i <= loopTo; i++)
+            for (int i = 0, lastIndex = matches.Count - 1; i <= lastIndex; i++)
             {
                 pseudoWaypoints.Add(matches[i].Value);
             }

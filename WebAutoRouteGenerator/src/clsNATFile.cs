@@ -456,7 +456,7 @@ namespace WebAutorouteGenerator
                 string repeatStr = @"[A-Z]{3} *\d+";
                 MatchCollection mc = Regex.Matches(strCheck, repeatStr);
                 {
-                    for (int i = 0, loopTo = mc.Count - 1; i <= loopTo; i++)
+                    for (int i = 0, lastIndex = mc.Count - 1; i <= lastIndex; i++)
                     {
                         // Only matches with no space get a space inserted after the third letter.
                         // The replacement then applies to every occurrence of the same text.
