@@ -448,8 +448,8 @@ namespace SelnoTix.Controller.FlightDataController
             if (flightSpec != null && !flightSpec.IsValidFlightLevel(flightSpec.Flightlevel))
             {
                 m_log.WarningFormat("Flightlevel {0} is not valid - setting flightlevel to calculated initial flightlevel", flightSpec?.Flightlevel);
-                int val = global::SelnoTix.Domain.ASFlight.FlightSpecification.MFlightLevelCalculator.GetInitialFlightlevel(flightSpec, flightSpec.DepartureAirport, flightSpec.DestinationAirport, false);
-                flightSpec.SetFlightLevel(val, EFlightLevelSource.System);
+                int initialFlightLevel = global::SelnoTix.Domain.ASFlight.FlightSpecification.MFlightLevelCalculator.GetInitialFlightlevel(flightSpec, flightSpec.DepartureAirport, flightSpec.DestinationAirport, false);
+                flightSpec.SetFlightLevel(initialFlightLevel, EFlightLevelSource.System);
 
                 m_log.Debug("Setting ShouldInitializeFlightlevel to true");
                 flightSpec.ShouldInitializeFlightlevel = true;
