@@ -66,7 +66,7 @@ namespace SelnoTix.Utility.AtcRouteResolver.Graph
         /// </summary>
         public bool RemoveNeighbour(Node<T> node)
         {
-            bool re = false;
+            bool removed = false;
             int count = 0;
             while (count < neighbours.Count)
             {
@@ -78,7 +78,7 @@ namespace SelnoTix.Utility.AtcRouteResolver.Graph
                 count++;
             }
 
-            return re;
+            return removed;
         }
     }
 }
