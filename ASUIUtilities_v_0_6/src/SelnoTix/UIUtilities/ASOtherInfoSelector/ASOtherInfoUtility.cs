@@ -111,8 +111,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                         throw new InvalidOperationException("Cannot convert item of type: " + item.ItemIndicator + " to Item18Entry");
                     }
 
-                    var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User);
-                    Item18Entry returnVal = obj as Item18Entry;
+                    Item18Entry returnVal = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User) as Item18Entry;
 
                     if (returnVal == null)
                     {
@@ -132,8 +131,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                 throw new InvalidOperationException("Cannot convert item of type: " + item.ItemIndicator + " to Item18Entry");
             }
 
-            var obj = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User);
-            Item18Entry returnVal = obj as Item18Entry;
+            Item18Entry returnVal = Activator.CreateInstance(type, item.ItemValue, Item18Sources.User) as Item18Entry;
 
             if (returnVal == null)
             {
@@ -222,16 +220,16 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            bool flag = false;
+            bool isVisible = false;
 
             if (value is bool)
             {
-                flag = (bool)value;
+                isVisible = (bool)value;
             }
             else if (value is bool?)
             {
-                bool? bool2 = value as bool?;
-                flag = bool2.HasValue ? bool2.Value : false;
+                bool? nullableValue = value as bool?;
+                isVisible = nullableValue.HasValue ? nullableValue.Value : false;
             }
 
             // When false, the result is Hidden unless a Visibility is passed as the parameter. A
@@ -243,7 +241,7 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
                 visibility = (Visibility)parameter;
             }
 
-            return (flag ? Visibility.Visible : visibility);
+            return (isVisible ? Visibility.Visible : visibility);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

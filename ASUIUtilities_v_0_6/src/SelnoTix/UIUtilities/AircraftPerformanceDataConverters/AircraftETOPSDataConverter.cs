@@ -140,7 +140,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
                     // every other cell is read-only.
                     converedPerformanceData.IsFuelBurnEditable = IsFuelBurnEditable(weight, isaPoint.TemperatureDeriviation);
                     converedPerformanceData.IsSpeedEditable = IsSpeedEditable(weight, isaPoint.TemperatureDeriviation);
-                    convertedData.Add((AircraftViewerCruisePerformanceData) converedPerformanceData);
+                    convertedData.Add(converedPerformanceData);
                     
                 }
             }

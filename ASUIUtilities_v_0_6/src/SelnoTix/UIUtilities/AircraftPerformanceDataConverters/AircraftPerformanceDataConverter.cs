@@ -179,7 +179,7 @@ namespace SelnoTix.UIUtilities.AircraftPerformanceDataConverters
             {
                 // Each mass is expressed in the aircraft's unit, so every result shares one
                 // display unit.
-                result.Add(new AircraftdataWeight(asMass.In((IUnit) aircraftWeightUnit, -1), ConvertAircraftWeightUnit(aircraftWeightUnit)));
+                result.Add(new AircraftdataWeight(asMass.In(aircraftWeightUnit, -1), ConvertAircraftWeightUnit(aircraftWeightUnit)));
             }
 
             return result;

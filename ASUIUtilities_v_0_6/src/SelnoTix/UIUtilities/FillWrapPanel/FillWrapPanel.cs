@@ -23,7 +23,7 @@ namespace SelnoTix.UIUtilities.FillWrapPanel
         private bool atLeastOneElementCanHasItsWidthExpanded ;
 
         public static readonly DependencyProperty LastChildFillProperty =
-            DependencyProperty.RegisterAttached("LastChildFill", typeof(bool), typeof(FillWrapPanel), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
+            DependencyProperty.RegisterAttached("LastChildFill", typeof(bool), typeof(FillWrapPanel), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public bool LastChildFill
         {
