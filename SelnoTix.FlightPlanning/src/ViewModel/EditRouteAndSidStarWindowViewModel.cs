@@ -291,7 +291,7 @@ namespace SelnoTix.FlightPlanning.ViewModel {
 
 		public void UpdateRunwaysFromFlightRoute(EFlightRoute flightRoute) {
 			if (RouteDataController == null) return;
-			EFlightSpecification flightSpec = (RouteDataController.FlightSpecification as EFlightSpecification);
+			EFlightSpecification flightSpec = RouteDataController.FlightSpecification;
 			if (flightSpec == null || flightRoute == null) return;
 			// When runway updates are blocked, neither the route type nor the alternates'
 			// departure procedures change.
@@ -312,7 +312,7 @@ namespace SelnoTix.FlightPlanning.ViewModel {
 				routeDataController.FlightSpecification == null ||
 				selectedRoute == null) return;
 
-			EFlightSpecification flightSpec = (routeDataController.FlightSpecification as EFlightSpecification);
+			EFlightSpecification flightSpec = routeDataController.FlightSpecification;
 
 			if (flightSpec == null) return;
 			EFlightRoute usedRouteForMissedApproach = flightSpec.FlightRoute;

@@ -63,7 +63,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 EAirport refAirport = null;
                 if (DepartureAirport != null)
                 {
-                    refAirport = (EAirport)(DepartureAirport.Airport);
+                    refAirport = DepartureAirport.Airport;
                 }
  
                 m_log.Debug("PPS-4252 - Start getting ALT2 airports from AirportController");

@@ -283,14 +283,14 @@ namespace SelnoTix.FlightPlanning.ViewModel
             if (EFlightSpecification.IsFlightlevelOutOfRange(SelectedRoute.FlightLevel))
             {
                 // A level outside the general range is reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
             if (EFlightSpecification.IsFlightlevelOutOfACRange(SelectedRoute.FlightLevel, FlightDataController.FlightSpec.AircraftState))
             {
                 // A level outside the aircraft's range is reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_RouteSetFlightLevelNotPossible, FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
@@ -325,13 +325,13 @@ namespace SelnoTix.FlightPlanning.ViewModel
             if (EFlightSpecification.IsFlightlevelOutOfRange(FlightDataController.Flightlevel))
             {
                 // Out-of-range manual levels are reported as a warning and not applied.
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 
             if (EFlightSpecification.IsFlightlevelOutOfACRange(FlightDataController.Flightlevel, FlightDataController.FlightSpec.AircraftState))
             {
-                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, (int)FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
+                CInfoErrorController.Instance.SendMessage(CInfoErrorController.ErrorLevel.Warning, string.Format(Strings.FlightgViewModel_ManuallySetFlightLevelNotPossible, FlightDataController.Flightlevel), FlightDataController?.FlightSpec?.UniqueId.ToString());
                 return false;
             }
 

@@ -274,7 +274,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 throw new Utility.ASErrorHandling.ASFlightException("Error initializing aircraft", Utility.ASErrorHandling.SeverityLevel.ErrorStop);
             }
 
-            (nextLegFlightSpec.AircraftState as Domain.Aircraft.EAircraftState).CurrentConfiguration = (flightSpec.AircraftState as Domain.Aircraft.EAircraftState).CurrentConfiguration;
+            nextLegFlightSpec.AircraftState.CurrentConfiguration = flightSpec.AircraftState.CurrentConfiguration;
             m_log.DebugFormat("Aircraft, State and CurrentConfiguration set");
         }
 
@@ -306,11 +306,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 return;
             }
 
-            var previousCargoCompartments = flightSpec.AircraftState.Structure.CargoCompartmentList as Domain.Aircraft.ECargoCompartmentList;
+            var previousCargoCompartments = flightSpec.AircraftState.Structure.CargoCompartmentList;
 
             if (previousCargoCompartments != null)
             {
-                var nextLegCargoCompartments = nextLegFlightSpec.AircraftState.Structure.CargoCompartmentList as Domain.Aircraft.ECargoCompartmentList;
+                var nextLegCargoCompartments = nextLegFlightSpec.AircraftState.Structure.CargoCompartmentList;
 
                 if (nextLegCargoCompartments != null)
                 {
@@ -330,11 +330,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
         private void InitializePAX(EFlightSpecification flightSpec, EFlightSpecification nextLegFlightSpec)
         {
-            var paxCompartments = flightSpec.AircraftState.Structure.PaxCompartmentList as Domain.Aircraft.EPaxCompartmentList;
+            var paxCompartments = flightSpec.AircraftState.Structure.PaxCompartmentList;
 
             if (paxCompartments != null)
             {
-                var nextLegPaxCompartments = nextLegFlightSpec.AircraftState.Structure.PaxCompartmentList as Domain.Aircraft.EPaxCompartmentList;
+                var nextLegPaxCompartments = nextLegFlightSpec.AircraftState.Structure.PaxCompartmentList;
 
                 if (nextLegPaxCompartments != null)
                 {
@@ -350,7 +350,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                         // The custom weight is rebuilt as a new mass from its value and unit
                         // instead of assigning the source object, so the two legs do not share one
                         // mass instance.
-                        nextLegPaxCompartments.StructuralItems[i].CustomWeight = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create((paxCompartments.StructuralItems[i].CustomWeight).In((paxCompartments.StructuralItems[i].CustomWeight).Unit, -1), (paxCompartments.StructuralItems[i].CustomWeight).Unit as IMassUnit);
+                        nextLegPaxCompartments.StructuralItems[i].CustomWeight = SelnoTix.Utility.ASUnits.ASMass.ASMass.Create((paxCompartments.StructuralItems[i].CustomWeight).In((paxCompartments.StructuralItems[i].CustomWeight).Unit, -1), (paxCompartments.StructuralItems[i].CustomWeight).Unit);
                     }
                 }
             }
@@ -367,11 +367,11 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
         private void InitializeCrew(EFlightSpecification flightSpec, EFlightSpecification nextLegFlightSpec)
         {
-            var crewCompartments = flightSpec.AircraftState.Structure.CrewCompartmentList as Domain.Aircraft.ECrewCompartmentList;
+            var crewCompartments = flightSpec.AircraftState.Structure.CrewCompartmentList;
 
             if (crewCompartments != null)
             {
-                var nextLegCrewCompartments = nextLegFlightSpec.AircraftState.Structure.CrewCompartmentList as Domain.Aircraft.ECrewCompartmentList;
+                var nextLegCrewCompartments = nextLegFlightSpec.AircraftState.Structure.CrewCompartmentList;
 
                 if (nextLegCrewCompartments != null)
                 {

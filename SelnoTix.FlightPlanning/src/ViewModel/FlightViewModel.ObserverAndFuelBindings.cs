@@ -104,7 +104,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             var args = (ShowPopupChangeFlightLevel_EventArgs)e;
             _ShowPopupChangeFlightLevel_arguments = args;
-            PopupChangeFlightLevel_FlightLevelValue = (int)_ShowPopupChangeFlightLevel_arguments.Route.FlightLevel;
+            PopupChangeFlightLevel_FlightLevelValue = _ShowPopupChangeFlightLevel_arguments.Route.FlightLevel;
             PopupChangeFlightLevelVisible = true;
         }
 

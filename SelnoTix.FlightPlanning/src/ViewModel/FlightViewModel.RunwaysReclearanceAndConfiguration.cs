@@ -742,7 +742,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     return false;
                 }
 
-                return (FlightDataController.FlightSpec.AircraftState.Structure.PaxCompartmentList as EPaxCompartmentList).Count() > 0;
+                return FlightDataController.FlightSpec.AircraftState.Structure.PaxCompartmentList.Count() > 0;
             }
         }
 
@@ -764,7 +764,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     return false;
                 }
 
-                return (FlightDataController.FlightSpec.AircraftState.Structure.CargoCompartmentList as ECargoCompartmentList).Count() > 0;
+                return FlightDataController.FlightSpec.AircraftState.Structure.CargoCompartmentList.Count() > 0;
             }
         }
 
@@ -783,7 +783,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                     return false;
                 }
 
-                return (FlightDataController.FlightSpec.AircraftState.Structure.CargoCompartmentList as ECargoCompartmentList).Count() > 0;
+                return FlightDataController.FlightSpec.AircraftState.Structure.CargoCompartmentList.Count() > 0;
             }
         }
 

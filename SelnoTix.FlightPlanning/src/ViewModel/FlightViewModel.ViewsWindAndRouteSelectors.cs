@@ -153,16 +153,15 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             get
             {
-                // This works the same way as CAList, but for crew of type ACM. The local variable
-                // is still named caCrew.
+                // This works the same way as CAList, but for crew of type ACM.
                 _ACMList = string.Empty;
                 if (AircraftState != null)
                 {
-                    List<IECrew> caCrew = ((SelnoTix.Domain.Aircraft.EStructure)AircraftState.Structure).CrewCompartmentList.GetCrewByType(CrewType.ACM);
+                    List<IECrew> acmCrew = ((SelnoTix.Domain.Aircraft.EStructure)AircraftState.Structure).CrewCompartmentList.GetCrewByType(CrewType.ACM);
 
-                    if (caCrew != null && caCrew.Count > 0)
+                    if (acmCrew != null && acmCrew.Count > 0)
                     {
-                        foreach (IECrew crew in caCrew)
+                        foreach (IECrew crew in acmCrew)
                         {
                             SelnoTix.Domain.Crew.ECrew ecrew = (SelnoTix.Domain.Crew.ECrew)crew;
                             _ACMList += ecrew.CrewMember.CrewMemberID + " ";
@@ -1161,7 +1160,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             {
                 // The MEL setting can only block this action. Without a MEL entry it is allowed by
                 // default.
-                isAllowed = (bool)FlightDataController.FlightSpec.MelSpecification.EtopsAllowed.Value.Value;
+                isAllowed = FlightDataController.FlightSpec.MelSpecification.EtopsAllowed.Value.Value;
             }
 
             // Aircraft that print a single-engine operations report are excluded. This check

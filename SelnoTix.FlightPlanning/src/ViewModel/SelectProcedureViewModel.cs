@@ -517,7 +517,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
             }
 
             // // Defensive check
-            var flightSpec = RouteDataController.FlightSpecification as Domain.ASFlight.FlightSpecification.EFlightSpecification;
+            var flightSpec = RouteDataController.FlightSpecification;
             // Without a destination approach there is no missed approach to restrict to, so no
             // hint is shown.
             if (flightSpec == null || flightSpec.FlightRoute == null || flightSpec.FlightRoute.Approach == null)
@@ -1804,7 +1804,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
         {
             if (FlightDataController != null)
             {
-                m_SIDSTARAvailabilityList = FlightDataController.GetSIDSTARAvailability(RouteDataController.FlightSpecification as Domain.ASFlight.FlightSpecification.EFlightSpecification);
+                m_SIDSTARAvailabilityList = FlightDataController.GetSIDSTARAvailability(RouteDataController.FlightSpecification);
             }
         }
 

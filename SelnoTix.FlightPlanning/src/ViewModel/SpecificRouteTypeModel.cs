@@ -1370,7 +1370,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
 
             #endregion
 
-            var fs = RouteDataController.FlightSpecification as EFlightSpecification;
+            var fs = RouteDataController.FlightSpecification;
             var shouldUseMissedApproachForAlternateRoutes = ConfigurationHelper.GetConfiguration(RouteDataController.User).Features.ShouldUseMissedApproachForAlternateRoutesBool;
             var validRoutes = new List<EFlightRoute>();
             var inputRoutes = routes as EFlightRoute[] ?? routes.ToArray();
@@ -2168,7 +2168,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 return;
             }
 
-            var fs = routeDataController.FlightSpecification as EFlightSpecification;
+            var fs = routeDataController.FlightSpecification;
             if (fs == null)
             {
                 return;
@@ -2345,7 +2345,7 @@ namespace SelnoTix.FlightPlanning.ViewModel
                 return;
             }
 
-            var fs = RouteDataController.FlightSpecification as EFlightSpecification;
+            var fs = RouteDataController.FlightSpecification;
 
             if (fs == null || flightRoute == null)
             {
