@@ -483,7 +483,7 @@ namespace FlightPlanningSystem
             bool sharedDirExists = false;
             try
             {
-                sharedDirExists = ((ASPath)EApplication.GenericInstance.ApplicationSettings.SharedDataPath).Exists;
+                sharedDirExists = EApplication.GenericInstance.ApplicationSettings.SharedDataPath.Exists;
             }
             catch (Exception ex)
             {
@@ -536,7 +536,7 @@ namespace FlightPlanningSystem
                     return currentUserSharedDirExists;
                 }
 
-                currentUserSharedDirExists = ((ASPath)EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(currentAccount)).Exists;
+                currentUserSharedDirExists = EApplication.GenericInstance.ApplicationSettings.GetSharedDataDir(currentAccount).Exists;
             }
             catch (Exception ex)
             {

@@ -76,9 +76,9 @@ namespace FlightPlanningSystem
                         {
                             // The last chunk gets its own smaller buffer so the encoded payload
                             // carries no leftover bytes from the previous chunk.
-                            var buffer2 = new byte[remainingBytesInLastChunk];
-                            Array.Copy(buffer, buffer2, buffer2.Length);
-                            buffer = buffer2;
+                            var lastChunkBuffer = new byte[remainingBytesInLastChunk];
+                            Array.Copy(buffer, lastChunkBuffer, lastChunkBuffer.Length);
+                            buffer = lastChunkBuffer;
 
                             sourceFileStream.Read(buffer, 0, buffer.Length);
                             bytesWritten += remainingBytesInLastChunk;

@@ -30,7 +30,7 @@ namespace FlightPlanningSystem
         /// </summary>
         public FlightPlanningSystemManagerFactory()
         {
-            ((IUnityContainer)ASServiceLocator.Services).RegisterType<IAircraftResolver, StandardAircraftResolver>();
+            ASServiceLocator.Services.RegisterType<IAircraftResolver, StandardAircraftResolver>();
         }
 
         /// <summary>

@@ -549,19 +549,19 @@ namespace FlightPlanningSystem.ViewModel
                 return true;
             }
 
-            Infrastructure.BaseClasses.IUniqueDataModule u1 = module as Infrastructure.BaseClasses.IUniqueDataModule;
-            Infrastructure.BaseClasses.IUniqueDataModule u2 = otherModule as Infrastructure.BaseClasses.IUniqueDataModule;
-            if (u1 == null || u2 == null)
+            Infrastructure.BaseClasses.IUniqueDataModule uniqueModule = module as Infrastructure.BaseClasses.IUniqueDataModule;
+            Infrastructure.BaseClasses.IUniqueDataModule otherUniqueModule = otherModule as Infrastructure.BaseClasses.IUniqueDataModule;
+            if (uniqueModule == null || otherUniqueModule == null)
             {
                 return false;
             }
             // Two unique-data modules with a null key are never treated as equal, so each such
             // module gets its own tab.
-            if (u1.Key == null || u2.Key == null)
+            if (uniqueModule.Key == null || otherUniqueModule.Key == null)
             {
                 return false;
             }
-            return u1.Key == u2.Key;
+            return uniqueModule.Key == otherUniqueModule.Key;
         }
 
         private void OpenDraftFlight()

@@ -342,11 +342,11 @@ namespace FlightPlanningSystem.ViewModel
             // list.
             foreach (List<IModule> list in this.m_openModules.Values)
             {
-                foreach (IModule iModule1 in list)
+                foreach (IModule candidate in list)
                 {
-                    if (iModule1.Content == tabElement)
+                    if (candidate.Content == tabElement)
                     {
-                        iModule = iModule1;
+                        iModule = candidate;
                         break;
                     }
                 }

@@ -278,9 +278,9 @@ namespace FlightPlanningSystem.ViewModel
 				ASLogManager.Instance.GetLogger(typeof(MainViewModel)).Warning(text, exception);
 				WpfMessageBox.Show(text);
 			}
-			catch (Exception exception2)
+			catch (Exception exception)
 			{
-				m_log.Warning("An error occurred while trying to open TELREREX flight for editing", exception2);
+				m_log.Warning("An error occurred while trying to open TELREREX flight for editing", exception);
 				WpfMessageBox.Show("Unable to edit telrerex flight");
 			}
 		}
@@ -511,9 +511,9 @@ namespace FlightPlanningSystem.ViewModel
 				m_log.CriticalError("Failed to open Draft Flight - ASAircraftDataLoadException", ex);
 				WpfMessageBox.Show(ex.Message, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Warning);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				m_log.CriticalError("Failed to open Draft Flight - Please check the stacktrace.", ex2);
+				m_log.CriticalError("Failed to open Draft Flight - Please check the stacktrace.", ex);
 				WpfMessageBox.Show(FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT, FlightPlanningSystem.StringResources.Strings.WARN_UNABLE_TO_OPEN_DRAFTFLIGHT_TITLE, MessageBoxButton.OK, SelnoTix.UIUtilities.ASMessageBox.MessageBoxImage.Warning);
 			}
 			finally

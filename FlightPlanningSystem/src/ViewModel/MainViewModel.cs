@@ -1217,27 +1217,27 @@ namespace FlightPlanningSystem.ViewModel
         /// <summary>
         /// The open from module specification.
         /// </summary>
-        /// <param name="obj">
-        /// The obj.
+        /// <param name="openSpecification">
+        /// The module specification and user to open with.
         /// </param>
-        private void OpenFromModuleSpecification(ModuleOpenSpecificationObject obj)
+        private void OpenFromModuleSpecification(ModuleOpenSpecificationObject openSpecification)
         {
             // The ModuleSpecificatin member name is used as it is declared on
             // ModuleOpenSpecificationObject.
-            this.OpenFromModuleSpecification(obj.ModuleSpecificatin, obj.User);
+            this.OpenFromModuleSpecification(openSpecification.ModuleSpecificatin, openSpecification.User);
         }
 
         /// <summary>
         /// The open from module specification.
         /// </summary>
-        /// <param name="obj">
-        /// The obj.
+        /// <param name="specification">
+        /// The module specification.
         /// </param>
-        private void OpenFromModuleSpecification(IModuleSpecification obj)
+        private void OpenFromModuleSpecification(IModuleSpecification specification)
         {
             // Opening without a user passes null, the path used for modules that do not depend on
             // a user.
-            this.OpenFromModuleSpecification(obj, null);
+            this.OpenFromModuleSpecification(specification, null);
         }
     }
 }

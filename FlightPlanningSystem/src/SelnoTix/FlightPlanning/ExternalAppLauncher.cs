@@ -33,7 +33,7 @@ namespace SelnoTix.FlightPlanning
         {
             if (user == null)
             {
-                user = (IUser)(EApplication.GenericInstance.ApplicationSettings.GetCurrentUser());
+                user = EApplication.GenericInstance.ApplicationSettings.GetCurrentUser();
             }
             Legacy.Programs.StartFlightLogEditor(user);
         }
@@ -41,7 +41,7 @@ namespace SelnoTix.FlightPlanning
         {
             if (user == null)
             {
-                user = (IUser)(EApplication.GenericInstance.ApplicationSettings.GetCurrentUser());
+                user = EApplication.GenericInstance.ApplicationSettings.GetCurrentUser();
             }
             Legacy.Programs.StartAircraftEditor(user);
         }
@@ -254,14 +254,14 @@ namespace SelnoTix.FlightPlanning
             try
             {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                foreach (ManagementObject obj in searcher.Get())
+                foreach (ManagementObject process in searcher.Get())
                 {
                     string[] argList = new string[] { string.Empty, string.Empty };
 
                     // GetOwner fills the array by position: index 0 receives the user name and
                     // index 1 the domain, and a return value of 0 means success. Both slots must
                     // exist before the call so WMI can write the out parameters into them.
-                    if (Convert.ToInt32(obj.InvokeMethod("GetOwner", argList)) == 0)
+                    if (Convert.ToInt32(process.InvokeMethod("GetOwner", argList)) == 0)
                     {
                         return argList[1] + "\\" + argList[0];
                     }
