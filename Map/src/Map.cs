@@ -112,17 +112,16 @@ namespace Map
                 }
                 // Outer tips sit half the size plus a sixth from the centre, and inner corners a
                 // sixth away on both axes. For Normal (8 px), the tips are round(4 + 1.33) = 5 px
-                // out and the inner corners round(1.33) = 1 px out. The centre coordinates are
-                // truncated, not rounded.
+                // out and the inner corners round(1.33) = 1 px out.
                 this.Points = new Point[8];
-                this.Points[0] = new Point((int)Center.x, (int)Math.Round((double)Center.y - this._SizeInPixels / 2.0 - this._SizeInPixels / 6.0));
-                this.Points[1] = new Point((int)Math.Round((double)Center.x + (double)this._SizeInPixels / 6.0), (int)Math.Round((double)Center.y - this._SizeInPixels / 6.0));
-                this.Points[2] = new Point((int)Math.Round((double)Center.x + this._SizeInPixels / 2.0 + this._SizeInPixels / 6.0), (int)Center.y);
-                this.Points[3] = new Point((int)Math.Round((double)Center.x + this._SizeInPixels / 6.0), (int)Math.Round((double)Center.y + this._SizeInPixels / 6.0));
-                this.Points[4] = new Point((int)Center.x, (int)Math.Round((double)Center.y + this._SizeInPixels / 2.0 + this._SizeInPixels / 6.0));
-                this.Points[5] = new Point((int)Math.Round((double)Center.x - this._SizeInPixels / 6.0), (int)Math.Round((double)Center.y + this._SizeInPixels / 6.0));
-                this.Points[6] = new Point((int)Math.Round((double)Center.x - this._SizeInPixels / 2.0 - this._SizeInPixels / 6.0), (int)Center.y);
-                this.Points[7] = new Point((int)Math.Round((double)Center.x - this._SizeInPixels / 6.0), (int)Math.Round((double)Center.y - this._SizeInPixels / 6.0));
+                this.Points[0] = new Point(Center.x, (int)Math.Round(Center.y - this._SizeInPixels / 2.0 - this._SizeInPixels / 6.0));
+                this.Points[1] = new Point((int)Math.Round(Center.x + this._SizeInPixels / 6.0), (int)Math.Round(Center.y - this._SizeInPixels / 6.0));
+                this.Points[2] = new Point((int)Math.Round(Center.x + this._SizeInPixels / 2.0 + this._SizeInPixels / 6.0), Center.y);
+                this.Points[3] = new Point((int)Math.Round(Center.x + this._SizeInPixels / 6.0), (int)Math.Round(Center.y + this._SizeInPixels / 6.0));
+                this.Points[4] = new Point(Center.x, (int)Math.Round(Center.y + this._SizeInPixels / 2.0 + this._SizeInPixels / 6.0));
+                this.Points[5] = new Point((int)Math.Round(Center.x - this._SizeInPixels / 6.0), (int)Math.Round(Center.y + this._SizeInPixels / 6.0));
+                this.Points[6] = new Point((int)Math.Round(Center.x - this._SizeInPixels / 2.0 - this._SizeInPixels / 6.0), Center.y);
+                this.Points[7] = new Point((int)Math.Round(Center.x - this._SizeInPixels / 6.0), (int)Math.Round(Center.y - this._SizeInPixels / 6.0));
             }
 
             public clsMNPSStar(Color Color, clsMapPoint Center, MapItemSize Size) : this(Center, Size)

@@ -440,7 +440,7 @@ namespace Map
             try
             {
                 // Uses the current start speed from StartData.
-                return this.TimeDistance(Distance, (double)StartData.Speed);
+                return this.TimeDistance(Distance, StartData.Speed);
             }
             catch (Exception e)
             {

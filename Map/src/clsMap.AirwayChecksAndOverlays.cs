@@ -770,7 +770,7 @@ namespace Map
                     finally
                     {
                         if (b != null)
-                            ((IDisposable)b).Dispose();
+                            b.Dispose();
                     }
                 }
             }
@@ -915,10 +915,10 @@ namespace Map
                 P = new Point[count];
                 pos = new clsPosition[count];
 
-                for (int i = 0, loopTo = GridLine.Positions.Length - 1; i <= loopTo; i++)
+                for (int i = 0, lastIndex = GridLine.Positions.Length - 1; i <= lastIndex; i++)
                     pos[i] = GridLine.Positions[i];
 
-                for (int i = 0, loopTo1 = GridLine.Positions.Length - 1; i <= loopTo1; i++)
+                for (int i = 0, lastIndex = GridLine.Positions.Length - 1; i <= lastIndex; i++)
                 {
                     MapPoint = PPSData.FastroutingData.MapData.NewMapPoint(GridLine.Positions[i]);
                     P[j] = new Point(MapPoint.x, MapPoint.y);

@@ -926,13 +926,13 @@ namespace Map
                     Points[ndx] = new Point(MapPoint.x, MapPoint.y);
                     ndx = ndx + 1;
 
-                    for (int i = 0, loopTo = SidData.DepPoints.Count - 1; i <= loopTo; i++)
+                    for (int i = 0, lastIndex = SidData.DepPoints.Count - 1; i <= lastIndex; i++)
                     {
                         NavItem = SidData.DepPoints[i];
                         Positions[i] = NavItem.Position;
                     }
 
-                    for (int i = 0, loopTo1 = SidData.DepPoints.Count - 1; i <= loopTo1; i++)
+                    for (int i = 0, lastIndex = SidData.DepPoints.Count - 1; i <= lastIndex; i++)
                     {
                         NavItem = SidData.DepPoints[i];
                         // Each point starts in range. Only the distance check below can clear the

@@ -403,7 +403,7 @@ namespace Map
 
                     case nav.MapItems.MapItemType.AirWay:
                         {
-                            clsAirWay Airway = (clsAirWay)(object)MapItem.Item;
+                            clsAirWay Airway = (clsAirWay)MapItem.Item;
                             return DrawAirWay(Airway, null);
                         }
 

@@ -289,7 +289,7 @@ namespace Map
                 g?.Dispose();
                 if (_RubberbandBit is null)
                 {
-                    Image = new Bitmap((int)PPSData.FastroutingData.MapData.MapWidth, (int)PPSData.FastroutingData.MapData.MapHeight);
+                    Image = new Bitmap(PPSData.FastroutingData.MapData.MapWidth, PPSData.FastroutingData.MapData.MapHeight);
                 }
                 else
                 {
@@ -629,7 +629,7 @@ namespace Map
                 {
                     PPSData.FastroutingData.MapData.ZoomInProgress = true;
                     // Latitudes are clamped to ±90 so that zooming out cannot pass the poles.
-                    NewLatitudeBottomLeft = (float)(PPSData.FastroutingData.MapData.BottomLeftPosition.Latitude + (PPSData.FastroutingData.MapData.LatGrader * ((double)ZoomFaktor / 100d / 2d)));
+                    NewLatitudeBottomLeft = (float)(PPSData.FastroutingData.MapData.BottomLeftPosition.Latitude + (PPSData.FastroutingData.MapData.LatGrader * (ZoomFaktor / 100d / 2d)));
                     if (NewLatitudeBottomLeft > 90f)
                         NewLatitudeBottomLeft = 90f;
                     else if (NewLatitudeBottomLeft < -90f)
@@ -658,7 +658,7 @@ namespace Map
                         NewLongitudeRight = (float)((PPSData.FastroutingData.MapData.BottomLeftPosition.Longitude + PPSData.FastroutingData.MapData.TopRightPosition.Longitude) / 2f);
                     }
 
-                    NewLatitudeTopRight = (float)(PPSData.FastroutingData.MapData.TopRightPosition.Latitude - (PPSData.FastroutingData.MapData.LatGrader * ((double)ZoomFaktor / 100d / 2d)));
+                    NewLatitudeTopRight = (float)(PPSData.FastroutingData.MapData.TopRightPosition.Latitude - (PPSData.FastroutingData.MapData.LatGrader * (ZoomFaktor / 100d / 2d)));
                     if (NewLatitudeTopRight > 90f)
                         NewLatitudeTopRight = 90f;
                     else if (NewLatitudeTopRight < -90f)

@@ -43,7 +43,7 @@ namespace Map
                             if (UnblockedLabelPoint > 2)
                                 UnblockedLabelPoint -= 1;
                             var fullTrackPoints = new List<clsPosition>();
-                            for (int i = 0, loopTo = Track.SRSPoints.Count - 1; i <= loopTo; i++)
+                            for (int i = 0, lastIndex = Track.SRSPoints.Count - 1; i <= lastIndex; i++)
                             {
                                 var SRSPoint = Track.SRSPoints[i];
                                 NewLabel = true;
@@ -145,7 +145,7 @@ namespace Map
                             if (UnblockedLabelPoint > 2)
                                 UnblockedLabelPoint -= 1;
                             var fullTrackPoints = new List<clsPosition>();
-                            for (int i = 0, loopTo = Track.SRSPoints.Count - 1; i <= loopTo; i++)
+                            for (int i = 0, lastIndex = Track.SRSPoints.Count - 1; i <= lastIndex; i++)
                             {
                                 var SRSPoint = Track.SRSPoints[i];
 
@@ -244,7 +244,7 @@ namespace Map
                     // Example: a span of 40 degrees and TopRightPoint.y of 800 gives 40 / 80 = 0.5
                     // degrees. The same step is added to both latitude and longitude, moving the
                     // label diagonally.
-                    var dSW = (PPSData.FastroutingData.MapData.TopRightPosition.Latitude - PPSData.FastroutingData.MapData.BottomLeftPosition.Latitude) / ((double)PPSData.FastroutingData.MapData.TopRightPoint.y / 10d);
+                    var dSW = (PPSData.FastroutingData.MapData.TopRightPosition.Latitude - PPSData.FastroutingData.MapData.BottomLeftPosition.Latitude) / (PPSData.FastroutingData.MapData.TopRightPoint.y / 10d);
                     clsPosition newPosition = new clsPosition(Position.Latitude + dSW, Position.Longitude + dSW);
                     // The recursion repeats until it finds a free pixel or one that already holds
                     // the same text. Each step moves by the same offset.

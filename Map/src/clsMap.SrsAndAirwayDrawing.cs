@@ -256,15 +256,15 @@ namespace Map
                         }
 
                         // Convert SRSPoints to visible MapPoints
-                        foreach (clsSRSData.clsSRSPoint loopTemp in CurrentSRSItem.SRSPoints)
+                        foreach (clsSRSData.clsSRSPoint srsPoint in CurrentSRSItem.SRSPoints)
                         {
-                            Point = loopTemp;
+                            Point = srsPoint;
                             MapPoints.Add(Point.Position);
                         }
 
-                        foreach (clsSRSData.clsSRSPoint loopTemp1 in CurrentSRSItem.SRSPoints)
+                        foreach (clsSRSData.clsSRSPoint srsPoint in CurrentSRSItem.SRSPoints)
                         {
-                            Point = loopTemp1;
+                            Point = srsPoint;
                             Valid = true;
                             if ((Point.Position != null))
                             {
@@ -727,7 +727,7 @@ namespace Map
                     // Go through all airway segments in this route 
                     for (int x = 0; x <= airway.AwySegments.Count - 1; x++)
                     {
-                        AWS = (clsAirWaySegment)airway.AwySegments[x];
+                        AWS = airway.AwySegments[x];
                         // If this airway segment has been drawn (and this was recorded in drawnawysegments)...
                         // use segmentstatus to make decision if that airway should be bold or not (opposite would look odd?)
 

@@ -185,7 +185,7 @@ namespace Map
                     Positions = new clsPosition[ppi_count];
                     this.Map_Action?.Invoke("Iterating through ArrPoints");
                     var ArrPointsTime = System.DateTime.Now;
-                    for (int i = 0, loopTo = sMapItem.ArrPoints.Count - 1; i <= loopTo; i++)
+                    for (int i = 0, lastIndex = sMapItem.ArrPoints.Count - 1; i <= lastIndex; i++)
                     {
                         var startTime = DateTime.Now;
                         s = sMapItem.ArrPoints[i];
@@ -701,14 +701,14 @@ namespace Map
                                     HalfPointCount-=1;
                                  }
                             }
-                            for (int i = 0, loopTo = SRS.SRSPoints.Count - 1; i <= loopTo; i++)
+                            for (int i = 0, lastIndex = SRS.SRSPoints.Count - 1; i <= lastIndex; i++)
                             {
                                 s = SRS.SRSPoints[i];
                                 PointPositions.Add(s.Position);
                 
                             }
 
-                            for (int i = 0, loopTo1 = SRS.SRSPoints.Count - 1; i <= loopTo1; i++)
+                            for (int i = 0, lastIndex = SRS.SRSPoints.Count - 1; i <= lastIndex; i++)
                             {
                                 s = SRS.SRSPoints[i];
                                 
@@ -730,10 +730,10 @@ namespace Map
                             }
                             if (PPSData.FastroutingData.MapData.InsideMapArea(PointPositions))
                             {
-                                var loopTo2 = Points.Length - 2;
+                                var lastSegmentStart = Points.Length - 2;
                                 k = 0;
                             
-                                for (; k <= loopTo2; k++)
+                                for (; k <= lastSegmentStart; k++)
                                 {
                                     var point2 = Points[k + 1];
                                     g.DrawLine(new Pen(Colors.OppositeNATColor, 4f), Points[k], point2);

@@ -296,7 +296,7 @@ namespace Map
                                 {
                                     if (FastroutingData.Common.ItemSize == MapItemSize.Small)
                                     {
-                                        if (nPointCounter == 0 || (double)nPointCounter / 2D == Conversion.Int((double)nPointCounter / 2D))
+                                        if (nPointCounter == 0 || nPointCounter / 2D == Conversion.Int(nPointCounter / 2D))
                                         {
                                             DrawAwyLabel(ptFrom, ptTo, Id, p[i].OneWay, isConnectingAirwaySegment);
                                         }
