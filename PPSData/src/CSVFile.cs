@@ -198,9 +198,9 @@ namespace PPSData
                         // resize, so it writes only that one slot. Any slots before it stay null
                         // and end up as DBNull in the row.
                         Array.Resize(ref LineData, CSVDataset.Tables["CSVFile"].Columns.Count);
-                        var loopTo = LineData.Length - 1;
-                        int loopTo1 = CSVDataset.Tables["CSVFile"].Columns.Count - 1;
-                        for (int i = loopTo; i <= loopTo1; i++)
+                        var lastIndex = LineData.Length - 1;
+                        int lastColumnIndex = CSVDataset.Tables["CSVFile"].Columns.Count - 1;
+                        for (int i = lastIndex; i <= lastColumnIndex; i++)
                             LineData[i] = string.Empty;
                     }
 
@@ -480,8 +480,8 @@ namespace PPSData
                     theFile.WriteLine(GetHeaderLine());
                     foreach (DataRow RowItr in CSVDataset.Tables["CSVFile"].Rows)
                     {
-                        var loopTo = CSVDataset.Tables["CSVFile"].Columns.Count - 1;
-                        for (int i = 1; i <= loopTo; i++)
+                        var lastColumnIndex = CSVDataset.Tables["CSVFile"].Columns.Count - 1;
+                        for (int i = 1; i <= lastColumnIndex; i++)
                         {
                             // DBNull cells are written as empty fields. A ";" is still written
                             // after every column except the last, so each row always has the same

@@ -731,7 +731,7 @@ namespace PPSData
         /// </summary>
         public string GetStoredRouteFileLine()
         {
-            var sb1 = new System.Text.StringBuilder();
+            var sb = new System.Text.StringBuilder();
             try
             {
                 // Packs name, type and variant into 12 characters inside the 15-character block.
@@ -739,12 +739,12 @@ namespace PPSData
                 var RouteNameAllFields = MakeField(RouteName, 10);
                 RouteNameAllFields += MakeField(RouteType, 1);
                 RouteNameAllFields += MakeField(RouteVariant, 1);
-                sb1.AppendFormat("{0}{1}{2}{3}", MakeField(Adep, 5), MakeField(Dest, 5), MakeField(RouteNameAllFields,
+                sb.AppendFormat("{0}{1}{2}{3}", MakeField(Adep, 5), MakeField(Dest, 5), MakeField(RouteNameAllFields,
                     15), MakeField(Flightlevel, 5));
-                sb1.AppendFormat("{0}{1}{2}{3}", MakeField(Alt1, 5), MakeField(Alt1FL, 5), MakeField(Alt2, 5),
+                sb.AppendFormat("{0}{1}{2}{3}", MakeField(Alt1, 5), MakeField(Alt1FL, 5), MakeField(Alt2, 5),
                     MakeField(Alt2FL, 5));
 
-                sb1.AppendFormat("{0}{1}{2}{3}", MakeField(Remarks, 30), MakeField(MinFL, 5), MakeField(MaxFL, 5),
+                sb.AppendFormat("{0}{1}{2}{3}", MakeField(Remarks, 30), MakeField(MinFL, 5), MakeField(MaxFL, 5),
                     MakeField(DOW, 10));
 
                 // Sentinel dates are written as blanks, so Initialize restores the same sentinels.
@@ -757,7 +757,7 @@ namespace PPSData
                 var ValidTo = "";
                 if (this.ValidTo != DateTime.MaxValue) ValidTo = this.ValidTo.ToString("yyyyMMdd");
 
-                sb1.AppendFormat("{0}{1}{2}{3}", MakeField(DOLF, 10), MakeField(ValidFrom, 10), MakeField(ValidTo, 10),
+                sb.AppendFormat("{0}{1}{2}{3}", MakeField(DOLF, 10), MakeField(ValidFrom, 10), MakeField(ValidTo, 10),
                     MakeField(ValidForNAVCycle, 10));
 
 
@@ -769,7 +769,7 @@ namespace PPSData
 
                 // The distance is right-aligned in 5 characters at offset 160. Values above 99999
                 // lose their leading digits (see MakeField).
-                sb1.AppendFormat("{0}{1}{2}", MakeField(OprValidFrom, 10), MakeField(OprValidTo, 10),
+                sb.AppendFormat("{0}{1}{2}", MakeField(OprValidFrom, 10), MakeField(OprValidTo, 10),
                     MakeField(((int) Math.Round(Math.Round(Dist, 0))).ToString(), 5, true));
 
 
@@ -783,7 +783,7 @@ namespace PPSData
 
                 // Width 2 puts the flag at offset 165 and a blank at 166, so the unique id starts
                 // at 167.
-                sb1.AppendFormat("{0}{1}", MakeField(strFailed, 2), MakeField(RouteUniqueId, 36));
+                sb.AppendFormat("{0}{1}", MakeField(strFailed, 2), MakeField(RouteUniqueId, 36));
 
 
                 if (UseSpecifiedATCRoutingForFiling == null)
@@ -794,20 +794,20 @@ namespace PPSData
                     strFailed = "0";
 
                 // One separator space, then the flag at offset 204.
-                sb1.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(strFailed, 1));
+                sb.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(strFailed, 1));
                 // SID at offset 206, preceded by a separator.
-                sb1.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(SIDIdent, 8));
+                sb.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(SIDIdent, 8));
                 // STAR at offset 215. The fixed fields end at 223.
-                sb1.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(STARIdent, 8));
+                sb.AppendFormat("{0}{1}", MakeField(" ", 1), MakeField(STARIdent, 8));
 
                 // Padding makes the route start at 1000 - 680 = 320. The route is then cut to 678
                 // characters, so longer route text is truncated in the file.
                 var offset = 680;
-                sb1.AppendFormat("{0}", MakeField(" ", 1000 - offset - sb1.Length));
+                sb.AppendFormat("{0}", MakeField(" ", 1000 - offset - sb.Length));
 
-                sb1.AppendFormat("{0}", MakeField(Route, offset - 2));
+                sb.AppendFormat("{0}", MakeField(Route, offset - 2));
 
-                return sb1.ToString();
+                return sb.ToString();
             }
             catch (Exception ex)
             {

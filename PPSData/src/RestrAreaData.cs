@@ -45,7 +45,7 @@ namespace PPSData
                 {
                     SqlGeography biggestPart = null;
                     double maxArea = 0;
-                    for (int i = 1, loopTo = (int)Shape.STNumGeometries(); i <= loopTo; i++)
+                    for (int i = 1, geometryCount = (int)Shape.STNumGeometries(); i <= geometryCount; i++)
                     {
                         SqlGeography part = Shape.STGeometryN(i);
                         // A strict greater-than keeps the first part when areas tie. If every part
@@ -86,7 +86,7 @@ namespace PPSData
 
                 if (polygonShape.STNumPoints() > 1)
                 {
-                    for (int i = 1, loopTo = (int)polygonShape.STNumPoints(); i <= loopTo; i++)
+                    for (int i = 1, pointCount = (int)polygonShape.STNumPoints(); i <= pointCount; i++)
                     {
                         SqlGeography point = polygonShape.STPointN(i);
 

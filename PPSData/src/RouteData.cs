@@ -679,8 +679,8 @@ namespace PPSData
                 {
                     if (GetRouteObjectsCount(RouteDataSet) > 0)
                     {
-                        var loopTo = GetRouteObjectsCount(RouteDataSet) - 1;
-                        for (int i = 0; i <= loopTo; i++)
+                        var lastIndex = GetRouteObjectsCount(RouteDataSet) - 1;
+                        for (int i = 0; i <= lastIndex; i++)
                         {
                             // The index counts down from the last route item to the first.
                             Item = GetRouteListItem(Objects, GetRouteObjectsCount(RouteDataSet) - (i + 1));

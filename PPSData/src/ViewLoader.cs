@@ -34,8 +34,8 @@ namespace PPSData
                 }
                 XMLDocLeg.Load(LegsViewsXMLFile);
                 Node = XMLDocLeg.SelectSingleNode(@"dataroot/FRViews");
-                int loopTo = Node.ChildNodes.Count - 1;
-                for (i = 0; i <= loopTo; i++)
+                int lastIndex = Node.ChildNodes.Count - 1;
+                for (i = 0; i <= lastIndex; i++)
                 {
                     NewView = new clsView(Node.ChildNodes[i]);
                     // Any case of "EROPS" is renamed before keying, so it collides with an

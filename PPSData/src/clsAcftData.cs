@@ -90,7 +90,7 @@ namespace PPSData
                     // The returned array is one byte longer than the file, so a file of exactly
                     // 1000 bytes gives 1001 here.
                     byte[] bArr = LoadByteArray(StrFilename);
-                    byte[] bArr2 = new byte[Increment];
+                    byte[] recordBytes = new byte[Increment];
                     int Pos = 0;
                     bool b = false;
                     int i = 1;
@@ -104,12 +104,12 @@ namespace PPSData
                         } 
                         // Copies a full 1000 bytes each pass; if the file is not a multiple of
                         // 1000 bytes, the last partial record makes this copy throw.
-                        Array.Copy(bArr, Pos, bArr2, 0, Increment);
-                        clsAcftConfiguration Config = new clsAcftConfiguration(bArr2);
+                        Array.Copy(bArr, Pos, recordBytes, 0, Increment);
+                        clsAcftConfiguration Config = new clsAcftConfiguration(recordBytes);
                         Configurations.Add(i, Config);
                         i++;
                         Pos = Pos + Increment;
-                        bArr2.Initialize();
+                        recordBytes.Initialize();
                         // Stops when fewer than about 5 bytes remain, which absorbs the extra
                         // trailing byte added by LoadByteArray; a 2001-byte array gives records 1
                         // and 2 and then stops at Pos 2000.

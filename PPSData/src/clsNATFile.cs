@@ -502,7 +502,7 @@ namespace PPSData
                 MatchCollection tmpMat = Regex.Matches(tmpString, testRegex);
                 if (tmpMat.Count > 0)
                 {
-                    for (int i = 0, loopTo = tmpMat.Count - 1; i <= loopTo; i++)
+                    for (int i = 0, lastIndex = tmpMat.Count - 1; i <= lastIndex; i++)
                     {
                         if (tmpMat[i].Value.IndexOf(" ") < 0)
                         {

@@ -87,7 +87,7 @@ namespace PPSData
                     // every flag derived from them comes out false.
                     aryLines = new string[101];
                     {
-                        for (int i = 0, loopTo = aryLines.Length - 1; i <= loopTo; i++)
+                        for (int i = 0, lastIndex = aryLines.Length - 1; i <= lastIndex; i++)
                             aryLines[i] = "";
                     }
                 }

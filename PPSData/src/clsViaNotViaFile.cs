@@ -64,12 +64,12 @@ namespace PPSData
 		/// prefix match; a trailing * means prefix match at the same length, for example "eg*"
 		/// matches "egl" but not "egll". With no marker the strings must be equal.
 		/// </summary>
-		private bool OnCheckMatch(string is1, string is2)
+		private bool OnCheckMatch(string pattern, string code)
 		{
 			bool functionReturnValue = false;
 
-            string matchString1 = is1.ToLowerInvariant();
-            string matchString2 = is2.ToLowerInvariant();
+            string matchString1 = pattern.ToLowerInvariant();
+            string matchString2 = code.ToLowerInvariant();
             if (!(matchString1.EndsWith("#") | matchString1.EndsWith("*") | matchString1.StartsWith("$")))
 			{
 				if (matchString1 == matchString2)
@@ -118,9 +118,9 @@ namespace PPSData
 				}
                 else
                 {
-                    foreach (string s1 in ViaNotVia.FromList)
+                    foreach (string pattern in ViaNotVia.FromList)
 					{
-						lbFromMatch = OnCheckMatch(s1, ADEP);
+						lbFromMatch = OnCheckMatch(pattern, ADEP);
 						if (lbFromMatch)
 						{
 							break;
@@ -133,9 +133,9 @@ namespace PPSData
 				}
                 else
                 {
-                    foreach (string s1 in ViaNotVia.ToList)
+                    foreach (string pattern in ViaNotVia.ToList)
 					{
-						lbToMatch = OnCheckMatch(s1, DEST);
+						lbToMatch = OnCheckMatch(pattern, DEST);
 						if (lbToMatch)
 						{
 							break;

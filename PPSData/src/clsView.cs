@@ -117,8 +117,8 @@ namespace PPSData
         {
             try
             {
-                var loopTo = XN.ChildNodes.Count - 1;
-                for (int x = 0; x <= loopTo; x++)
+                var lastIndex = XN.ChildNodes.Count - 1;
+                for (int x = 0; x <= lastIndex; x++)
                 {
                     var XNode = XN.ChildNodes[x];
                     if (XNode is object)
@@ -156,8 +156,8 @@ namespace PPSData
         {
             try
             {
-                var loopTo = XN.ChildNodes.Count - 1;
-                for (int x = 0; x <= loopTo; x++)
+                var lastIndex = XN.ChildNodes.Count - 1;
+                for (int x = 0; x <= lastIndex; x++)
                 {
                     var XNode = XN.ChildNodes[x];
                     if (XNode is object)
@@ -182,8 +182,8 @@ namespace PPSData
             bool Value = false;
             try
             {
-                var loopTo = XN.ChildNodes.Count - 1;
-                for (int x = 0; x <= loopTo; x++)
+                var lastIndex = XN.ChildNodes.Count - 1;
+                for (int x = 0; x <= lastIndex; x++)
                 {
                     XNode = XN.ChildNodes[x];
                     if (XNode is object)

@@ -810,7 +810,7 @@ namespace PPSData.FastroutingData
             clsPosition OldPos = null;
             try
             {
-                for (int i = 0, loopTo = AirwaySegmentPoints.Count - 1; i <= loopTo; i++)
+                for (int i = 0, lastIndex = AirwaySegmentPoints.Count - 1; i <= lastIndex; i++)
                 {
                     clsPosition MapP = AirwaySegmentPoints[i].Position;
                     if (OldPos is object)
@@ -885,7 +885,7 @@ namespace PPSData.FastroutingData
                             double Dist = NewPos.GCDistanceTo(PositionList[1]);
                             if (Dist > 5d)
                             {
-                                for (int n = 5, loopTo = (int)Math.Round(Dist); n <= loopTo; n += 5)
+                                for (int n = 5, roundedDist = (int)Math.Round(Dist); n <= roundedDist; n += 5)
                                 {
                                     NewPos = NewPos.DistanceCourse(5d, NewPos.CourseTo(PositionList[PositionList.Count - 1]));
                                     // Each point is inserted just before the end point, so the
@@ -1505,7 +1505,7 @@ namespace PPSData.FastroutingData
                 clsMapPoint P;
                 Point[] PointList = new Point[MapShape.Positions.Count];
 
-                for (int n = 0, loopTo = MapShape.Positions.Count - 1; n <= loopTo; n++)
+                for (int n = 0, lastIndex = MapShape.Positions.Count - 1; n <= lastIndex; n++)
                 {
                     P = NewMapPoint(MapShape.Positions[n], Datum);
                     PointList[n] = new Point(P.x, P.y);
@@ -1533,7 +1533,7 @@ namespace PPSData.FastroutingData
 
             try
             {
-                for (int n = 0, loopTo = MapShape.Positions.Count - 1; n <= loopTo; n++)
+                for (int n = 0, lastIndex = MapShape.Positions.Count - 1; n <= lastIndex; n++)
                 {
                     if (MapShape.Positions[n].Longitude < -110f)
                         LeftSide = true;

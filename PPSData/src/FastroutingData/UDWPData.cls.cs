@@ -39,14 +39,14 @@ namespace PPSData.FastroutingData
 				{ // Look for the nearest NavData
 					var Dist = -1D;
 					
-					foreach (var oMI1 in lstUDWP)
+					foreach (var oMI in lstUDWP)
 					{
 						// Dist starts at -1 to mark that no candidate has been taken yet; the
 						// first candidate always wins, later ones only if strictly nearer.
-						if (Dist == -1 | oMI1.Position.GCDistanceTo(RefPos) < Dist)
+						if (Dist == -1 | oMI.Position.GCDistanceTo(RefPos) < Dist)
 						{
-							Dist = oMI1.Position.GCDistanceTo(RefPos);
-							oReturn = oMI1;
+							Dist = oMI.Position.GCDistanceTo(RefPos);
+							oReturn = oMI;
 						}
 					}
 				}
@@ -95,12 +95,12 @@ namespace PPSData.FastroutingData
 				{ // Look for the nearest NavData
 					var Dist = -1D;
 					
-					foreach (var oMI1 in lstUDWP)
+					foreach (var oMI in lstUDWP)
 					{
-						if (Dist == -1 | oMI1.Position.GCDistanceTo(RefPos) < Dist)
+						if (Dist == -1 | oMI.Position.GCDistanceTo(RefPos) < Dist)
 						{
-							Dist = oMI1.Position.GCDistanceTo(RefPos);
-							oReturn = oMI1;
+							Dist = oMI.Position.GCDistanceTo(RefPos);
+							oReturn = oMI;
 						}
 					}
 				}
