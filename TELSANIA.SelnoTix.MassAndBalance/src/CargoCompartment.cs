@@ -46,25 +46,25 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
 
         public string CompartmentId
         {
-            get { return ((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification.Identifier; }
+            get { return pLoadItem.Specification.Identifier; }
         }
 
         public double ActualWeight
         {
             // Math.Round with no mode rounds halves to even, so 12.5 shows as 12 and 13.5 shows as
             // 14.
-            get { return Math.Round(((global::SelnoTix.Utility.ASUnits.Measurement<IMassUnit>)((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).calculateWeight()).In(pWeightUnit, -1)); }
+            get { return Math.Round(pLoadItem.calculateWeight().In(pWeightUnit, -1)); }
             set
             {
                 try
                 {
                     
-                    global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification xSpec = (global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification)(object)((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification;
+                    global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification xSpec = (global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification)(object)pLoadItem.Specification;
                     // Entries above the compartment maximum are capped. With a maximum of 1000 in
                     // the current unit, an entry of 1200 becomes 1000.
-                    if (value > ((global::SelnoTix.Utility.ASUnits.Measurement<IMassUnit>)xSpec.MaxCargoWeight).In(pWeightUnit, -1))
+                    if (value > xSpec.MaxCargoWeight.In(pWeightUnit, -1))
                     {
-                        value = ((global::SelnoTix.Utility.ASUnits.Measurement<IMassUnit>)xSpec.MaxCargoWeight).In(pWeightUnit, -1);
+                        value = xSpec.MaxCargoWeight.In(pWeightUnit, -1);
                     }
                     // This setter does not store the weight itself. CargoChanged handlers receive
                     // the capped mass, and they run before Moment is raised and the message is
@@ -84,12 +84,12 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
 
         public double MaxWeight
         {
-            get { return Math.Round(((global::SelnoTix.Utility.ASUnits.Measurement<IMassUnit>)((global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification)(object)((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification).MaxCargoWeight).In(pWeightUnit, -1)); }
+            get { return Math.Round(((global::SelnoTix.Domain.Aircraft.ECargoCompartmentSpecification)(object)pLoadItem.Specification).MaxCargoWeight.In(pWeightUnit, -1)); }
         }
 
         public double Station
         {
-            get { return ((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification.Station.BaseValue; }
+            get { return pLoadItem.Specification.Station.BaseValue; }
         }
 
         public double Moment
@@ -126,7 +126,7 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
         // ***************************************
         // notifies us of changes 
         //***************************************
-        public void LocalChangeNotified(MBLocalTotalCargoChangedMessage obj)
+        public void LocalChangeNotified(MBLocalTotalCargoChangedMessage message)
         {
             RaisePropertyChanged("ActualWeight");
             RaisePropertyChanged("Moment");

@@ -33,21 +33,21 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
             pParent = parentViewModel;
             pWeightUnit = pParent.WeightUnit;
             // Registered so that crew changes elsewhere refresh this row's id, weight and moment.
-            Messenger.Default.Register<MBLocalCrewChangedMessage>(this, (MBLocalCrewChangedMessage obj) => LocalChangeNotified());
+            Messenger.Default.Register<MBLocalCrewChangedMessage>(this, (MBLocalCrewChangedMessage message) => LocalChangeNotified());
         }
 
        
 
         public string CrewMemberRole
         {
-            get { return ((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification.Identifier; }
+            get { return pLoadItem.Specification.Identifier; }
             // The role shown is the specification identifier, so setting it renames that
             // specification.
-            set  {  ((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification.Identifier = value;     }
+            set  {  pLoadItem.Specification.Identifier = value;     }
         }
 
         public double ActualWeight
-        { get { return Math.Round(((global::SelnoTix.Utility.ASUnits.Measurement<IMassUnit>)((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).calculateWeight()).In(pWeightUnit, -1)); }
+        { get { return Math.Round(pLoadItem.calculateWeight().In(pWeightUnit, -1)); }
             set
             {
             try
@@ -90,7 +90,7 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
 
         public double Station
         {
-            get { return ((global::SelnoTix.Domain.Aircraft.EStructuralItem)pLoadItem).Specification.Station.BaseValue; }
+            get { return pLoadItem.Specification.Station.BaseValue; }
         }
 
         public double Moment

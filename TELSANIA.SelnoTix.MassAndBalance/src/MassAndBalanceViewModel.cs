@@ -79,7 +79,7 @@ namespace TELSANIA.SelnoTix.MassAndBalance.ViewModel
         /// </summary>
         public void Load(EAircraftState state)
         {
-            WeightUnit = ((IEAircraftType)state.Aircraft.Type).WeightUnit;
+            WeightUnit = state.Aircraft.Type.WeightUnit;
             EStructure structure = state.Structure;
             UseBallastTank = structure.FuelTankList.Any(t => t.FuelTankSpecification.BallastTank);
             CargoCompartments.Clear();
