@@ -262,16 +262,16 @@ namespace PPS8Wizards.ViewModel.WizardPages
             // "abc123" gives prefix "ABC" and id "123"; three characters or fewer stay whole.
             set
             {
-                var value1 = value.ToUpper();
-                if (value1.Length > 3)
+                var upperValue = value.ToUpper();
+                if (upperValue.Length > 3)
                 {
-                    var prefix = value1.Substring(0, 3);
-                    var id = value1.Substring(3);
+                    var prefix = upperValue.Substring(0, 3);
+                    var id = upperValue.Substring(3);
                     currentUser.User.UserName = new EUserName(prefix, id);
                 }
                 else
                 {
-                    currentUser.User.UserName = new EUserName(value1);
+                    currentUser.User.UserName = new EUserName(upperValue);
                 }
 
                 //Should only save if the user HasBeenValidated.
@@ -279,7 +279,7 @@ namespace PPS8Wizards.ViewModel.WizardPages
 
                 // Clearing the field does not turn Next off here; InitializeRaised disables it
                 // only when both fields are empty.
-                if (!string.IsNullOrEmpty(value1))
+                if (!string.IsNullOrEmpty(upperValue))
                 {
                     AllowNext = true;
                 }

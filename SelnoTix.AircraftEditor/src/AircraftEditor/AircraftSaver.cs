@@ -663,7 +663,7 @@ namespace AircraftEditor
             }
             // Configuration ids are offset by two blocks because blocks 0–2 hold the aircraft-wide
             // data.
-            var aircraftByteSection = GetAircraftByteSection(bytes, ((int)configuration.Id) + 2);
+            var aircraftByteSection = GetAircraftByteSection(bytes, configuration.Id + 2);
 
             UpdateConfigurationName(aircraftByteSection.Bytes, configuration.Name);
             UpdateConfigurationDryMass(aircraftByteSection.Bytes, configuration.DryMass);

@@ -52,7 +52,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
 {
     public class MainICAOLiteViewModel : ASMainViewModelBase, IDisposable
     {
-        private const AirportTypeEnum OtherAirportType = (AirportTypeEnum)2;
+        private const AirportTypeEnum OtherAirportType = AirportTypeEnum.Intl;
 
         private string messageType = null;
         private string m_Equipments_A_Code = null;
@@ -2319,7 +2319,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                         // Elevation is rounded to a whole number.
                         int? elevation = Convert.ToInt32(pos.Elevation);
                         var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation.Value);
-                        ((EAirport)m_otherDepAirport).SetPosition(geoCoordinates);
+                        m_otherDepAirport.SetPosition(geoCoordinates);
                     }
                     m_SelectedDepAirport = new NewAirportDisplayItem() { Airport = m_otherDepAirport };
                 }
@@ -2341,7 +2341,7 @@ namespace SelnoTix.Applications.ICAOFlightPlanningLite.ViewModels
                         var pos = m_FlightSpec.DestinationAirport.Position;
                         int? elevation = Convert.ToInt32(pos.Elevation);
                         var geoCoordinates = new ASSphereCoord3D(pos.Latitude, pos.Longitude, elevation.Value);
-                        ((EAirport)m_otherDestAirport).SetPosition(geoCoordinates);
+                        m_otherDestAirport.SetPosition(geoCoordinates);
                     }
                     m_SelectedDestAirport = new NewAirportDisplayItem() { Airport = m_otherDestAirport };
                 }

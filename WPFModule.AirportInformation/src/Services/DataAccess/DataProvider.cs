@@ -37,7 +37,7 @@ namespace WPFModule.AirportInformation.Services.DataAccess
         {
             get
             {
-                var address = (MDirectoryAddress)((MLocator)MAdditionalAirportInformationLocator.Instance).ResolveLocation(MAdditionalAirportInformationDefaultLocation.Create(_user.CurrentAccount));
+                var address = (MDirectoryAddress)MAdditionalAirportInformationLocator.Instance.ResolveLocation(MAdditionalAirportInformationDefaultLocation.Create(_user.CurrentAccount));
                 return Path.Combine(address.Path, FileName);
             }
         }
