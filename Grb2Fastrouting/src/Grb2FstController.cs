@@ -92,10 +92,10 @@ namespace Grb2Fastrouting
         /// </summary>
         private void GetDataForArray(ArrayList positions)
         {
-            var num = positions.Count - 1;
+            var lastIndex = positions.Count - 1;
             checked
             {
-                for (var i = 0; i <= num; i++)
+                for (var i = 0; i <= lastIndex; i++)
                 {
                     var metPoint = (MetPoint)positions[i];
                     var fileNames = _grbReader.GetFileNames(metPoint.TIME);

@@ -42,12 +42,12 @@ namespace Grb2Fastrouting
         /// </summary>
         private string GetCurrentCharPrefix(DateTime dt)
         {
-            var num = 2010;
-            var num2 = 65;
+            var baseYear = 2010;
+            var charCodeA = 65;
             checked
             {
-                var num3 = dt.Year - num;
-                var expression = Strings.Chr(num3 + num2);
+                var yearsSinceBase = dt.Year - baseYear;
+                var expression = Strings.Chr(yearsSinceBase + charCodeA);
                 return expression.ToString();
             }
         }
@@ -98,27 +98,25 @@ namespace Grb2Fastrouting
         }
 
         /// <summary>
-        /// Works with HHmm as a number. num / 600 rounds down to the 6-hour slot, and index 1 adds
+        /// Works with HHmm as a number. hhmm / 600 rounds down to the 6-hour slot, and index 1 adds
         /// six hours. Reaching 2400 carries one day, e.g. 2130 with index 1 becomes 2400, which is
         /// the next day at 0000.
         /// </summary>
         private DateTime GetIndexTime(int index, DateTime currentDT)
         {
             var text = currentDT.ToString("yyyyMMddHHmm");
-            var num = int.Parse(Strings.Right(text, 4));
+            var hhmm = int.Parse(Strings.Right(text, 4));
             checked
             {
-                num = (int)Math.Round(Conversion.Int(num / 600.0) * 600.0);
-                num += 600 * index;
-                var num2 = (int)Conversion.Int(num / 2400.0);
-                if (num < 0)
-                    num = 2400 * (0 - num2) + num;
-                num %= 2400;
-                var text2 = Strings.Left(text, 8);
-                var dateTime = DateTime.ParseExact(text2, "yyyyMMdd", null);
-                dateTime = DateAndTime.DateAdd(DateInterval.Day, num2, dateTime);
-                var text3 = dateTime.ToString("yyyyMMdd") + num.ToString("D4");
-                return DateTime.ParseExact(text3, "yyyyMMddHHmm", null);
+                hhmm = (int)Math.Round(Conversion.Int(hhmm / 600.0) * 600.0);
+                hhmm += 600 * index;
+                var daysCarried = (int)Conversion.Int(hhmm / 2400.0);
+                if (hhmm < 0)
+                    hhmm = 2400 * (0 - daysCarried) + hhmm;
+                hhmm %= 2400;
+                var dateTime = DateTime.ParseExact(Strings.Left(text, 8), "yyyyMMdd", null);
+                dateTime = DateAndTime.DateAdd(DateInterval.Day, daysCarried, dateTime);
+                return DateTime.ParseExact(dateTime.ToString("yyyyMMdd") + hhmm.ToString("D4"), "yyyyMMddHHmm", null);
             }
         }
 

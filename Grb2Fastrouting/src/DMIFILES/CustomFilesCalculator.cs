@@ -135,11 +135,11 @@ namespace Grb2Fastrouting.DMIFILES
         /// </summary>
         public static bool ParametersAreLegal(Level_Name level, CustomElements parameter)
         {
-            var array = GetLevelParameters(level);
-            var num = array.Count - 1;
-            for (var i = 0; i <= num; i++)
+            var parameters = GetLevelParameters(level);
+            var lastIndex = parameters.Count - 1;
+            for (var i = 0; i <= lastIndex; i++)
             {
-                if (!Operators.ConditionalCompareObjectEqual(parameter, array[i], false))
+                if (!Operators.ConditionalCompareObjectEqual(parameter, parameters[i], false))
                     continue;
                 return true;
             }
@@ -224,14 +224,14 @@ namespace Grb2Fastrouting.DMIFILES
         /// </summary>
         public static int GetTotalBufferLength()
         {
-            var num = default(int);
-            var num2 = numberOflevels;
-            for (var i = 0; i <= num2; i++)
+            var total = default(int);
+            var lastLevel = numberOflevels;
+            for (var i = 0; i <= lastLevel; i++)
             {
                 var level = (Level_Name)i;
                 var levelParameters = GetLevelParameters(level);
-                var num3 = levelParameters.Count - 1;
-                for (var j = 0; j <= num3; j++)
+                var lastIndex = levelParameters.Count - 1;
+                for (var j = 0; j <= lastIndex; j++)
                 {
                     var axis = (Elements)Conversions.ToInteger(levelParameters[j]);
                     // The element cast is not used; each element adds GRIDPointsNumber *
@@ -239,12 +239,12 @@ namespace Grb2Fastrouting.DMIFILES
                     checked
                     {
                         var lengthOfUnit = GRIDPointsNumber;
-                        num += lengthOfUnit * numberOfAreas;
+                        total += lengthOfUnit * numberOfAreas;
                     }
                 }
             }
 
-            return num;
+            return total;
         }
 
         /// <summary>
@@ -253,18 +253,18 @@ namespace Grb2Fastrouting.DMIFILES
         /// </summary>
         public static int GetTotalUnitsAmount()
         {
-            var num = 0;
-            var num2 = numberOflevels;
-            for (var i = 0; i <= num2; i++)
+            var total = 0;
+            var lastLevel = numberOflevels;
+            for (var i = 0; i <= lastLevel; i++)
             {
                 var unitsAmountForTheLevel = GetUnitsAmountForTheLevel((Level_Name)i);
                 checked
                 {
-                    num += unitsAmountForTheLevel;
+                    total += unitsAmountForTheLevel;
                 }
             }
 
-            return num;
+            return total;
         }
 
         public static int GetUnitsAmountForTheLevel(Level_Name level)
@@ -280,19 +280,19 @@ namespace Grb2Fastrouting.DMIFILES
         public static ArrayList GetAllUnits()
         {
             var arrayList = new ArrayList();
-            var num = checked(numberOfAreas - 1);
-            for (var i = 0; i <= num; i++)
+            var lastArea = checked(numberOfAreas - 1);
+            for (var i = 0; i <= lastArea; i++)
             {
                 var area = (GRID_Area)i;
-                var num2 = checked(numberOflevels - 1);
-                for (var j = 0; j <= num2; j++)
+                var lastLevel = checked(numberOflevels - 1);
+                for (var j = 0; j <= lastLevel; j++)
                 {
                     var level = (Level_Name)j;
                     var levelParameters = GetLevelParameters(level);
-                    var num3 = levelParameters.Count - 1;
+                    var lastIndex = levelParameters.Count - 1;
                     checked
                     {
-                        for (var k = 0; k <= num3; k++)
+                        for (var k = 0; k <= lastIndex; k++)
                         {
                             var dataUnit = new DataUnit();
                             var axis = (Elements)Conversions.ToInteger(levelParameters[k]);
@@ -302,7 +302,7 @@ namespace Grb2Fastrouting.DMIFILES
                             // The result of FindAbsoluteUnitPosition and offset is not kept here;
                             // only the filled DataUnit is added.
                             var unitNum = dataUnit.FindAbsoluteUnitPosition();
-                            var num4 = dataUnit.offset;
+                            var offset = dataUnit.offset;
                             arrayList.Add(dataUnit);
                         }
                     }
@@ -329,19 +329,19 @@ namespace Grb2Fastrouting.DMIFILES
         public static Hashtable GetOffsetsForAllUnits()
         {
             var hashtable = new Hashtable();
-            var num = checked(numberOfAreas - 1);
+            var lastArea = checked(numberOfAreas - 1);
             checked
             {
-                for (var i = 0; i <= num; i++)
+                for (var i = 0; i <= lastArea; i++)
                 {
                     var area = (GRID_Area)i;
-                    var num2 = numberOflevels - 1;
-                    for (var j = 0; j <= num2; j++)
+                    var lastLevel = numberOflevels - 1;
+                    for (var j = 0; j <= lastLevel; j++)
                     {
                         var level = (Level_Name)j;
                         var levelParameters = GetLevelParameters(level);
-                        var num3 = levelParameters.Count - 1;
-                        for (var k = 0; k <= num3; k++)
+                        var lastIndex = levelParameters.Count - 1;
+                        for (var k = 0; k <= lastIndex; k++)
                         {
                             var dataUnit = new DataUnit();
                             var element = (CustomElements)Conversions.ToInteger(levelParameters[k]);
@@ -349,8 +349,7 @@ namespace Grb2Fastrouting.DMIFILES
                             dataUnit.element = element;
                             dataUnit.level = level;
                             var unitNum = dataUnit.FindAbsoluteUnitPosition();
-                            var num4 = dataUnit.offset;
-                            hashtable.Add(unitNum, num4);
+                            hashtable.Add(unitNum, dataUnit.offset);
                         }
                     }
                 }
@@ -365,9 +364,9 @@ namespace Grb2Fastrouting.DMIFILES
         /// </summary>
         public static int GetAreaBuffer()
         {
-            var num = default(int);
-            var num2 = numberOflevels - 1;
-            for (var i = 0; i <= num2; i++)
+            var bufferLength = default(int);
+            var lastLevel = numberOflevels - 1;
+            for (var i = 0; i <= lastLevel; i++)
             {
                 var level = (Level_Name)i;
                 var levelParameters = GetLevelParameters(level);
@@ -377,12 +376,12 @@ namespace Grb2Fastrouting.DMIFILES
                     for (var j = 1; j <= count; j++)
                     {
                         var gRIDPointsNumber = GRIDPointsNumber;
-                        num += gRIDPointsNumber;
+                        bufferLength += gRIDPointsNumber;
                     }
                 }
             }
 
-            return num;
+            return bufferLength;
         }
 
         /// <summary>
@@ -391,18 +390,18 @@ namespace Grb2Fastrouting.DMIFILES
         /// </summary>
         public static int GetAreaOffset(GRID_Area area)
         {
-            var num = default(int);
-            var num2 = checked((int)area - 1);
-            for (var i = 0; i <= num2; i++)
+            var offset = default(int);
+            var lastIndex = checked((int)area - 1);
+            for (var i = 0; i <= lastIndex; i++)
             {
                 var areaBuffer = GetAreaBuffer();
                 checked
                 {
-                    num += areaBuffer;
+                    offset += areaBuffer;
                 }
             }
 
-            return num;
+            return offset;
         }
     }
 }

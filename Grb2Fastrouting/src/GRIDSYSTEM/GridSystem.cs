@@ -31,8 +31,8 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                 currentLon = 360.0 + currentLon;
             if (currentLon <= 360.0 && currentLon > 330.0)
                 currentLon -= 360.0;
-            var num = numberOfAreas;
-            for (var i = 0; i <= num; i++)
+            var lastArea = numberOfAreas;
+            for (var i = 0; i <= lastArea; i++)
             {
                 var gridArea2 = new GridArea((GRID_Area)i);
                 if (CheckAreaBorders(currentLat, currentLon, gridArea2))
@@ -48,18 +48,18 @@ namespace Grb2Fastrouting.GRIDSYSTEM
         /// </summary>
         private bool CheckAreaBorders(double currentLat, double currentLon, GridArea area)
         {
-            var num = default(int);
+            var bordersMet = default(int);
             checked
             {
                 if (currentLon >= area.StartLon)
-                    num++;
+                    bordersMet++;
                 if (currentLon < area.EndLon)
-                    num++;
+                    bordersMet++;
                 if (currentLat >= area.StartLat)
-                    num++;
+                    bordersMet++;
                 if (currentLat < area.EndLat)
-                    num++;
-                if (num == 4)
+                    bordersMet++;
+                if (bordersMet == 4)
                     return true;
             }
 
@@ -72,18 +72,18 @@ namespace Grb2Fastrouting.GRIDSYSTEM
         /// </summary>
         public int GetNumberOfPointsInRowsBefore(int currentRowNr, Hemisphere currentHemisphere)
         {
-            var num = 0;
-            var num2 = checked(currentRowNr - 1);
-            for (var i = 1; i <= num2; i++)
+            var pointCount = 0;
+            var lastRow = checked(currentRowNr - 1);
+            for (var i = 1; i <= lastRow; i++)
             {
                 var gridRow = new GridRow(i, currentHemisphere);
                 checked
                 {
-                    num += gridRow.NumberOfPoints;
+                    pointCount += gridRow.NumberOfPoints;
                 }
             }
 
-            return num;
+            return pointCount;
         }
 
         /// <summary>
@@ -96,8 +96,8 @@ namespace Grb2Fastrouting.GRIDSYSTEM
             GridArea area)
         {
             var dictionary = new Dictionary<string, GridPoint>();
-            var num = 0;
-            var num2 = 0;
+            var lastPassedPoint = 0;
+            var pointsInRowsBefore = 0;
             checked
             {
                 if (currentLon < -30.0)
@@ -114,20 +114,20 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                     {
                         var closestRowNr = gridRow.GetClosestRowNr(currentLat);
                         var gridRow2 = new GridRow(closestRowNr, area.Hemisphere);
-                        num2 = GetNumberOfPointsInRowsBefore(closestRowNr, area.Hemisphere);
-                        num = num2;
-                        var num3 = gridRow2.NumberOfPoints - 1;
-                        for (var j = 1; j <= num3; j++)
+                        pointsInRowsBefore = GetNumberOfPointsInRowsBefore(closestRowNr, area.Hemisphere);
+                        lastPassedPoint = pointsInRowsBefore;
+                        var lastIndex = gridRow2.NumberOfPoints - 1;
+                        for (var j = 1; j <= lastIndex; j++)
                         {
                             var pointLon = area.StartLon + gridRow2.DifBetweenPoints * j;
-                            // The number the loop has reached is one more than num, and the point
-                            // east of the longitude is one more again; num rises once for each
+                            // The number the loop has reached is one more than lastPassedPoint, and the point
+                            // east of the longitude is one more again; lastPassedPoint rises once for each
                             // point passed.
-                            var num4 = num + 1;
+                            var reachedPoint = lastPassedPoint + 1;
                             if (currentLon < pointLon)
                             {
                                 var gridPoint = new GridPoint(gridRow2.RowLat, pointLon);
-                                gridPoint.PointNumber = num4 + 1;
+                                gridPoint.PointNumber = reachedPoint + 1;
                                 GridPoint gridPoint2;
                                 if (gridPoint.IsClosestPoint(currentLon, gridRow2.DifBetweenPoints))
                                 {
@@ -143,11 +143,11 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                                 // IDs take the form "area/point" and are used to find the point in
                                 // another area.
                                 gridPoint2.PointID = area.AreaNumber + "/" + gridPoint2.PointNumber;
-                                dictionary = GetNeighbours(area, gridRow2, gridPoint2, num2);
+                                dictionary = GetNeighbours(area, gridRow2, gridPoint2, pointsInRowsBefore);
                                 return dictionary;
                             }
 
-                            num++;
+                            lastPassedPoint++;
                         }
                     }
 
@@ -167,8 +167,7 @@ namespace Grb2Fastrouting.GRIDSYSTEM
         private Dictionary<string, GridPoint> GetNeighboursForPole(double currentLat,
             Dictionary<string, GridPoint> neighbours)
         {
-            var flag = currentLat == 90.0;
-            if (flag)
+            if (currentLat == 90.0)
             {
                 var gridPoint = new GridPoint(88.75, 15.0);
                 gridPoint.PointID = "37/3444";
@@ -189,8 +188,7 @@ namespace Grb2Fastrouting.GRIDSYSTEM
             }
             else
             {
-                flag = currentLat == -90.0;
-                if (flag)
+                if (currentLat == -90.0)
                 {
                     var gridPoint = new GridPoint(-88.75, 15.0);
                     gridPoint.PointID = "41/4";
@@ -224,13 +222,11 @@ namespace Grb2Fastrouting.GRIDSYSTEM
             var dictionary = new Dictionary<string, GridPoint>();
             dictionary.Add("current", closestPoint);
             var pointLat = closestPoint.PointLat;
-            var flag = pointLat == -90.0;
-            if (flag)
+            if (pointLat == -90.0)
                 dictionary = GetNeighboursForPole(-90.0, dictionary);
             else
             {
-                flag = pointLat == 90.0;
-                if (flag)
+                if (pointLat == 90.0)
                     dictionary = GetNeighboursForPole(90.0, dictionary);
                 else
                 {
@@ -358,8 +354,8 @@ namespace Grb2Fastrouting.GRIDSYSTEM
 
         private GridPoint GetClosestGridPointObj(double currentLat, double currentLon, GridArea area)
         {
-            var num = 0;
-            var num2 = 0;
+            var lastPassedPoint = 0;
+            var pointsInRowsBefore = 0;
             GridPoint gridPoint;
             checked
             {
@@ -376,17 +372,17 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                     {
                         var closestRowNr = gridRow.GetClosestRowNr(currentLat);
                         var gridRow2 = new GridRow(closestRowNr, area.Hemisphere);
-                        num2 = GetNumberOfPointsInRowsBefore(closestRowNr, area.Hemisphere);
-                        num = num2;
-                        var num3 = gridRow2.NumberOfPoints - 1;
-                        for (var j = 1; j <= num3; j++)
+                        pointsInRowsBefore = GetNumberOfPointsInRowsBefore(closestRowNr, area.Hemisphere);
+                        lastPassedPoint = pointsInRowsBefore;
+                        var lastIndex = gridRow2.NumberOfPoints - 1;
+                        for (var j = 1; j <= lastIndex; j++)
                         {
                             var pointLon = area.StartLon + gridRow2.DifBetweenPoints * j;
-                            var num4 = num + 1;
+                            var reachedPoint = lastPassedPoint + 1;
                             if (currentLon < pointLon)
                             {
                                 var gridPoint2 = new GridPoint(gridRow2.RowLat, pointLon);
-                                gridPoint2.PointNumber = num4 + 1;
+                                gridPoint2.PointNumber = reachedPoint + 1;
                                 if (gridPoint2.IsClosestPoint(currentLon, gridRow2.DifBetweenPoints))
                                 {
                                     gridPoint = gridPoint2;
@@ -406,7 +402,7 @@ namespace Grb2Fastrouting.GRIDSYSTEM
                                 return gridPoint;
                             }
 
-                            num++;
+                            lastPassedPoint++;
                         }
                     }
 
