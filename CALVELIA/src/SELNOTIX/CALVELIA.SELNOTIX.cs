@@ -43,26 +43,26 @@ namespace CALVELIA.SELNOTIX
 			add
 			{
 				NewMessageEventHandler newMessageEventHandler = this.NewMessageEvent;
-				NewMessageEventHandler value2;
+				NewMessageEventHandler expectedHandler;
 				do
 				{
-					value2 = newMessageEventHandler;
-					NewMessageEventHandler value3 = (NewMessageEventHandler)Delegate.Combine(value2, value);
-					newMessageEventHandler = Interlocked.CompareExchange(ref this.NewMessageEvent, value3, value2);
+					expectedHandler = newMessageEventHandler;
+					NewMessageEventHandler updatedHandler = (NewMessageEventHandler)Delegate.Combine(expectedHandler, value);
+					newMessageEventHandler = Interlocked.CompareExchange(ref this.NewMessageEvent, updatedHandler, expectedHandler);
 				}
-				while (newMessageEventHandler != value2);
+				while (newMessageEventHandler != expectedHandler);
 			}
 			remove
 			{
 				NewMessageEventHandler newMessageEventHandler = this.NewMessageEvent;
-				NewMessageEventHandler value2;
+				NewMessageEventHandler expectedHandler;
 				do
 				{
-					value2 = newMessageEventHandler;
-					NewMessageEventHandler value3 = (NewMessageEventHandler)Delegate.Remove(value2, value);
-					newMessageEventHandler = Interlocked.CompareExchange(ref this.NewMessageEvent, value3, value2);
+					expectedHandler = newMessageEventHandler;
+					NewMessageEventHandler updatedHandler = (NewMessageEventHandler)Delegate.Remove(expectedHandler, value);
+					newMessageEventHandler = Interlocked.CompareExchange(ref this.NewMessageEvent, updatedHandler, expectedHandler);
 				}
-				while (newMessageEventHandler != value2);
+				while (newMessageEventHandler != expectedHandler);
 			}
 		}
 		
@@ -427,22 +427,22 @@ namespace CALVELIA.SELNOTIX
 			get
 			{
 				StringBuilder Buffer = new StringBuilder(this.FileName);
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileID, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FilePath, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileTime, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileDescription, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileUser, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileCommand, (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)Strings.Replace(this.FileCompressionType.ToString(), (string)"| |", (string)"|_|", 1, -1, CompareMethod.Binary));
-				Buffer.Append((string)"| |");
-				Buffer.Append((string)"| |");
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileID, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FilePath, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileTime, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileDescription, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileUser, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileCommand, "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append(Strings.Replace(this.FileCompressionType.ToString(), "| |", "|_|", 1, -1, CompareMethod.Binary));
+				Buffer.Append("| |");
+				Buffer.Append("| |");
 				return Buffer.ToString();
 			}
 			set
@@ -456,13 +456,11 @@ namespace CALVELIA.SELNOTIX
 				this.FileUser = Tokens[5];
 				this.FileCommand = Tokens[6];
 				string CType = Tokens[7];
-				bool argbresult = Operators.CompareString(CType, FileObject.CompressionType.NONE.ToString(), false) == 0;
-				if (argbresult)
+				if (Operators.CompareString(CType, FileObject.CompressionType.NONE.ToString(), false) == 0)
 					this.FileCompressionType = FileObject.CompressionType.NONE;
 				else
 				{
-					argbresult = Operators.CompareString(CType, FileObject.CompressionType.XceedQC.ToString(), false) == 0;
-					if (argbresult)
+					if (Operators.CompareString(CType, FileObject.CompressionType.XceedQC.ToString(), false) == 0)
 						this.FileCompressionType = FileObject.CompressionType.XceedQC;
 				}
 				if (Strings.Len(this.FileID) == 0)
@@ -652,7 +650,7 @@ namespace CALVELIA.SELNOTIX
 			ADODB.Connection objCon = DataBase.ADODBSqlConnection(db);
 			ADODB.Recordset rs = new ADODB.Recordset();
 			object RecordsAffected;
-			rs = objCon.Execute((string)("SELECT FILEDATA FROM " + tableName + " WHERE FILEID='" + Strings.Replace(FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'"), out RecordsAffected, -1);
+			rs = objCon.Execute("SELECT FILEDATA FROM " + tableName + " WHERE FILEID='" + Strings.Replace(FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'", out RecordsAffected, -1);
 			byte[] r = (byte[])rs.Fields["FILEDATA"].GetChunk(rs.Fields["FILEDATA"].ActualSize);
 			rs.Close();
 			objCon.Close();
@@ -666,8 +664,8 @@ namespace CALVELIA.SELNOTIX
 			ADODB.Connection objCon = DataBase.ADODBSqlConnection(db);
 			ADODB.Recordset RsFile = new ADODB.Recordset();
 			string SafeFileID = Strings.Replace(FileID, "'", "''", 1, -1, CompareMethod.Binary);
-			Debug.WriteLine("Select * from " + (string)TableName + " WHERE FILEID='" + SafeFileID + "'");
-			RsFile.Open((string)("Select * from " + (string)TableName + " WHERE FILEID='" + SafeFileID + "'"), objCon, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
+			Debug.WriteLine("Select * from " + TableName + " WHERE FILEID='" + SafeFileID + "'");
+			RsFile.Open("Select * from " + TableName + " WHERE FILEID='" + SafeFileID + "'", objCon, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
 			if (RsFile.EOF)
 				RsFile.AddNew(System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 			RsFile.Fields["FILEID"].Value = FileID;
@@ -821,17 +819,17 @@ namespace CALVELIA.SELNOTIX
 			objCon.Open("", "", "", -1);
 			ADODB.Recordset rs;
 			object RecordsAffected;
-			rs = objCon.Execute((string)("SELECT * FROM files WHERE FILEID='" + Strings.Replace(FileInfo.FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'"), out RecordsAffected, -1);
+			rs = objCon.Execute("SELECT * FROM files WHERE FILEID='" + Strings.Replace(FileInfo.FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'", out RecordsAffected, -1);
 			if (rs.EOF == false)
 			{
 				b = (byte[])rs.Fields["FILEDATA"].GetChunk(rs.Fields["FILEDATA"].ActualSize);
-				FileInfo.FileCommand = (string)Conversions.ToString(rs.Fields["FileCommand"].Value);
-				FileInfo.FileDescription = (string)Conversions.ToString(rs.Fields["FileDescription"].Value);
+				FileInfo.FileCommand = Conversions.ToString(rs.Fields["FileCommand"].Value);
+				FileInfo.FileDescription = Conversions.ToString(rs.Fields["FileDescription"].Value);
 				FileInfo.FileID = FileInfo.FileID;
-				FileInfo.FileName = (string)Conversions.ToString(rs.Fields["FileName"].Value);
-				FileInfo.FileTime = (string)Conversions.ToString(rs.Fields["FileTime"].Value);
-				FileInfo.FileUser = (string)Conversions.ToString(rs.Fields["FileUser"].Value);
-				FileInfo.FilePath = (string)Conversions.ToString(rs.Fields["FilePath"].Value);
+				FileInfo.FileName = Conversions.ToString(rs.Fields["FileName"].Value);
+				FileInfo.FileTime = Conversions.ToString(rs.Fields["FileTime"].Value);
+				FileInfo.FileUser = Conversions.ToString(rs.Fields["FileUser"].Value);
+				FileInfo.FilePath = Conversions.ToString(rs.Fields["FilePath"].Value);
 				FileInfo.FileCompressionType = (FileObject.CompressionType)Conversions.ToInteger(rs.Fields["FileCompressionType"].Value);
 			}
 			rs.Close();
@@ -853,7 +851,7 @@ namespace CALVELIA.SELNOTIX
 			objCon.Open("", "", "", -1);
 			ADODB.Recordset rs;
 			object RecordsAffected;
-			rs = objCon.Execute((string)("SELECT FILEDATA FROM files WHERE FILEID='" + Strings.Replace(fileid, "'", "''", 1, -1, CompareMethod.Binary) + "'"), out RecordsAffected, -1);
+			rs = objCon.Execute("SELECT FILEDATA FROM files WHERE FILEID='" + Strings.Replace(fileid, "'", "''", 1, -1, CompareMethod.Binary) + "'", out RecordsAffected, -1);
 			b = (byte[])rs.Fields["FILEDATA"].GetChunk(rs.Fields["FILEDATA"].ActualSize);
 			rs.Close();
 			objCon.Close();
@@ -879,7 +877,7 @@ namespace CALVELIA.SELNOTIX
 			objCon.Properties["Password"].Value = "PASSWORD_PLACEHOLDER";
 			objCon.Open("", "", "", -1);
 			ADODB.Recordset RSfile = new ADODB.Recordset();
-			RSfile.Open((string)("Select * from FILES WHERE FILEID='" + Strings.Replace(FileInfo.FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'"), objCon, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
+			RSfile.Open("Select * from FILES WHERE FILEID='" + Strings.Replace(FileInfo.FileID, "'", "''", 1, -1, CompareMethod.Binary) + "'", objCon, ADODB.CursorTypeEnum.adOpenKeyset, ADODB.LockTypeEnum.adLockOptimistic, -1);
 			if (RSfile.EOF)
 				RSfile.AddNew(System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 			RSfile.Fields["FILEID"].Value = FileInfo.FileID;
