@@ -16,8 +16,7 @@ namespace LanraBex
 		
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}
@@ -65,14 +64,12 @@ namespace LanraBex
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				bool flag = this._TabControl1 != null;
-				if (flag)
+				if (this._TabControl1 != null)
 				{
 					this._TabControl1.SelectedIndexChanged -= this.TabControl1_SelectedIndexChanged;
 				}
 				this._TabControl1 = value;
-				bool flag2 = this._TabControl1 != null;
-				if (flag2)
+				if (this._TabControl1 != null)
 				{
 					this._TabControl1.SelectedIndexChanged += this.TabControl1_SelectedIndexChanged;
 				}
@@ -555,14 +552,12 @@ namespace LanraBex
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				bool flag = this._btnCancelPPSSettings != null;
-				if (flag)
+				if (this._btnCancelPPSSettings != null)
 				{
 					this._btnCancelPPSSettings.Click -= this.btnCancelPPSSettings_Click;
 				}
 				this._btnCancelPPSSettings = value;
-				bool flag2 = this._btnCancelPPSSettings != null;
-				if (flag2)
+				if (this._btnCancelPPSSettings != null)
 				{
 					this._btnCancelPPSSettings.Click += this.btnCancelPPSSettings_Click;
 				}
@@ -580,14 +575,12 @@ namespace LanraBex
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				bool flag = this._btnSavePPSSettings != null;
-				if (flag)
+				if (this._btnSavePPSSettings != null)
 				{
 					this._btnSavePPSSettings.Click -= this.btnSavePPSSettings_Click;
 				}
 				this._btnSavePPSSettings = value;
-				bool flag2 = this._btnSavePPSSettings != null;
-				if (flag2)
+				if (this._btnSavePPSSettings != null)
 				{
 					this._btnSavePPSSettings.Click += this.btnSavePPSSettings_Click;
 				}

@@ -26,8 +26,7 @@ namespace LanraBex
 			{
 				// A caller may set CurrentUser before showing the form; only when it is still null
 				// is the current user looked up.
-				bool flag = this.CurrentUser == null;
-				if (flag)
+				if (this.CurrentUser == null)
 				{
 					this.CurrentUser = PPS2CBSettings.GetCurrentUser();
 				}
@@ -61,8 +60,7 @@ namespace LanraBex
 			{
 				// Null tab names are compared as empty strings. If no tab is selected, SelectedTab
 				// is null and the exception goes to the message box.
-				bool flag = (this.TabControl1.SelectedTab.Name ?? "") == (this.tabPPS8Settings.Name ?? "");
-				if (flag)
+				if ((this.TabControl1.SelectedTab.Name ?? "") == (this.tabPPS8Settings.Name ?? ""))
 				{
 					this.Label25.Text = "Settings for the PPS main program.";
 				}
@@ -93,9 +91,8 @@ namespace LanraBex
 		{
 			try
 			{
-				bool flag = this.PPSSettings.Save();
 				// A false result from Save shows no message at all.
-				if (flag)
+				if (this.PPSSettings.Save())
 				{
 					Interaction.MsgBox("Settings saved", MsgBoxStyle.OkOnly, null);
 				}
