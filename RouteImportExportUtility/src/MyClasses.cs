@@ -112,9 +112,9 @@ namespace RouteImportExportUtility
         /// name or a missing property gives an empty string, and a property holding null gives
         /// null.
         /// </summary>
-        private string GetValue(object obj, string propertyName)
+        private string GetValue(object source, string propertyName)
         {
-            if (obj == null)
+            if (source == null)
             {
                 return string.Empty;
             }
@@ -122,13 +122,13 @@ namespace RouteImportExportUtility
             {
                 return string.Empty;
             }
-            var pis = obj.GetType().GetProperties();
+            var pis = source.GetType().GetProperties();
             var pi = pis.FirstOrDefault(p => p.Name == propertyName);
             if (pi == null)
             {
                 return string.Empty;
             }
-            return pi.GetValue(obj)?.ToString();
+            return pi.GetValue(source)?.ToString();
         }
         public string MakeField(string value, int length, bool rightAlign, string textQualifier)
         {
