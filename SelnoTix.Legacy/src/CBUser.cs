@@ -59,7 +59,7 @@ namespace SelnoTix.Legacy
 
         private string GetRedirectDirDefault()
         {
-            string str2 = "";
+            string redirectDir = "";
             string cmdText = "as_WebCBLogin_GetDefaultRedirectVirtDir";
             using (SqlConnection conn = new SqlConnection(DataBase.SqlConnStr(DataBases.brarafen)))
             {
@@ -72,16 +72,16 @@ namespace SelnoTix.Legacy
                         command.CommandText = cmdText;
                         command.Parameters.AddWithValue("@UserName", UserName);
                         conn.Open();
-                        str2 = Conversions.ToString(command.ExecuteScalar());
+                        redirectDir = Conversions.ToString(command.ExecuteScalar());
                     }
                 }
                 catch (Exception exception1)
                 {
                     ProjectData.SetProjectError(exception1);
-                    str2 = "* ERROR IN GetRedirectDirDefault Function *";
+                    redirectDir = "* ERROR IN GetRedirectDirDefault Function *";
                     ProjectData.ClearProjectError();
                 }
-                return str2;
+                return redirectDir;
             }
         }
 

@@ -487,9 +487,9 @@ namespace SelnoTix.Legacy
 
             // Loop through all installed users...
             IUser item;
-            foreach (IUser item2 in EApplicationAccessor.GenericInstance.ApplicationSettings.GetAllInstalledUsers())
+            foreach (IUser installedUser in EApplicationAccessor.GenericInstance.ApplicationSettings.GetAllInstalledUsers())
             {
-                item = item2;
+                item = installedUser;
 
                 if (item != null)
                 {

@@ -25,20 +25,20 @@ namespace SelnoTix.Legacy
             SettingsLegacyTypes pPSLegacyType = SettingsLegacyTypes.PrePPS8;
             RegistryView view = SelnoTix.Foundation.ConfigurationsFoundation.FSettingsController.Disable54Redirect ? RegistryView.Registry64 : RegistryView.Default;
             RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view).OpenSubKey("SOFTWARE");
-            RegistryKey local1 = null;
+            RegistryKey selnotixKey = null;
             try
             {
-                local1 = key.OpenSubKey("SELNOTIX", false);
+                selnotixKey = key.OpenSubKey("SELNOTIX", false);
             }
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
                 ProjectData.ClearProjectError();
             }
-            if (local1 != null)
+            if (selnotixKey != null)
             {
-                string text1 = Conversions.ToString(local1.GetValue("SettingsLegacyType"));
-                if (!(string.IsNullOrEmpty(text1) || (!Information.IsNumeric(text1) || (Conversions.ToInteger(text1) != 200))))
+                string legacyType = Conversions.ToString(selnotixKey.GetValue("SettingsLegacyType"));
+                if (!(string.IsNullOrEmpty(legacyType) || (!Information.IsNumeric(legacyType) || (Conversions.ToInteger(legacyType) != 200))))
                 {
                     if (!hasWrittenSettingsType)
                     {

@@ -76,7 +76,7 @@ namespace SelnoTix.Legacy
 
         public static bool PerformFlightRecordStillAliveCheck(int iIDInt)
         {
-            bool flag = false;
+            bool isAlive = false;
             string cmdText = "as_WebCB_FlightRecordStillAliveCheck";
             using (SqlConnection conn = new SqlConnection(DataBase.SqlConnStr(DataBases.brarafen)))
             {
@@ -89,15 +89,15 @@ namespace SelnoTix.Legacy
                     conn.Open();
                     if (Conversions.ToInteger(command.ExecuteScalar()) > 1)
                     {
-                        flag = true;
+                        isAlive = true;
                     }
                     else
                     {
-                        flag = false;
+                        isAlive = false;
                     }
                 }
             }
-            return flag;
+            return isAlive;
         }
 
         public static bool ValidateURLRequest(string sGUID)
@@ -161,7 +161,7 @@ namespace SelnoTix.Legacy
 
         public static bool FlightRecordsStillAliveCheck(string sIDInts)
         {
-            bool flag = false;
+            bool allAlive = false;
             string cmdText = "as_WebCB_FlightRecordsStillAliveCheck";
             using (SqlConnection conn = new SqlConnection(DataBase.SqlConnStr(DataBases.brarafen)))
             {
@@ -179,13 +179,13 @@ namespace SelnoTix.Legacy
                         {
                             while (reader.Read())
                             {
-                                int num1 = reader.GetInt32(0);
-                                hashtable.Add(num1.ToString(), null);
+                                int id = reader.GetInt32(0);
+                                hashtable.Add(id.ToString(), null);
                             }
                             object boResult = true;
-                            foreach (string text1 in Strings.Split(sIDInts, "-", -1, Microsoft.VisualBasic.CompareMethod.Binary))
+                            foreach (string idText in Strings.Split(sIDInts, "-", -1, Microsoft.VisualBasic.CompareMethod.Binary))
                             {
-                                if (!hashtable.Contains(text1))
+                                if (!hashtable.Contains(idText))
                                 {
                                     boResult = false;
                                     break;
@@ -193,11 +193,11 @@ namespace SelnoTix.Legacy
                             }
                             if (Conversions.ToBoolean(boResult))
                             {
-                                flag = true;
+                                allAlive = true;
                             }
                             else
                             {
-                                flag = false;
+                                allAlive = false;
                             }
                         }
                         catch (Exception exception1)
@@ -208,7 +208,7 @@ namespace SelnoTix.Legacy
                     }
                 }
             }
-            return flag;
+            return allAlive;
         }
     }
 }
