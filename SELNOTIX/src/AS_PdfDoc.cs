@@ -630,7 +630,7 @@ public class AS_PdfDoc
 		{
 			MemoryStream stream = memoryStream;
 			_oDoc.Draw(stream);
-			byte[] array = ConvertStreamToByteBuffer(stream);
+			byte[] pdfBytes = ConvertStreamToByteBuffer(stream);
 			string cmdText = sStoredProcedureName;
 			using SqlConnection sqlConnection = new SqlConnection(DataBase.SqlConnStr(db));
 			using SqlCommand sqlCommand = new SqlCommand();
@@ -639,7 +639,7 @@ public class AS_PdfDoc
 			sqlCommand.CommandType = CommandType.StoredProcedure;
 			sqlCommand.Parameters.AddWithValue(sSPParamName_PdfBLOBGUID, sPdfBLOBGUID);
 			// The explicit length sizes the image parameter to the whole PDF byte array.
-			sqlCommand.Parameters.Add(sSPParamName_PdfBLOB, SqlDbType.Image, array.Length).Value = array;
+			sqlCommand.Parameters.Add(sSPParamName_PdfBLOB, SqlDbType.Image, pdfBytes.Length).Value = pdfBytes;
 			if (cspSPParams != null)
 			{
 				foreach (SqlParameter cspSPParam in cspSPParams)
@@ -1924,13 +1924,13 @@ public class AS_PdfDoc
 		sqlConnection.Open();
 		using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
 		{
-			string text = "";
-			string text2 = "";
+			string qCode = "";
+			string description = "";
 			while (sqlDataReader.Read())
 			{
-				text = sqlDataReader.GetString(0);
-				text2 = sqlDataReader.GetString(1);
-				g_hasQCodeDescriptions.Add(text, "[" + text2 + "]");
+				qCode = sqlDataReader.GetString(0);
+				description = sqlDataReader.GetString(1);
+				g_hasQCodeDescriptions.Add(qCode, "[" + description + "]");
 			}
 		}
 		return g_hasQCodeDescriptions;
@@ -2440,107 +2440,107 @@ public class AS_PdfDoc
 		}
 		StartNewLn();
 		float sgLabelColW = (g_sgOnLnXPt = 100f);
-		string text = null;
+		string typeLabel = null;
 		switch (eSectionHeadingType)
 		{
 		case SectionHeadingType.DepartureAirport:
-			text = "Departure airport";
+			typeLabel = "Departure airport";
 			break;
 		case SectionHeadingType.DestinationAirport:
-			text = "Destination airport";
+			typeLabel = "Destination airport";
 			break;
 		case SectionHeadingType.AlternateAirport:
-			text = "Alternate airport";
+			typeLabel = "Alternate airport";
 			break;
 		case SectionHeadingType.AdequateAirport:
-			text = "Adequate airport";
+			typeLabel = "Adequate airport";
 			break;
 		case SectionHeadingType.FlightGroup:
-			text = "Flight group apt";
+			typeLabel = "Flight group apt";
 			break;
 		case SectionHeadingType.EROPSAltApt:
-			text = "EROPS/ETOPS alt apt";
+			typeLabel = "EROPS/ETOPS alt apt";
 			break;
 		}
-		if (g_boFlightGroup & (text != "Adequate airport"))
+		if (g_boFlightGroup & (typeLabel != "Adequate airport"))
 		{
-			text = "Flight group apt";
+			typeLabel = "Flight group apt";
 		}
 		// Flight-group NOTAM headings use the passed airport fields because oRelevantAirport is
 		// null there. Weather headings always read oRelevantAirport.
-		string text2 = ((!g_boFlightGroup | boWX) ? (oRelevantAirport.ICAO + " - " + oRelevantAirport.IATA + " - " + oRelevantAirport.Name + "     RWY  " + oRelevantAirport.RWYList) : (sICAO + " - " + sIATA + " - " + sAptName + "     RWY  " + sAptRwyList));
+		string aptLine = ((!g_boFlightGroup | boWX) ? (oRelevantAirport.ICAO + " - " + oRelevantAirport.IATA + " - " + oRelevantAirport.Name + "     RWY  " + oRelevantAirport.RWYList) : (sICAO + " - " + sIATA + " - " + sAptName + "     RWY  " + sAptRwyList));
 		if (!string.IsNullOrEmpty(sTextForNoDataFound))
 		{
-			text2 += sTextForNoDataFound;
+			aptLine += sTextForNoDataFound;
 		}
 		// Unless the heading stands alone, 10 pt plus the caller's reserve is kept free below it
 		// so the first report or NOTAM line stays with it.
-		string text3 = ((!boHeadingAlone) ? FitTextAreaOnPg(text2, Font.HelveticaBold, 10f, CmykColor.Black, true, (short)(10 + iExtraPixelHeightRequired)) : FitTextAreaOnPg(text2, Font.HelveticaBold, 10f, CmykColor.Black, true));
-		if (!string.IsNullOrEmpty(text3))
+		string overflowText = ((!boHeadingAlone) ? FitTextAreaOnPg(aptLine, Font.HelveticaBold, 10f, CmykColor.Black, true, (short)(10 + iExtraPixelHeightRequired)) : FitTextAreaOnPg(aptLine, Font.HelveticaBold, 10f, CmykColor.Black, true));
+		if (!string.IsNullOrEmpty(overflowText))
 		{
 			oPageToAdd = CreateNewPage();
 			g_sgOnLnXPt = 0f;
-			TextArea oObj = new TextArea(text, g_sgOnLnXPt, g_sgOnPgYPt, sgLabelColW, 10f, Font.HelveticaBold, 10f);
+			TextArea oObj = new TextArea(typeLabel, g_sgOnLnXPt, g_sgOnPgYPt, sgLabelColW, 10f, Font.HelveticaBold, 10f);
 			oPageToAdd.Elements.Add(oObj);
 			g_sgOnLnXPt += sgLabelColW;
-			TextArea oObj2 = new TextArea(text2, g_sgOnLnXPt, g_sgOnPgYPt, g_sgLnWPt - g_sgOnLnXPt, g_sgTextAreaHeightRequired, Font.HelveticaBold, 10f);
+			TextArea oObj2 = new TextArea(aptLine, g_sgOnLnXPt, g_sgOnPgYPt, g_sgLnWPt - g_sgOnLnXPt, g_sgTextAreaHeightRequired, Font.HelveticaBold, 10f);
 			oPageToAdd.Elements.Add(oObj2);
 		}
 		else
 		{
 			g_sgOnLnXPt = 0f;
-			TextArea oObj3 = new TextArea(text, g_sgOnLnXPt, g_sgOnPgYPt, sgLabelColW, 10f, Font.HelveticaBold, 10f);
+			TextArea oObj3 = new TextArea(typeLabel, g_sgOnLnXPt, g_sgOnPgYPt, sgLabelColW, 10f, Font.HelveticaBold, 10f);
 			oPageToAdd.Elements.Add(oObj3);
 		}
-		string text4;
-		if (Strings.InStr(text2, "No relevant NOTAMs found") != 0 | Strings.InStr(text2, "No SA, FC or FT found") != 0)
+		string heading;
+		if (Strings.InStr(aptLine, "No relevant NOTAMs found") != 0 | Strings.InStr(aptLine, "No SA, FC or FT found") != 0)
 		{
-			text4 = text + " " + text2;
+			heading = typeLabel + " " + aptLine;
 		}
 		else
 		{
-			text4 = text + " " + text2 + ":";
+			heading = typeLabel + " " + aptLine + ":";
 		}
 		if (g_boFlightGroup && Strings.InStr(sTextForNoDataFound, "No relevant NOTAMs found") != 0)
 		{
 			g_sgOnPgYPt -= 3f;
 			AddNoteTextArea(sFlightRelevanceRef + "     ", TextAlign.Right, Font.Courier, CmykColor.Black, 10f);
-			text4 = text4 + "\r\n" + sFlightRelevanceRef;
+			heading = heading + "\r\n" + sFlightRelevanceRef;
 		}
-		return text4;
+		return heading;
 	}
 
 	private void AddWXReportTextAreas_PgBreakHandled(WXReportType eWXReportType, string sWXText)
 	{
-		string text = null;
+		string reportPrefix = null;
 		switch (eWXReportType)
 		{
 		case WXReportType.SA:
-			text = "SA";
+			reportPrefix = "SA";
 			break;
 		case WXReportType.FC:
-			text = "FC";
+			reportPrefix = "FC";
 			break;
 		case WXReportType.FT:
-			text = "FT";
+			reportPrefix = "FT";
 			break;
 		}
-		string text2 = AddWXReportTextArea(text, "N/A");
-		if (!string.IsNullOrEmpty(text2))
+		string overflowText = AddWXReportTextArea(reportPrefix, "N/A");
+		if (!string.IsNullOrEmpty(overflowText))
 		{
-			AddWXReportTextArea(text, "N/A");
+			AddWXReportTextArea(reportPrefix, "N/A");
 		}
 		// Report text starts 25 pt in, after the type prefix. Continuation pages keep that indent.
 		g_sgOnLnXPt = 25f;
-		text2 = AddWXReportTextArea(text, sWXText, boWXReportTypePrefixAlreadyAdded: true);
-		if (string.IsNullOrEmpty(text2))
+		overflowText = AddWXReportTextArea(reportPrefix, sWXText, boWXReportTypePrefixAlreadyAdded: true);
+		if (string.IsNullOrEmpty(overflowText))
 		{
 			return;
 		}
-		while (!string.IsNullOrEmpty(text2))
+		while (!string.IsNullOrEmpty(overflowText))
 		{
 			g_sgOnLnXPt = 25f;
-			text2 = AddWXReportTextArea(text, text2, boWXReportTypePrefixAlreadyAdded: true);
+			overflowText = AddWXReportTextArea(reportPrefix, overflowText, boWXReportTypePrefixAlreadyAdded: true);
 		}
 	}
 
@@ -2840,18 +2840,18 @@ public class AS_PdfDoc
 		{
 			delimiter = "\r";
 		}
-		string text = Strings.Left(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, delimiter) - 1);
-		string text2 = Strings.Mid(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, "\r\n"));
+		string firstLine = Strings.Left(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, delimiter) - 1);
+		string restOfText = Strings.Mid(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, "\r\n"));
 		sFlightRelevanceRef = ArabicToRomanFlightRelevanceRef(sFlightRelevanceRef);
-		int iPadding = 85 - (Strings.Len(text) + Strings.Len(sFlightRelevanceRef));
+		int iPadding = 85 - (Strings.Len(firstLine) + Strings.Len(sFlightRelevanceRef));
 		StringBuilder stringBuilder = new StringBuilder();
-		stringBuilder.Append(text);
+		stringBuilder.Append(firstLine);
 		for (int i = 1; i <= iPadding + 5; i++)
 		{
 			stringBuilder.Append(" ");
 		}
 		stringBuilder.Append(sFlightRelevanceRef);
-		stringBuilder.Append(text2);
+		stringBuilder.Append(restOfText);
 		return stringBuilder.ToString();
 	}
 

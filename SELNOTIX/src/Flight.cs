@@ -66,8 +66,7 @@ namespace SELNOTIX
             public Flight(int iFlightIDInt, bool boHideFIRNOTAMs = false, bool boDontLoadRwyList_param = false, bool boDontLoadCountry_param = false)
             {
                 DataTable dataTable = Flight.GetAnyNumberOfFlightLogs(Conversions.ToString(iFlightIDInt));
-                bool flag = dataTable.Rows.Count == 1;
-                if (flag)
+                if (dataTable.Rows.Count == 1)
                 {
                     DataRow dataRow = dataTable.Rows[0];
                     this.c_oDeptApt = new Airport(Conversions.ToString(dataRow["DepApt"]), boDontLoadRwyList_param, boDontLoadCountry_param);
@@ -210,8 +209,7 @@ namespace SELNOTIX
                         sqlConnection.Open();
                         using (SqlDataReader sqlDataReader = sqlCommand.ExecuteReader())
                         {
-                            bool flag = sqlDataReader.Read();
-                            if (flag)
+                            if (sqlDataReader.Read())
                             {
                                 result = true;
                             }
@@ -230,12 +228,12 @@ namespace SELNOTIX
             {
                 string text = "";
                 DataTable dataTable = new DataTable();
-                string text2 = "AS_TELREREX_GetFPLMsgsForFlightByFlightlogIdSchTimeDep";
+                string procedureName = "AS_TELREREX_GetFPLMsgsForFlightByFlightlogIdSchTimeDep";
                 using (SqlConnection sqlConnection = new SqlConnection(SelnoTix.Legacy.DataBase.SqlConnStr(SelnoTix.Legacy.DataBases.TELREREX)))
                 {
                     using (SqlCommand sqlCommand = new SqlCommand())
                     {
-                        sqlCommand.CommandText = text2;
+                        sqlCommand.CommandText = procedureName;
                         sqlCommand.Connection = sqlConnection;
                         sqlCommand.CommandType = CommandType.StoredProcedure;
                         sqlCommand.Parameters.AddWithValue("@PPSName", sPPSName);
@@ -251,7 +249,7 @@ namespace SELNOTIX
                         }
                     }
                 }
-                bool flag = true;
+                bool isFirst = true;
                 ArrayList arrayList = new ArrayList();
                 foreach (DataRow dataRow in dataTable.Rows)
                 {
@@ -260,20 +258,19 @@ namespace SELNOTIX
                     string sMsgText = dataRow.IsNull("text") ? "" : Conversions.ToString(dataRow["text"]);
                     arrayList.Add(Strings.Len(sMsgText) == 0 ? "" : RemoveAnyExtraLnBreaksEtc(sMsgText));
                 }
-                foreach (string text3 in arrayList)
+                foreach (string msgText in arrayList)
                 {
                     // The separator goes before every message but the first, so the result neither
                     // starts nor ends with a blank line.
-                    bool flag2 = flag;
-                    if (flag2)
+                    if (isFirst)
                     {
-                        flag = false;
+                        isFirst = false;
                     }
                     else
                     {
                         text += "\r\n\r\n";
                     }
-                    text += text3;
+                    text += msgText;
                 }
                 return text;
             }
@@ -296,15 +293,13 @@ namespace SELNOTIX
                 // Strings.Left returns "" for empty text and Strings.Asc("") throws, so an empty
                 // message row (or one left empty after the replaces) raises here rather than
                 // returning "".
-                bool flag = Strings.Asc(Strings.Left(text, 1)) == 10;
-                if (flag)
+                if (Strings.Asc(Strings.Left(text, 1)) == 10)
                 {
                     text = text.Substring(1);
                 }
                 // After the replaces every break is CRLF, so a trailing LF means the text ends in
                 // "\r\n". Cutting two characters removes both, e.g. "ABC\r\n" becomes "ABC".
-                bool flag2 = Strings.Asc(Strings.Right(text, 1)) == 10;
-                if (flag2)
+                if (Strings.Asc(Strings.Right(text, 1)) == 10)
                 {
                     text = text.Substring(0, text.Length - 2);
                 }
@@ -454,8 +449,7 @@ namespace SELNOTIX
                 get
                 {
                     string text = "(NOTAM search performed " + Strings.Format(DateTime.UtcNow, "yyyy-MM-dd HH:mm:ss") + " Z.\r\nSearched for NOTAMs with validity within the time period STD + 12 hours.\r\n";
-                    bool flag = !this.c_boHideFIRNOTAMs;
-                    if (flag)
+                    if (!this.c_boHideFIRNOTAMs)
                     {
                         text += "Search for FIR NOTAMs additionally limited to relevant flight level range.\r\n";
                     }
@@ -504,20 +498,17 @@ namespace SELNOTIX
             /// </summary>
             public void GetAnyAlternateApts(string sAlternateAptICAOs, bool boDontLoadRwyList_param = false, bool boDontLoadCountry_param = false)
             {
-                bool flag = Strings.Left(sAlternateAptICAOs, 4) != "####";
-                if (flag)
+                if (Strings.Left(sAlternateAptICAOs, 4) != "####")
                 {
-                    int num = 1;
-                    int num2 = Strings.Len(sAlternateAptICAOs);
-                    int i = num;
+                    int length = Strings.Len(sAlternateAptICAOs);
+                    int i = 1;
                     // Strings.Mid is 1-based and returns what remains near the end, so the length
                     // check is what stops a partial code from becoming an airport. Null or empty
                     // input skips the loop.
-                    while (i <= num2)
+                    while (i <= length)
                     {
                         string text = Strings.Mid(sAlternateAptICAOs, i, 4);
-                        bool flag2 = Strings.Len(text) != 4;
-                        if (flag2)
+                        if (Strings.Len(text) != 4)
                         {
                             break;
                         }
@@ -534,17 +525,14 @@ namespace SELNOTIX
             /// </summary>
             public void GetAnyEXOPSAltApts(string sEXOPSAltAptICAOs, bool boDontLoadRwyList_param = false, bool boDontLoadCountry_param = false)
             {
-                bool flag = Strings.Left(sEXOPSAltAptICAOs, 4) != "####";
-                if (flag)
+                if (Strings.Left(sEXOPSAltAptICAOs, 4) != "####")
                 {
-                    int num = 1;
-                    int num2 = Strings.Len(sEXOPSAltAptICAOs);
-                    int i = num;
-                    while (i <= num2)
+                    int length = Strings.Len(sEXOPSAltAptICAOs);
+                    int i = 1;
+                    while (i <= length)
                     {
                         string text = Strings.Mid(sEXOPSAltAptICAOs, i, 4);
-                        bool flag2 = Strings.Len(text) != 4;
-                        if (flag2)
+                        if (Strings.Len(text) != 4)
                         {
                             break;
                         }
@@ -561,17 +549,14 @@ namespace SELNOTIX
             /// </summary>
             public void GetAnyAdequateApts(string sAdequateAptICAOs, bool boDontLoadRwyList_param = false, bool boDontLoadCountry_param = false)
             {
-                bool flag = Strings.Left(sAdequateAptICAOs, 4) != "####";
-                if (flag)
+                if (Strings.Left(sAdequateAptICAOs, 4) != "####")
                 {
-                    int num = 1;
-                    int num2 = Strings.Len(sAdequateAptICAOs);
-                    int i = num;
-                    while (i <= num2)
+                    int length = Strings.Len(sAdequateAptICAOs);
+                    int i = 1;
+                    while (i <= length)
                     {
                         string text = Strings.Mid(sAdequateAptICAOs, i, 4);
-                        bool flag2 = Strings.Len(text) != 4;
-                        if (flag2)
+                        if (Strings.Len(text) != 4)
                         {
                             break;
                         }
