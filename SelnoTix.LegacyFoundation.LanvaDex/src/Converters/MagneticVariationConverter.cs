@@ -24,18 +24,18 @@ namespace SelnoTix.LegacyFoundation.LanvaDex.Converters
             {
                 if (magneticVariation.Length == 1 && magneticVariation == "0")
                     return 0.0;
-                throw new Exception(string.Format("Could not convert Magnetic Variation value: {0} to double", (object)magneticVariation));
+                throw new Exception(string.Format("Could not convert Magnetic Variation value: {0} to double", magneticVariation));
             }
             // Any first character other than "W" counts as positive, so "E", "X" or a digit all
             // give +1; the first character is always dropped before parsing.
-            double num = Conversions.ToDouble(Interaction.IIf(magneticVariation.StartsWith("W"), (object)-1.0, (object)1.0));
+            double sign = Conversions.ToDouble(Interaction.IIf(magneticVariation.StartsWith("W"), -1.0, 1.0));
             string str = magneticVariation.Substring(1);
             int result;
             if (!(int.TryParse(str, out result)))
-                throw new System.Exception(string.Format("Could not convert Magnetic Variation value: {0} to double", (object) magneticVariation));
+                throw new System.Exception(string.Format("Could not convert Magnetic Variation value: {0} to double", magneticVariation));
             // The digits are tenths of a degree, so "W125" gives 125 / 10 * -1 = -12.5 and "E030"
             // gives 3.0.
-            return (double)result / 10.0 * num;
+            return (double)result / 10.0 * sign;
         }
     }
 }
