@@ -235,10 +235,10 @@ namespace UsableEROPSAlternatesSpecifier
 
                 try
                 {
-                    var withBlock = ddlEROPSArea;
-                    withBlock.DataSource = c_dsEROPSAreaNames.Tables[0];
-                    withBlock.DisplayMember = "AreaName";
-                    withBlock.ValueMember = "AreaName";
+                    var areaDropDown = ddlEROPSArea;
+                    areaDropDown.DataSource = c_dsEROPSAreaNames.Tables[0];
+                    areaDropDown.DisplayMember = "AreaName";
+                    areaDropDown.ValueMember = "AreaName";
                 }
 
                 catch (Exception)
@@ -254,10 +254,10 @@ namespace UsableEROPSAlternatesSpecifier
 
                 try
                 {
-                    var withBlock1 = ddlEROPSArea;
-                    withBlock1.DataSource = c_dsEROPSAreaNames.Tables[0];
-                    withBlock1.DisplayMember = "AreaName";
-                    withBlock1.ValueMember = "AreaName";
+                    var areaDropDown = ddlEROPSArea;
+                    areaDropDown.DataSource = c_dsEROPSAreaNames.Tables[0];
+                    areaDropDown.DisplayMember = "AreaName";
+                    areaDropDown.ValueMember = "AreaName";
 
 
 
@@ -273,13 +273,13 @@ namespace UsableEROPSAlternatesSpecifier
                         if (!string.IsNullOrEmpty(c_sNewAreaName_DBChangeAttemptValue) && c_dsEROPSAreaNames.Tables[0].Select("AreaName='" + c_sNewAreaName_DBChangeAttemptValue + "'").Length != 0)
 
                         {
-                            withBlock1.SelectedValue = c_sNewAreaName_DBChangeAttemptValue;
+                            areaDropDown.SelectedValue = c_sNewAreaName_DBChangeAttemptValue;
                             c_sCurrentAreaName = c_sNewAreaName_DBChangeAttemptValue;
                         }
                     }
                     else if (!string.IsNullOrEmpty(c_sCurrentAreaName))
                     {
-                        withBlock1.SelectedValue = c_sCurrentAreaName;
+                        areaDropDown.SelectedValue = c_sCurrentAreaName;
                     }
                 }
                 catch (Exception)
@@ -1157,43 +1157,42 @@ namespace UsableEROPSAlternatesSpecifier
             // Column names must match the service table. All columns are read-only, so rows change
             // only through the add and remove buttons. The widths 65+65+262=392 plus the 25-pixel
             // row header give 417, which fits the grid's width of 436.
-            var withBlock4 = dgrApts.Columns["IATA"];
-            withBlock4.Width = 65;
-            withBlock4.Resizable = DataGridViewTriState.False;
-            withBlock4.ReadOnly = true;
-            var withBlock5 = dgrApts.Columns["ICAO"];
-            withBlock5.Width = 65;
-            withBlock5.Resizable = DataGridViewTriState.False;
-            withBlock5.ReadOnly = true;
-            var withBlock6 = dgrApts.Columns["Name"];
-            withBlock6.Width = 262;
-            withBlock6.Resizable = DataGridViewTriState.False;
-            withBlock6.ReadOnly = true;
+            var iataColumn = dgrApts.Columns["IATA"];
+            iataColumn.Width = 65;
+            iataColumn.Resizable = DataGridViewTriState.False;
+            iataColumn.ReadOnly = true;
+            var icaoColumn = dgrApts.Columns["ICAO"];
+            icaoColumn.Width = 65;
+            icaoColumn.Resizable = DataGridViewTriState.False;
+            icaoColumn.ReadOnly = true;
+            var nameColumn = dgrApts.Columns["Name"];
+            nameColumn.Width = 262;
+            nameColumn.Resizable = DataGridViewTriState.False;
+            nameColumn.ReadOnly = true;
         }
 
         public void ClrAllFeedbackMsgsAndFormatting()
         {
             // Color.Empty returns the control to its inherited default color.
-            TextBox argoTheTextBox2 = txtNewAreaName;
-            argoTheTextBox2.ForeColor = Color.Empty;
+            txtNewAreaName.ForeColor = Color.Empty;
             lblNewAreaName.ForeColor = Color.Empty;
             lblMsgsToUser.Visible = false;
         }
 
         public void DisplayErrorLabel(string sErrTxt)
         {
-            var withBlock7 = lblMsgsToUser;
-            withBlock7.Text = sErrTxt;
-            withBlock7.ForeColor = Color.Red;
-            withBlock7.Visible = true;
+            var msgLabel = lblMsgsToUser;
+            msgLabel.Text = sErrTxt;
+            msgLabel.ForeColor = Color.Red;
+            msgLabel.Visible = true;
         }
 
         public void DisplayInfoLabel(string sInfoTxt)
         {
-            var withBlock8 = lblMsgsToUser;
-            withBlock8.Text = sInfoTxt;
-            withBlock8.ForeColor = Color.Green;
-            withBlock8.Visible = true;
+            var msgLabel = lblMsgsToUser;
+            msgLabel.Text = sInfoTxt;
+            msgLabel.ForeColor = Color.Green;
+            msgLabel.Visible = true;
         }
 
         /// <summary>
@@ -1238,15 +1237,15 @@ namespace UsableEROPSAlternatesSpecifier
 
         public void txtNewAreaName_DisplayInvalidationInfo()
         {
-            var withBlock10 = txtNewAreaName;
-            withBlock10.ForeColor = Color.Red;
-            withBlock10.Focus();
-            withBlock10.SelectAll();
+            var areaNameBox = txtNewAreaName;
+            areaNameBox.ForeColor = Color.Red;
+            areaNameBox.Focus();
+            areaNameBox.SelectAll();
 
-            var withBlock11 = lblMsgsToUser;
-            withBlock11.Text = "Please use valid area name characters: A-Z, a-z, 0-9, -, _ and space";
-            withBlock11.ForeColor = Color.Red;
-            withBlock11.Visible = true;
+            var msgLabel = lblMsgsToUser;
+            msgLabel.Text = "Please use valid area name characters: A-Z, a-z, 0-9, -, _ and space";
+            msgLabel.ForeColor = Color.Red;
+            msgLabel.Visible = true;
         }
 
         /// <summary>
