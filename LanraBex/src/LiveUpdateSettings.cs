@@ -165,11 +165,11 @@ namespace LanraBex
                     string sb;
                     sb = "Files deleted:";
                     {
-                        var withBlock = LanraBex.My.MyProject.Computer.FileSystem;
+                        var fileSystem = LanraBex.My.MyProject.Computer.FileSystem;
                         // The patterns are split on "|" and searched only in the top level of the
                         // download directory. Each file is deleted on its own, so one failure does
                         // not stop the rest.
-                        foreach (string x in withBlock.GetFiles(MFileLocationsManager.Instance().LiveUpdateDownloadDir(), Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, Microsoft.VisualBasic.Strings.Split("WX.ZIP|PF*.ZIP|PC*.ZIP|PN*.ZIP|PPSNAV*.ZIP|PPSFIR*.zip|*.mdf|PPSCHART*.ZIP|wx.zip|CWNav*.zip|ppsmet*.zip|SpecialDownload.zip", "|")))
+                        foreach (string x in fileSystem.GetFiles(MFileLocationsManager.Instance().LiveUpdateDownloadDir(), Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, Microsoft.VisualBasic.Strings.Split("WX.ZIP|PF*.ZIP|PC*.ZIP|PN*.ZIP|PPSNAV*.ZIP|PPSFIR*.zip|*.mdf|PPSCHART*.ZIP|wx.zip|CWNav*.zip|ppsmet*.zip|SpecialDownload.zip", "|")))
                         {
                             try
                             {
