@@ -1519,9 +1519,9 @@ protected virtual void CreateShortATCPdfDoc(bool boNoCompanyICAOPrefix = false)
         oPdfDoc.LineSpace(1, 10.0f);
         if (g_boFlightGroup)
         {
-            string s1 = "Flight " + TextFxs.GetFlightLabel(oFlight.FlightLogID, oFlight.STD, false, boNoCompanyICAOPrefix);
-            oPdfDoc.AddSectionHeadingNONApt(s1, 0, "", 10.0f);
-            g_sbLogText.Append("\r\n" + s1);
+            string flightHeading = "Flight " + TextFxs.GetFlightLabel(oFlight.FlightLogID, oFlight.STD, false, boNoCompanyICAOPrefix);
+            oPdfDoc.AddSectionHeadingNONApt(flightHeading, 0, "", 10.0f);
+            g_sbLogText.Append("\r\n" + flightHeading);
             oPdfDoc.LineSpace(1, 10.0f);
         }
 
