@@ -182,8 +182,7 @@ namespace Grb2Fastrouting
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                var ex2 = ex;
-                throw new Exception(ex2.ToString());
+                throw new Exception(ex.ToString());
             }
         }
 
@@ -206,8 +205,7 @@ namespace Grb2Fastrouting
                     catch (Exception ex)
                     {
                         ProjectData.SetProjectError(ex);
-                        var ex2 = ex;
-                        throw new Exception(ex2.ToString());
+                        throw new Exception(ex.ToString());
                     }
                     finally
                     {
