@@ -47,8 +47,7 @@ namespace FastRouting
                 var Buf = sr.ReadToEnd();
                 sr.Close();
 
-                var sr2 = new System.IO.StringReader(Buf);
-                Initialize(sr2);
+                Initialize(new System.IO.StringReader(Buf));
             }
             catch (Exception ex)
             {
