@@ -619,8 +619,8 @@ public class AS_PdfDoc
 
 	/// <summary>
 	/// Renders the full-size document and passes it to the stored procedure as an image BLOB, keyed
-	/// by the GUID parameter. Extra parameters are appended as given; each SqlParameter can belong
-	/// to only one collection.
+	/// by the GUID parameter. Extra parameters are appended as copies, since each SqlParameter can
+	/// belong to only one collection.
 	/// </summary>
 	public bool DrawToDataBase(string sPdfBLOBGUID, string sSPParamName_PdfBLOBGUID, DataBases db, string sStoredProcedureName, string sSPParamName_PdfBLOB, SqlParameterCollection cspSPParams = null)
 	{
@@ -644,7 +644,7 @@ public class AS_PdfDoc
 			{
 				foreach (SqlParameter cspSPParam in cspSPParams)
 				{
-					sqlCommand.Parameters.Add(cspSPParam);
+					sqlCommand.Parameters.Add((SqlParameter)((ICloneable)cspSPParam).Clone());
 				}
 			}
 			using SqlDataAdapter sqlDataAdapter = new SqlDataAdapter();

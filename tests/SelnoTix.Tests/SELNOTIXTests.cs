@@ -81,6 +81,20 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void PdfIsSavedByTheStoredProcedureWithTheCallersExtraParameters()
+        {
+            string catalog = Db("SelnoTix00", "CONNECT_SELNOTIX00");
+            _sql.Execute(catalog, "CREATE TABLE Pdfs (Guid NVARCHAR(40), Pdf IMAGE, Flight NVARCHAR(20));\n-- PROCEDURE as_SavePdf @Guid, @Pdf, @Flight\nINSERT INTO Pdfs VALUES (@Guid, @Pdf, @Flight);\n-- END PROCEDURE");
+            var extra = new SqlCommand().Parameters;
+            extra.AddWithValue("@Flight", "ACM123");
+            var doc = new AS_PdfDoc();
+            doc.AddSingleLineLabel("FLIGHT LOG", AS_PdfDoc.dpfFontNames.Helvetica, AS_PdfDoc.dpfAlignOptions.Left);
+
+            Assert.True(doc.DrawToDataBase("g1", "@Guid", DataBases.SelnoTix00, "as_SavePdf", "@Pdf", extra));
+            Assert.Equal("ACM123", _sql.Scalar(catalog, "SELECT Flight FROM Pdfs WHERE Guid = 'g1'"));
+        }
+
+        [Fact]
         public void FlightInformationPackageHoldsTheMetarTheCtotAndTheQCodeDescription()
         {
             Db("PPS_ATR72_Dev", "CONNECT_PPS_ATR72_DEV");
