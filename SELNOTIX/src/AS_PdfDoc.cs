@@ -655,9 +655,9 @@ public class AS_PdfDoc
 				sqlCommand.ExecuteNonQuery();
 				result = true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				return Conversions.ToBoolean("Exception occurred executing Stored Procedure '" + sStoredProcedureName + "': <br>" + ex.ToString());
+				return false;
 			}
 		}
 

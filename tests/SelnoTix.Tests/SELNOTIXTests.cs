@@ -81,7 +81,7 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
-        public void PdfIsSavedByTheStoredProcedureWithTheCallersExtraParameters()
+        public void PdfIsSavedWithTheCallersExtraParametersAndAFailedSaveIsFalse()
         {
             string catalog = Db("SelnoTix00", "CONNECT_SELNOTIX00");
             _sql.Execute(catalog, "CREATE TABLE Pdfs (Guid NVARCHAR(40), Pdf IMAGE, Flight NVARCHAR(20));\n-- PROCEDURE as_SavePdf @Guid, @Pdf, @Flight\nINSERT INTO Pdfs VALUES (@Guid, @Pdf, @Flight);\n-- END PROCEDURE");
@@ -92,6 +92,7 @@ namespace SelnoTix.Tests
 
             Assert.True(doc.DrawToDataBase("g1", "@Guid", DataBases.SelnoTix00, "as_SavePdf", "@Pdf", extra));
             Assert.Equal("ACM123", _sql.Scalar(catalog, "SELECT Flight FROM Pdfs WHERE Guid = 'g1'"));
+            Assert.False(doc.DrawToDataBase("g2", "@Guid", DataBases.SelnoTix00, "as_NoSuchProcedure", "@Pdf"));
         }
 
         [Fact]
