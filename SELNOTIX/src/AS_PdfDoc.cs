@@ -1407,10 +1407,10 @@ public class AS_PdfDoc
 			result = "2554";
 			break;
 		case 202:
-			result = "2566";
+			result = "2569";
 			break;
 		case 203:
-			result = "2569";
+			result = "2566";
 			break;
 		case 204:
 			result = "2560";

@@ -80,6 +80,14 @@ namespace SelnoTix.Tests
             Assert.True(ops.Count(o => o == "l") >= 6, "box characters are drawn as lines");
         }
 
+        [Theory]
+        [InlineData(202, "2569")] // up double T
+        [InlineData(203, "2566")] // down double T
+        public void DoubleTBoxCharsMapToTheirCodePage437Characters(int code, string hex)
+        {
+            Assert.Equal(hex, new AS_PdfDoc().PPSBoxDrawCharToUnicodeHex((char)code));
+        }
+
         [Fact]
         public void PdfIsSavedWithTheCallersExtraParametersAndAFailedSaveIsFalse()
         {
