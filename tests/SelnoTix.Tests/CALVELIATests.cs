@@ -32,6 +32,16 @@ namespace SelnoTix.Tests
             Assert.Equal(!longer, segment.CALVELIA < stillAir - 30);
         }
 
+        [Theory]
+        [InlineData(0.0, 0.0)]   // along the equator
+        [InlineData(90.0, 80.0)] // from the north pole
+        public void SegmentStartingOnTheTopGridRowIsCalculated(double lat1, double lat2)
+        {
+            var segment = new clsCALVELIA(lat1, lat2, 5.0, 15.0, 300, new DateTime(2013, 3, 5, 6, 0, 0), 400);
+            Assert.True(new CALVELIAController(WindFromEast(), true).CalculateCALVELIA(ref segment));
+            Assert.True(segment.CALVELIA > 0);
+        }
+
         [Fact]
         public void MissingForecastTimeGivesZeroButSucceeds()
         {

@@ -61,9 +61,9 @@ namespace CALVELIA.GRIDSYSTEM
             {
                 GridRow gridRow = new GridRow(rowNumber, area.Hemisphere);
                 // Each row's latitude goes up 1.25 degrees from the area's start; the first row
-                // whose latitude is above the position brackets it from above.
+                // whose latitude is at or above the position brackets it from above.
                 gridRow.RowLat = area.StartLat + 1.25 * checked(rowNumber - 1);
-                if (currentLat < gridRow.RowLat)
+                if (currentLat <= gridRow.RowLat)
                 {
                     int closestRowNr = gridRow.GetClosestRowNr(currentLat);
                     GridRow row = new GridRow(closestRowNr, area.Hemisphere);
@@ -109,7 +109,7 @@ namespace CALVELIA.GRIDSYSTEM
                 gridRow.RowLat = area.StartLat + 1.25 * checked(rowNumber - 1);
                 // Rows have fewer points toward the poles, so the spacing between points depends
                 // on the row.
-                if (currentLat < gridRow.RowLat)
+                if (currentLat <= gridRow.RowLat)
                 {
                     int closestRowNr = gridRow.GetClosestRowNr(currentLat);
                     GridRow row = new GridRow(closestRowNr, area.Hemisphere);
