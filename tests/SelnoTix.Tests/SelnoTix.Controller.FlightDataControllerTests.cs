@@ -166,6 +166,25 @@ namespace SelnoTix.Tests
                 Assert.True(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
             }
         }
+
+        // The same route string between other airports is checked again, not given the earlier result.
+        [Fact]
+        public void SameRouteToAnotherDestinationIsCheckedAgain()
+        {
+            var user = EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserNameString == "ABCPILOT");
+            using (ASRouteTests.UseAsConfiguredNAV2(NavLookupTests.CreateCatalog(_sql)))
+            {
+                var spec = new EFlightSpecification(user, Guid.Empty) { DepartureTime = new DateTime(2024, 2, 1, 10, 0, 0), Flightlevel = 350 };
+                spec.DepartureAirport = new EAirport(1, new EPoint(1, 55.618, 12.656, "", "", "EKCH", "EK", "0", "", "EKCH"));
+                spec.DestinationAirport = new EAirport(2, new EPoint(2, 59.651, 17.918, "", "", "ESSA", "ES", "0", "", "ESSA"));
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "TUDLO M611 NOSLI");
+                Assert.False(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+
+                spec.DestinationAirport = new EAirport(3, new EPoint(3, 51.477, -0.461, "", "", "EGLL", "EG", "0", "", "EGLL"));
+                spec.FlightRoute = new EFlightRoute(spec.DepartureAirport, spec.DestinationAirport, "TUDLO M611 NOSLI");
+                Assert.True(FlightRouteNavValidator.NavValidateSelectedRoutes(spec).HasErrors);
+            }
+        }
     }
 
     /// <summary>En-route alternates for the reduced contingency fuel.</summary>

@@ -13,8 +13,9 @@ using CErrorController;
 namespace SelnoTix.Controller.FlightDataController.Validation
 {
     /// <summary>
-    /// Keeps the last checked ATC route and its result per route type in static fields. The state
-    /// is shared across all flight specs and is not guarded for concurrent use.
+    /// Keeps the last checked ATC route, with what its check rests on, and its result per route
+    /// type in static fields. The state is shared across all flight specs and is not guarded for
+    /// concurrent use.
     /// </summary>
     public class FlightRouteNavValidator
     {
@@ -32,21 +33,22 @@ namespace SelnoTix.Controller.FlightDataController.Validation
 
 
         /// <summary>
-        /// A route is only checked again when its ATC string differs from the cached one. An
-        /// unchanged route keeps its earlier result, so repeat calls do not repeat the costly
-        /// check.
+        /// A route is only checked again when its ATC string, flight level, airports, departure
+        /// time or user differ from the cached ones. An unchanged route keeps its earlier result,
+        /// so repeat calls do not repeat the costly check.
         /// </summary>
         public static FlightCalculationValidationResult NavValidateSelectedRoutes(EFlightSpecification flightSpec)
         {
 
-            // A missing or empty destination route clears its result and its cached route
-            // string. If the same route comes back later it is checked again.
+            // A missing or empty destination route clears its result and its cached route key.
+            // If the same route comes back later it is checked again.
             if (flightSpec.FlightRoute != null && !String.IsNullOrEmpty(flightSpec.FlightRoute.ATCRoute))
             {
-                if (m_Selected_DestinationATCRoute == null || !m_Selected_DestinationATCRoute.Equals(flightSpec.FlightRoute.ATCRoute))
+                var destinationKey = ValidationKey(flightSpec, SpecificRouteType.Destination, flightSpec.FlightRoute.ATCRoute, flightSpec.Flightlevel);
+                if (m_Selected_DestinationATCRoute == null || !m_Selected_DestinationATCRoute.Equals(destinationKey))
                 {
                     m_Selected_DestinationATCRouteResult = null;
-                    m_Selected_DestinationATCRoute = flightSpec.FlightRoute.ATCRoute;
+                    m_Selected_DestinationATCRoute = destinationKey;
                     // A DCT route is not checked and counts as valid.
                     if (!flightSpec.FlightRoute.ATCRoute.Equals(EFlightRoute.DCTString))
                     {
@@ -54,7 +56,7 @@ namespace SelnoTix.Controller.FlightDataController.Validation
                         // culture-invariant so the decimal separator does not depend on the user's
                         // locale.
                         if (!NavValidateRoute(flightSpec, SpecificRouteType.Destination,
-                          m_Selected_DestinationATCRoute,
+                          flightSpec.FlightRoute.ATCRoute,
                           flightSpec.Flightlevel.ToString(CultureInfo.InvariantCulture)))
                         // Planned Flight Level not AircraftSpecificData.CruiseAltitude
                         {
@@ -73,14 +75,15 @@ namespace SelnoTix.Controller.FlightDataController.Validation
             // destination, each with its own flight level and label.
             if (flightSpec.ALT1Route != null && !String.IsNullOrEmpty(flightSpec.ALT1Route.ATCRoute))
             {
-                if (m_Selected_Alt1ATCRoute == null || !m_Selected_Alt1ATCRoute.Equals(flightSpec.ALT1Route.ATCRoute))
+                var alt1Key = ValidationKey(flightSpec, SpecificRouteType.First, flightSpec.ALT1Route.ATCRoute, flightSpec.FlightlevelAlt1);
+                if (m_Selected_Alt1ATCRoute == null || !m_Selected_Alt1ATCRoute.Equals(alt1Key))
                 {
                     m_Selected_Alt1ATCRouteResult = null;
-                    m_Selected_Alt1ATCRoute = flightSpec.ALT1Route.ATCRoute;
+                    m_Selected_Alt1ATCRoute = alt1Key;
                     if (!flightSpec.ALT1Route.ATCRoute.Equals(EFlightRoute.DCTString))
                     {
                         if (!NavValidateRoute(flightSpec, SpecificRouteType.First,
-                          m_Selected_Alt1ATCRoute,
+                          flightSpec.ALT1Route.ATCRoute,
                           flightSpec.FlightlevelAlt1.ToString(CultureInfo.InvariantCulture)))
                           // Planned Flight Level not AircraftSpecificData.CruiseAltitude
                         {
@@ -97,14 +100,15 @@ namespace SelnoTix.Controller.FlightDataController.Validation
 
             if (flightSpec.ALT2Route != null && !String.IsNullOrEmpty(flightSpec.ALT2Route.ATCRoute))
             {
-                if (m_Selected_Alt2ATCRoute == null || !m_Selected_Alt2ATCRoute.Equals(flightSpec.ALT2Route.ATCRoute))
+                var alt2Key = ValidationKey(flightSpec, SpecificRouteType.Second, flightSpec.ALT2Route.ATCRoute, flightSpec.FlightlevelAlt2);
+                if (m_Selected_Alt2ATCRoute == null || !m_Selected_Alt2ATCRoute.Equals(alt2Key))
                 {
                     m_Selected_Alt2ATCRouteResult = null;
-                    m_Selected_Alt2ATCRoute = flightSpec.ALT2Route.ATCRoute;
+                    m_Selected_Alt2ATCRoute = alt2Key;
                     if (!flightSpec.ALT2Route.ATCRoute.Equals(EFlightRoute.DCTString))
                     {
                         if (!NavValidateRoute(flightSpec, SpecificRouteType.Second,
-                          m_Selected_Alt2ATCRoute,
+                          flightSpec.ALT2Route.ATCRoute,
                           flightSpec.FlightlevelAlt2.ToString(CultureInfo.InvariantCulture)))
                           // Planned Flight Level not AircraftSpecificData.CruiseAltitude
                         {
@@ -121,14 +125,15 @@ namespace SelnoTix.Controller.FlightDataController.Validation
 
             if (flightSpec.DALTRoute != null && !String.IsNullOrEmpty(flightSpec.DALTRoute.ATCRoute))
             {
-                if (m_Selected_DaltATCRoute == null || !m_Selected_DaltATCRoute.Equals(flightSpec.DALTRoute.ATCRoute))
+                var daltKey = ValidationKey(flightSpec, SpecificRouteType.Decision, flightSpec.DALTRoute.ATCRoute, flightSpec.FlightlevelDAlt);
+                if (m_Selected_DaltATCRoute == null || !m_Selected_DaltATCRoute.Equals(daltKey))
                 {
                     m_Selected_DaltATCRouteResult = null;
-                    m_Selected_DaltATCRoute = flightSpec.DALTRoute.ATCRoute;
+                    m_Selected_DaltATCRoute = daltKey;
                     if (!flightSpec.DALTRoute.ATCRoute.Equals(EFlightRoute.DCTString))
                     {
                         if (!NavValidateRoute(flightSpec, SpecificRouteType.Decision,
-                          m_Selected_DaltATCRoute,
+                          flightSpec.DALTRoute.ATCRoute,
                           flightSpec.FlightlevelDAlt.ToString(CultureInfo.InvariantCulture)))
                         // Planned Flight Level not AircraftSpecificData.CruiseAltitude
                         {
@@ -190,6 +195,15 @@ namespace SelnoTix.Controller.FlightDataController.Validation
         }
 
         /// <summary>
+        /// The cache key of a route's check: the route string and the other inputs of the check.
+        /// </summary>
+        private static string ValidationKey(EFlightSpecification flightSpec, SpecificRouteType specificRouteType, string atcRoute, int flightLevel)
+        {
+            return string.Join("|", atcRoute, flightLevel, flightSpec.DepartureAirportOf(specificRouteType)?.Identifier,
+                flightSpec.DestinationAirportOf(specificRouteType)?.Identifier, flightSpec.DepartureTime, flightSpec.User?.UserNameString);
+        }
+
+        /// <summary>
         /// True only when no route type has a recorded failure; both null and empty count as
         /// passing.
         /// </summary>
@@ -233,8 +247,9 @@ namespace SelnoTix.Controller.FlightDataController.Validation
         }
 
         /// <summary>
-        /// Sets the result to empty rather than null; both read as passing. The cached route string
-        /// stays, so the route is not checked again until it changes.
+        /// Sets the result to empty rather than null; both read as passing. The cached route key
+        /// stays, so the route is not checked again until it or the other inputs of its check
+        /// change.
         /// </summary>
         public static void ClearSpecificRouteNavValidationState(SpecificRouteType specificRouteType)
         {
