@@ -48,7 +48,7 @@ namespace SelnoTix.EtopsAreaManager
                         ButtonTitle = "Open\nETOPS Areas",
                         GroupName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup,
                         Image = buttonImageSource,
-                        PageName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_HomePage,
+                        PageName = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage,
                         UserChildTemplate = SelnoTix.FlightPlanningViewBaseClasses.RibbonStringResources.Ribbon_DataPage_NavDataGroup_EtopsAreas_User
                     };
                 return retVal;               
