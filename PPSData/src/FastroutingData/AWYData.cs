@@ -49,14 +49,12 @@ namespace PPSData.FastroutingData {
 			}
 
 			//Check/Create database instance
-			if (!m_Instances.ContainsKey(NAVDataSet)) {
-				// Only the add is inside the lock; the ContainsKey check runs outside it, so two
-				// threads racing on a new key can both reach Add.
-				lock (NAVCycleLock) {
+			lock (NAVCycleLock) {
+				if (!m_Instances.ContainsKey(NAVDataSet)) {
 					m_Instances.Add(NAVDataSet, new AWYData(NAVDataSet));
 				}
+				return m_Instances[NAVDataSet];
 			}
-			return m_Instances[NAVDataSet];
 		}
 
 		/// <summary>
