@@ -32,16 +32,15 @@ namespace PPSData.FastroutingData
 		{
 			if (NAVCycle is null)
 				throw new ArgumentNullException(nameof(NAVCycle));
-			// The lookup after the lock reads the dictionary without holding it.
 			lock (NAVCycleLock)
 			{
 				if (!m_Instances.ContainsKey(NAVCycle))
 				{
 					m_Instances.Add(NAVCycle, new STARData(NAVCycle));
 				}
-			}
 
-			return m_Instances[NAVCycle];
+				return m_Instances[NAVCycle];
+			}
 		}
 
 
