@@ -34,19 +34,17 @@ namespace PPSData
                     throw new ArgumentNullException(nameof(NAVDataSet));
                 }
 
-                // The lookup happens outside the lock, and Add inside it throws if another thread
-                // added the same key first.
-                if (m_Instances.ContainsKey(NAVDataSet))
-                {
-                    return m_Instances[NAVDataSet];
-                }
-
                 lock (NAVCycleLock)
                 {
-                    m_Instances.Add(NAVDataSet, new SIDData(NAVDataSet));
-                }
+                    if (m_Instances.ContainsKey(NAVDataSet))
+                    {
+                        return m_Instances[NAVDataSet];
+                    }
 
-                return m_Instances[NAVDataSet];
+                    m_Instances.Add(NAVDataSet, new SIDData(NAVDataSet));
+
+                    return m_Instances[NAVDataSet];
+                }
             }
 
             private static object NAVCycleLock = new object();
