@@ -25,17 +25,18 @@ namespace PPSData
             }
 
             /// <summary>
-            /// Returns the cached instance for this data set, adding it on first use. The
-            /// dictionary is not locked here, so concurrent first calls for the same set can race
-            /// on Add.
+            /// Returns the cached instance for this data set, adding it on first use.
             /// </summary>
             public static NAVData Instance(INAVDataSet NAVDataSet)
             {
-                if (!(m_Instances.ContainsKey(NAVDataSet)))
+                lock (m_Instances)
                 {
-                    m_Instances.Add(NAVDataSet, (new NAVData(NAVDataSet)));
+                    if (!(m_Instances.ContainsKey(NAVDataSet)))
+                    {
+                        m_Instances.Add(NAVDataSet, (new NAVData(NAVDataSet)));
+                    }
+                    return m_Instances[NAVDataSet];
                 }
-                return m_Instances[NAVDataSet];
             }
 
             /// <summary>
