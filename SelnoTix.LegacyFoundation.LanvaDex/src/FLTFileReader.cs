@@ -647,7 +647,7 @@ namespace SelnoTix.LegacyFoundation.LanvaDex
                     else if (tFLTLine.StartsWith("FUELPOLICYTXT;")) { tFLTFile.FuelPolicyComment = GetValueFromFLTLine("FUELPOLICYTXT;", tFLTLine); }
                     else if (tFLTLine.StartsWith("FINALMIN;")) { tFLTFile.FinalFuelInMin = GetValueFromFLTLine("FINALMIN;", tFLTLine); }
                     else if (tFLTLine.StartsWith("ADDITIONALFUEL;")) { tFLTFile.AdditionalFuelInLbs = GetValueFromFLTLine("ADDITIONALFUEL;", tFLTLine); }
-                    else if (tFLTLine.StartsWith("FINALFUEL;")) { tFLTFile.AdditionalFuelInLbs = GetValueFromFLTLine("FINALFUEL;", tFLTLine); }
+                    else if (tFLTLine.StartsWith("FINALFUEL;")) { tFLTFile.FinalFuelInLbs = GetValueFromFLTLine("FINALFUEL;", tFLTLine); }
                     else if (tFLTLine.StartsWith("ADDFUELMIN;")) { tFLTFile.AdditionalFuelInMin = GetValueFromFLTLine("ADDFUELMIN;", tFLTLine); }
                     else if (tFLTLine.StartsWith("HOLDINGTYPE;")) { tFLTFile.HoldingType = GetValueFromFLTLine("HOLDINGTYPE;", tFLTLine); }
                     else if (tFLTLine.StartsWith("HOLDINGSPECIFICATION;")) { tFLTFile.HoldingSpecification = GetValueFromFLTLine("HOLDINGSPECIFICATION;", tFLTLine); }

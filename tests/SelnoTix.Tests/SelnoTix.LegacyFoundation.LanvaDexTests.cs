@@ -55,6 +55,14 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void AdditionalAndFinalFuelReadIntoTheirOwnFields()
+        {
+            FLTFile flt = new FLTFileReader().GetFLTFileFromString(string.Join("\r\n", "ADDITIONALFUEL;1500", "FINALFUEL;2500"));
+
+            Assert.Equal(("1500", "2500"), (flt.AdditionalFuelInLbs, flt.FinalFuelInLbs));
+        }
+
+        [Fact]
         public void MissingFileIsReportedAsCritical()
         {
             var ex = Assert.Throws<LanvaDexException>(() => new FLTFileReader().LoadFLTFile("/nonexistent/x.FLT"));
