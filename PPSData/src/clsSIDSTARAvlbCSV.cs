@@ -51,11 +51,11 @@ namespace PPSData
 
                 if (!System.IO.File.Exists(sidstarAvlbPath))
                 {
-                    // Creation runs before the upgrade so that a newly written default file is
-                    // also given the newer columns and description file.
                     CreateNewSIDSTARAvlbCSVFile();
-                    UpdateSIDSTARAvlbCSVFile();
                 }
+                // Creation runs before the upgrade so that a newly written default file, like an
+                // existing file in the older layout, is given the newer columns and description file.
+                UpdateSIDSTARAvlbCSVFile();
 
                 CSVFile tCSVData = new CSVFile();
                 tCSVData.loadCSV(new FileInfo(sidstarAvlbPath));

@@ -92,6 +92,24 @@ namespace SelnoTix.Tests
             Assert.Equal("LANGO1A", back.CSVDataset.Tables[0].Rows[1][2]);
         }
 
+        // SIDSTARAvlb.csv in the older five-column layout: loading gives it the newer columns.
+        [Fact]
+        public void SidStarAvailabilityFileInTheOlderLayoutLoaded()
+        {
+            var user = ASConfiguration.EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
+            string configuration = Path.Combine(m_Installation.Root, "ProgramData", "Configuration");
+            const string columns = "AptId;SIDSTARId;PtId;Toa;Open\r\n";
+            File.WriteAllText(Path.Combine(configuration, "PPS8CSV.CSV"), "SIDSTARAvlb.csv\r\n");
+            File.WriteAllText(Path.Combine(configuration, "SIDSTARAvlb.csc"), columns);
+            string path = Path.Combine(Directory.CreateDirectory(SelnoTix.Legacy.PPS2CBSettings.get_CompanyDataDir(user.CurrentAccount)).FullName, "SIDSTARAvlb.csv");
+            File.WriteAllText(path, columns + "EKCH;LANGO1A;LANGO;SID;False\r\n");
+
+            var closure = new clsSIDSTARAvlbCSV(user).Load().Single();
+
+            Assert.Equal(("EKCH", "LANGO1A", "LANGO", false, ""), (closure.AptId, closure.SIDSTARId, closure.PtId, closure.Open, closure.Rwy));
+            Assert.Equal("EKCH;LANGO1A;LANGO;SID;False;;;;;;", File.ReadAllLines(path)[1]);
+        }
+
         // An aircraft file of 1000-byte records: name and tail from record 1, ident from record 2,
         // cruise speed from the level table (record 10) and speed table (record 12).
         [Fact]
