@@ -76,6 +76,12 @@ namespace WebAutorouteGenerator
 
                 List<clsSRSData> ussableSRSList = GetUsableAutorouteSegmentsFromSRSList(AutorouteStartData);
 
+                // The filter gives null when the run is cancelled while it loops.
+                if (ussableSRSList == null)
+                {
+                    return newARSegments;
+                }
+
                 if (AutorouteShared.RaiseActionEvents)
                 {
                     Autoroute_Action?.Invoke(

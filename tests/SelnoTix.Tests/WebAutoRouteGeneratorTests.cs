@@ -73,6 +73,18 @@ namespace SelnoTix.Tests
             Assert.True(AutorouteSegmentsFactory.DoesARSegmentJoinFirstOrLastNATTrack(start, new clsAutoRouteSegment(Pt("C", 50, -40), Pt("Q", 52, -45), AutorouteCalcMethod.Distance, 350, 350, ASType.DCT)));
         }
 
+        // A run cancelled while the standard routes are filtered gives no segments, as one cancelled before.
+        [Fact]
+        public void RunCancelledWhileStandardRoutesAreFilteredGivesNoSegments()
+        {
+            var start = new clsAutorouteStartData("nav", new clsAPT(new clsPosition(52, -10), "EINN"), new clsAPT(new clsPosition(50, -60), "CYQX"), AutorouteCalcMethod.Distance, 450, false, false);
+            start.NATSRSList.Add(new clsSRSData { IsMNPSTrack = true });
+            var factory = new AutorouteSRSSegmentsFactory(start, null);
+            AutorouteShared.RaiseActionEvents = true;
+            factory.Autoroute_Action += action => start.Cancelled |= action.StartsWith("Getting");
+            Assert.Empty(factory.CreateAutorouteSegmentsFromSRS());
+        }
+
         [Fact]
         public void NatTrackFileParsesTracksAndValidityTimes()
         {
