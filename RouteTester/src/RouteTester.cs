@@ -138,8 +138,7 @@ public class RouteTester
                 OrigFlightLevel = FL;
                 // Level fallback order: first the passed FL, then the level parsed from the route,
                 // then the default of 300 when there is no aircraft, otherwise the aircraft's
-                // level list. Only OrigFlightLevel is filled this way. The plan below is still
-                // built with the original FL argument.
+                // level list. The speed and the plan below are built with this OrigFlightLevel.
                 if (OrigFlightLevel == 0)
                 {
                     OrigFlightLevel = GetFLFromRoute(Route);
@@ -181,7 +180,7 @@ public class RouteTester
 
                 // The airport Id values passed here are reloaded as ICAO codes inside GetATCFPL,
                 // which replaces DepartureAirport and DestinationAirport.
-                var FPL = GetATCFPL(User, airCraft, Adep.Id, Dest.Id, FL, Route, STD, EET, "", FlightRules);
+                var FPL = GetATCFPL(User, airCraft, Adep.Id, Dest.Id, OrigFlightLevel, Route, STD, EET, "", FlightRules);
 
                 Result = TestRoute(User, FPL, false, false);
 
@@ -303,8 +302,8 @@ public class RouteTester
                 this.DestinationAirportIcaoCode = DestinationAirportIcaoCode;
                 LoadAPTs(User, DepartureAirportIcaoCode, DestinationAirportIcaoCode, "", "");
 
-                // Speed is computed from the Flightlevel argument, so it can differ from the Speed
-                // field set by the caller from OrigFlightLevel.
+                // Speed is computed from the Flightlevel argument, the level that TestRoute also
+                // sets the Speed field from.
                 int Speed = Aircraft.GetCruiseSpeed(Flightlevel);
                 // A TimeSpan "hhmm" format drops whole days, so an EET of 25 h 10 min prints as
                 // "0110".

@@ -8,6 +8,8 @@ using RouteTester;
 using SelnoTix.Domain.Configurations.Entity.Settings.Install_meta_data;
 using SelnoTix.Foundation.BeldeZa.FlightPlanValidationAndRouteAssistanceServiceReference;
 using SelnoTix.Legacy;
+using SelnoTix.Legacy.Navigation;
+using SelnoTix.Legacy.NavItems;
 using Xunit;
 
 namespace SelnoTix.Tests
@@ -36,8 +38,8 @@ namespace SelnoTix.Tests
         private static ASInterfaces.UserInterfaces.IUser Pilot =>
             EApplication.GenericInstance.ApplicationSettings.GetAllInstalledUsers().Single(u => u.UserName.UserName == "ABCPILOT");
 
-        /// <summary>A B738 (Mode S, SDFGRW, medium) cruising at 450 kt, as its aircraft file records hold it.</summary>
-        private static clsAcftData Aircraft()
+        /// <summary>The records of a B738's aircraft file (Mode S, SDFGRW, medium; levels 400, cruising at 450 kt).</summary>
+        private static byte[] AircraftFile()
         {
             var data = new byte[12 * 1000];
             void Text(int record, int start, string s) => System.Text.Encoding.ASCII.GetBytes(s).CopyTo(data, (record - 1) * 1000 + start);
@@ -49,6 +51,13 @@ namespace SelnoTix.Tests
                 BitConverter.GetBytes((short)(i * 400)).CopyTo(data, 9 * 1000 + 99 + i * 30);
                 BitConverter.GetBytes((short)450).CopyTo(data, 11 * 1000 + 99 + i * 40);
             }
+            return data;
+        }
+
+        /// <summary>The B738 as its aircraft file records hold it.</summary>
+        private static clsAcftData Aircraft()
+        {
+            var data = AircraftFile();
             var acft = new clsAcftData();
             for (int i = 1; i <= 12; i++)
                 acft.Configurations.Add(i, new PPSData.clsAcftConfiguration(data.Skip((i - 1) * 1000).Take(1000).ToArray()));
@@ -75,14 +84,19 @@ namespace SelnoTix.Tests
             return string.Join("\n", texts);
         }
 
+        /// <summary>The CSV templates the user airport file (none of the user's own here) is made from.</summary>
+        private static void UserAirportTemplates()
+        {
+            var configuration = EApplication.GenericInstance.ApplicationSettings.GetProgramDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.Configuration).Path;
+            foreach (var csc in new[] { "PPS8CSV", "CompanySettings", "UserApt" })
+                System.IO.File.WriteAllText(System.IO.Path.Combine(configuration, csc + ".csc"), "ID;ICAO;Name;Lat;Lon;Var;Elev;Elev2\r\n");
+        }
+
         [Fact]
         public void FlightPlanForARouteIsBuiltAndTheServiceAnswerShown()
         {
             PPS2CBSettings.HTTPPath = _ws.Url;
-            // The CSV templates the user airport file (none of the user's own here) is made from.
-            var configuration = EApplication.GenericInstance.ApplicationSettings.GetProgramDataDir(SelnoTix.Domain.ASInterfaces.SettingsInterfaces.PPSDataType.Configuration).Path;
-            foreach (var csc in new[] { "PPS8CSV", "CompanySettings", "UserApt" })
-                System.IO.File.WriteAllText(System.IO.Path.Combine(configuration, csc + ".csc"), "ID;ICAO;Name;Lat;Lon;Var;Elev;Elev2\r\n");
+            UserAirportTemplates();
             _ws.Put("answers/NMService/FPLValidation.xml",
                 "<IsValid>false</IsValid><IfpsErrors><IFPSError><Code>PROF204</Code><Description>RS: TRAFFIC VIA NOSLI IS ON FORBIDDEN ROUTE</Description></IFPSError></IfpsErrors><InputValidationErrors />");
             using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
@@ -106,6 +120,25 @@ namespace SelnoTix.Tests
                     Assert.False(WebTestRoute.FPLValidationSucceeded);
                 }
             }
+        }
+
+        /// <summary>A route test given no level (none in the route either) plans at the aircraft's level, 400, and its speed there.</summary>
+        [Fact]
+        public void RouteTestWithoutALevelPlansAtTheAircraftsLevel()
+        {
+            UserAirportTemplates();
+            string file = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(PPS2CBSettings.get_AssetsDir(Pilot.CurrentAccount)).FullName, "TST738.ac6");
+            System.IO.File.WriteAllBytes(file, AircraftFile());
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var nav = new ENAVDataSet("059", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "059", _catalog);
+                Assert.Equal("", Dismissing(() => RouteTester.RouteTester.Instance(nav).TestRoute(Pilot, "TST738", 0, new clsAPT(new clsPosition(55.618, 12.656), "EKCH"),
+                    new clsAPT(new clsPosition(59.651, 17.918), "ESSA"), "TUDLO M611 NOSLI", new DateTime(2026, 12, 14, 12, 0, 0), TimeSpan.FromMinutes(65), EDTOATCFlightRules.InstrumentFlightRules)));
+                foreach (var dialog in Application.OpenForms.OfType<WebTestRoute>().ToList())
+                    dialog.Close();
+                Assert.Equal("(FPL-B738-IS\r\n-B738/M-SDFGRW/S\r\n-EKCH1200\r\n-N0450F400 TUDLO M611 NOSLI\r\n-ESSA0105\r\n-DOF/261214\r\n)", WebTestRoute.TestFPL);
+            }
+            System.IO.File.Delete(file);
         }
     }
 }
