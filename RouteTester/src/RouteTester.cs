@@ -1068,7 +1068,7 @@ public class RouteTester
                     return "H";
 
                 case EDTOAircraftWakeTurbulenceCategory.SuperHeavy:
-                    return "S";
+                    return "J";
 
                 default:
                     return "M";

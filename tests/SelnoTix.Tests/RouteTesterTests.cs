@@ -140,5 +140,31 @@ namespace SelnoTix.Tests
             }
             System.IO.File.Delete(file);
         }
+
+        /// <summary>The flight log of a super heavy aircraft gives wake turbulence category J in item 9.</summary>
+        [Fact]
+        public void FlightLogOfASuperHeavyAircraftHasWakeCategoryJ()
+        {
+            UserAirportTemplates();
+            var spec = new EDTOFlightSpecification
+            {
+                ATCCallsign = "ACM380",
+                ATCData = new EDTOFlightATCData { FlightRules = EDTOATCFlightRules.InstrumentFlightRules, ATCOtherItemFieldList = new EDTOATCOtherItemFieldList { ATCOtherItemFields = new EDTOATCOtherItemField[0] } },
+                Aircraft = new EDTOAircraft { AircraftTypeSpecification = new EDTOAircraftTypeSpecification { AircraftType = new EDTOAircraftType { AircraftICAOId = "A388", WakeTurbulenceCategory = EDTOAircraftWakeTurbulenceCategory.SuperHeavy } } },
+                DepartureAirport = new EDTOAirport { ICAOCode = "EKCH" },
+                DestinationAirport = new EDTOAirport { ICAOCode = "ESSA" },
+                DepartureTime = new DateTime(2026, 12, 14, 12, 0, 0),
+                Flightlevel = 350,
+                FlightRoute = new EDTORoute { ATCRoute = "TUDLO M611 NOSLI" },
+            };
+            var log = new EDTOFlightLog { FlightSpecification = spec, FlightTimes = new EDTOFlightTimes { ActualTime = new EDTOTime { Unit = TimeUnit.Minutes, Value = 65 } } };
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var nav = new ENAVDataSet("059", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "059", _catalog);
+                string fpl = null;
+                Assert.Equal("", Dismissing(() => fpl = RouteTester.RouteTester.Instance(nav).GetATCFPL(Pilot, log)));
+                Assert.Contains("\r\n-A388/J-/\r\n", fpl);
+            }
+        }
     }
 }
