@@ -542,9 +542,10 @@ namespace FastRouting
 					}
 					else
 					{
-						// West longitude is passed as negative degrees. Latitude passes its
-						// hemisphere letter instead.
-						Pos = new clsPosition(Conversions.ToInteger(LatDegStr), Conversions.ToInteger(LatMin.Text), Conversions.ToInteger(LatSec.Text), -Conversions.ToInteger(LonDegStr), Conversions.ToInteger(LonMin.Text), Conversions.ToInteger(LonSec.Text), cmbNS.Text);
+						// West longitude is the east one negated, so that 0 degrees with minutes or
+						// seconds stays west. Latitude passes its hemisphere letter instead.
+						Pos = new clsPosition(Conversions.ToInteger(LatDegStr), Conversions.ToInteger(LatMin.Text), Conversions.ToInteger(LatSec.Text), Conversions.ToInteger(LonDegStr), Conversions.ToInteger(LonMin.Text), Conversions.ToInteger(LonSec.Text), cmbNS.Text);
+						Pos.Longitude = -Pos.Longitude;
 					}
 				}
 			}

@@ -315,6 +315,20 @@ namespace SelnoTix.Tests
 
         private static void Click(Form f, string Name) => ((Button)f.Controls.Find(Name, false).Single()).PerformClick();
 
+        /// <summary>A user-defined waypoint entered as 000 30 00 W lies west of Greenwich.</summary>
+        [Fact]
+        public void UserDefinedWaypointAtZeroDegreesWestIsWest()
+        {
+            using (var f = new frmCreateUserDefinedWaypoint())
+            {
+                f.Show();
+                foreach (var (name, text) in new[] { ("txtIdent", "MYWPT"), ("txtIcao", "EG"), ("LatDeg", "51"), ("LatMin", "30"), ("LatSec", "0"), ("LonDeg", "0"), ("LonMin", "30"), ("LonSec", "0"), ("cmbEW", "W") })
+                    f.Controls.Find(name, false).Single().Text = text;
+                Click(f, "btnOK");
+                Assert.Equal(-0.5, f.Pos.Longitude, 6);
+            }
+        }
+
         [Fact]
         public void AutorouteFindsTheShortestRouteAndTheRoutesListShowsShortestFirst()
         {
