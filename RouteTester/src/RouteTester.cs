@@ -1380,10 +1380,9 @@ public class RouteTester
                 {
                     if (ATCRoute.IndexOf("/M") >= 0)
                     {
-                        // The same offset is used as for knots. A Mach group such as "/M078F350"
-                        // has only three speed digits, so this slice starts one character past the
-                        // level letter.
-                        var FLStr = ATCRoute.Substring(ATCRoute.IndexOf("/M") + 6, 4);
+                        // A Mach group such as "/M078F350" has only three speed digits, so the
+                        // level starts 5 characters after "/M".
+                        var FLStr = ATCRoute.Substring(ATCRoute.IndexOf("/M") + 5, 4);
                         if (FLStr.StartsWith("F"))
                         {
                             iRet = Conversions.ToInteger(FLStr.Substring(1));

@@ -122,9 +122,11 @@ namespace SelnoTix.Tests
             }
         }
 
-        /// <summary>A route test given no level (none in the route either) plans at the aircraft's level, 400, and its speed there.</summary>
-        [Fact]
-        public void RouteTestWithoutALevelPlansAtTheAircraftsLevel()
+        /// <summary>A route test given no level plans at the route's level, else at the aircraft's, 400, and its speed there.</summary>
+        [Theory]
+        [InlineData("TUDLO M611 NOSLI", "N0450F400 TUDLO M611 NOSLI")]
+        [InlineData("TUDLO/M078F350 M611 NOSLI", "N0450F350 TUDLO/M078F350 M611 NOSLI")]
+        public void RouteTestWithoutALevelPlansAtTheRoutesOrTheAircraftsLevel(string route, string item15)
         {
             UserAirportTemplates();
             string file = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(PPS2CBSettings.get_AssetsDir(Pilot.CurrentAccount)).FullName, "TST738.ac6");
@@ -133,10 +135,10 @@ namespace SelnoTix.Tests
             {
                 var nav = new ENAVDataSet("059", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "059", _catalog);
                 Assert.Equal("", Dismissing(() => RouteTester.RouteTester.Instance(nav).TestRoute(Pilot, "TST738", 0, new clsAPT(new clsPosition(55.618, 12.656), "EKCH"),
-                    new clsAPT(new clsPosition(59.651, 17.918), "ESSA"), "TUDLO M611 NOSLI", new DateTime(2026, 12, 14, 12, 0, 0), TimeSpan.FromMinutes(65), EDTOATCFlightRules.InstrumentFlightRules)));
+                    new clsAPT(new clsPosition(59.651, 17.918), "ESSA"), route, new DateTime(2026, 12, 14, 12, 0, 0), TimeSpan.FromMinutes(65), EDTOATCFlightRules.InstrumentFlightRules)));
                 foreach (var dialog in Application.OpenForms.OfType<WebTestRoute>().ToList())
                     dialog.Close();
-                Assert.Equal("(FPL-B738-IS\r\n-B738/M-SDFGRW/S\r\n-EKCH1200\r\n-N0450F400 TUDLO M611 NOSLI\r\n-ESSA0105\r\n-DOF/261214\r\n)", WebTestRoute.TestFPL);
+                Assert.Equal("(FPL-B738-IS\r\n-B738/M-SDFGRW/S\r\n-EKCH1200\r\n-" + item15 + "\r\n-ESSA0105\r\n-DOF/261214\r\n)", WebTestRoute.TestFPL);
             }
             System.IO.File.Delete(file);
         }
