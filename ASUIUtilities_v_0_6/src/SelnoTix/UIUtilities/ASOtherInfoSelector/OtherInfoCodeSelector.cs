@@ -224,9 +224,9 @@ namespace SelnoTix.UIUtilities.ASOtherInfoSelector
             set { SetValue(CodeTextProperty, value); }
         }
 
-        public String CodeTextSource
+        public ICollection<OtherInfoCode> CodeTextSource
         {
-            get { return (String)GetValue(CodeTextSourceProperty); }
+            get { return (ICollection<OtherInfoCode>)GetValue(CodeTextSourceProperty); }
             set { SetValue(CodeTextSourceProperty, value); }
         }
 
