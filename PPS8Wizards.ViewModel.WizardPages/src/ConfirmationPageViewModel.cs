@@ -179,9 +179,14 @@ namespace PPS8Wizards.ViewModel.WizardPages
                  MessageBoxButton.YesNo,
                  MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                // The commit result is not checked; the page is locked and moves forward whatever
-                // it returns.
-                UserAccountContext.Instance.CommitChanges(UserAccountContext.CommitChangeType.Default);
+                // A failed commit shows its message and leaves the page as it was, so the user can
+                // retry or cancel.
+                var result = UserAccountContext.Instance.CommitChanges(UserAccountContext.CommitChangeType.Default);
+                if (!result.Status)
+                {
+                    WpfMessageBox.Show(result.Message, "Confirmation", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
 
                 // After committing, Cancel is disabled and Commit turned off, so the changes
                 // cannot be committed twice or abandoned.
