@@ -207,11 +207,11 @@ namespace SelnoTix.FlightPlanning.View
 
                 if (sortDescriptors != null)
                 {
+                    RouteRadGridView.SortDescriptors.Clear();
                     foreach (var descriptor in sortDescriptors)
                     {
                         RouteRadGridView.SortDescriptors.Add(descriptor);
                     }
-                    RouteRadGridView.SortDescriptors.Clear();
                 }
             }
         }
