@@ -151,8 +151,8 @@ namespace SelnoTix.UIUtilities
         private bool isACtive = false;
         protected void syncTextToTime(TimeSpan? timeToSet)
         {
-            // Null never clears the text. Only the Hours and Minutes components are shown, so days
-            // and seconds are dropped from the display.
+            // Null shows the placeholder unless the user is typing in the box. Only the Hours and
+            // Minutes components are shown, so days and seconds are dropped from the display.
             if (timeToSet != null && isACtive == false)
             {
                 string hours, minutes;
@@ -170,6 +170,8 @@ namespace SelnoTix.UIUtilities
 
                 this.Text = hours + ":" + minutes;
             }
+            else if (timeToSet == null && !IsFocused)
+                showEmptyText();
         }
 
         #region Bound Properties
