@@ -8,6 +8,7 @@ using System.IO;
 using System.Net.Mail;
 using System.Net;
 using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SelnoTix.Legacy;
@@ -1682,7 +1683,7 @@ namespace LanraBex
                 }
                 else if (Operators.CompareString(PPS2CBSettings.LocalPassword, txtControlPanelPassword.Text, false) != 0)
                 {
-                    PPS2CBSettings.LocalPassword = txtControlPanelPassword.Text.GetHashCode().ToString();
+                    PPS2CBSettings.LocalPassword = HashLocalPassword(txtControlPanelPassword.Text);
                 }
                 if (string.IsNullOrEmpty(txtSettingsPassword.Text))
                 {
@@ -1690,7 +1691,7 @@ namespace LanraBex
                 }
                 else if (Operators.CompareString(PPS2CBSettings.LocalSettingsPassword, txtSettingsPassword.Text, false) != 0)
                 {
-                    PPS2CBSettings.LocalSettingsPassword = txtSettingsPassword.Text.GetHashCode().ToString();
+                    PPS2CBSettings.LocalSettingsPassword = HashLocalPassword(txtSettingsPassword.Text);
                 }
                 TraySettings.UseNewCodeRegSystem = chkNewCodeRegSystem.Checked;
             }
@@ -1698,6 +1699,29 @@ namespace LanraBex
             {
                 throw new Exception(ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// The stored form of a local password: "PBKDF2:", its random salt, ':' and the key derived
+        /// with PBKDF2 (HMAC-SHA256), both in Base64.
+        /// </summary>
+        internal static string HashLocalPassword(string password)
+        {
+            using (var kdf = new Rfc2898DeriveBytes(password, 16, 100000, HashAlgorithmName.SHA256))
+                return "PBKDF2:" + Convert.ToBase64String(kdf.Salt) + ":" + Convert.ToBase64String(kdf.GetBytes(32));
+        }
+
+        /// <summary>
+        /// Whether the password matches its stored form. A value stored before that form, the
+        /// password itself or its GetHashCode text, is still accepted.
+        /// </summary>
+        internal static bool LocalPasswordMatches(string password, string stored)
+        {
+            string[] parts = stored.Split(':');
+            if (parts.Length != 3 || parts[0] != "PBKDF2")
+                return password == stored || password.GetHashCode().ToString() == stored;
+            using (var kdf = new Rfc2898DeriveBytes(password, Convert.FromBase64String(parts[1]), 100000, HashAlgorithmName.SHA256))
+                return Convert.ToBase64String(kdf.GetBytes(32)) == parts[2];
         }
 
         private void bunUpdateCodes_Click(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace LanraBex
 
 		private void OK_Button_Click(object sender, EventArgs e)
 		{
-			if (TextPassword.Text == PPS2CBSettings.LocalSettingsPassword)
+			if (AdvancedSettings.LocalPasswordMatches(TextPassword.Text, PPS2CBSettings.LocalSettingsPassword))
 			{
 				((Form1)ControlPanelShared.MainForm).PasswordValidationOk = true;
 				DialogResult = DialogResult.OK;

@@ -122,6 +122,40 @@ namespace SelnoTix.Tests
             Assert.False(PPS2CBSettings.ForceSilent);
         }
 
+        // The settings password set on the Security tab is not kept as its GetHashCode text, and
+        // the password box at the start takes it as typed, as it still does one stored that way.
+        [Fact]
+        public void SettingsPasswordSetOnTheSecurityTabIsAcceptedAsTyped()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            try
+            {
+                using (var form = StartedOn("advancedSettings"))
+                {
+                    form.PasswordValidationOk = true;
+                    var page = Assert.IsType<AdvancedSettings>(Assert.Single(form.MdiChildren));
+                    ((Janus.Windows.UI.Tab.UITab)Member(page, "UiTab1")).SelectedTab = (Janus.Windows.UI.Tab.UITabPage)Member(page, "UITabSecurity");
+                    ((TextBox)Member(page, "txtSettingsPassword")).Text = "letmein";
+                    Dismissing(() => Call(page, "UiButtonOK_Click", null, EventArgs.Empty));
+                    Assert.NotEqual("letmein".GetHashCode().ToString(), PPS2CBSettings.LocalSettingsPassword);
+                    foreach (var stored in new[] { PPS2CBSettings.LocalSettingsPassword, "letmein".GetHashCode().ToString() })
+                    {
+                        PPS2CBSettings.LocalSettingsPassword = stored;
+                        using (var box = new frmPassword())
+                        {
+                            ((TextBox)Member(box, "TextPassword")).Text = "letmein";
+                            Assert.Equal(0, Dismissing(() => Call(box, "OK_Button_Click", null, EventArgs.Empty)));
+                            Assert.Equal(DialogResult.OK, box.DialogResult);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                PPS2CBSettings.LocalSettingsPassword = "";
+            }
+        }
+
         [Fact]
         public void AmexsysPageOpensEmptyForAUserWithNoSettingsAndShowsWhatItSaved()
         {
