@@ -261,8 +261,8 @@ public class RouteTester
                 TestDlg.SetNAVCycle(NavDataSet);
                 TestDlg.CurrentUser = User;
 
-                // The handler goes on a static event and is added on every call, so repeated calls
-                // stack handlers.
+                // The handler goes on a static event, so it is removed again once the dialog has
+                // closed.
                 WebTestRoute.ShowViaNotViaForm += new WebTestRoute.ShowViaNotViaFormEventHandler(DoShowViaNotViaForm);
                 WebTestRoute.TestFPL = ATCFPL;
 
@@ -285,6 +285,10 @@ public class RouteTester
             catch (Exception ex)
             {
                 ErrorHandler.ErrorHandler.CatchError(ex.ToString());
+            }
+            finally
+            {
+                WebTestRoute.ShowViaNotViaForm -= DoShowViaNotViaForm;
             }
         }
 
@@ -1245,9 +1249,10 @@ public class RouteTester
                     TestDlg.SetNAVCycle(NavDataSet);
                     TestDlg.CurrentUser = User;
 
-                    // A new handler is added to the static event each time a dialog is created, so
-                    // repeated calls stack handlers.
+                    // A handler is added to the static event for each dialog created and removed
+                    // again when that dialog closes.
                     WebTestRoute.ShowViaNotViaForm += DoShowViaNotViaForm;
+                    TestDlg.FormClosed += (sender, e) => WebTestRoute.ShowViaNotViaForm -= DoShowViaNotViaForm;
                     WebTestRoute.TestFPL = ATCFPL;
 
                     if (WaitForResult)

@@ -92,6 +92,10 @@ namespace SelnoTix.Tests
                 System.IO.File.WriteAllText(System.IO.Path.Combine(configuration, csc + ".csc"), "ID;ICAO;Name;Lat;Lon;Var;Elev;Elev2\r\n");
         }
 
+        /// <summary>The handlers on the route test dialog's static via/not-via event (none once its dialogs are closed).</summary>
+        private static Delegate ViaNotViaHandlers() =>
+            (Delegate)typeof(WebTestRoute).GetField("ShowViaNotViaForm", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+
         [Fact]
         public void FlightPlanForARouteIsBuiltAndTheServiceAnswerShown()
         {
@@ -119,6 +123,14 @@ namespace SelnoTix.Tests
                     Assert.Equal("FPL validation failed\r\nERRORS:\r\nPROF204: RS: TRAFFIC VIA NOSLI IS ON FORBIDDEN ROUTE", WebTestRoute.Response);
                     Assert.False(WebTestRoute.FPLValidationSucceeded);
                 }
+
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.OfType<WebTestRoute>().ToList().ForEach(f => f.Close());
+                    timer.Start();
+                    RouteTester.RouteTester.Instance(nav).ShowValidationWindow(Pilot, fpl, "", null, null, false);
+                }
+                Assert.Null(ViaNotViaHandlers());
             }
         }
 
@@ -138,6 +150,7 @@ namespace SelnoTix.Tests
                     new clsAPT(new clsPosition(59.651, 17.918), "ESSA"), route, new DateTime(2026, 12, 14, 12, 0, 0), TimeSpan.FromMinutes(65), EDTOATCFlightRules.InstrumentFlightRules)));
                 foreach (var dialog in Application.OpenForms.OfType<WebTestRoute>().ToList())
                     dialog.Close();
+                Assert.Null(ViaNotViaHandlers());
                 Assert.Equal("(FPL-B738-IS\r\n-B738/M-SDFGRW/S\r\n-EKCH1200\r\n-" + item15 + "\r\n-ESSA0105\r\n-DOF/261214\r\n)", WebTestRoute.TestFPL);
             }
             System.IO.File.Delete(file);
