@@ -401,7 +401,7 @@ public class RouteTester
                     AltStr = space2 + val2;
                     AltStr = AltStr.Substring(AltStr.Length - 4, 4);
                     SpeedLevelInitialCruiseTableFormat = "K{0}S{1}";
-                    SpeedLevelCruiseFormat = "K{0} {1}";
+                    SpeedLevelCruiseFormat = "K{0}{1}";
                 }
                 else
                 {
@@ -415,7 +415,7 @@ public class RouteTester
                     AltStr = "000" + Flightlevel;
                     AltStr = AltStr.Substring(AltStr.Length - 3, 3);
                     SpeedLevelInitialCruiseTableFormat = "N{0}F{1}";
-                    SpeedLevelCruiseFormat = "N{0} {1}";
+                    SpeedLevelCruiseFormat = "N{0}{1}";
                 }
 
                 // Pseudo-waypoints are replaced after the cruise table lookup, so the lookup sees
@@ -542,22 +542,21 @@ public class RouteTester
             var LastNavPointFound = false;
             var pos2 = 0;
             var LastNavPoint = string.Empty;
-            // Walks the tokens one space at a time. When no navaid is found before the last space,
-            // IndexOf returns -1 and the next Substring gets a negative length and throws. Only
-            // tokens followed by a space are ever tested, so the last token is never checked.
-            while (!LastNavPointFound)
+            // Walks the tokens one space at a time, the last token (with no space after it)
+            // included. When no token is a navaid the route is left unchanged.
+            while (!LastNavPointFound && pos2 >= 0)
             {
-                LastNavPoint = Return.Substring(pos2, pos - pos2).Trim();
+                LastNavPoint = Return.Substring(pos2, (pos < 0 ? Return.Length : pos) - pos2).Trim();
                 if (LastNavPoint != "DCT" && NAVDataHelper.Instance(NavDataSet).IsNAV(LastNavPoint))
                 {
                     LastNavPointFound = true;
                 }
 
-                pos2 = pos + 1;
-                pos = Return.IndexOf(" ", pos2, StringComparison.Ordinal);
+                pos2 = pos < 0 ? -1 : pos + 1;
+                pos = pos < 0 ? -1 : Return.IndexOf(" ", pos2, StringComparison.Ordinal);
             }
 
-            if (!string.IsNullOrEmpty(LastNavPoint))
+            if (LastNavPointFound)
             {
                 var AirportNavPoint = string.Format("{0}/{1} IFR", LastNavPoint, speedFlightlevel);
                 // Replace changes every occurrence of the token text, including occurrences inside

@@ -156,6 +156,20 @@ namespace SelnoTix.Tests
             System.IO.File.Delete(file);
         }
 
+        /// <summary>A Z plan starts as "N0450VFR" and changes to IFR at its first navaid, here its last token.</summary>
+        [Fact]
+        public void ZFlightPlanChangesToIFRAtItsLastPoint()
+        {
+            UserAirportTemplates();
+            using (ASRouteTests.UseAsConfiguredNAV2(_sql.ConnectionString(_catalog)))
+            {
+                var nav = new ENAVDataSet("059", DateTime.UtcNow.Date, DateTime.UtcNow.Date.AddDays(28), DateTime.UtcNow.Date, "059", _catalog);
+                string fpl = null;
+                Assert.Equal("", Dismissing(() => fpl = RouteTester.RouteTester.Instance(nav).GetATCFPL(Pilot, Aircraft(), "EKCH", "ESSA", 350, "DCT NOSLI", new DateTime(2026, 12, 14, 12, 0, 0), TimeSpan.FromMinutes(65), "ACM123", EDTOATCFlightRules.ModifiedInstrumentFlightRules)));
+                Assert.Contains("\r\n-N0450VFR DCT NOSLI/N0450F350 IFR\r\n", fpl);
+            }
+        }
+
         /// <summary>The flight log of a super heavy aircraft gives wake turbulence category J in item 9.</summary>
         [Fact]
         public void FlightLogOfASuperHeavyAircraftHasWakeCategoryJ()
