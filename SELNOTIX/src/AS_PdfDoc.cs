@@ -871,12 +871,13 @@ public class AS_PdfDoc
 
 	/// <summary>
 	/// In merge-page mode, the existing page is not queued; the call just leaves that mode.
-	/// Afterwards all output goes to freshly created pages.
+	/// Afterwards all output goes to freshly created pages. With no page being filled (first call,
+	/// or just after a page overflow queued it) nothing is queued.
 	/// </summary>
 	public void NewPage()
 	{
 		g_sgAdvanceVertical = 0f;
-		if (!g_boWorkingOnExistingMergeDocPgInsteadOfNewPageToAdd)
+		if (!g_boWorkingOnExistingMergeDocPgInsteadOfNewPageToAdd && oPageToAdd != null)
 		{
 			g_PagesToBeAdded.Add(oPageToAdd, "Page " + Conversions.ToString(g_PagesToBeAdded.Count + 1), null, null);
 		}

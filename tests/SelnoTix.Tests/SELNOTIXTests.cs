@@ -104,6 +104,15 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void NewPageBeforeAnyTextQueuesNoEmptyPage()
+        {
+            var doc = new AS_PdfDoc { PageNumbering = true };
+            doc.NewPage();
+            doc.AddSingleLineLabel("FLIGHT LOG", AS_PdfDoc.dpfFontNames.Helvetica, AS_PdfDoc.dpfAlignOptions.Left);
+            Assert.Contains("1 of 1", Read(doc.dpfDocAsByteArray()).Text);
+        }
+
+        [Fact]
         public void FlightInformationPackageHoldsTheMetarTheCtotAndTheQCodeDescription()
         {
             Db("PPS_ATR72_Dev", "CONNECT_PPS_ATR72_DEV");
