@@ -2274,7 +2274,8 @@ public class AS_PdfDoc
 	/// Return contract. "" means everything was placed. Otherwise the text still to place is
 	/// returned: the overflow after filling the page, or the whole text when
 	/// boStartOnNewPgIfNotRoomOnPresentPg is set. Line spacing returns "". On any page overflow,
-	/// the current page is queued and oPageToAdd is set to null.
+	/// the current page is queued (in merge-page mode, that mode is left instead) and oPageToAdd is
+	/// set to null.
 	/// </summary>
 	private string FitTextAreaOnPg(string sText, Font oFont, float sgFontSize, CmykColor oTextColor, bool boStartOnNewPgIfNotRoomOnPresentPg = false, short iExtraPixelHeightRequired = 0, TextAlign oAlign = TextAlign.Left, bool boLineSpaceSituation = false)
 	{
@@ -2285,7 +2286,6 @@ public class AS_PdfDoc
 		sgHeight += iExtraPixelHeightRequired;
 		if (g_sgOnPgYPt + sgHeight > g_sgColHPt)
 		{
-			g_boWorkingOnExistingMergeDocPgInsteadOfNewPageToAdd = false;
 			TextArea textArea2 = new TextArea(sText, g_sgOnLnXPt, g_sgOnPgYPt, g_sgLnWPt - g_sgOnLnXPt, g_sgColHPt - g_sgOnPgYPt, oFont, sgFontSize, oAlign, oTextColor);
 			result = textArea2.GetOverflowText();
 			if (!boStartOnNewPgIfNotRoomOnPresentPg && !boLineSpaceSituation)

@@ -113,6 +113,17 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void TextOverflowingTheMergePageStartsOnItAndGoesOnToOneNewPage()
+        {
+            var merge = new ceTe.DynamicPDF.Merger.MergeDocument();
+            merge.Pages.Add(new ceTe.DynamicPDF.Page(ceTe.DynamicPDF.PageSize.A4, ceTe.DynamicPDF.PageOrientation.Portrait));
+            var doc = new AS_PdfDoc(ref merge);
+            doc.AddNoteTextArea_PgBreakHandled(string.Join("\r\n", Enumerable.Range(1, 100).Select(i => "LINE " + i)), ceTe.DynamicPDF.TextAlign.Left, ceTe.DynamicPDF.Font.Courier, ceTe.DynamicPDF.CmykColor.Black, 10f);
+            Assert.Equal(2, doc.Pages.Count);
+            Assert.NotEmpty(merge.Pages[0].Elements);
+        }
+
+        [Fact]
         public void FlightInformationPackageHoldsTheMetarTheCtotAndTheQCodeDescription()
         {
             Db("PPS_ATR72_Dev", "CONNECT_PPS_ATR72_DEV");
