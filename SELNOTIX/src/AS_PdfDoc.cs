@@ -1948,7 +1948,7 @@ public class AS_PdfDoc
 				stringBuilder.Append("\r\n" + sFlightRelevanceRef);
 			}
 			AddSectionHeadingNONApt("FIR   " + _sRlvtFIR + additionalObsIdentification, 0, ArabicToRomanFlightRelevanceRef(sFlightRelevanceRef));
-			stringBuilder.Append("FIR " + _sRlvtFIR + additionalObsIdentification);
+			g_sTempStr = "FIR " + _sRlvtFIR + additionalObsIdentification;
 			stringBuilder.Append(g_sTempStr);
 		}
 		else

@@ -124,6 +124,14 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void FirWithoutNotamsIsSummedUpWithoutTheHeadingBeforeIt()
+        {
+            var doc = new AS_PdfDoc { FlightGroup = true };
+            doc.AddNOTAMsByAptType(AS_PdfDoc.SectionHeadingType.FlightGroup, null, new DataRow[0], "1", 1, "EKCH", "CPH", "KASTRUP", "04L");
+            Assert.Equal("\r\nFIR EKDK:    No relevant NOTAMs found", doc.FG_AddNOTAMsForFIR("EKDK", new DataRow[0]));
+        }
+
+        [Fact]
         public void FlightInformationPackageHoldsTheMetarTheCtotAndTheQCodeDescription()
         {
             Db("PPS_ATR72_Dev", "CONNECT_PPS_ATR72_DEV");
