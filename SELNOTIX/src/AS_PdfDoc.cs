@@ -2826,14 +2826,15 @@ public class AS_PdfDoc
 	/// <summary>
 	/// Moves the relevance reference onto the end of the NOTAM's first line, padded to reach column
 	/// 90. Example: a 20-character first line and "II" get 85 - 22 + 5 = 68 spaces. A negative
-	/// padding adds no spaces. The rest of the text is kept from the first CRLF onward.
+	/// padding adds no spaces. The rest of the text is kept from the first CR or LF onward; text
+	/// without either is all first line.
 	/// </summary>
 	private string AddFlightRelevanceRefToNOTAM(string sNOTAMTextToShow, string sFlightRelevanceRef)
 	{
 		int iLfPos = Strings.InStr(sNOTAMTextToShow, "\n");
 		int iCrPos = Strings.InStr(sNOTAMTextToShow, "\r");
 		string delimiter = null;
-		if (iLfPos < iCrPos & iLfPos != 0)
+		if ((iLfPos < iCrPos | iCrPos == 0) & iLfPos != 0)
 		{
 			delimiter = "\n";
 		}
@@ -2841,8 +2842,9 @@ public class AS_PdfDoc
 		{
 			delimiter = "\r";
 		}
-		string firstLine = Strings.Left(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, delimiter) - 1);
-		string restOfText = Strings.Mid(sNOTAMTextToShow, Strings.InStr(sNOTAMTextToShow, "\r\n"));
+		int iBreakPos = (delimiter == null) ? (Strings.Len(sNOTAMTextToShow) + 1) : Strings.InStr(sNOTAMTextToShow, delimiter);
+		string firstLine = Strings.Left(sNOTAMTextToShow, iBreakPos - 1);
+		string restOfText = Strings.Mid(sNOTAMTextToShow, iBreakPos);
 		sFlightRelevanceRef = ArabicToRomanFlightRelevanceRef(sFlightRelevanceRef);
 		int iPadding = 85 - (Strings.Len(firstLine) + Strings.Len(sFlightRelevanceRef));
 		StringBuilder stringBuilder = new StringBuilder();

@@ -132,6 +132,19 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void FlightGroupNotamWithoutCrLfGetsItsRelevanceRefAtColumn90()
+        {
+            _sql.Execute(Db("SelnoTix00", "CONNECT_SELNOTIX00"), "INSERT INTO QCodeDescriptions VALUES ('MR', 'Runway')");
+            var notams = new DataTable();
+            for (int i = 0; i < 11; i++) notams.Columns.Add();
+            notams.Rows.Add("1", "A0001/26", "E) RWY 04L CLSD\nF) SFC", "", "2", "", "", "", "", "", "QMRLC");
+            notams.Rows.Add("2", "A0002/26", "E) TWY B CLSD", "", "2", "", "", "", "", "", "QMRLC");
+            string text = new AS_PdfDoc { FlightGroup = true }.FG_AddNOTAMsForFIR("EKDK", notams.Select(), "2");
+            Assert.Contains("E) RWY 04L CLSD" + new string(' ', 73) + "II\nF) SFC", text);
+            Assert.EndsWith("E) TWY B CLSD" + new string(' ', 75) + "II", text);
+        }
+
+        [Fact]
         public void FlightInformationPackageHoldsTheMetarTheCtotAndTheQCodeDescription()
         {
             Db("PPS_ATR72_Dev", "CONNECT_PPS_ATR72_DEV");
