@@ -71,6 +71,18 @@ namespace SelnoTix.Tests
             Assert.Equal(new[] { "AJ", "AK" }, settings.Select(s => s.CodeName));
             Assert.Equal(true, settings.First().Value);
         }
+
+        // A SID without its source cannot be written: the failure reaches the FLT file's caller.
+        [Fact]
+        public void SIDSTARDataOfASidWithoutSourceFails()
+        {
+            var route = new SelnoTix.Domain.ASRoute.EFlightRoute(null, null, "LANGO1A LANGO");
+            route.SetSID(new SelnoTix.NavigationDatabase.Route.SidStarWrapper(new SelnoTix.NavigationDatabase.Entity.ESIDSTAR(0, "LANGO1A", null,
+                SelnoTix.NavigationDatabase.Entity.ESIDSTAR.SIDSTARType.SID), null, null), null);
+            var get = typeof(PPSEXECalculationDataHelper).GetMethod("GetFLTSIDSTARRouteData", BindingFlags.NonPublic | BindingFlags.Instance);
+            var error = Assert.Throws<TargetInvocationException>(() => get.Invoke(new PPSEXECalculationDataHelper(), new object[] { route, DateTime.Now }));
+            Assert.IsType<NullReferenceException>(error.InnerException);
+        }
     }
 
     public class PPSSettingsBuilderTests : IClassFixture<DomainInstallationFixture>

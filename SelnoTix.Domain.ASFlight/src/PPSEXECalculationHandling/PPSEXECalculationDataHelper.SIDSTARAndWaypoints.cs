@@ -88,7 +88,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
 
         /// <summary>
         /// Builds the SID, STAR and approach data for the file from the route. Returns null only
-        /// for a null route.
+        /// for a null route; a failure while building is logged and rethrown.
         /// </summary>
         private FLTSIDSTARRouteData GetFLTSIDSTARRouteData(EFlightRoute route, DateTime departureTime)
         {
@@ -103,8 +103,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
                 StarSource = route.StarSource != null ? route.StarSource.ProcedureType.ToString() : ProcedureSourceType.None.ToString()
             };
 
-            // Any exception is only logged at debug level, and the partly filled data is still
-            // returned. Fields after the failing step keep their defaults.
+            // Any exception is logged and rethrown, so no partly filled data is returned.
             try
             {
                 
@@ -404,6 +403,7 @@ namespace SelnoTix.Domain.ASFlight.PPSEXECalculationHandling
             {
                 ASLogManager.Instance.GetLogger(GetType())
                     .Debug("Error occurred getting FLT SID STAR Route Data", exception);
+                throw;
             }
 
             return fltSidStarRouteData;
