@@ -57,6 +57,13 @@ namespace SelnoTix.Tests
         }
 
         [Fact]
+        public void NotamsOfAnUnreachableServiceFault()
+        {
+            using (var notams = Client(() => { PPS2CBSettings.HTTPPath = "http://127.0.0.1:1"; return WebServiceFactoryFacade.GetNotamDataService(); }))
+                Assert.ThrowsAny<CommunicationException>(() => notams.GetNonFlightAirfieldNotams(_user, new[] { "EGLL" }, true));
+        }
+
+        [Fact]
         public void EtopsAreaIsAddedRenamedAndDeleted()
         {
             var eta = Client(WebServiceFactoryFacade.GetEROPSAltsSpecifierService);

@@ -95,9 +95,10 @@ namespace SelnoTix.Foundation.BeldeZa.Services
             }
             catch (Exception e)
             {
-                // Errors are logged, not thrown; whatever text was gathered before the failure is
-                // still returned.
+                // Errors are logged and rethrown, so a failure is not taken for an airport without
+                // NOTAMs.
                 s_Log.FatalError("Failed to get airfield NOTAMS: ", e);
+                throw;
             }
 
             return texts.ToString();
