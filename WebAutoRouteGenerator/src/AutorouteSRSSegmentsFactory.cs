@@ -709,7 +709,7 @@ namespace WebAutorouteGenerator
 
             try
             {
-                if (srsData == null || srsData.SRSPoints == null)
+                if (srsData == null || srsData.SRSPoints == null || srsData.SRSPoints.Count == 0)
                 {
                     return false;
                 }

@@ -85,6 +85,15 @@ namespace SelnoTix.Tests
             Assert.Empty(factory.CreateAutorouteSegmentsFromSRS());
         }
 
+        // A standard route without points is left out instead of ending the run.
+        [Fact]
+        public void StandardRouteWithoutPointsIsLeftOut()
+        {
+            var start = new clsAutorouteStartData("nav", new clsAPT(new clsPosition(52, -10), "EINN"), new clsAPT(new clsPosition(50, -60), "CYQX"), AutorouteCalcMethod.Distance, 450, false, false);
+            start.NATSRSList.Add(new clsSRSData { Identifier = "R1" });
+            Assert.Empty(new AutorouteSRSSegmentsFactory(start, null).GetUsableAutorouteSegmentsFromSRSList(start));
+        }
+
         [Fact]
         public void NatTrackFileParsesTracksAndValidityTimes()
         {
