@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AutorouteClasses;
@@ -518,7 +519,7 @@ namespace FastRouting
         /// </summary>
         private void SortRouteData(List<AutorouteClasses.clsRoute> RouteList)
         {
-            SortedList SortedList = new SortedList();
+            List<AutorouteClasses.clsRoute> SortedList = new List<AutorouteClasses.clsRoute>();
             try
             {
                 lstRoutes.Items.Clear();
@@ -527,14 +528,12 @@ namespace FastRouting
                 {
                     foreach (AutorouteClasses.clsRoute item in RouteList)
                     {
-                        // SortedList rejects duplicate keys, so two routes with equal
-                        // RouteDistance make Add throw. The catch reports it, and the list stays
-                        // empty because nothing has been added to it yet.
-                        SortedList.Add(item.RouteDistance, item);
+                        SortedList.Add(item);
                     }
                 }
 
-                foreach (object item in SortedList.Values)
+                // OrderBy is stable, so routes of equal RouteDistance keep their order in RouteList.
+                foreach (object item in SortedList.OrderBy(r => r.RouteDistance))
                 {
                     lstRoutes.Items.Add(item);
                 }

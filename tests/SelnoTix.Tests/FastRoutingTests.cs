@@ -133,6 +133,18 @@ namespace SelnoTix.Tests
             }
         }
 
+        /// <summary>The routes list (under Xvfb) keeps routes of equal distance, shortest first, in their found order.</summary>
+        [Fact]
+        public void RoutesListShowsRoutesOfEqualDistance()
+        {
+            var routes = new[] { 20.0, 10.0, 20.0 }.Select(d => new AutorouteClasses.clsRoute { RouteDistance = d }).ToList();
+            using (var form = new frmRoutes { Routes = routes })
+            {
+                Assert.Equal(0, LanraBexTests.Dismissing(form.Show));
+                Assert.Equal(new[] { routes[1], routes[0], routes[2] }, ((ListBox)form.Controls.Find("_lstRoutes", false).Single()).Items.Cast<object>());
+            }
+        }
+
         /// <summary>
         /// The main path (under Xvfb): a Normal INI EKCH-ESSA over HMS and NOR, the main window opened as
         /// clsMain does it, the route drawn through the navaids, the map's layers toggled.
