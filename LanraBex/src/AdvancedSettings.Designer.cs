@@ -2183,15 +2183,16 @@ namespace LanraBex
             bool result = false;
             try
             {
-                if (cbActivateCleanupOldFlight.Checked == true)
+                int CleanupDays = 0;
+                if (cbActivateCleanupOldFlight.Checked == true && (!int.TryParse(txtDraftFlightsCleanup.Text, out CleanupDays) || CleanupDays == 0))
                 {
-                    TraySettings.FlightListDraftFlightsCleanUp = Conversions.ToInteger(txtDraftFlightsCleanup.Text);
-                }
-                if (cbActivateCleanupOldFlight.Checked == true && txtDraftFlightsCleanup.Text == "0")
-                {
-                    MessageBox.Show("Cleanup days for draft flights can't be 0!");
+                    MessageBox.Show("Cleanup days for draft flights must be a whole number other than 0!");
                     UiTab1.SelectedTab = UiTab1.TabPages["UITabFlightList"];
                     return false;
+                }
+                if (cbActivateCleanupOldFlight.Checked == true)
+                {
+                    TraySettings.FlightListDraftFlightsCleanUp = CleanupDays;
                 }
                 result = true;
 

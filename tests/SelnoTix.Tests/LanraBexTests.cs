@@ -122,6 +122,30 @@ namespace SelnoTix.Tests
             Assert.False(PPS2CBSettings.ForceSilent);
         }
 
+        // Cleanup days of 0 or not a number are refused on OK (one message, the form kept open) and not stored.
+        [Fact]
+        public void AdvancedSettingsRefusesAndDoesNotStoreCleanupDaysOfZeroOrNotANumber()
+        {
+            _ws.Put("users.txt", "ABCPILOT;secret;ABCAIR;admin\n");
+            TraySettings.FlightListDraftFlightsCleanUp = 7;
+            using (var form = StartedOn("advancedSettings"))
+            {
+                var page = Assert.IsType<AdvancedSettings>(Assert.Single(form.MdiChildren));
+                var tab = (Janus.Windows.UI.Tab.UITabPage)Member(page, "UITabFlightList");
+                tab.TabVisible = true; // shown where the settings are the control panel's
+                ((Janus.Windows.UI.Tab.UITab)Member(page, "UiTab1")).SelectedTab = tab;
+                ((CheckBox)Member(page, "cbActivateCleanupOldFlight")).Checked = true;
+                foreach (var days in new[] { "0", "seven" })
+                {
+                    ((TextBox)Member(page, "txtDraftFlightsCleanup")).Text = days;
+                    Assert.Equal(1, Dismissing(() => Call(page, "UiButtonOK_Click", null, EventArgs.Empty)));
+                    Assert.Equal(7, TraySettings.FlightListDraftFlightsCleanUp);
+                    Assert.Same(page, Assert.Single(form.MdiChildren));
+                }
+            }
+            TraySettings.FlightListDraftFlightsCleanUpActive = false;
+        }
+
         // The settings password set on the Security tab is not kept as its GetHashCode text, and
         // the password box at the start takes it as typed, as it still does one stored that way.
         [Fact]
